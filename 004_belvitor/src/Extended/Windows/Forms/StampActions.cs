@@ -1,0 +1,9 @@
+namespace Extended.Windows.Forms
+{
+	public enum StampActions
+	{
+		EditedBy = 1,
+		DateTime = 2,
+		Custom = 4
+	}
+}

@@ -1,0 +1,10 @@
+namespace MAPIEx
+{
+	public enum Sensitivity
+	{
+		SENSITIVITY_NONE = 0,
+		SENSITIVITY_PERSONAL = 1,
+		SENSITIVITY_PRIVATE = 2,
+		SENSITIVITY_COMPANY_CONFIDENTIAL = 3
+	}
+}

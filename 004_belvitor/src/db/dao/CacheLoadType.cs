@@ -1,0 +1,18 @@
+namespace belvitor.db.dao
+{
+	internal enum CacheLoadType
+	{
+		ALL = -1,
+		USERS = 1,
+		GROUPS = 2,
+		USERS_TO_GROUPS = 4,
+		PROC_STATUSES = 8,
+		CUSTOM_DATA_TYPES = 16,
+		CONTACT_TYPES = 32,
+		CONTACT_CATEGORIES = 64,
+		DOCUMENT_CATEGORIES = 128,
+		CATEGORIES = 256,
+		SHARED_SETTINGS = 512,
+		APPOINT_CATEGORIES = 1024
+	}
+}

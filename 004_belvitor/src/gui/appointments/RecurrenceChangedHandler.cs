@@ -1,0 +1,6 @@
+using System;
+
+namespace belvitor.gui.appointments
+{
+	internal delegate void RecurrenceChangedHandler(object source, EventArgs e);
+}

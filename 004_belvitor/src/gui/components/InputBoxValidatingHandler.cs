@@ -1,0 +1,4 @@
+namespace belvitor.gui.components
+{
+	public delegate void InputBoxValidatingHandler(object sender, InputBoxValidatingArgs e);
+}

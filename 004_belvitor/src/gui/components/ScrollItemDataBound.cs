@@ -1,0 +1,4 @@
+namespace belvitor.gui.components
+{
+	public delegate void ScrollItemDataBound(object sender, ScrollItemEventArgs e);
+}

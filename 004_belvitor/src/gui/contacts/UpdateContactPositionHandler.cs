@@ -1,0 +1,4 @@
+namespace belvitor.gui.contacts
+{
+	internal delegate void UpdateContactPositionHandler(object source, UpdateContactPositionEventArgs e);
+}

@@ -1,0 +1,12 @@
+using System;
+
+namespace belvitor.gui.doctracker
+{
+    class AlreadyRunningException : ApplicationException
+    {
+        internal AlreadyRunningException() :
+            base("Asynchronous operation already running")
+        {
+        }
+    }
+}

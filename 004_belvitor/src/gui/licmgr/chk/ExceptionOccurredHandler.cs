@@ -1,0 +1,9 @@
+using System;
+
+namespace belvitor.gui.licmgr.chk
+{
+	/// <summary>
+	/// Representa o método ExceptionOccurred.
+	/// </summary>
+	internal delegate void ExceptionOccurredHandler(Exception exc);
+}

@@ -1,0 +1,7 @@
+namespace belvitor.gui.licmgr.chk
+{
+	/// <summary>
+	/// Representa o método LicenseExpired.
+	/// </summary>
+	internal delegate void LicenseExpiredHandler();
+}

@@ -1,0 +1,8 @@
+namespace belvitor.gui.tools
+{
+ 	public enum BaseDataType
+ 	{
+ 		TYPE_TEXT, TYPE_NUMBER, TYPE_CURRENCY, TYPE_QUANTITY, TYPE_PERCENT,
+ 		TYPE_DATE, TYPE_DATETIME, TYPE_TIME, TYPE_YES_NO, TYPE_DATA_LIST, TYPE_DATA_TABLE, TYPE_ENUM
+ 	};
+ }
