@@ -253,6 +253,92 @@ namespace Outlook {
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
         [System.Runtime.InteropServices.DispIdAttribute(61557)]
         public virtual extern void Send();
+        
+        [System.Runtime.InteropServices.DispIdAttribute(3588)]
+        public virtual extern string To {
+            [return: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.BStr)]
+            [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+            [System.Runtime.InteropServices.DispIdAttribute(3588)]
+            get;
+            [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+            [System.Runtime.InteropServices.DispIdAttribute(3588)]
+            [param: System.Runtime.InteropServices.InAttribute()]
+            [param: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.BStr)]
+            set;
+        }
+        
+        [System.Runtime.InteropServices.DispIdAttribute(3587)]
+        public virtual extern string CC {
+            [return: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.BStr)]
+            [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+            [System.Runtime.InteropServices.DispIdAttribute(3587)]
+            get;
+            [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+            [System.Runtime.InteropServices.DispIdAttribute(3587)]
+            [param: System.Runtime.InteropServices.InAttribute()]
+            [param: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.BStr)]
+            set;
+        }
+        
+        [System.Runtime.InteropServices.DispIdAttribute(3586)]
+        public virtual extern string BCC {
+            [return: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.BStr)]
+            [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+            [System.Runtime.InteropServices.DispIdAttribute(3586)]
+            get;
+            [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+            [System.Runtime.InteropServices.DispIdAttribute(3586)]
+            [param: System.Runtime.InteropServices.InAttribute()]
+            [param: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.BStr)]
+            set;
+        }
+        
+        [System.Runtime.InteropServices.DispIdAttribute(55)]
+        public virtual extern string Subject {
+            [return: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.BStr)]
+            [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+            [System.Runtime.InteropServices.DispIdAttribute(55)]
+            get;
+            [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+            [System.Runtime.InteropServices.DispIdAttribute(55)]
+            [param: System.Runtime.InteropServices.InAttribute()]
+            [param: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.BStr)]
+            set;
+        }
+        
+        [System.Runtime.InteropServices.DispIdAttribute(37120)]
+        public virtual extern string Body {
+            [return: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.BStr)]
+            [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+            [System.Runtime.InteropServices.DispIdAttribute(37120)]
+            get;
+            [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+            [System.Runtime.InteropServices.DispIdAttribute(37120)]
+            [param: System.Runtime.InteropServices.InAttribute()]
+            [param: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.BStr)]
+            set;
+        }
+        
+        [System.Runtime.InteropServices.DispIdAttribute(62465)]
+        public virtual extern MAPIFolder SaveSentMessageFolder {
+            [return: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.Interface)]
+            [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+            [System.Runtime.InteropServices.DispIdAttribute(62465)]
+            get;
+            [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+            [System.Runtime.InteropServices.DispIdAttribute(62465)]
+            [param: System.Runtime.InteropServices.InAttribute()]
+            [param: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.Interface)]
+            set;
+        }
+        
+        [System.Runtime.InteropServices.DispIdAttribute(63509)]
+        public virtual extern Attachments Attachments {
+            [return: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.Interface)]
+            [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+            [System.Runtime.InteropServices.DispIdAttribute(63509)]
+            get;
+        }
     }
     
     [System.Runtime.InteropServices.GuidAttribute("00061041-0000-0000-C000-000000000046")]

@@ -197,6 +197,39 @@ namespace Outlook
         [DispId(61557)]
         [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
         public extern virtual void Send();
+        
+        [DispId(61470)]
+        public extern virtual string EntryID { [return: MarshalAs(UnmanagedType.BStr)] [DispId(61470)] [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)] get; }
+        
+        [DispId(55)]
+        public extern virtual string Subject { [return: MarshalAs(UnmanagedType.BStr)] [DispId(55)] [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)] get; [DispId(55)] [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)] [param: In, MarshalAs(UnmanagedType.BStr)] set; }
+        
+        [DispId(33288)]
+        public extern virtual string Location { [return: MarshalAs(UnmanagedType.BStr)] [DispId(33288)] [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)] get; [DispId(33288)] [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)] [param: In, MarshalAs(UnmanagedType.BStr)] set; }
+        
+        [DispId(37120)]
+        public extern virtual string Body { [return: MarshalAs(UnmanagedType.BStr)] [DispId(37120)] [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)] get; [DispId(37120)] [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)] [param: In, MarshalAs(UnmanagedType.BStr)] set; }
+        
+        [DispId(23)]
+        public extern virtual OlImportance Importance { [DispId(23)] [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)] get; [DispId(23)] [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)] [param: In] set; }
+        
+        [DispId(54)]
+        public extern virtual OlSensitivity Sensitivity { [DispId(54)] [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)] get; [DispId(54)] [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)] [param: In] set; }
+        
+        [DispId(33293)]
+        public extern virtual System.DateTime Start { [DispId(33293)] [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)] get; [DispId(33293)] [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)] [param: In] set; }
+        
+        [DispId(33294)]
+        public extern virtual System.DateTime End { [DispId(33294)] [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)] get; [DispId(33294)] [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)] [param: In] set; }
+        
+        [DispId(33315)]
+        public extern virtual bool IsRecurring { [DispId(33315)] [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)] get; }
+        
+        [DispId(34051)]
+        public extern virtual bool ReminderSet { [DispId(34051)] [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)] get; [DispId(34051)] [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)] [param: In] set; }
+        
+        [DispId(34049)]
+        public extern virtual int ReminderMinutesBeforeStart { [DispId(34049)] [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)] get; [DispId(34049)] [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)] [param: In] set; }
     }
     
     [TypeLibType(2)]
@@ -239,6 +272,81 @@ namespace Outlook
         [DispId(61606)]
         [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
         public extern virtual void Display([In, Optional, MarshalAs(UnmanagedType.Struct)] object Modal);
+        
+        [DispId(61470)]
+        public extern virtual string EntryID { [return: MarshalAs(UnmanagedType.BStr)] [DispId(61470)] [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)] get; }
+        
+        [DispId(36865)]
+        public extern virtual string Categories { [return: MarshalAs(UnmanagedType.BStr)] [DispId(36865)] [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)] get; [DispId(36865)] [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)] [param: In, MarshalAs(UnmanagedType.BStr)] set; }
+        
+        [DispId(14870)]
+        public extern virtual string CompanyName { [return: MarshalAs(UnmanagedType.BStr)] [DispId(14870)] [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)] get; [DispId(14870)] [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)] [param: In, MarshalAs(UnmanagedType.BStr)] set; }
+        
+        [DispId(14854)]
+        public extern virtual string FirstName { [return: MarshalAs(UnmanagedType.BStr)] [DispId(14854)] [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)] get; [DispId(14854)] [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)] [param: In, MarshalAs(UnmanagedType.BStr)] set; }
+        
+        [DispId(14865)]
+        public extern virtual string LastName { [return: MarshalAs(UnmanagedType.BStr)] [DispId(14865)] [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)] get; [DispId(14865)] [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)] [param: In, MarshalAs(UnmanagedType.BStr)] set; }
+        
+        [DispId(14917)]
+        public extern virtual string Title { [return: MarshalAs(UnmanagedType.BStr)] [DispId(14917)] [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)] get; [DispId(14917)] [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)] [param: In, MarshalAs(UnmanagedType.BStr)] set; }
+        
+        [DispId(14916)]
+        public extern virtual string MiddleName { [return: MarshalAs(UnmanagedType.BStr)] [DispId(14916)] [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)] get; [DispId(14916)] [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)] [param: In, MarshalAs(UnmanagedType.BStr)] set; }
+        
+        [DispId(14871)]
+        public extern virtual string JobTitle { [return: MarshalAs(UnmanagedType.BStr)] [DispId(14871)] [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)] get; [DispId(14871)] [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)] [param: In, MarshalAs(UnmanagedType.BStr)] set; }
+        
+        [DispId(14857)]
+        public extern virtual string HomeTelephoneNumber { [return: MarshalAs(UnmanagedType.BStr)] [DispId(14857)] [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)] get; [DispId(14857)] [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)] [param: In, MarshalAs(UnmanagedType.BStr)] set; }
+        
+        [DispId(14885)]
+        public extern virtual string HomeFaxNumber { [return: MarshalAs(UnmanagedType.BStr)] [DispId(14885)] [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)] get; [DispId(14885)] [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)] [param: In, MarshalAs(UnmanagedType.BStr)] set; }
+        
+        [DispId(14876)]
+        public extern virtual string MobileTelephoneNumber { [return: MarshalAs(UnmanagedType.BStr)] [DispId(14876)] [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)] get; [DispId(14876)] [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)] [param: In, MarshalAs(UnmanagedType.BStr)] set; }
+        
+        [DispId(14856)]
+        public extern virtual string BusinessTelephoneNumber { [return: MarshalAs(UnmanagedType.BStr)] [DispId(14856)] [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)] get; [DispId(14856)] [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)] [param: In, MarshalAs(UnmanagedType.BStr)] set; }
+        
+        [DispId(14884)]
+        public extern virtual string BusinessFaxNumber { [return: MarshalAs(UnmanagedType.BStr)] [DispId(14884)] [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)] get; [DispId(14884)] [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)] [param: In, MarshalAs(UnmanagedType.BStr)] set; }
+        
+        [DispId(32899)]
+        public extern virtual string Email1Address { [return: MarshalAs(UnmanagedType.BStr)] [DispId(32899)] [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)] get; [DispId(32899)] [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)] [param: In, MarshalAs(UnmanagedType.BStr)] set; }
+        
+        [DispId(32915)]
+        public extern virtual string Email2Address { [return: MarshalAs(UnmanagedType.BStr)] [DispId(32915)] [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)] get; [DispId(32915)] [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)] [param: In, MarshalAs(UnmanagedType.BStr)] set; }
+        
+        [DispId(32795)]
+        public extern virtual string BusinessAddress { [return: MarshalAs(UnmanagedType.BStr)] [DispId(32795)] [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)] get; }
+        
+        [DispId(32837)]
+        public extern virtual string BusinessAddressStreet { [return: MarshalAs(UnmanagedType.BStr)] [DispId(32837)] [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)] get; [DispId(32837)] [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)] [param: In, MarshalAs(UnmanagedType.BStr)] set; }
+        
+        [DispId(32838)]
+        public extern virtual string BusinessAddressCity { [return: MarshalAs(UnmanagedType.BStr)] [DispId(32838)] [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)] get; [DispId(32838)] [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)] [param: In, MarshalAs(UnmanagedType.BStr)] set; }
+        
+        [DispId(32839)]
+        public extern virtual string BusinessAddressState { [return: MarshalAs(UnmanagedType.BStr)] [DispId(32839)] [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)] get; [DispId(32839)] [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)] [param: In, MarshalAs(UnmanagedType.BStr)] set; }
+        
+        [DispId(32840)]
+        public extern virtual string BusinessAddressPostalCode { [return: MarshalAs(UnmanagedType.BStr)] [DispId(32840)] [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)] get; [DispId(32840)] [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)] [param: In, MarshalAs(UnmanagedType.BStr)] set; }
+        
+        [DispId(32794)]
+        public extern virtual string HomeAddress { [return: MarshalAs(UnmanagedType.BStr)] [DispId(32794)] [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)] get; }
+        
+        [DispId(14941)]
+        public extern virtual string HomeAddressStreet { [return: MarshalAs(UnmanagedType.BStr)] [DispId(14941)] [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)] get; [DispId(14941)] [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)] [param: In, MarshalAs(UnmanagedType.BStr)] set; }
+        
+        [DispId(14937)]
+        public extern virtual string HomeAddressCity { [return: MarshalAs(UnmanagedType.BStr)] [DispId(14937)] [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)] get; [DispId(14937)] [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)] [param: In, MarshalAs(UnmanagedType.BStr)] set; }
+        
+        [DispId(14940)]
+        public extern virtual string HomeAddressState { [return: MarshalAs(UnmanagedType.BStr)] [DispId(14940)] [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)] get; [DispId(14940)] [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)] [param: In, MarshalAs(UnmanagedType.BStr)] set; }
+        
+        [DispId(14939)]
+        public extern virtual string HomeAddressPostalCode { [return: MarshalAs(UnmanagedType.BStr)] [DispId(14939)] [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)] get; [DispId(14939)] [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)] [param: In, MarshalAs(UnmanagedType.BStr)] set; }
     }
     
     [ComImport]

@@ -42,9 +42,9 @@ namespace belvitor.db {
 
 			string strConn = dbProvider.GetDbConnectionString(dbInfo, sDbName, dbInfo.dbInSharedDir);
 
-			cfg.SetProperty("hibernate.connection.driver_class", dbProvider.GetDbDriver());
-			cfg.SetProperty("hibernate.connection.connection_string", strConn);
-			cfg.SetProperty("hibernate.dialect", dbProvider.GetDbDialect());
+			cfg.SetProperty("connection.driver_class", dbProvider.GetDbDriver());
+			cfg.SetProperty("connection.connection_string", strConn);
+			cfg.SetProperty("dialect", dbProvider.GetDbDialect());
 			
 			ISessionFactory factory = cfg.BuildSessionFactory();
 			ISession session = factory.OpenSession() ;
@@ -68,12 +68,13 @@ namespace belvitor.db {
 			}
 			
 			ISessionFactory factory = session.SessionFactory;
-			factory.Close();
-			IDbConnection conn = factory.ConnectionProvider != null ? factory.ConnectionProvider.GetConnection() : null;
+			NHibernate.Connection.IConnectionProvider cp = ((NHibernate.Engine.ISessionFactoryImplementor)factory).ConnectionProvider;
+			IDbConnection conn = cp != null ? cp.GetConnection() : null;
 			if (conn != null)
 			{
 				HibernateUtil.CloseConnection(conn);
 			}
+			factory.Close();
 			
 			Globals.LogMessage("Database disconnected.");
 		}
@@ -206,6 +207,8 @@ namespace belvitor.db {
 		internal static void RunResSqlScript(IDbConnection conn, string sResFileName, ProgressBar pBar, IDbTransaction tran)
 		{
 			Stream stream = ResUtils.GetResourceStream(sResFileName);
+			if (stream == null)
+				throw new Exception("Script not found: " + sResFileName);
 			RunSqlScript(conn, stream, pBar, tran);
 		}
 		
@@ -224,7 +227,11 @@ namespace belvitor.db {
 			RunResSqlScript(conn, fileName, pBar, tran);
 			Globals.LogMessage("    Script " + fileName + " completed successfully.");
 			
+			if (sDbLang == null)
+				sDbLang = String.Empty;
 			fileName = sDbResName + "_base_data" + (sDbLang.Length > 0 ? "_" + sDbLang.ToLower() : "") + ".sql";
+			if (ResUtils.GetResourceStream(fileName) == null)
+				fileName = sDbResName + "_base_data.sql";
 			System.Console.Out.WriteLine("Running script " + fileName);
 			RunResSqlScript(conn, fileName, pBar, tran);
 			Globals.LogMessage("    Script " + fileName + " completed successfully.");

@@ -74,9 +74,9 @@ namespace belvitor.db
                 if (provider != null)
                 {
                     String sConnString = provider.GetDbConnectionString(dbInfo, dbInfo.dbDmsData, dbInfo.dbInSharedDir);
-                    configDmsData.SetProperty("hibernate.connection.driver_class", provider.GetDbDriver());
-                    configDmsData.SetProperty("hibernate.connection.connection_string", sConnString);
-                    configDmsData.SetProperty("hibernate.dialect", provider.GetDbDialect());
+                    configDmsData.SetProperty("connection.driver_class", provider.GetDbDriver());
+                    configDmsData.SetProperty("connection.connection_string", sConnString);
+                    configDmsData.SetProperty("dialect", provider.GetDbDialect());
 
                     BaseDAO.SqlUpper = null;
                 }
@@ -94,9 +94,9 @@ namespace belvitor.db
                 if (provider != null)
                 {
                     String sConnString = provider.GetDbConnectionString(dbInfo, dbInfo.dbDmsRepo, dbInfo.dbInSharedDir);
-                    configDmsRepo.SetProperty("hibernate.connection.driver_class", provider.GetDbDriver());
-                    configDmsRepo.SetProperty("hibernate.connection.connection_string", sConnString);
-                    configDmsRepo.SetProperty("hibernate.dialect", provider.GetDbDialect());
+                    configDmsRepo.SetProperty("connection.driver_class", provider.GetDbDriver());
+                    configDmsRepo.SetProperty("connection.connection_string", sConnString);
+                    configDmsRepo.SetProperty("dialect", provider.GetDbDialect());
                 }
             }
         }
@@ -105,6 +105,7 @@ namespace belvitor.db
         {
             lock (lockDmsData)
             {
+                CloseDataFactory();
                 factoryDmsData = configDmsData.BuildSessionFactory();
 
                 NHibernate.ISession sessionDmsData = GetDataSession();
@@ -125,6 +126,7 @@ namespace belvitor.db
         {
             lock (lockDmsRepo)
             {
+                CloseRepoFactory();
                 factoryDmsRepo = configDmsRepo.BuildSessionFactory();
 
                 NHibernate.ISession sessionDmsRepo = GetRepoSession();
@@ -207,7 +209,7 @@ namespace belvitor.db
             }
             finally
             {
-                lock (lockDmsRepo)
+                lock (lockDmsData)
                 {
                     alSessionData.Remove(sessionDmsData);
                     sessionDmsData = null;
@@ -251,7 +253,8 @@ namespace belvitor.db
                 {
                     try
                     {
-                        IDbConnection conn = factoryDmsData.ConnectionProvider != null ? factoryDmsData.ConnectionProvider.GetConnection() : null;
+                        NHibernate.Connection.IConnectionProvider cp = ((NHibernate.Engine.ISessionFactoryImplementor)factoryDmsData).ConnectionProvider;
+                        IDbConnection conn = cp != null ? cp.GetConnection() : null;
                         if (conn != null)
                         {
                             CloseConnection(conn);
@@ -275,7 +278,8 @@ namespace belvitor.db
                 {
                     try
                     {
-                        IDbConnection conn = factoryDmsRepo.ConnectionProvider != null ? factoryDmsRepo.ConnectionProvider.GetConnection() : null;
+                        NHibernate.Connection.IConnectionProvider cp = ((NHibernate.Engine.ISessionFactoryImplementor)factoryDmsRepo).ConnectionProvider;
+                        IDbConnection conn = cp != null ? cp.GetConnection() : null;
                         if (conn != null)
                         {
                             CloseConnection(conn);

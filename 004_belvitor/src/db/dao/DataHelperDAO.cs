@@ -3,8 +3,6 @@ using System.Collections;
 using FirebirdSql.Data.FirebirdClient;
 
 using belvitor.db.model;
-using belvitor.db.util;
-using belvitor.db.port;
 using belvitor.gui.tools;
 using log4net;
 

@@ -23,7 +23,8 @@ namespace belvitor.db.dao {
 			// Select
 			string sqlSel = "select count(*) from UserMessage " +
 				" where msgValid<>0 and msgUsID=? and msgValidFrom<=? and msgValidTo>=? and msgAccepted is null ";
-			long cntMsgs = (long)BaseDAO.GetSingleData(sqlSel, lUsID, DateTime.Now, DateTime.Now);
+			DateTime dtNow = BaseDAO.GetServerTime();
+			long cntMsgs = (long)BaseDAO.GetSingleData(sqlSel, lUsID, dtNow, dtNow);
 			return (int)cntMsgs;
 		}
 
@@ -36,7 +37,8 @@ namespace belvitor.db.dao {
 			string sqlSel = " from UserMessage " +
 				" where msgValid<>0 and msgUsID=? and msgValidFrom<=? and msgValidTo>=? and msgAccepted is null " +
 				" order by msgSent ";
-			ArrayList alMsg = BaseDAO.GetDataList(sqlSel, lUsID, DateTime.Now, DateTime.Now);
+			DateTime dtNow = BaseDAO.GetServerTime();
+			ArrayList alMsg = BaseDAO.GetDataList(sqlSel, lUsID, dtNow, dtNow);
 			return SetMsgListUsers(alMsg);
 		}
 
@@ -266,6 +268,14 @@ namespace belvitor.db.dao {
 		}
 
 		#region --- CHAT -----------------------------------
+		/// <summary>
+		/// Get valid users, which can be chat partners.
+		/// </summary>
+		internal static ArrayList GetChatUsers()
+		{
+			return BaseDAO.GetDataList(" from User where usValid<>0 order by usUsername ", null, null);
+		}
+
 		/// <summary>
 		/// Get users, which are active and can be the chat partner.
 		/// Active are: logged user, last logon < 2 minutes.

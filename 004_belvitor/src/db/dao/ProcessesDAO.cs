@@ -3,7 +3,6 @@ using System;
 using System.Collections;
 using belvitor.db.model;
 using belvitor.gui.tools;
-using NHibernate.Expression;
 using belvitor.gui.security;
 #endregion
 
@@ -374,6 +373,20 @@ namespace belvitor.db.dao
                 " where pwValid<>0 and pwPrID=? and pwCoID=? ", lPrID, lWrID);
         }
         #endregion GetProcessToWorker
+
+        #region GetActiveProcesses
+        /// <summary>
+        /// Valid processes and steps not finished (new, started, paused), visible to the user.
+        /// </summary>
+        internal static ArrayList GetActiveProcesses()
+        {
+            string hql = " select pr from Process pr " +
+                " where pr.prValid<>0 and pr.status.psState in (1, 2, 4) " +
+                " order by pr.prProcessDesc ";
+
+            return FilterProcesses(BaseDAO.GetDataList(hql, null, null), null);
+        }
+        #endregion GetActiveProcesses
 
         #region GetActiveDueProcessesForWorker
         internal static ArrayList GetActiveDueProcessesForWorker(long lCoID,

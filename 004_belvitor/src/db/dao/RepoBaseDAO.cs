@@ -50,7 +50,7 @@ namespace belvitor.db.dao {
 						}
 					}
 				}
-				ArrayList list = (ArrayList) q.List();
+				ArrayList list = new ArrayList(); q.List(list);
 				HibernateUtil.EvictRepoList(session, list);
 				return list;
 			} catch (Exception e) {
@@ -88,7 +88,7 @@ namespace belvitor.db.dao {
 				if (parent2 != null) {
 					q.SetParameter(1, parent2);
 				}
-				ArrayList list = (ArrayList)q.SetMaxResults(1).List();
+				ArrayList list = new ArrayList(); q.SetMaxResults(1).List(list);
 				HibernateUtil.EvictRepoList(session, list);
 				return HibernateUtil.GetFirstResult(list);
 			} catch (Exception e) {
@@ -112,7 +112,7 @@ namespace belvitor.db.dao {
 				if (oParent != null) {
 					q.SetParameter(0, oParent);
 				}
-				ArrayList list = (ArrayList) q.List();
+				ArrayList list = new ArrayList(); q.List(list);
 				HibernateUtil.EvictRepoList(session, list);
 				return list;
 			} catch (Exception e) {
@@ -151,7 +151,7 @@ namespace belvitor.db.dao {
 						+ " where obj." + sFldParent + "=?";
 				long lParentID = (long)TableUtils.GetPropValue(data, sPrefix
 						+ "ID");
-				ArrayList list = BaseDAO.GetDataList(sQuery, lParentID, null);
+				ArrayList list = RepoBaseDAO.GetDataList(sQuery, lParentID, null);
 				foreach (Object child in list) {
 					DeleteData(child);
 				}
@@ -177,7 +177,7 @@ namespace belvitor.db.dao {
 				String sQuery = " from " + type.Name + " obj "
 						+ " where obj." + sFldParent + "=?";
 				long lParentID = (long)TableUtils.GetPropValue(data, sPrefix + "ID");
-				ArrayList list = BaseDAO.GetDataList(sQuery, lParentID, null);
+				ArrayList list = RepoBaseDAO.GetDataList(sQuery, lParentID, null);
 				foreach (Object child in list) {
 					UndeleteData(child);
 				}
@@ -195,7 +195,7 @@ namespace belvitor.db.dao {
 				String sQuery = " from " + type.Name + " obj "
 						+ " where obj." + sFldParent + "=?";
 				long lParentID = (long)TableUtils.GetPropValue(data, sPrefix + "ID");
-				ArrayList list = BaseDAO.GetDataList(sQuery, lParentID, null);
+				ArrayList list = RepoBaseDAO.GetDataList(sQuery, lParentID, null);
 				foreach (Object child in list) {
 					PurgeData(child);
 				}

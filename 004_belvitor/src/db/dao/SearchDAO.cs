@@ -101,7 +101,7 @@ namespace belvitor.db.dao
             {
                 if (sSearch != null && sSearch.Length > 0)
                 {
-                    alData = BaseDAO.GetDataList(" from Document where docValid<>0 and docSubject like ? and docDcID=? ", sWhat, lDocCatID);
+                    alData = BaseDAO.GetDataList(" from Document where docValid<>0 and docSubject like ? and docDcID=" + lDocCatID + " ", sWhat, htFilters, sOrder);
                 }
                 else
                 {//all text
@@ -272,18 +272,21 @@ namespace belvitor.db.dao
             {
                 return new ArrayList();
             }
-            if (!IsSafeList(sAlUsID, false) || !IsSafeList(sAlMsgTypes, true))
+            if (!IsSafeList(sAlUsID, false) || !IsSafeList(sAlMsgTypes, false))
             {
                 return new ArrayList();
             }
             string sHql = (" from UserMessage "
-                + " where msgValid<>0 and msgText like ? and msgSent>=? and msgSent<=? "
+                + " where msgValid<>0 and msgText like ? "
                 + "   and ((msgUsID in (@alUsID) and msgSentBy=@loggedUsID) or (msgSentBy in (@alUsID) and msgUsID=@loggedUsID))"
-                + "    and msgType in (@alMsgTypes) order by msgSent")
+                + "    and msgType in (@alMsgTypes) ")
                 .Replace("@alUsID", sAlUsID)
                 .Replace("@loggedUsID", Globals.loggedUserID.ToString())
                 .Replace("@alMsgTypes", sAlMsgTypes);
-            ArrayList alData = BaseDAO.GetDataList(sHql, sWhat, DateTime.Today.AddDays(-iDaysBack), DateTime.Now);
+            Hashtable htMsgFilters = (htFilters != null ? (Hashtable)htFilters.Clone() : new Hashtable());
+            htMsgFilters["msgSent>=?"] = DateTime.Today.AddDays(-iDaysBack);
+            htMsgFilters["msgSent<=?"] = BaseDAO.GetServerTime();
+            ArrayList alData = BaseDAO.GetDataList(sHql, sWhat, htMsgFilters, "msgSent");
             foreach (model.UserMessage msg in alData)
             {
                 msg.msgUser = CacheDAO.GetUserByID(msg.msgSentBy);

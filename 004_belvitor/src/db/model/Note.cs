@@ -292,7 +292,7 @@ namespace belvitor.db.model
             {
                 if (!ntAdded.HasValue)
                     return "";
-                return _ntAdded.DateToString();
+                return DateUtils.DateToString(_ntAdded);
             }
         }
 
@@ -315,7 +315,7 @@ namespace belvitor.db.model
         /// </summary>
         public string NoteRtf
         {
-            get { return (_ntNotes != null) ? _ntNotes.BytesToString() : ""; }
+            get { return (_ntNotes != null) ? StringUtils.BytesToString(_ntNotes) : ""; }
         }
 
         /// <summary>
@@ -344,7 +344,7 @@ namespace belvitor.db.model
             note.ntUncheckedBy = ntUncheckedBy;
             note.ntValid = true;
 
-            note.SetUserTimestamp("ntAdded", "ntAddedBy", Globals.loggedUserID);
+            TableUtils.SetUserTimestamp(note, "ntAdded", "ntAddedBy", Globals.loggedUserID);
 
             return note;
         }

@@ -296,12 +296,12 @@ namespace belvitor.db.model
 
         public string phChangeTypeName
         {
-            get { return ((ProcChangeType)phChangeType).GetProcChangeTypeName(); }
+            get { return ProcHistoryUtils.GetProcChangeTypeName((ProcChangeType)phChangeType); }
         }
         
         public string phChangeTypeByUser
         {
-            get { return phChangeTypeName + " " + "procTipBy".GetResString() + " " + phChangedByUser; }
+            get { return phChangeTypeName + " " + LangUtils.GetResString("procTipBy") + " " + phChangedByUser; }
         }
         
 		#endregion

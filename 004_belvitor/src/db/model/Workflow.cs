@@ -250,7 +250,7 @@ namespace belvitor.db.model
 			if (wfDueDays != null && wfDueDays > 0)
 			{
 				String num = this.wfDueDays.ToString();
-				sb.Append(String.Format(LangUtils.GetResString("procTipEstDays"), num)).Append("\r\n");
+				sb.Append(LangUtils.GetResString("procTipEstDays")).Append(num).Append(' ').Append(LangUtils.GetResString("procTipEstLblDays")).Append("\r\n");
 			}
 			
 			// Record added, modified, deleted

@@ -231,7 +231,20 @@ namespace belvitor.db.providers
 			// Copy database from $appexecdir\db\resources\empty.fdb to $dbdir\$dbname.fdb
 			String sSrcFile = Globals.GetAppExecDir() + Path.DirectorySeparatorChar + "db" + Path.DirectorySeparatorChar + "resources" + Path.DirectorySeparatorChar + "empty.fdb";
 			String sDestFile = DbAdminUtils.GetDatabaseDir(sDbName, bInSharedDir) + Path.DirectorySeparatorChar + sDbName + ".fdb";
-			File.Copy(sSrcFile, sDestFile, true);
+			if (File.Exists(sSrcFile))
+			{
+				File.Copy(sSrcFile, sDestFile, true);
+				return;
+			}
+
+			// no empty.fdb beside the program: the local server creates the empty database (UTF8, page size 4096)
+			FbConnectionStringBuilder cs = new FbConnectionStringBuilder();
+			cs.DataSource = sServerName;
+			cs.Database = sDestFile;
+			cs.UserID = GetSysadminUsername();
+			cs.Password = GetSysadminPassword();
+			cs.Charset = "UTF8";
+			FbConnection.CreateDatabase(cs.ToString(), 4096, true, true);
 		}
 
 		/// <summary>
@@ -301,6 +314,9 @@ namespace belvitor.db.providers
 			cs.UserID = dbInfo.dbUser;
 			cs.Password = dbInfo.dbPass;
 			cs.Database = sDbFilePath;
+			cs.DataSource = dbInfo.dbServer;
+			if (dbInfo.dbUseSpecPort && dbInfo.dbPort != null && dbInfo.dbPort.Length > 0)
+				cs.Port = Int32.Parse(dbInfo.dbPort);
 
 			if (File.Exists(sDbBackupPath))
 				File.Delete(sDbBackupPath);
@@ -310,16 +326,16 @@ namespace belvitor.db.providers
 			backup.BackupFiles.Add(new FbBackupFile(sDbBackupPath, 2048));
 			backup.Verbose = true;
 			backup.Options = FbBackupFlags.IgnoreLimbo;
-			backup.ServiceOutput += new ServiceOutputEventHandler(ServiceOutput);
+			backup.ServiceOutput += ServiceOutput;
 			backup.Execute();
 
 			FbRestore restore = new FbRestore();
 			restore.ConnectionString = cs.ToString();
 			restore.BackupFiles.Add(new FbBackupFile(sDbBackupPath, 2048));
 			restore.Verbose = true;
-			restore.PageSize = 4098;
+			restore.PageSize = 4096;
 			restore.Options = FbRestoreFlags.Replace | FbRestoreFlags.Create;
-			restore.ServiceOutput += new ServiceOutputEventHandler(ServiceOutput);
+			restore.ServiceOutput += ServiceOutput;
 			restore.Execute();
 
 			if (File.Exists(sDbBackupPath))
@@ -345,13 +361,16 @@ namespace belvitor.db.providers
 			cs.UserID = dbInfo.dbUser;
 			cs.Password = dbInfo.dbPass;
 			cs.Database = sDbFilePath;
+			cs.DataSource = dbInfo.dbServer;
+			if (dbInfo.dbUseSpecPort && dbInfo.dbPort != null && dbInfo.dbPort.Length > 0)
+				cs.Port = Int32.Parse(dbInfo.dbPort);
 
 			FbBackup backup = new FbBackup();
 			backup.ConnectionString = cs.ToString();
 			backup.BackupFiles.Add(new FbBackupFile(sDbBackupPath, 2048));
 			backup.Verbose = true;
 			backup.Options = FbBackupFlags.IgnoreLimbo;
-			backup.ServiceOutput += new ServiceOutputEventHandler(ServiceOutput);
+			backup.ServiceOutput += ServiceOutput;
 			backup.Execute();
 
 			return;
@@ -374,14 +393,17 @@ namespace belvitor.db.providers
 			cs.UserID = dbInfo.dbUser;
 			cs.Password = dbInfo.dbPass;
 			cs.Database = sDbFilePath;
+			cs.DataSource = dbInfo.dbServer;
+			if (dbInfo.dbUseSpecPort && dbInfo.dbPort != null && dbInfo.dbPort.Length > 0)
+				cs.Port = Int32.Parse(dbInfo.dbPort);
 
 			FbRestore restore = new FbRestore();
 			restore.ConnectionString = cs.ToString();
 			restore.BackupFiles.Add(new FbBackupFile(sDbBackupPath, 2048));
 			restore.Verbose = true;
-			restore.PageSize = 4098;
+			restore.PageSize = 4096;
 			restore.Options = FbRestoreFlags.Replace | FbRestoreFlags.Create;
-			restore.ServiceOutput += new ServiceOutputEventHandler(ServiceOutput);
+			restore.ServiceOutput += ServiceOutput;
 			restore.Execute();
 
 			return;

@@ -256,7 +256,7 @@ namespace belvitor.gui.appointments
 					appoint.apImportance = 2;
 				}
 
-				if ((long)this.cmbCategory.SelectedValue == 0)
+				if (this.cmbCategory.SelectedValue == null || (long)this.cmbCategory.SelectedValue == 0)
 				{
                    appoint.apCatID = null;
 				}
@@ -754,6 +754,10 @@ namespace belvitor.gui.appointments
 					{
 						this.recurrenceChanged(this, null);
 					}
+				}
+				else
+				{
+					SetRecurrenceValues();	// cancelled: the check box follows the recurrence again
 				}
 			}
 			catch (Exception ex)

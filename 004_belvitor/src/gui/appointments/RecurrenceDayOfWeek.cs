@@ -11,6 +11,8 @@ namespace belvitor.gui.appointments
 		Saturday = 64,
 		WEEKDAYS = 62,
 		WEEKENDS = 65,
-		ALL = 127
+		ALL = 127,
+		None = 0,			// aliases read by AppointRecurrenceDialog
+		Workdays = WEEKDAYS
 	}
 }

@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Windows.Forms;
 using belvitor.gui.tools;
-using belvitor.db.dbMng;
 using belvitor.db.model;
 using belvitor.db.dao;
 using belvitor.gui.archproviders;
@@ -122,7 +121,7 @@ namespace belvitor.gui.backuprestore
                         }
                     }
                 }
-                docs.Clear();
+                if (docs != null) docs.Clear();
                 docs = null;
 
                 if (!this.cbNotRestored.Checked)

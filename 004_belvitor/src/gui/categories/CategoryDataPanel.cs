@@ -97,10 +97,11 @@ namespace belvitor.gui.categories
                 cbQuickArch.Checked = this.category.catQuickArch;
 
                 lstGroups.Items.Clear();
-                lstGroups.Enabled = this.category.catParentID != null;
-                cbPrivate.Enabled = this.category.catParentID != null;
-                cbSensData.Enabled = this.category.catParentID != null;
-                cbQuickArch.Enabled = this.category.catParentID != null;
+                bool bAdmin = Permissions.IsControlCategoryUser();
+                lstGroups.Enabled = bAdmin && this.category.catParentID != null;
+                cbPrivate.Enabled = bAdmin && this.category.catParentID != null;
+                cbSensData.Enabled = bAdmin && this.category.catParentID != null;
+                cbQuickArch.Enabled = bAdmin && this.category.catParentID != null;
 
                 ArrayList allGroups = CacheDAO.GetUserGroups( Globals.loggedUserID );
                 ArrayList validCategoriesGroups = this.category.catGrID;

@@ -6,7 +6,6 @@ using System.Collections.Generic;
 
 using belvitor.db.dao;
 using belvitor.db.model;
-using belvitor.db.helper;
 using belvitor.gui.tools;
 
 

@@ -33,8 +33,8 @@ namespace belvitor.gui.documents
 						int iHRedol = (arrSettings != null) ? int.Parse(arrSettings[3]) : 0;
 						int iVRedol = (arrSettings != null) ? int.Parse(arrSettings[4]) : 0;
 
-						float fHRescale = (iHRedol != 0)  ? 7200 / iHRedol : 100f;
-						float fVRescale = (iVRedol != 0)  ? 7200 / iVRedol : 100f;
+						float fHRescale = (iHRedol != 0)  ? 7200f / iHRedol : 100f;
+						float fVRescale = (iVRedol != 0)  ? 7200f / iVRedol : 100f;
 
 						float fPageWidth  = (float)iLength * fHRescale / 100f;
 						float fPageHeight = (float)iWidth  * fVRescale / 100f;

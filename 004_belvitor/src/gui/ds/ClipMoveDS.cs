@@ -7,13 +7,8 @@ using belvitor.gui.appointments;
 using belvitor.gui.tools;
 using belvitor.gui.ds.processes;
 using belvitor.gui.ds.categories;
-using belvitor.gui.ds.worksteps;
-using belvitor.gui.ds.documents;
-using belvitor.gui.ds.notes;
-using belvitor.gui.ds.files;
 using belvitor.gui.search;
 using belvitor.gui.ds.workflows;
-using belvitor.gui.ds.alerts;
 
 namespace belvitor.gui.ds
 {

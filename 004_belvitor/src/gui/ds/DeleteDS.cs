@@ -5,9 +5,6 @@ using System.Windows.Forms;
 
 using MAPIEx;
 using log4net;
-using oooCOMMONS;
-using belvitor.gui.mail;
-using belvitor.gui.documents.reform;
 
 namespace belvitor.gui.ds
 {

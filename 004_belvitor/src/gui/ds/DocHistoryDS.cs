@@ -6,7 +6,6 @@ namespace belvitor.gui.ds
     using belvitor.db.model;
     using belvitor.db.dao;
     using belvitor.gui.tools;
-    using belvitor.gui.input;
 
     internal class DocHistoryDS
     {

@@ -4,7 +4,6 @@ using System.Windows.Forms;
 
 using belvitor.db.dao;
 using belvitor.db.model;
-using belvitor.gui.Forms.ctl;
 using belvitor.gui.tools;
 
 namespace belvitor.gui.ds

@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 
-using belvitor.gui.dbaccess;
 using belvitor.gui.logging;
 using belvitor.gui.tools;
 

@@ -13,7 +13,7 @@ namespace belvitor.gui.logging
     /// </summary>
     internal class SpecialFolderPatternConverter : PatternConverter
     {
-        protected override void Convert(TextWriter writer, object state)
+        public override void Convert(TextWriter writer, object state)
         {
             try
             {

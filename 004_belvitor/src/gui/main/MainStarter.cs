@@ -133,13 +133,13 @@ namespace belvitor.gui.main
 
         private static void InternalCleanup()
         {
-            string sTempDirPath = Globals.GetAppUserDir() + Path.DirectorySeparatorChar + "scan";
+            string sTempDirPath = Globals.GetPersonalUserDir() + Path.DirectorySeparatorChar + "scan";
             CleanupTempDir(sTempDirPath);
 
-            sTempDirPath = Globals.GetAppUserDir() + Path.DirectorySeparatorChar + "docs";
+            sTempDirPath = Globals.GetPersonalUserDir() + Path.DirectorySeparatorChar + "docs";
             CleanupTempDir(sTempDirPath);
 
-            sTempDirPath = Globals.GetAppUserDir() + Path.DirectorySeparatorChar + "temp";
+            sTempDirPath = Globals.GetPersonalUserDir() + Path.DirectorySeparatorChar + "temp";
             CleanupTempDir(sTempDirPath);
         }
 

@@ -9,12 +9,10 @@ using System.Net.Sockets;
 using System.Net.NetworkInformation;
 using belvitor.db.dao;
 using belvitor.db.model;
-using belvitor.db.manager;
 using belvitor.gui.tools;
 using belvitor.gui.settings;
 using belvitor.gui.sockets;
 using belvitor.gui.documents;
-using belvitor.gui.windows;
 
 namespace belvitor.gui.messages
 {
@@ -128,7 +126,7 @@ namespace belvitor.gui.messages
 			iPort = 11000;
 
 			// message needs to be of ask file direct type - otherwise ignore
-			if (msg == null || msg.msgType != MessageType.MSG_FILE_DIRECT_ASK) {
+			if (msg == null || msg.msgType != (int) MessageType.MSG_FILE_DIRECT_ASK) {
 				return files;
 			}
 			Hashtable ht = ClientSettings.GetProviderSettingsAsHashtable(msg.msgSettings);
@@ -189,7 +187,7 @@ namespace belvitor.gui.messages
 		internal static SendFileInfo GetServerFileInfo(UserMessage msg)
 		{
 			// message needs to be of ask file by-server send type - otherwise ignore
-			if (msg == null || msg.msgType != MessageType.MSG_FILE_SERVER_SEND) {
+			if (msg == null || msg.msgType != (int) MessageType.MSG_FILE_SERVER_SEND) {
 				return null;
 			}
 			Hashtable ht = ClientSettings.GetProviderSettingsAsHashtable(msg.msgSettings);
@@ -224,7 +222,7 @@ namespace belvitor.gui.messages
 		internal static UserMessage AcceptDirectFile(UserMessage msg)
 		{
 			// message needs to be of ask file direct type - otherwise ignore
-			if (msg == null || msg.msgType != MessageType.MSG_FILE_DIRECT_ASK) {
+			if (msg == null || msg.msgType != (int) MessageType.MSG_FILE_DIRECT_ASK) {
 				return null;
 			}
 			Hashtable ht = ClientSettings.GetProviderSettingsAsHashtable(msg.msgSettings);
@@ -245,7 +243,7 @@ namespace belvitor.gui.messages
 		internal static UserMessage AcceptServerFile(UserMessage msg, string sFileSaveTo)
 		{
 			// message needs to be of ask file by-server send type - otherwise ignore
-			if (msg == null || msg.msgType != MessageType.MSG_FILE_SERVER_SEND || msg.msgExtra == null) {
+			if (msg == null || msg.msgType != (int) MessageType.MSG_FILE_SERVER_SEND || msg.msgExtra == null) {
 				return null;
 			}
 

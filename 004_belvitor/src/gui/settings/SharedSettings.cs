@@ -2,7 +2,6 @@ using System;
 using belvitor.db.dao;
 using belvitor.db.model;
 using belvitor.gui.tools;
-using belvitor.reporting.tools;
 namespace belvitor.gui.settings
 {
 	internal class SharedSettings
@@ -73,7 +72,7 @@ namespace belvitor.gui.settings
 			}
 			else
 			{
-				if (!oSetting.ssValue.Equals(sValue))
+				if (!string.Equals(oSetting.ssValue, sValue))
 				{
 					oSetting.ssValue = sValue;
 					CacheDAO.SetSharedSetting(oSetting, Globals.loggedUserID);

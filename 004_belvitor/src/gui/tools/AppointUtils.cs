@@ -386,6 +386,15 @@ namespace belvitor.gui.tools {
 			return dt;
 		}
 
+		private static DateTime GetWeeklyDate(AppointmentRecurrence recurrence, DateTime dtFrom, DateTime dtEnd) {
+			// next day of the mask in a week of the interval (counted from the week of the start date)
+			DateTime dt = GetDayOfWeekByMask(recurrence.arDayOfWeekMask, dtFrom, dtEnd);
+			DateTime dtWeekStart = DateUtils.GetFirstDateOfWeek(recurrence.arStartDate.Date);
+			while (recurrence.arInterval > 1 && dt < dtEnd && DateUtils.DateDiff(DateInterval.Week, dtWeekStart, dt) % recurrence.arInterval != 0)
+				dt = GetDayOfWeekByMask(recurrence.arDayOfWeekMask, dt.AddDays(1.0), dtEnd);
+			return dt;
+		}
+
 		private static DateTime GetInstanceDate(int iYear, int iMonth, int dowMask, int iInstance) {
 			if (iInstance < 1 || iInstance > 5)
 				throw new Exception("Invalid recurrence instance value: " + iInstance);
@@ -537,24 +546,32 @@ namespace belvitor.gui.tools {
 				case RecurrenceType.Daily:
 					return dtStart;
 				case RecurrenceType.Weekly:
-					dtFirst = GetDayOfWeekByMask(recurrence.arDayOfWeekMask, dtStart, dtEnd);
+					dtFirst = GetWeeklyDate(recurrence, dtStart, dtEnd);
 					return dtFirst;
-				case RecurrenceType.Monthly:
-					dtFirst = new DateTime(dtStart.Year, dtStart.Month, recurrence.arDayOfMonth);
-					if (dtFirst < dtStart)
-						dtFirst = dtFirst.AddMonths(1);
+				case RecurrenceType.Monthly:	// first month (start month, then every interval) that has the day
+					dtFirst = new DateTime(dtStart.Year, dtStart.Month, 1);
+					for (int i = 0; dtFirst.AddDays(recurrence.arDayOfMonth - 1).Month != dtFirst.Month || dtFirst.AddDays(recurrence.arDayOfMonth - 1) < dtStart; i++) {
+						if (i > 48)
+							return null;
+						dtFirst = dtFirst.AddMonths(Math.Max(1, recurrence.arInterval));
+					}
+					dtFirst = dtFirst.AddDays(recurrence.arDayOfMonth - 1);
 					break;
 				case RecurrenceType.MonthlyNth:
 					dtFirst = GetInstanceDate(dtStart.Year, dtStart.Month, recurrence.arDayOfWeekMask, recurrence.arInstance);
 					if (dtFirst < dtStart) {
-						dtFirst = dtFirst.AddMonths(1);
+						dtFirst = new DateTime(dtFirst.Year, dtFirst.Month, 1).AddMonths(Math.Max(1, recurrence.arInterval));
 						dtFirst = GetInstanceDate(dtFirst.Year, dtFirst.Month, recurrence.arDayOfWeekMask, recurrence.arInstance);
 					}
 					break;
-				case RecurrenceType.Yearly:
-					dtFirst = new DateTime(dtStart.Year, recurrence.arMonthOfYear, recurrence.arDayOfMonth);
-					if (dtFirst < dtStart)
+				case RecurrenceType.Yearly:		// first year that has the day (Feb 29)
+					dtFirst = new DateTime(dtStart.Year, recurrence.arMonthOfYear, 1);
+					for (int i = 0; dtFirst.AddDays(recurrence.arDayOfMonth - 1).Month != dtFirst.Month || dtFirst.AddDays(recurrence.arDayOfMonth - 1) < dtStart; i++) {
+						if (i > 8)
+							return null;
 						dtFirst = dtFirst.AddYears(1);
+					}
+					dtFirst = dtFirst.AddDays(recurrence.arDayOfMonth - 1);
 					break;
 				case RecurrenceType.YearlyNth:
 					dtFirst = GetInstanceDate(dtStart.Year, recurrence.arMonthOfYear, recurrence.arDayOfWeekMask, recurrence.arInstance);
@@ -594,12 +611,13 @@ namespace belvitor.gui.tools {
 							dtNext = dtNext.AddDays(7 * recurrence.arInterval);
 						}
 					} else {
-						dtNext = GetDayOfWeekByMask(recurrence.arDayOfWeekMask, dtNext.AddDays(1.0), dtEnd);
+						dtNext = GetWeeklyDate(recurrence, dtNext.AddDays(1.0), dtEnd);
 					}
 					break;
 				case RecurrenceType.Monthly:
 					DateTime dtCurrMonth = dtNext;
-					int iAdd = recurrence.arInterval + 1;
+					int iStep = Math.Max(1, recurrence.arInterval);
+					int iAdd = iStep * 2;
 					if (recurrence.arInterval <= 1) {		// next month
 						dtNext = dtCurrMonth.AddMonths(1);
 					} else {								// next number of months
@@ -607,7 +625,7 @@ namespace belvitor.gui.tools {
 					}
 					while (dtNext.Day != dtCurrMonth.Day) {	// to not miss any recurrence please
 						dtNext = dtCurrMonth.AddMonths(iAdd);
-						iAdd++;
+						iAdd += iStep;
 					}
 					break;
 				case RecurrenceType.MonthlyNth:
@@ -619,7 +637,8 @@ namespace belvitor.gui.tools {
 					dtNext = GetInstanceDate(dtNext.Year, dtNext.Month, recurrence.arDayOfWeekMask, recurrence.arInstance);
 					break;
 				case RecurrenceType.Yearly:
-					dtNext = dtNext.AddYears(1);
+					for (int i = 1; i == 1 || (dtNext.Day != dtCurrent.Value.Day && i < 9); i++)	// Feb 29 only in leap years
+						dtNext = dtCurrent.Value.Date.AddYears(i);
 					break;
 				case RecurrenceType.YearlyNth:
 					dtNext = dtNext.AddYears(1);
@@ -647,11 +666,16 @@ namespace belvitor.gui.tools {
 
 		internal static void SetAppointReminderTime(Appointment appoint) {
 			if (appoint.recurrence != null && appoint.recurrence.arValid) {	// recurrent appointment
+				// iterate over the occurrence itself: the reminder time may lie on an earlier day
+				DateTime? dtOccur = appoint.apReminderTime;
+				if (dtOccur != null && appoint.apReminderMinutes != null)
+					dtOccur = dtOccur.Value.AddMinutes(appoint.apReminderMinutes.Value);
 				do {
-					if (appoint.apReminderTime == null)		// appointment processed first time
-						appoint.apReminderTime = GetFirstRecurrentDate(appoint.recurrence, true);
+					if (dtOccur == null)		// appointment processed first time
+						dtOccur = GetFirstRecurrentDate(appoint.recurrence, true);
 					else									// appointment processed some times already
-						appoint.apReminderTime = GetNextRecurrentDate(appoint.recurrence, appoint.apReminderTime, true);
+						dtOccur = GetNextRecurrentDate(appoint.recurrence, dtOccur, true);
+					appoint.apReminderTime = dtOccur;
 
 					if (appoint.apReminderTime != null) {
 						if (appoint.recurrence.arStartTime != null)

@@ -409,11 +409,11 @@ namespace belvitor.gui.tools
 				cdc.Format = ClientSettings.GetHashSetting(htSettings, "col" + i + "Format", string.Empty);
 				cdc.DefValue = ClientSettings.GetHashSetting(htSettings, "col" + i + "Default", string.Empty);
 				long lTypeID = ClientSettings.GetHashSettingLong(htSettings, "col" + i + "Type", 0); // number (base selected type)
-				db.model.CustomDataType cdt = db.dao.CacheDAO.GetCustomDataType(lTypeID);
+				belvitor.db.model.CustomDataType cdt = belvitor.db.dao.CacheDAO.GetCustomDataType(lTypeID);
 				if (cdt == null || !cdt.cdtValid)
 				{
 					// default
-					cdt = db.dao.CacheDAO.GetDefaultCustomDataType();
+					cdt = belvitor.db.dao.CacheDAO.GetDefaultCustomDataType();
 				}
 				cdc.DataType = cdt;
 				alColumns.Add(cdc);
@@ -459,7 +459,7 @@ namespace belvitor.gui.tools
 			ClientSettings.SetHashSettingInt(htSettings, "colCount", iCount);
 			for (int i = 0; i < iCount; i++)
 			{
-				db.model.CustomData cd = (db.model.CustomData)alData[i];
+				belvitor.db.model.CustomData cd = (belvitor.db.model.CustomData)alData[i];
 				string sColName = cd.cdDescr;
 				int iIndex = sColName.IndexOf('_'); // remove expr prefix
 				if (iIndex >= 0)

@@ -3,7 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Globalization;
 using belvitor.gui.appointments;
-using Calendar.DayView;
+// DateInterval: belvitor.gui.tools (stubs/CalendarDayView.cs)
 
 namespace belvitor.gui.tools
 {
@@ -229,7 +229,7 @@ namespace belvitor.gui.tools
             return iWeek;
         }
 
-        internal static long DateDiff(Calendar.DayView.DateInterval Interval, DateTime StartDate, DateTime EndDate)
+        internal static long DateDiff(DateInterval Interval, DateTime StartDate, DateTime EndDate)
         {
             long lngDateDiffValue = 0;
             TimeSpan TS = new TimeSpan(EndDate.Ticks - StartDate.Ticks);

@@ -52,6 +52,10 @@ namespace belvitor.gui.tools
 
         internal static System.Drawing.Icon GetDocumentDefaultIcon(bool bLargeIcon)
         {
+            if (!WinUtils.IsWindows())
+            {
+                return null;
+            }
             StringBuilder lpBuffer = new StringBuilder(0x100);
             int num = GetSystemDirectory(lpBuffer, 0x100);
             if (num == 0)
@@ -293,7 +297,7 @@ namespace belvitor.gui.tools
             if (docArchived.HasValue)
             {
                 string str2 = LangUtils.GetResString("docArchived");
-                string str3 = CacheDAO.GetUserName(document.docCheckedOutBy);
+                string str3 = CacheDAO.GetUserName(document.docArchivedBy);
                 str2 = string.Format(str2, document.docSubject, str3, document.docArchived);
                 if (!Globals.ShowQuestion(str2))
                 {
@@ -426,6 +430,10 @@ namespace belvitor.gui.tools
                     if (!flag)
                     {
                         flag = flag || (GetDocShellOpenerApp(sDocFilename) == null);
+                        if (flag)
+                        {
+                            ClearDocumentCheckOut(document);
+                        }
                     }
                     if (flag)
                     {
@@ -544,6 +552,13 @@ namespace belvitor.gui.tools
             string extension = new FileInfo(sDocFileName).Extension;
             if ((extension == null) || (extension.Length == 0))
             {
+                return null;
+            }
+            if (!WinUtils.IsWindows())
+            {
+                foreach (string sDir in (Environment.GetEnvironmentVariable("PATH") ?? "").Split(Path.PathSeparator))
+                    if (sDir.Length > 0 && System.IO.File.Exists(Path.Combine(sDir, "xdg-open")))
+                        return Path.Combine(sDir, "xdg-open");
                 return null;
             }
             RegistryKey key = Registry.ClassesRoot.OpenSubKey(extension);

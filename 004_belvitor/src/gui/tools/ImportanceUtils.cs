@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Collections;
 using System.Windows.Forms;
 
-using belvitor.gui.ctrls;
 
 namespace belvitor.gui.tools
 {
@@ -159,6 +158,8 @@ namespace belvitor.gui.tools
 			string sPri = iPri.ToString( "00" );
 
 			Image imgImp = GetImpImageByIndex(iImp - 1);
+			if ( imgImp == null || ctrl == null )
+				return imgImp;
 			Image bmp = new Bitmap(imgImp.Width + 20, imgImp.Height);
 			Graphics g = System.Drawing.Graphics.FromImage(bmp);
 			g.Clear( ctrl.BackColor );

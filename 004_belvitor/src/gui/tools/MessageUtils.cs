@@ -7,10 +7,7 @@ using belvitor.db.dao;
 using belvitor.db.model;
 
 using belvitor.gui.settings;
-using belvitor.gui.ctrls;
-using belvitor.gui.dialogs;
 using belvitor.gui.main;
-using belvitor.gui.sett;
 
 namespace belvitor.gui.tools
 {

@@ -77,8 +77,7 @@ namespace belvitor.gui.webupdater
 
             try 
 			{
-				string path = _DirectoryPath + System.IO.Path.DirectorySeparatorChar + FileName;
-				path = path.Replace("/"," ").Replace("%20"," ");
+				string path = _DirectoryPath + System.IO.Path.DirectorySeparatorChar + FileName.Replace("/"," ").Replace("%20"," ");
 
 				IWebProxy proxy = null;
 				if(( proxyUri != null ) && (proxyUri.Length > 0 )) 
@@ -213,7 +212,7 @@ namespace belvitor.gui.webupdater
         {
             string _serviceFile = sBaseFileName + (bPeSpecific ? "_" + 4.ToString() : string.Empty) + ".dat";
 
-            string _serverFilePath = "http://www.updates.example/downloads/ws/" + _serviceFile;
+            string _serverFilePath = belvitor.gui.settings.ClientSettings.GetClientSetting("updatesUri", "http://www.updates.example/downloads/ws/") + _serviceFile;
 
             string _downloadDir = belvitor.gui.tools.Globals.GetAppTempDir(true);
             FileDownloader _downThread = new FileDownloader(_serverFilePath, _downloadDir);

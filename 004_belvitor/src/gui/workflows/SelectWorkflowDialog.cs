@@ -53,7 +53,7 @@ namespace belvitor.gui.workflows
         {
             try
             {
-                TreeUtils.BuildCategoriesTree(this.treeCategories, this.menuCategories, null);
+                TreeUtils.BuildCategoriesTree(this.treeCategories, this.menuCategories, CacheDAO.GetValidCategory(lCatID));
             }
             catch(Exception ex)
             {

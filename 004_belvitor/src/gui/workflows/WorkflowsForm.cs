@@ -1652,10 +1652,12 @@ namespace belvitor.gui.workflows
         {
             internal Category category;
             internal Workflow workflow;
-            internal WorkerData(Category category, Workflow workflow)
+            internal string sProcDesc;
+            internal WorkerData(Category category, Workflow workflow, string sProcDesc)
             {
                 this.category = category;
                 this.workflow = workflow;
+                this.sProcDesc = sProcDesc;
             }
         }
 
@@ -1664,7 +1666,7 @@ namespace belvitor.gui.workflows
             Category category = ((WorkerData)e.Argument).category;
             Workflow workflow = ((WorkerData)e.Argument).workflow;
 
-            Process process = ProcessesDS.CopyWorkflowToProcess(workflow, category, worker);
+            Process process = ProcessesDS.CopyWorkflowToProcess(workflow, category, ((WorkerData)e.Argument).sProcDesc, worker);
 
             e.Result = process;
         }
@@ -1720,11 +1722,15 @@ namespace belvitor.gui.workflows
                 Workflow workflow = (Workflow)TableUtils.ToDataObject(typeof(Workflow), row);
                 if (workflow == null)
                     return;
+                workflow.wfGrID = WorkflowsDAO.GetValidWorkflowGroups(workflow.wfID);
+                string sProcDesc = ProcessesDS.AskProcessDesc(workflow);
+                if (sProcDesc == null)
+                    return;
 
                 this.Cursor = Cursors.WaitCursor;
 
                 // do work (async)
-                WorkerData data = new WorkerData(category, workflow);
+                WorkerData data = new WorkerData(category, workflow, sProcDesc);
                 worker.RunWorkerAsync(data);
             }
             catch (Exception ex)

@@ -2,7 +2,7 @@ using System;
 using System.Windows.Forms;
 
 using NHibernate;
-using NHibernate.Expression;
+using NHibernate.Criterion;
 
 namespace belvitor.db.updater.classes
 {

@@ -10,6 +10,7 @@ using NHibernate.Util;
 using belvitor.db.dao;
 using belvitor.db.model;
 using belvitor.gui.tools;
+using belvitor.restore.tools;
 
 namespace belvitor.gui.archproviders.providers
 {
@@ -281,7 +282,7 @@ namespace belvitor.gui.archproviders.providers
                         belvitor.db.repo.DocPage page2swap = (belvitor.db.repo.DocPage) RepoBaseDAO.GetDataByID(typeof(belvitor.db.repo.DocPage), dbID);
                         if (page2swap == null)
                         {
-                            throw new Exception("Database error. ID = " + docID + " does not correspondents with a valid page.");
+                            throw new Exception("Database error. ID = " + dbID + " does not correspondents with a valid page.");
                         }
                         iterator.MoveNext(); //page name
                         String pagename = (String) iterator.Current;

@@ -100,8 +100,8 @@ namespace belvitor.gui.contacts.impex
             return conCat;
         }
 
-        internal static db.model.Contact ConvertOutlookItemToContact(
-            ContactItem coItem, db.model.Contact contact, bool bUseCategory)
+        internal static belvitor.db.model.Contact ConvertOutlookItemToContact(
+            ContactItem coItem, belvitor.db.model.Contact contact, bool bUseCategory)
         {
             if (contact == null)
             {
@@ -266,7 +266,7 @@ namespace belvitor.gui.contacts.impex
                         {
                             throw new System.Exception("Contact '" + custData.ToString() + "' not found in Outlook contacts. EntryID: " + custData.ContactID);
                         }
-                        db.model.Contact contact = (db.model.Contact)ContactsDAO.GetValidContactByExtID("outlook", custData.ContactID);
+                        belvitor.db.model.Contact contact = (belvitor.db.model.Contact)ContactsDAO.GetValidContactByExtID("outlook", custData.ContactID);
                         contact = ConvertOutlookItemToContact(coItem, contact, bUseCategory);
                         alRetVal.Add(contact);
                     }
@@ -299,7 +299,7 @@ namespace belvitor.gui.contacts.impex
         {
             List<ContactImpexData> alData = new List<ContactImpexData>();
             ArrayList alContacts = ContactsDAO.GetValidContacts();
-            foreach (db.model.Contact contact in alContacts)
+            foreach (belvitor.db.model.Contact contact in alContacts)
             {
                 ContactImpexData custData = new ContactImpexData();
                 custData.ContactID = contact.coID.ToString();
@@ -315,7 +315,7 @@ namespace belvitor.gui.contacts.impex
             return alData;
         }
 
-        internal static void ConvertContactToOutlookItem(db.model.Contact contact, ContactItem coItem, bool bNewItem)
+        internal static void ConvertContactToOutlookItem(belvitor.db.model.Contact contact, ContactItem coItem, bool bNewItem)
         {
             coItem.CompanyName = GetNonNullValue(contact.coCompanyName);
             coItem.FirstName = GetNonNullValue(contact.coFirstName);
@@ -366,9 +366,9 @@ namespace belvitor.gui.contacts.impex
             return sValue;
         }
 
-        internal static List<db.model.Contact> ExportOutlookContacts(List<ContactImpexData> alImpexContacts, ProgressBar pBar)
+        internal static List<belvitor.db.model.Contact> ExportOutlookContacts(List<ContactImpexData> alImpexContacts, ProgressBar pBar)
         {
-            List<db.model.Contact> alRetVal = new List<db.model.Contact>();
+            List<belvitor.db.model.Contact> alRetVal = new List<belvitor.db.model.Contact>();
 
             if (alImpexContacts == null || alImpexContacts.Count == 0)
             {

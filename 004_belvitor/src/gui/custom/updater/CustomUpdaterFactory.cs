@@ -144,7 +144,8 @@ namespace belvitor.gui.custom.updater
 			IDbTransaction tx = null;
 			try
 			{
-				Assembly assembly = (Assembly)hmUpdaterAssemblies[sUpdaterFile];
+				Assembly assembly = null;
+				hmUpdaterAssemblies.TryGetValue(sUpdaterFile, out assembly);
 				if (assembly == null)
 				{
 					throw new Exception("Updater assembly not loaded: " + sUpdaterFile);

@@ -260,7 +260,7 @@ namespace belvitor.gui.docproviders.providers
 				loadProps[0].Value = new uno.Any(settings.PrinterName);
 				xPrintable.setPrinter(loadProps);
 				
-				loadProps = new PropertyValue[4];
+				loadProps = new PropertyValue[3];
 				loadProps[0] = new PropertyValue();
 				loadProps[0].Name = "CopyCount";
 				loadProps[0].Value = new uno.Any(settings.Copies);

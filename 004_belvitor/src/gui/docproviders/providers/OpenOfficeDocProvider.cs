@@ -14,7 +14,6 @@ using unoidl.com.sun.star.text;
 using unoidl.com.sun.star.util;
 using unoidl.com.sun.star.view;
 
-using belvitor.gui.docproviders.formats;
 using belvitor.gui.tools;
 
 namespace belvitor.gui.docproviders.providers
@@ -213,7 +212,7 @@ namespace belvitor.gui.docproviders.providers
 				propertyValue[0].Value = new uno.Any(settings.PrinterName);
 				injectPrintable.setPrinter(propertyValue);
 
-				propertyValue = new PropertyValue[4];
+				propertyValue = new PropertyValue[3];
 				propertyValue[0] = new PropertyValue();
 				propertyValue[0].Name = "CopyCount";
 				propertyValue[0].Value = new uno.Any(settings.Copies);

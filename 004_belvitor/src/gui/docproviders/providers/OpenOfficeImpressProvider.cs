@@ -369,7 +369,7 @@ namespace belvitor.gui.docproviders.providers
                 printable.setPrinter(startupParams);
 
                 // Print it
-                startupParams = new unoidl.com.sun.star.beans.PropertyValue[4];
+                startupParams = new unoidl.com.sun.star.beans.PropertyValue[3];
                 startupParams[0] = new unoidl.com.sun.star.beans.PropertyValue();
                 startupParams[0].Name = "CopyCount";
                 startupParams[0].Value = new uno.Any(settings.Copies);

@@ -26,8 +26,9 @@ namespace belvitor.gui.ds.appointments
 		/// <param name="data"></param>
 		public override void DeleteData(object data)
 		{
-			DeleteDS.DeleteDocument((Document) data);
 			base.DeleteData(data);
+			if (!((Document) data).docValid)
+				DeleteDS.DeleteDocument((Document) data);
 		}
 
 		/// <summary>

@@ -120,7 +120,8 @@ namespace belvitor.gui.ds.categories
 			}
 
 			//copy inheritable data to new subcategory
-			CopyParentElementsToCategory(catParent,category);
+			if(bSave)
+				CopyParentElementsToCategory(catParent,category);
 
 			return category;
 		}

@@ -7,7 +7,6 @@ using belvitor.db.dao;
 using belvitor.db.model;
 using belvitor.gui.ds;
 using belvitor.gui.tools;
-using belvitor.gui.Forms.ctl;
 
 namespace belvitor.gui.ds.contacts
 {
@@ -21,8 +20,9 @@ namespace belvitor.gui.ds.contacts
 
 		public override void DeleteData(object data)
 		{
-			DeleteDS.DeleteDocument((Document)data);
 			base.DeleteData (data);
+			if (!((Document)data).docValid)
+				DeleteDS.DeleteDocument((Document)data);
 		}
 
 		internal static ContactDocument AddDocument(Document data, Contact parent)

@@ -490,7 +490,7 @@ namespace belvitor.gui.ds.docs
 		  object objParent = dataSrc.GetParent();
 		  while (objParent != null)
 		  {
-			dsParentType = ParentUtils.GetParentObjType(objParent);
+			dsParentType = objParent is Group ? ObjTypes.DOC_TEMPLATE : ParentUtils.GetParentObjType(objParent);
 			if (objParent is Contact)
 			{
 			  GetContactData((Contact)objParent, htDataHash);
@@ -582,8 +582,9 @@ namespace belvitor.gui.ds.docs
 			ArrayList alDocLinks = (ArrayList)docsDS.GetDataList(false);
 			foreach (Document doc in alDocLinks)
 			{
-			  if (!bOutDocsOnly || doc.docOutgoing)
-				alDocs.Add(doc);
+			  if (bOutDocsOnly && !doc.docOutgoing)
+				continue;
+			  alDocs.Add(doc);
 			  if (docsData != null)
 				docsData.Documents.Add(doc);
 			}
@@ -637,9 +638,9 @@ namespace belvitor.gui.ds.docs
 		  doc.docScanned = false;
 		  doc.docTemplate = false;
 		  doc.docHyperlink = bLinkOnly;
-		  doc.docPrivate = (bool)TableUtils.GetPropValue(oParent, sParentPrefix + "Private");
-		  doc.docSensData = (bool)TableUtils.GetPropValue(oParent, sParentPrefix + "SensData");
-		  doc.docQuickArch = (bool)TableUtils.GetPropValue(oParent, sParentPrefix + "QuickArch");
+		  doc.docPrivate = true.Equals(TableUtils.GetPropValue(oParent, sParentPrefix + "Private"));
+		  doc.docSensData = true.Equals(TableUtils.GetPropValue(oParent, sParentPrefix + "SensData"));
+		  doc.docQuickArch = true.Equals(TableUtils.GetPropValue(oParent, sParentPrefix + "QuickArch"));
 		  doc.docHasPagesHistory = SharedSettings.GetSharedSettingBool("docHasPagesHistory", false);
 		  string sFormIDPropName = TableUtils.GetPropByNameEnd(oParent.GetType(), "EntryFormID");
 		  long? nEntryFormID = sFormIDPropName != null ? (long?)TableUtils.GetPropValue(oParent, sFormIDPropName) : null;
@@ -649,7 +650,7 @@ namespace belvitor.gui.ds.docs
 		  doc.docAdded = DateTime.Now;
 		  doc.docAddedBy = Globals.loggedUserID;
 		  BaseDAO.SaveData(doc);
-		  CopyDocCategoryCustomData(docCat.dcID, doc);
+		  CopyDocCategoryCustomData(doc.documentCategory.dcID, doc);
 		  if (!bLinkOnly)
 			CreateDocData(doc.docID, 0, "0", sDocFileName, sDocFileName, true);
 		  else

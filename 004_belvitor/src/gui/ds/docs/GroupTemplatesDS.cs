@@ -13,8 +13,9 @@ namespace belvitor.gui.ds.docs
 
         public override void DeleteData(object data)
         {
-            DeleteDS.DeleteDocument((Document)data);
             base.DeleteData(data);
+            if (!((Document)data).docValid)
+                DeleteDS.DeleteDocument((Document)data);
         }
 
         internal static DocumentTemplateToGroup AddDocument(Document data,Group parent)

@@ -240,7 +240,7 @@ namespace belvitor.gui.ds.processes
 					if (process.status != null && process.status.psState == (int) 
 						ProcStateEnum.Finished)
 					{
-						MessageUtils.CreateProcessAlerts(process);
+						MessageUtils.CreateProcessStatusAlert(process);
 						MessageUtils.CreateProcessAlerts(process);
 					}
 
@@ -262,22 +262,40 @@ namespace belvitor.gui.ds.processes
 		/// <param name="worker"></param>
 		internal static Process CopyWorkflowToProcess(Workflow workflow, Category category, BackgroundWorker worker)
 		{
+			return CopyWorkflowToProcess(workflow, category, AskProcessDesc(workflow), worker);
+		}
+
+		/// <summary>
+		/// Ask the description of a new process (on the UI thread); null if cancelled.
+		/// </summary>
+		internal static string AskProcessDesc(Workflow workflow)
+		{
+			if (workflow == null)
+				return null;
+			InputBoxResult ibrProcDesc = InputBox.Show(
+				LangUtils.GetResString("processNewPrompt"),
+				LangUtils.GetResString("processNewTitle"),
+				workflow.wfWorkflowDesc,
+				new InputBoxValidatingHandler(inputBox_Validating));
+			return ibrProcDesc.OK ? ibrProcDesc.Text.Trim() : null;
+		}
+
+		/// <summary>
+		/// Copy a workflow into a process with the given description (no UI: a worker thread may call it).
+		/// </summary>
+		internal static Process CopyWorkflowToProcess(Workflow workflow, Category category, string sProcDesc, BackgroundWorker worker)
+		{
             if (workflow == null || !workflow.wfValid)
             {
                 return null;
             }
 			try
 			{
-				InputBoxResult ibrProcDesc = InputBox.Show(
-					LangUtils.GetResString("processNewPrompt"),
-					LangUtils.GetResString("processNewTitle"),
-					workflow.wfWorkflowDesc,
-					new InputBoxValidatingHandler(inputBox_Validating));
-				if (ibrProcDesc.OK)
+				if (sProcDesc != null)
 				{
-					Cursor.Current = Cursors.WaitCursor;
+					if (worker == null) Cursor.Current = Cursors.WaitCursor;
 					Process process = CreateProcessFromWorkflow(workflow, 
-						category, null, null, ibrProcDesc.Text.Trim());
+						category, null, null, sProcDesc);
 					ClipCopyDS.CopyWorkflowCustomData(workflow, process);
 					ClipCopyDS.CopyWorkflowDocuments(workflow, process);
 					ClipCopyDS.CopyWorkflowNotes(workflow, process);
@@ -299,7 +317,7 @@ namespace belvitor.gui.ds.processes
 			}
 			finally
 			{
-				Cursor.Current = Cursors.Default;
+				if (worker == null) Cursor.Current = Cursors.Default;
 			}
 			return null;
 		}

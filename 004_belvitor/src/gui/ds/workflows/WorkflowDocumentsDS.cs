@@ -18,8 +18,9 @@ namespace belvitor.gui.ds.workflows
 
 		public override void DeleteData ( object data )
 		{
-			DeleteDS.DeleteDocument ( (Document) data );
 			base.DeleteData ( data );
+			if ( ! ( (Document) data ).docValid )
+				DeleteDS.DeleteDocument ( (Document) data );
 		}
 
 		/// <summary>

@@ -1,4 +1,3 @@
-using MonthCalendar;
 using belvitor.gui.tools;
 using belvitor.db.model;
 

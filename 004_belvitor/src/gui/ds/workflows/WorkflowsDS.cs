@@ -17,6 +17,11 @@ namespace belvitor.gui.ds.workflows
 			base ( typeof ( Workflow ), "wf", "category", category )
 		{}
 
+		public override IList GetDataList ( bool bAsView )
+		{
+			return GetDataList ( null, bAsView );
+		}
+
 		public override IList GetDataList ( ArrayList alParIDs, bool bAsView )
 		{
 			ArrayList alData = alParIDs == null ? ( ArrayList) base.GetDataList ( false ):( ArrayList ) base.GetDataList ( alParIDs, false );

@@ -3,7 +3,6 @@ using System.Collections;
 using System.Windows.Forms;
 using MAPIEx;
 using belvitor.db.model;
-using belvitor.util;
 
 namespace belvitor.gui.emailproviders.providers
 {

@@ -6,7 +6,7 @@ using System.IO;
 using System.Windows.Forms;
 
 using ICSharpCode.SharpZipLib;
-using ICSharpCode.SharpZipLib.Checksums;
+using ICSharpCode.SharpZipLib.Checksum;
 using ICSharpCode.SharpZipLib.Zip;
 using ICSharpCode.SharpZipLib.Zip.Compression;
 
@@ -46,11 +46,19 @@ namespace belvitor.gui.exportdocs.providers
 		public bool StartExporting(Form frmCaller, Hashtable hmSettings)
 		{
 			this.hmSettings = hmSettings;
+			// a new archive: the folders exported one after another are added to it
+			string sZipFile = (string)hmSettings["exportToZipFile"];
+			if (sZipFile != null && sZipFile.Length > 0 && File.Exists(sZipFile))
+				File.Delete(sZipFile);
 			return true;
 		}
 
 		public void FinishExporting()
 		{
+			if (hmSettings == null)
+				return;
+			hmSettings["exportToZipFile"] = string.Empty;
+			hmSettings["exportToZipPass"] = string.Empty;
 		}
 
 		/// <summary>
@@ -78,7 +86,8 @@ namespace belvitor.gui.exportdocs.providers
 			ZipInputStream zipInputStream = null;
 			if (File.Exists(sZipFile))
 			{
-				File.Delete(sZipFile);
+				zipInputStream = new ZipInputStream(File.OpenRead(sZipFile));
+				zipInputStream.Password = sZipPass;
 			}
 			string sTmpZipFile = Path.GetTempFileName();
 			FileStream fsOut = null;
@@ -107,9 +116,6 @@ namespace belvitor.gui.exportdocs.providers
 				}
 				File.Copy(sTmpZipFile, sZipFile);
 				File.Delete(sTmpZipFile);
-
-				hmSettings["exportToZipFile"] = string.Empty;
-				hmSettings["exportToZipPass"] = string.Empty;
 			}
 			finally
 			{
@@ -193,7 +199,7 @@ namespace belvitor.gui.exportdocs.providers
 			// copy data and update CRC
 			while ((sourceBytes = dataStream.Read(buffer, 0, buffer.Length)) > 0)
 			{
-				crc.Update(buffer, 0, sourceBytes);
+				crc.Update(new ArraySegment<byte>(buffer, 0, sourceBytes));
 				zipOutputStream.Write(buffer, 0, sourceBytes);
 			} // while
 

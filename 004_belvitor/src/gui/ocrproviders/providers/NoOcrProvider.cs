@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Windows.Forms;
 
-using belvitor.gui.dialogs.settings;
 using belvitor.gui.tools;
 
 namespace belvitor.gui.ocrproviders.providers

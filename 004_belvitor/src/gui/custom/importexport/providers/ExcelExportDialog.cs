@@ -45,7 +45,7 @@ namespace belvitor.gui.custom.importexport.providers
 				this.txtValueBoolYes.Text = belvitor.gui.settings.ClientSettings.GetHashSetting(hmSettings, "sValueBoolYes", belvitor.gui.tools.LangUtils.GetResString("customDataValueYes"));
 				this.txtValueBoolNo.Text = belvitor.gui.settings.ClientSettings.GetHashSetting(hmSettings, "sValueBoolNo", belvitor.gui.tools.LangUtils.GetResString("customDataValueNo"));
 
-                this.iExportAs = (ImportAs)belvitor.gui.settings.ClientSettings.GetHashSettingInt(hmSettings, "iImportAs", 3);
+                this.iExportAs = (ImportAs)((this.data != null) ? this.data.edsExportAs : belvitor.gui.settings.ClientSettings.GetHashSettingInt(hmSettings, "iImportAs", 3));
 
 				// Create and populate the controls list
 				int nFieldsNumber = (int)this.txtFieldsNumber.Value;
@@ -96,7 +96,7 @@ namespace belvitor.gui.custom.importexport.providers
 			try
 			{
 				SaveFileDialog diag = new SaveFileDialog();
-				diag.Title = belvitor.gui.tools.LangUtils.GetResString("chooseЕxportFileTitle");
+				diag.Title = belvitor.gui.tools.LangUtils.GetResString("chooseExportFileTitle");
 				diag.FileName = this.txtImportFile.Text;
 				diag.CheckPathExists = true;
 				diag.Filter = "Excel Files|*.xls|All files (*.*)|*.*";

@@ -92,6 +92,7 @@ namespace belvitor.gui.custom.importexport.providers {
 		/// </summary>
 		private void DisposeCOMObject(object comObject)
 		{
+			if (!System.Runtime.InteropServices.Marshal.IsComObject(comObject)) return;
 			while (System.Runtime.InteropServices.Marshal.ReleaseComObject(comObject) > 1);
 		}
 

@@ -83,7 +83,7 @@ namespace belvitor.gui.custom.importexport.providers {
         this.txtValueBoolNo.Text = ClientSettings.GetHashSetting(this.hmSettings, "sValueBoolNo", LangUtils.GetResString("customDataValueNo"));
 
         // Nastavi
-        this.iImportAs = (ImportAs)ClientSettings.GetHashSettingInt(this.hmSettings, "iImportAs", 3);
+        this.iImportAs = (ImportAs)((this.data != null) ? this.data.idsImportAs : ClientSettings.GetHashSettingInt(this.hmSettings, "iImportAs", 3));
         switch(this.iImportAs) {
           case ImportAs.LISTOF_DATA_CELLS:
             this.rbDataListCells.Checked = true;
@@ -334,7 +334,7 @@ namespace belvitor.gui.custom.importexport.providers {
           while(iFieldsNumber < this.pnlFieldsSpec.Controls.Count) {
             int index = this.pnlFieldsSpec.Controls.Count - 1;
             ClientSettings.RemoveHashSetting(this.hmSettings, "sFieldName" + index);
-            ClientSettings.RemoveHashSetting(this.hmSettings, "sFieldType" + index);
+            ClientSettings.RemoveHashSetting(this.hmSettings, "iFieldType" + index);
             ClientSettings.RemoveHashSetting(this.hmSettings, "sFieldQuote" + index);
             ClientSettings.RemoveHashSetting(this.hmSettings, "sFieldTrim" + index);
             ClientSettings.RemoveHashSetting(this.hmSettings, "sFieldOpt" + index);

@@ -127,8 +127,8 @@ namespace belvitor.gui.custom.importexport.providers
 				this.txtValueBoolNo.Text = ClientSettings.GetHashSetting(hmSettings, 
 					"sValueBoolNo", LangUtils.GetResString("customDataValueNo"));
 				
-				this.iExportAs = (ImportAs) ClientSettings.GetHashSettingInt(hmSettings, 
-					"iImportAs", 3);
+				this.iExportAs = (ImportAs) ((data != null) ? data.edsExportAs : ClientSettings.GetHashSettingInt(hmSettings, 
+					"iImportAs", 3));
 				
 				int importFieldsNumber = (int)txtFieldsNumber.Value;
 				for (int i = 0; i < importFieldsNumber; i++)
@@ -178,7 +178,7 @@ namespace belvitor.gui.custom.importexport.providers
 			{
 				SaveFileDialog dlg = new SaveFileDialog();
 
-				dlg.Title = (string) LangUtils.GetResString("chooseЕxportFileTitle");
+				dlg.Title = (string) LangUtils.GetResString("chooseExportFileTitle");
 				dlg.FileName = txtImportFile.Text;
 				dlg.CheckPathExists = true;
 				dlg.Filter
@@ -365,7 +365,7 @@ namespace belvitor.gui.custom.importexport.providers
 					{
 						int i = pnlFieldsSpec.Controls.Count - 1;
 						ClientSettings.RemoveHashSetting(hmSettings, "sFieldName" + i);
-						ClientSettings.RemoveHashSetting(hmSettings, "sFieldType" + i);
+						ClientSettings.RemoveHashSetting(hmSettings, "iFieldType" + i);
 						ClientSettings.RemoveHashSetting(hmSettings, "sFieldQuote" + i);
 						ClientSettings.RemoveHashSetting(hmSettings, "sFieldTrim" + i);
 						ClientSettings.RemoveHashSetting(hmSettings, "sFieldOpt" + i);

@@ -583,7 +583,7 @@ namespace belvitor.gui.custom.importexport.providers
 				txtValueBoolYes.Text		= ClientSettings.GetHashSetting(hmSettings, "sValueBoolYes", LangUtils.GetResString("customDataValueYes"));
 				txtValueBoolNo.Text			= ClientSettings.GetHashSetting(hmSettings, "sValueBoolNo", LangUtils.GetResString("customDataValueNo"));
 
-				iImportAs = (ImportAs) ClientSettings.GetHashSettingInt(hmSettings, "iImportAs", (int) ImportAs.SINGLE_DATA_TABLE);
+				iImportAs = (ImportAs) ((data != null) ? data.idsImportAs : ClientSettings.GetHashSettingInt(hmSettings, "iImportAs", (int) ImportAs.SINGLE_DATA_TABLE));
 				switch(iImportAs)
 				{
 					case ImportAs.LISTOF_DATA_CELLS:
@@ -890,7 +890,7 @@ namespace belvitor.gui.custom.importexport.providers
 
 						// clear excessive field definition...
 						ClientSettings.RemoveHashSetting(hmSettings, "sFieldName" + i);
-						ClientSettings.RemoveHashSetting(hmSettings, "sFieldType" + i);
+						ClientSettings.RemoveHashSetting(hmSettings, "iFieldType" + i);
 						ClientSettings.RemoveHashSetting(hmSettings, "sFieldQuote" + i);
 						ClientSettings.RemoveHashSetting(hmSettings, "sFieldTrim" + i);
 						ClientSettings.RemoveHashSetting(hmSettings, "sFieldOpt" + i);

@@ -7,7 +7,7 @@ namespace belvitor.gui.custom.importexport.providers
 	using System.Collections;
 
 	using FileHelpers;
-	using FileHelpers.RunTime;
+	using FileHelpers.Dynamic;
 	using FileHelpers.DataLink;
 
 	using belvitor.db.dao;

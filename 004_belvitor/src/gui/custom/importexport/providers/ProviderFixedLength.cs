@@ -10,7 +10,7 @@ using belvitor.gui.settings;
 using belvitor.gui.custom.importexport;
 using belvitor.gui.ds;
 using FileHelpers;
-using FileHelpers.RunTime;
+using FileHelpers.Dynamic;
 
 namespace belvitor.gui.custom.importexport.providers
 {

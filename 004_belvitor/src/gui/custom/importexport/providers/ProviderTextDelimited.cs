@@ -404,7 +404,7 @@ namespace belvitor.gui.custom.importexport.providers
 				sDelimiter = "\t";
 			}
 
-			FileHelpers.RunTime.DelimitedClassBuilder builder = new FileHelpers.RunTime.DelimitedClassBuilder("ImportData", sDelimiter);
+			FileHelpers.Dynamic.DelimitedClassBuilder builder = new FileHelpers.Dynamic.DelimitedClassBuilder("ImportData", sDelimiter);
 			builder.Visibility = FileHelpers.NetVisibility.Public;
 
 			int iFieldsNumber = ClientSettings.GetHashSettingInt(hmSettings, "iFieldsNumber", 0);

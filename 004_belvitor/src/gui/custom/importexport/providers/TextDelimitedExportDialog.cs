@@ -532,7 +532,7 @@ namespace belvitor.gui.custom.importexport.providers {
 				txtValueBoolYes.Text = ClientSettings.GetHashSetting(hmSettings, "sValueBoolYes", LangUtils.GetResString("customDataValueYes"));
 				txtValueBoolNo.Text = ClientSettings.GetHashSetting(hmSettings, "sValueBoolNo", LangUtils.GetResString("customDataValueNo"));
 
-				iExportAs = (ImportAs)ClientSettings.GetHashSettingInt(hmSettings, "iImportAs", (int)ImportAs.DATA_CELLS);
+				iExportAs = (ImportAs)((data != null) ? data.edsExportAs : ClientSettings.GetHashSettingInt(hmSettings, "iImportAs", (int)ImportAs.LISTOF_DATA_CELLS));
 
 				// Panels with field specifications
 				int iFieldsNumber = (int)txtFieldsNumber.Value;
@@ -584,7 +584,7 @@ namespace belvitor.gui.custom.importexport.providers {
 		private void btnChooseFile_Click(object sender, EventArgs e) {
 			try {
 				System.Windows.Forms.SaveFileDialog dlg = new System.Windows.Forms.SaveFileDialog();
-				dlg.Title = LangUtils.GetResString("chooseЕxportFileTitle");
+				dlg.Title = LangUtils.GetResString("chooseExportFileTitle");
 				dlg.FileName = txtImportFile.Text;
 
 				dlg.CheckPathExists = true;

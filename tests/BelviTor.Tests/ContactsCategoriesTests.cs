@@ -1,0 +1,301 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
+using Xunit;
+
+using belvitor.db.dao;
+using belvitor.db.model;
+using belvitor.gui.categories;
+using belvitor.gui.contacts;
+using belvitor.gui.contacts.impex;
+using belvitor.gui.customdata;
+using belvitor.gui.ds;
+using belvitor.gui.ds.categories;
+using belvitor.gui.ds.contacts;
+using belvitor.gui.security;
+using belvitor.gui.tools;
+
+namespace belvitor.tests
+{
+	[Collection("BelviTor")]
+	public class ContactsCategoriesTests
+	{
+		private static T Find<T>(Control parent, string sName) where T : Control
+		{
+			Control[] found = parent.Controls.Find(sName, true);
+			Assert.True(found.Length > 0, "no control " + sName);
+			return (T)found[0];
+		}
+
+		private static Contact NewPerson(string sFirst, string sLast)
+		{
+			NewContactDialog dlg = new NewContactDialog(null, null);
+			Find<TextBox>(dlg, "txtFirstName").Text = sFirst;
+			Find<TextBox>(dlg, "txtLastName").Text = sLast;
+			Assert.True(dlg.SaveContact());
+			Assert.NotNull(dlg.DataObj);
+			return dlg.DataObj;
+		}
+
+		private static TreeNode RootCategoryNode(CategoriesFrame frm)
+		{
+			TreeView tree = Find<TreeView>(frm, "treeCategories");
+			Assert.True(tree.Nodes.Count > 0);
+			return tree.Nodes[0];
+		}
+
+		private static Category GetRootCategory()
+		{
+			CategoriesFrame frm = OpenCategoriesFrame();
+			Category root = (Category)RootCategoryNode(frm).Tag;
+			frm.Close();
+			return root;
+		}
+
+		private static CategoriesFrame OpenCategoriesFrame()
+		{
+			CategoriesFrame frm = new CategoriesFrame(null);
+			frm.MdiParent = Globals.mainForm;
+			frm.Show();
+			Application.DoEvents();
+			return frm;
+		}
+
+		private static CustomDataType GetDataType(char chGenType)
+		{
+			foreach (CustomDataType cdt in CacheDAO.GetValidCustomDataTypes())
+				if (cdt.cdtGenType == chGenType)
+					return cdt;
+			throw new Exception("no custom data type " + chGenType);
+		}
+
+		[Fact]
+		public void ContactIsCreatedEditedAndDeleted()
+		{
+			TestEnv.StartDb();
+			Contact contact = NewPerson("Jana", "Novak");
+			Assert.True(contact.coID > 0);
+			Assert.NotNull(contact.contactCategory);
+
+			EditContactDialog dlgEdit = new EditContactDialog((Contact)BaseDAO.GetDataByID(typeof(Contact), contact.coID));
+			Assert.Equal("Novak", Find<TextBox>(dlgEdit, "txtLastName").Text);
+			Find<TextBox>(dlgEdit, "txtEmail").Text = "jana@example.org";
+			Assert.True(dlgEdit.SaveContact());
+			Assert.Equal("jana@example.org", ((Contact)BaseDAO.GetDataByID(typeof(Contact), contact.coID)).coEmail);
+
+			ContactsFrame frm = new ContactsFrame(contact);
+			frm.MdiParent = Globals.mainForm;
+			frm.Show();
+			Application.DoEvents();
+			try
+			{
+				Assert.Equal(contact.coID, frm.SelectedContact.coID);
+				frm.DeleteContact(Find<TreeView>(frm, "treeContacts").SelectedNode);
+				Assert.False(((Contact)BaseDAO.GetDataByID(typeof(Contact), contact.coID)).coValid);
+				foreach (Contact co in ContactsDAO.GetValidContacts())
+					Assert.NotEqual(contact.coID, co.coID);
+			}
+			finally
+			{
+				frm.Close();
+			}
+		}
+
+		[Fact]
+		public void PersonOfACompanyNeedsANameAndJoinsTheCompany()
+		{
+			TestEnv.StartDb();
+			NewContactDialog dlgCompany = new NewContactDialog(null, null);
+			ComboBox cmbType = Find<ComboBox>(dlgCompany, "cmbType");
+			cmbType.SelectedItem = CacheDAO.GetCompanyContactType();
+			Assert.Throws<Exception>(() => dlgCompany.SaveContact());
+			Find<TextBox>(dlgCompany, "txtCompanyName").Text = "Acme Ltd";
+			Assert.True(dlgCompany.SaveContact());
+			Contact company = dlgCompany.DataObj;
+			Assert.Equal(company.coID, ContactsDAO.GetParentContactByName("ACME LTD").coID);
+
+			NewContactDialog dlgPerson = new NewContactDialog(company, null);
+			Assert.Throws<Exception>(() => dlgPerson.SaveContact());
+			Find<TextBox>(dlgPerson, "txtLastName").Text = "Smith";
+			Assert.True(dlgPerson.SaveContact());
+			Contact person = (Contact)BaseDAO.GetDataByID(typeof(Contact), dlgPerson.DataObj.coID);
+			Assert.Equal(company.coID, person.parentContact.coID);
+			Assert.Equal("Acme Ltd", person.coCompanyName);
+			Assert.Equal(1, ContactsDAO.GetValidChildContacts(company.coID).Count);
+			Assert.Equal("Smith", ContactsDAO.GetContactBaseInfo(person.coID));
+			Assert.Equal("Acme Ltd", ContactsDAO.GetContactBaseInfo(company.coID));
+		}
+
+		[Fact]
+		public void ContactIsLinkedToACategoryAndUnlinked()
+		{
+			TestEnv.StartDb();
+			Contact contact = NewPerson("Petr", "Linked");
+			Category root = GetRootCategory();
+
+			ContactsTreePanel pnl = new ContactsTreePanel();
+			IBaseDS ds = new CategoryContactsDS(root);
+			pnl.populateTree(ds);
+			pnl.AddContact(contact);
+			pnl.AddContact(contact);
+			ArrayList alLinked = new ArrayList(ds.GetDataList(false));
+			Assert.Equal(1, alLinked.Cast<Contact>().Count(co => co.coID == contact.coID));
+			Assert.NotNull(TreeUtils.FindTreeNode(Find<TreeView>(pnl, "treeContacts").Nodes, contact));
+
+			pnl.RemoveContact(contact);
+			Assert.DoesNotContain(new ArrayList(ds.GetDataList(false)).Cast<Contact>(), co => co.coID == contact.coID);
+			Assert.True(((Contact)BaseDAO.GetDataByID(typeof(Contact), contact.coID)).coValid);
+		}
+
+		[Fact]
+		public void CategoryIsCreatedRenamedAndDeleted()
+		{
+			TestEnv.StartDb();
+			CategoriesFrame frm = OpenCategoriesFrame();
+			try
+			{
+				TreeNode rootNode = RootCategoryNode(frm);
+				NewCategoryDialog dlg = new NewCategoryDialog((Category)rootNode.Tag);
+				Find<TextBox>(dlg, "txtCategory").Text = "Invoices 2026";
+				CheckedListBox lstGroups = Find<CheckedListBox>(dlg, "lstGroups");
+				Assert.True(lstGroups.Items.Count > 0);
+				if (lstGroups.CheckedIndices.Count == 0)
+					lstGroups.SetItemChecked(0, true);
+				Category cat = dlg.SaveCategory();
+				Assert.NotNull(cat);
+				Assert.Equal(((Category)rootNode.Tag).catID, cat.catParentID);
+				Assert.NotEmpty(CategoriesDAO.GetValidCategoryGroups(cat.catID));
+
+				TreeNode node = frm.AddNewCategory(rootNode, cat);
+				Assert.Same(cat, frm.SelectedCategory);
+				Assert.NotNull(CacheDAO.GetValidCategory(cat.catID));
+
+				RenameCategoryDialog dlgRename = new RenameCategoryDialog(cat);
+				Assert.Throws<Exception>(() => dlgRename.RenameCategory("  "));
+				dlgRename.RenameCategory("Invoices 2027");
+				Assert.Equal("Invoices 2027", ((Category)BaseDAO.GetDataByID(typeof(Category), cat.catID)).catCategory);
+
+				frm.DeleteCategory(node);
+				Assert.False(((Category)BaseDAO.GetDataByID(typeof(Category), cat.catID)).catValid);
+				Assert.Null(CacheDAO.GetValidCategory(cat.catID));
+				Assert.Same(rootNode.Tag, frm.SelectedCategory);
+				Assert.Throws<Exception>(() => frm.DeleteCategory(rootNode));
+			}
+			finally
+			{
+				frm.Close();
+			}
+		}
+
+		[Fact]
+		public void CustomDataFieldsAreInheritedBySubCategoriesAndHoldValues()
+		{
+			TestEnv.StartDb();
+			Category root = GetRootCategory();
+			Category parent = CategoriesDS.CreateCategory(root, "Projects", true);
+
+			CustomDataListPanel pnl = new CustomDataListPanel();
+			pnl.populateGrid(new CategoryCustomDataDS(parent));
+			CustomData cdInherited = pnl.AddNewData("Project no", GetDataType('t'));
+			CustomData cdOwn = pnl.AddNewData("Budget owner", GetDataType('t'));
+			pnl.populateGrid(new CategoryCustomDataDS(parent));
+			for (int i = 0; i < 2; i++)
+			{
+				if (pnl.GetRowData(i).cdID == cdInherited.cdID)
+					pnl.SaveCellValue(i, "cdValue", "P-17");
+				else
+					pnl.SaveCellValue(i, "cdCopyToChildren", false);
+			}
+			Assert.Throws<Exception>(() => pnl.AddNewData(" ", GetDataType('t')));
+
+			Category child = CategoriesDS.CreateCategory(parent, "Project P-17", true);
+			ArrayList alChildData = new ArrayList(new CategoryCustomDataDS(child).GetDataList(false));
+			Assert.Single(alChildData);
+			CustomData cdChild = (CustomData)alChildData[0];
+			Assert.Equal("Project no", cdChild.cdDescr);
+			Assert.Equal("P-17", cdChild.cdValue);
+			Assert.NotEqual(cdInherited.cdID, cdChild.cdID);
+
+			// a value of a date field on a contact goes through the panel's parse / format
+			Contact contact = NewPerson("Eva", "Dates");
+			pnl.populateGrid(new ContactCustomDataDS(contact));
+			pnl.AddNewData("Birthday", GetDataType('d'));
+			pnl.populateGrid(new ContactCustomDataDS(contact));
+			pnl.SaveCellValue(0, "cdValue", new DateTime(1990, 5, 17));
+			CustomData cdDate = (CustomData)new ArrayList(new ContactCustomDataDS(contact).GetDataList(false))[0];
+			CustomDataType cdt = cdDate.customDataType;
+			Assert.Equal(new DateTime(1990, 5, 17), CustomDataUtils.ParseObject(cdt.cdtGenType, cdt.cdtFormat, cdDate.cdValue));
+		}
+
+		[Fact]
+		public void CategoryPanelLeavesGroupsAndPrivacyToCategoryControllers()
+		{
+			TestEnv.StartDb();
+			Category root = GetRootCategory();
+			Category sub = CategoriesDS.CreateCategory(root, "Rights test", true);
+			long lAdminID = Globals.loggedUserID;
+			Assert.True(Permissions.IsControlCategoryUser());
+
+			CategoryDataPanel pnl = new CategoryDataPanel();
+			pnl.populateGrid(sub, null);
+			Assert.True(Find<CheckedListBox>(pnl, "lstGroups").Enabled);
+			Assert.True(Find<CheckBox>(pnl, "cbPrivate").Enabled);
+			pnl.populateGrid(root, null);
+			Assert.False(Find<CheckedListBox>(pnl, "lstGroups").Enabled);
+			Assert.False(Find<CheckBox>(pnl, "cbPrivate").Enabled);
+
+			User editor = new User();
+			editor.usUsername = "editor" + DateTime.Now.Ticks;
+			editor.usPassword = "x";
+			editor.usFirstName = "Category";
+			editor.usLastName = "Editor";
+			editor.usPermissions = (long)(PermissionTypes.CATEGORY_VIEW | PermissionTypes.CATEGORY_EDIT_DATA);
+			editor.usValid = true;
+			BaseDAO.SaveData(editor);
+			CacheDAO.InitCaches(CacheLoadType.USERS);
+			Globals.loggedUserID = editor.usID;
+			try
+			{
+				Assert.False(Permissions.IsControlCategoryUser());
+				CategoryDataPanel pnlEditor = new CategoryDataPanel();
+				pnlEditor.populateGrid(sub, null);
+				Assert.True(Find<TextBox>(pnlEditor, "txtCategory").Enabled);
+				Assert.False(Find<CheckedListBox>(pnlEditor, "lstGroups").Enabled);
+				Assert.False(Find<CheckBox>(pnlEditor, "cbPrivate").Enabled);
+				Assert.False(Find<CheckBox>(pnlEditor, "cbSensData").Enabled);
+				Assert.False(Find<CheckBox>(pnlEditor, "cbQuickArch").Enabled);
+			}
+			finally
+			{
+				Globals.loggedUserID = lAdminID;
+			}
+		}
+
+		[Fact]
+		public void OutlookContactsEndInTheProgramsErrorPath()
+		{
+			TestEnv.StartDb();
+			Exception ex = Assert.ThrowsAny<Exception>(() => OutlookContactUtils.GetAllOutlookContacts());
+			Assert.Equal("MS Outlook probably not installed!", ex.Message);
+
+			ContactImpexData company = new ContactImpexData();
+			company.CompanyName = "Zeta";
+			ContactImpexData person = new ContactImpexData();
+			person.FirstName = "Adam";
+			person.CompanyName = "Zeta";
+			Assert.True(company.IsCompany);
+			Assert.False(person.IsCompany);
+			ContactImpexData person2 = new ContactImpexData();
+			person2.FirstName = "Adam";
+			person2.LastName = "Able";
+			List<ContactImpexData> alData = new List<ContactImpexData>(new ContactImpexData[] { person, person2, company });
+			alData.Sort();
+			Assert.Same(person2, alData[2]);
+			Contact contact = NewPerson("Olga", "Outlook");
+			Assert.Contains(OutlookContactUtils.GetAllBelviTorContacts(), d => d.ContactID == contact.coID.ToString() && !d.IsCompany);
+			Assert.Same(company, alData[0]);
+		}
+	}
+}

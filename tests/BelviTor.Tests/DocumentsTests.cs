@@ -1,0 +1,397 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Data;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.Drawing.Printing;
+using System.IO;
+using System.Linq;
+using System.Text;
+using System.Windows.Forms;
+using ICSharpCode.SharpZipLib.Zip;
+using Xunit;
+
+using belvitor.db.dao;
+using belvitor.db.model;
+using belvitor.db.repo;
+using belvitor.gui.docproviders;
+using belvitor.gui.doctracker;
+using belvitor.gui.documents;
+using belvitor.gui.ds;
+using belvitor.gui.ds.categories;
+using belvitor.gui.ds.contacts;
+using belvitor.gui.ds.docs;
+using belvitor.gui.ds.processes;
+using belvitor.gui.emailproviders;
+using belvitor.gui.exportdocs;
+using belvitor.gui.notes;
+using belvitor.gui.printsend;
+using belvitor.gui.tools;
+
+namespace belvitor.tests
+{
+	[Collection("BelviTor")]
+	public class DocumentsTests
+	{
+		#region helpers
+		private const string WRITER = "OpenOffice Writer Document";
+
+		private static Category Root()
+		{
+			TestEnv.StartDb();
+			TreeView tv = new TreeView();
+			TreeUtils.BuildCategoriesTree(tv, null, null);
+			return (Category)tv.Nodes[0].Tag;
+		}
+
+		private static Process NewProcess(string sName)
+		{
+			return ProcessesDS.CreateProcess(Root(), sName + DateTime.Now.Ticks, true);
+		}
+
+		private static DocumentCategory DocCat()
+		{
+			return (DocumentCategory)CacheDAO.GetValidDocCategories()[0];
+		}
+
+		private static string NewFile(string sName, string sText)
+		{
+			string sFile = Path.Combine(TestEnv.NewTempDir("docs"), sName);
+			File.WriteAllText(sFile, sText);
+			return sFile;
+		}
+
+		/// <summary>An ODF text document whose content.xml holds the text.</summary>
+		private static string NewOdt(string sText)
+		{
+			string sFile = Path.Combine(TestEnv.NewTempDir("odt"), "letter.odt");
+			using (ZipOutputStream zip = new ZipOutputStream(File.Create(sFile)))
+			{
+				zip.PutNextEntry(new ZipEntry("mimetype"));
+				byte[] bt = Encoding.ASCII.GetBytes("application/vnd.oasis.opendocument.text");
+				zip.Write(bt, 0, bt.Length);
+				zip.PutNextEntry(new ZipEntry("content.xml"));
+				bt = Encoding.UTF8.GetBytes("<?xml version=\"1.0\" encoding=\"UTF-8\"?><office:document-content xmlns:office=\"urn:oasis:names:tc:opendocument:xmlns:office:1.0\" "
+					+ "xmlns:text=\"urn:oasis:names:tc:opendocument:xmlns:text:1.0\"><office:body><office:text><text:p>" + sText + "</text:p></office:text></office:body></office:document-content>");
+				zip.Write(bt, 0, bt.Length);
+			}
+			return sFile;
+		}
+
+		private static Document Reload(Document doc)
+		{
+			return (Document)BaseDAO.GetDataByID(typeof(Document), doc.docID);
+		}
+
+		private static byte[] PageData(Document doc)
+		{
+			return DocumentDAO.GetDocPageData(doc.docID, 0).dpgPageData;
+		}
+
+		private static List<long> DocIDs(IBaseDS ds)
+		{
+			return ds.GetDataList(false).Cast<Document>().Select(d => d.docID).ToList();
+		}
+		#endregion
+
+		[Fact]
+		public void ImportedFileIsListedByItsParent()
+		{
+			Process proc = NewProcess("list");
+			string sFile = NewFile("offer.txt", "offer text");
+			Document doc = DocumentsListPanel.ImportDocument(proc, sFile, DocCat(), false, "Offer");
+			IBaseDS ds = new ProcessDocumentsDS(proc);
+
+			Assert.Equal(new[] { doc.docID }, DocIDs(ds));
+			Assert.Equal("Offer", Reload(doc).docSubject);
+			Assert.Equal(File.ReadAllBytes(sFile), PageData(doc));
+			DataView dv = (DataView)ds.GetDataList(true);
+			Assert.Equal(doc.docID, ((Document)TableUtils.ToDataObject(typeof(Document), dv[0].Row)).docID);
+			ds.AddFilterClause("data.docOutgoing<>0", null);
+			Assert.Empty(ds.GetDataList(false));
+			ds.ClearAllFilters();
+			Assert.Single(ds.GetDataList(false));
+			Assert.Single(ds.GetDataList(new ArrayList(new long[] { proc.prID }), false));
+		}
+
+		[Fact]
+		public void NewDocActionsEachMakeTheirDocument()
+		{
+			Process proc = NewProcess("newdoc");
+			Category cat = Root();
+			Document templ = DocumentsListPanel.ImportDocument(proc, NewFile("templ.txt", "template body"), DocCat(), false, "Template");
+
+			Document scan = DocumentsListPanel.CreateScannedDocument(proc, DocCat(), "Scan");
+			Assert.True(Reload(scan).docScanned);
+			Assert.Equal(0, DocumentDAO.GetDocPagesNumber(scan.docID));
+
+			Document copy = DocumentsListPanel.CreateFromDocument(proc, templ, null, null);
+			Assert.Equal(templ.docID, Reload(copy).docSourceID);
+			Assert.Equal("Template", copy.docSubject);
+			Assert.Equal(PageData(templ), PageData(copy));
+
+			Document link = DocumentsListPanel.ImportDocument(proc, "http://www.melremex.example/offer", DocCat(), true, "Link");
+			Assert.True(Reload(link).docHyperlink);
+			Assert.Equal("http://www.melremex.example/offer", Encoding.UTF8.GetString(PageData(link)));
+
+			Document empty = DocumentsListPanel.CreateEmptyDocument(proc, WRITER, DocCat(), "Empty");
+			Assert.Equal((byte)'P', PageData(empty)[0]);
+			Assert.Equal("odt", FileUtils.GetFileExt(DocumentDAO.GetDocPageData(empty.docID, 0).dpgPageName));
+
+			// category document as a link: the same document in both parents
+			BaseDS dsCat = new CategoryDocumentsDS(cat);
+			dsCat.AddRelData(templ);
+			dsCat.AddRelData(templ);
+			Assert.Single(DocIDs(dsCat).Where(id => id == templ.docID));
+			Assert.Equal(5, DocIDs(new ProcessDocumentsDS(proc)).Count);
+		}
+
+		[Fact]
+		public void SavedEditComesBackAsNewVersion()
+		{
+			Process proc = NewProcess("checkin");
+			Document doc = DocumentsListPanel.ImportDocument(proc, NewOdt("first text"), DocCat(), false, "Letter");
+			doc.docHasPagesHistory = true;
+			BaseDAO.SaveData(doc);
+			byte[] btOld = PageData(doc);
+
+			// the desktop's opener is a stand-in that does nothing
+			string sBin = TestEnv.NewTempDir("bin");
+			File.WriteAllText(Path.Combine(sBin, "xdg-open"), "#!/bin/sh\nexit 0\n");
+			System.Diagnostics.Process.Start("chmod", "+x " + Path.Combine(sBin, "xdg-open")).WaitForExit();
+			string sPath = Environment.GetEnvironmentVariable("PATH");
+			Environment.SetEnvironmentVariable("PATH", sBin + Path.PathSeparator + sPath);
+			try
+			{
+				DocUtils.OpenDocument(doc, new ProcessDocumentsDS(proc), null, false, true);
+			}
+			finally
+			{
+				Environment.SetEnvironmentVariable("PATH", sPath);
+			}
+			DocFileData dfd = TrackedDocList.GetTrackedDocList().Cast<DocFileData>().Single(d => d.document.docID == doc.docID);
+			Assert.NotNull(Reload(doc).docCheckedOut);
+
+			// the user saves a new text and closes the editor
+			File.Copy(NewOdt("second text"), dfd.fileName, true);
+			File.SetLastWriteTime(dfd.fileName, DateTime.Now.AddMinutes(1));
+			dfd.dtOpened = DateTime.Now.AddHours(-1);
+			DocTracker.CheckDocFiles();
+
+			Document saved = Reload(doc);
+			Assert.Equal(2, saved.docVersion);
+			Assert.Null(saved.docCheckedOut);
+			Assert.False(File.Exists(dfd.fileName));
+			Assert.DoesNotContain(dfd, TrackedDocList.GetTrackedDocList().Cast<DocFileData>());
+			DocPage page = DocumentDAO.GetDocPageData(doc.docID, 0);
+			Assert.Contains("second text", page.dpgPageText);
+			ArrayList alHistory = DocHistoryDS.GetDocumentHistory(saved);
+			Assert.Equal(new long[] { 1, 2 }, alHistory.Cast<DocumentHistory>().Select(h => h.dhVersion).ToArray());
+			DocumentHistory dh = (DocumentHistory)alHistory[0];
+			Assert.Equal(btOld, DocHistoryDAO.GetDocPageHistoryData(dh.dhID, 0).dphPageData);
+		}
+
+		[Fact]
+		public void OpenWithoutOpenerDoesNotLeaveCheckOut()
+		{
+			Process proc = NewProcess("readonly");
+			Document doc = DocumentsListPanel.ImportDocument(proc, NewOdt("text"), DocCat(), false, "No opener");
+			string sPath = Environment.GetEnvironmentVariable("PATH");
+			Environment.SetEnvironmentVariable("PATH", TestEnv.NewTempDir("nobin"));
+			try
+			{
+				try { DocUtils.OpenDocument(doc, new ProcessDocumentsDS(proc), null, false, true); }
+				catch (Exception) { }	// no desktop to show it
+			}
+			finally
+			{
+				Environment.SetEnvironmentVariable("PATH", sPath);
+			}
+			Assert.Null(Reload(doc).docCheckedOut);
+		}
+
+		[Fact]
+		public void TemplateOfGroupIsPopulated()
+		{
+			TestEnv.StartDb();
+			Group group = new Group();
+			group.grGroup = "Templates " + DateTime.Now.Ticks;
+			group.grValid = true;
+			BaseDAO.SaveData(group);
+			GroupTemplatesDS ds = new GroupTemplatesDS(group);
+			Document doc = DocumentsListPanel.ImportDocument(group, NewOdt("Dear [doc_subject]"), DocCat(), false, "Customer");
+
+			Assert.Equal("Customer", DocumentDS.GetDocumentDataHash(doc, ds, true)["doc_subject"]);
+			DocUtils.OpenDocument(Reload(doc), ds, null, true, false);
+			Assert.Contains("Dear Customer", DocumentDAO.GetDocPageData(doc.docID, 0).dpgPageText);
+			Assert.Null(Reload(doc).docCheckedOut);
+		}
+
+		[Fact]
+		public void SharedDocumentDeletedFromOneParentStaysInTheOther()
+		{
+			Process proc = NewProcess("shared");
+			Contact contact = new Contact();
+			contact.coLastName = "Shared";
+			contact.coValid = true;
+			BaseDAO.SaveData(contact);
+			Document doc = DocumentsListPanel.ImportDocument(proc, NewFile("shared.txt", "shared"), DocCat(), false, null);
+			ContactDocumentsDS.AddDocument(doc, contact);
+
+			new ContactDocumentsDS(contact).DeleteData(doc);
+			Assert.Empty(DocIDs(new ContactDocumentsDS(contact)));
+			Assert.True(Reload(doc).docValid);
+			Assert.Equal(new[] { doc.docID }, DocIDs(new ProcessDocumentsDS(proc)));
+			Assert.Equal(1, DocumentDAO.GetDocPagesNumber(doc.docID));
+
+			new ProcessDocumentsDS(proc).DeleteData(doc);
+			Assert.False(Reload(doc).docValid);
+			Assert.Equal(0, DocumentDAO.GetDocPagesNumber(doc.docID));
+		}
+
+		[Fact]
+		public void ExportWritesTheTreeOfOutgoingDocuments()
+		{
+			Process proc = NewProcess("export");
+			Process step = ProcessesDS.CreateProcess(proc, "Step", true);
+			Document d1 = DocumentsListPanel.ImportDocument(proc, NewFile("root.txt", "root"), DocCat(), false, null);
+			Document d2 = DocumentsListPanel.ImportDocument(step, NewFile("step.txt", "step"), DocCat(), false, null);
+			DocumentsListPanel.ImportDocument(step, NewFile("internal.txt", "internal"), DocCat(), false, null);
+			DocumentsListPanel.SetDocumentFlags(d1, true, false, false, false, null);
+			DocumentsListPanel.SetDocumentFlags(d2, true, false, false, false, null);
+
+			ExportDocsData data = new ExportDocsData();
+			Assert.Equal(2, DocumentDS.GetCallerDocuments(proc, true, true, data).Count);
+			Assert.Equal(2, data.AllDocumentsCount);
+
+			Hashtable ht = new Hashtable();
+			string sDir = TestEnv.NewTempDir("export");
+			ht["exportToFolder"] = sDir;
+			IExportDocsProvider folder = ExportDocsFactory.GetExportDocsProvider(LangUtils.GetResString("docsExportFolderName"));
+			Assert.True(ExportDocsDialog.ExportDocuments(folder, ht, proc, true, true, null));
+			string sRoot = Path.Combine(sDir, FileUtils.GetProperFileName(proc.ToString()));
+			Assert.Equal("root", File.ReadAllText(Directory.GetFiles(sRoot).Single()));
+			Assert.Equal("step", File.ReadAllText(Directory.GetFiles(Directory.GetDirectories(sRoot).Single()).Single()));
+
+			ht = new Hashtable();
+			string sZip = Path.Combine(sDir, "docs.zip");
+			ht["exportToZipFile"] = sZip;
+			IExportDocsProvider zip = ExportDocsFactory.GetExportDocsProvider(LangUtils.GetResString("docsExportZipName"));
+			Assert.True(ExportDocsDialog.ExportDocuments(zip, ht, proc, true, true, null));
+			using (ZipFile zf = new ZipFile(sZip))
+				Assert.Equal(2, zf.Cast<ZipEntry>().Count(e => e.IsFile));
+			Assert.Equal(string.Empty, ht["exportToZipFile"]);
+		}
+
+		private class RecordingEmailProvider : IEmailProvider
+		{
+			internal List<string> Files = new List<string>();
+			internal EmailData Mail;
+			public string GetProviderName() { return "Recorder"; }
+			public string GetProviderShortName() { return "rec"; }
+			public void SetDefaultSettings(Hashtable hmSettings) { }
+			public Form GetSettingsDialog(Hashtable hmSettings) { return null; }
+			public bool StartSending(Form frmCaller, Hashtable hmSettings, bool bSendDirect) { return true; }
+			public void FinishSending() { }
+			public void SendMailWithAttachments(EmailData emailData, ArrayList alFileNames)
+			{
+				Mail = emailData;
+				foreach (string s in alFileNames) Files.Add(Path.GetFileName(s) + "=" + File.ReadAllText(s));
+			}
+		}
+
+		[Fact]
+		public void PrintAndSendUseTheDocumentsFiles()
+		{
+			Process proc = NewProcess("send");
+			Document txt = DocumentsListPanel.ImportDocument(proc, NewFile("a.txt", "alpha"), DocCat(), false, null);
+			Document odt = DocumentsListPanel.ImportDocument(proc, NewOdt("letter"), DocCat(), false, "Letter");
+
+			RecordingEmailProvider rec = new RecordingEmailProvider();
+			EmailData mail = new EmailData();
+			mail.subject = "Docs";
+			Assert.True(SendDocsDialog.SendDocuments(rec, new Hashtable(), mail, new ArrayList(new[] { txt }), null));
+			Assert.Equal(new[] { "a.txt=alpha" }, rec.Files.ToArray());
+
+			// no printer and no office host here: the provider's print reports it
+			Assert.Throws<NotSupportedException>(() => PrintDocsDialog.PrintDocuments(new ArrayList(new[] { odt }), new PrinterSettings()));
+		}
+
+		[Fact]
+		public void ScannedPagesAreOrderedDeletedAndSavedAsPdf()
+		{
+			Process proc = NewProcess("scan");
+			Document doc = DocumentsListPanel.CreateScannedDocument(proc, DocCat(), "Scan");
+			string sDir = TestEnv.NewTempDir("pages");
+			string[] asFiles = new string[3];
+			for (int i = 0; i < 3; i++)
+			{
+				asFiles[i] = Path.Combine(sDir, "page" + i + ".png");
+				using (Bitmap bmp = new Bitmap(100 + i, 140))
+				{
+					bmp.SetResolution(100, 100);
+					bmp.Save(asFiles[i], ImageFormat.Png);
+				}
+			}
+			ScannedDocumentFrame.AddImagePages(doc, asFiles);
+			Assert.StartsWith("0 100 140 ", DocumentDAO.GetDocPageData(doc.docID, 0).dpgSettings);
+
+			Assert.True(DocumentDS.MoveDocPageDown(DocumentDAO.GetDocPageData(doc.docID, 0)));
+			Assert.Equal(new[] { "page1.png", "page0.png", "page2.png" },
+				ScannedDocumentFrame.GetPages(doc.docID).Cast<DocPage>().Select(p => p.dpgExternalName).ToArray());
+			DocumentDS.DeleteDocPage(DocumentDAO.GetDocPageData(doc.docID, 1), doc.docID, 1);
+			Assert.Equal(new[] { "page1.png", "page2.png" },
+				ScannedDocumentFrame.GetPages(doc.docID).Cast<DocPage>().Select(p => p.dpgExternalName).ToArray());
+
+			string sPdf = Path.Combine(sDir, "scan.pdf");
+			ScannedDocumentPdf.SaveAsPdfDocument(doc.docID, sPdf);
+			Assert.Equal(2, new iTextSharp.text.pdf.PdfReader(sPdf).NumberOfPages);
+		}
+
+		[Fact]
+		public void ClipboardCopyMakesAnIndependentDocument()
+		{
+			Process proc1 = NewProcess("copy1");
+			Process proc2 = NewProcess("copy2");
+			Document doc = DocumentsListPanel.ImportDocument(proc1, NewFile("c.txt", "copy me"), DocCat(), false, null);
+			Note note = new Note();
+			NotesListPanel.SetNoteData(note, "Remember", "Remember");
+			note.ntValid = true;
+			new DocumentNotesDS(doc).SaveData(note);
+
+			ClipCopyDS.CopyObject(doc, proc2);
+			Document copy = new ProcessDocumentsDS(proc2).GetDataList(false).Cast<Document>().Single();
+			Assert.NotEqual(doc.docID, copy.docID);
+			Assert.Equal(PageData(doc), PageData(copy));
+			Assert.Equal("Remember", new DocumentNotesDS(copy).GetDataList(false).Cast<Note>().Single().ntText);
+			new ProcessDocumentsDS(proc1).DeleteData(doc);
+			Assert.True(Reload(copy).docValid);
+		}
+
+		[Fact]
+		public void DocumentScreensOpenOnTheirData()
+		{
+			Process proc = NewProcess("screens");
+			Document doc = DocumentsListPanel.ImportDocument(proc, NewFile("s.txt", "screen"), DocCat(), false, "Marked one");
+			doc.docBookmark = true;
+			BaseDAO.SaveData(doc);
+			IBaseDS ds = new ProcessDocumentsDS(proc);
+
+			int iMessages = TestEnv.Messages.Count;
+			MarkedDocsFrame marked = new MarkedDocsFrame();
+			Assert.Contains(doc.docID, marked.GetMarkedDocuments().Cast<Document>().Select(d => d.docID));
+			List<Form> forms = new List<Form> { marked, new DocumentFrame(doc, null), new DocTemplatesFrame(null),
+				new NewDocumentDialog(ds), new NewTemplateDialog(), new SelectTemplateDialog(), new SelectCategoryDocDialog(),
+				new ExportDocsDialog(proc), new PrintDocsDialog(proc), new SendDocsDialog(proc) };
+			foreach (Form frm in forms)
+			{
+				frm.Show();
+				Application.DoEvents();
+				frm.Close();
+			}
+			Assert.Equal(belvitor.gui.main.ObjTypes.DOCUMENT, ((belvitor.gui.main.IChildForm)forms[1]).GetObjType());
+			Assert.Equal(iMessages, TestEnv.Messages.Count);
+		}
+	}
+}

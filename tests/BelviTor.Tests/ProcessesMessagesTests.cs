@@ -1,0 +1,410 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Xunit;
+
+using belvitor.db.dao;
+using belvitor.db.model;
+using belvitor.gui.ds.categories;
+using belvitor.gui.ds.contacts;
+using belvitor.gui.ds.docs;
+using belvitor.gui.ds.processes;
+using belvitor.gui.ds.workflows;
+using belvitor.gui.messages;
+using belvitor.gui.processes;
+using belvitor.gui.search;
+using belvitor.gui.settings;
+using belvitor.gui.sockets;
+using belvitor.gui.tools;
+using belvitor.gui.tracker;
+using belvitor.gui.workflows;
+
+namespace belvitor.tests
+{
+	[Collection("BelviTor")]
+	public class ProcessesMessagesTests
+	{
+		#region helpers
+		private static long lAdminID = 0;
+
+		private static void Start()
+		{
+			TestEnv.StartDb();
+			if (lAdminID == 0)
+				lAdminID = Globals.loggedUserID;
+			Globals.loggedUserID = lAdminID;
+		}
+
+		private static Category RootCategory()
+		{
+			TreeView tv = new TreeView();
+			TreeUtils.BuildCategoriesTree(tv, null, null);
+			return (Category)tv.Nodes[0].Tag;
+		}
+
+		// a user with its own contact who takes alerts
+		private static User NewUser(string sName)
+		{
+			Contact co = new Contact();
+			co.coValid = true;
+			co.coFirstName = sName;
+			co.coLastName = "Tester";
+			BaseDAO.SaveData(co);
+			User us = new User();
+			us.usUsername = sName.ToLower() + DateTime.Now.Ticks;
+			us.usPassword = "x";
+			us.usFirstName = sName;
+			us.usLastName = "Tester";
+			us.usPermissions = CacheDAO.GetUserByID(lAdminID).usPermissions;
+			us.usCoID = co.coID;
+			us.usAllowAlerts = true;
+			us.usValid = true;
+			BaseDAO.SaveData(us);
+			CacheDAO.InitCaches(CacheLoadType.USERS);
+			return us;
+		}
+
+		private static ProcessStatus Status(ProcStatusState state)
+		{
+			return (ProcessStatus)CacheDAO.GetProcStatusesList(state)[0];
+		}
+
+		private static List<UserMessage> Active(long lUsID, MessageType type)
+		{
+			return MessagesDAO.GetActiveUserMessages(lUsID).Cast<UserMessage>().Where(m => m.msgType == (int)type).ToList();
+		}
+
+		private static int HistoryCount(Process root, ProcChangeType pct)
+		{
+			return ProcessesDAO.GetProcessHistory(root, true).Cast<ProcessHistory>().Count(h => h.phChangeType == (int)pct);
+		}
+		#endregion
+
+		[Fact]
+		public void WorkflowWithStepsStartsAProcessWithItsStepsAndGroups()
+		{
+			Start();
+			Category cat = RootCategory();
+			Workflow wf = WorkflowsDS.CreateWorkflow(cat, "Order handling", true);
+			long lGrID = ((Group)CacheDAO.GetUserGroups(lAdminID)[0]).grID;
+			if (!WorkflowsDAO.GetValidWorkflowGroups(wf.wfID).Contains(lGrID))
+				WorkflowsDS.AddWorkflowGroup(wf.wfID, lGrID, true);
+
+			SingleWorkflowForm frmWf = new SingleWorkflowForm(wf);
+			frmWf.RefreshForm();
+			Workflow wsCheck = frmWf.AddStep("Check order");
+			frmWf.AddStep("Check stock");			// under "Check order", the selected step
+			frmWf.SelectedProcStep = wf;
+			frmWf.AddStep("Ship");
+			Assert.Equal(3, frmWf.StepNodesCount);
+			frmWf.Dispose();
+			ArrayList alDirect = WorkflowsDAO.GetDirectSteps(wf.wfID);
+			Assert.Equal(new[] { "Check order", "Ship" }, alDirect.Cast<Workflow>().Select(w => w.wfWorkflowDesc).ToArray());
+			Assert.Equal(new[] { 1, 2 }, alDirect.Cast<Workflow>().Select(w => w.wfStepNo).ToArray());
+
+			// as the workflows screen does it: groups reloaded, description asked before the worker runs
+			Workflow wfTempl = (Workflow)BaseDAO.GetDataByID(typeof(Workflow), wf.wfID);
+			wfTempl.wfGrID = WorkflowsDAO.GetValidWorkflowGroups(wf.wfID);
+			Process pr = ProcessesDS.CopyWorkflowToProcess(wfTempl, cat, "Order 4711", null);
+
+			Assert.Equal(wf.wfID, pr.prWfID);
+			Assert.Equal("Order 4711", pr.prProcessDesc);
+			Assert.Equal((int)ProcStatusState.STARTED, pr.status.psState);
+			ArrayList alSteps = ProcessesDAO.GetProcSteps(pr.prID);
+			Assert.Equal(3, alSteps.Count);
+			Assert.All(alSteps.Cast<Process>(), s => Assert.Equal((int)ProcStatusState.NOT_STARTED, s.status.psState));
+			Assert.All(alSteps.Cast<Process>(), s => Assert.Contains(lGrID, s.prGrID.Cast<long>()));
+			Assert.Contains(lGrID, ProcessesDAO.GetValidProcessGroups(pr.prID).Cast<long>());
+			Process prCheck = alSteps.Cast<Process>().Single(s => s.prProcessDesc == "Check order");
+			Assert.Equal("Check stock", ((Process)ProcessesDAO.GetDirectSteps(prCheck.prID)[0]).prProcessDesc);
+			Assert.Equal(3, HistoryCount(pr, ProcChangeType.PCT_CREATED));	// the root and its direct steps
+
+			// the workflows screen and the workflow chooser read their layout from their resources
+			ClientSettings.SetClientSettingLong("selectedCategory", cat.catID);
+			WorkflowsForm frmWfs = new WorkflowsForm();
+			frmWfs.Show();
+			frmWfs.RefreshForm();
+			Assert.NotEmpty(((DataGridView)frmWfs.Controls.Find("gridProcesses", true)[0]).Rows.Cast<DataGridViewRow>());
+			frmWfs.Dispose();
+			SelectWorkflowDialog dlgSel = new SelectWorkflowDialog(cat);
+			dlgSel.Show();
+			Application.DoEvents();
+			Assert.Contains(((ListView)dlgSel.Controls.Find("lstTemplates", true)[0]).Items.Cast<ListViewItem>(), i => ((Workflow)i.Tag).wfID == wf.wfID);
+			dlgSel.Dispose();
+
+			ProcessesForm frmList = new ProcessesForm();
+			frmList.RefreshForm();
+			frmList.SelectCategory(cat);
+			Assert.True(frmList.ProcessCount > 0);
+			frmList.Dispose();
+		}
+
+		[Fact]
+		public void StateCascadesToStepsWithHistoryAndAlerts()
+		{
+			Start();
+			User worker = NewUser("Walter");
+			Process pr = ProcessesDS.CreateProcess(RootCategory(), "Audit", true);
+			SingleProcessForm frm = new SingleProcessForm(pr);
+			frm.RefreshForm();
+			Process step1 = frm.AddStep("Collect");
+			frm.SelectedProcStep = pr;
+			frm.AddStep("Report");
+			frm.SelectedProcStep = pr;
+			frm.SetWorker((long)worker.usCoID, true);
+
+			frm.SelectedProcStep = pr;
+			frm.SetProcessStatus(Status(ProcStatusState.FINISHED), true);
+			foreach (Process p in ProcessesDAO.GetProcSteps(pr.prID).Cast<Process>().Concat(new[] { ProcessesDAO.GetProcessByID(pr.prID) }))
+			{
+				Assert.Equal((int)ProcStatusState.FINISHED, p.status.psState);
+				Assert.NotNull(p.prFinishedOn);
+				Assert.True(p.IsChecked);
+			}
+			Assert.Equal(3, HistoryCount(pr, ProcChangeType.PCT_FINISHED));
+			Assert.Equal(3, HistoryCount(pr, ProcChangeType.PCT_MARKED));
+			Assert.True(frm.HistoryCount > 0);
+			Assert.Contains(Active(worker.usID, MessageType.MSG_NOTIFY_PROC_STATE), m => m.msgPar1ID == pr.prID);
+			Assert.Contains(Active(worker.usID, MessageType.MSG_NOTIFY_PROC_CHECK), m => m.msgPar1ID == step1.prID);
+
+			// one step back to work: only that step, restored, no longer finished
+			frm.SelectedProcStep = step1;
+			frm.SetProcessStatus(Status(ProcStatusState.STARTED), false);
+			Process stepNow = ProcessesDAO.GetProcessByID(step1.prID);
+			Assert.Equal((int)ProcStatusState.STARTED, stepNow.status.psState);
+			Assert.Null(stepNow.prFinishedOn);
+			Assert.Equal((int)ProcStatusState.FINISHED, ProcessesDAO.GetProcessByID(pr.prID).status.psState);
+			Assert.Equal(1, HistoryCount(pr, ProcChangeType.PCT_RESTORED));
+			frm.Dispose();
+
+			// only the unfinished step can take an appointment
+			SelectActiveProcessDialog dlg = new SelectActiveProcessDialog();
+			dlg.FillTree();
+			Assert.True(dlg.SelectProcess(step1.prID));
+			Assert.False(dlg.SelectProcess(pr.prID));
+			dlg.btnOk_Click(null, EventArgs.Empty);
+			Assert.Equal(step1.prID, dlg.SelectedProcess.prID);
+			dlg.Dispose();
+		}
+
+		[Fact]
+		public void AlertAppearsForAProcessAssignedToAUser()
+		{
+			Start();
+			User worker = NewUser("Wilma");
+			Process pr = ProcessesDS.CreateProcess(RootCategory(), "Pay invoice", true);
+			pr.prDueDate = DateTime.Today.AddDays(-1);
+			BaseDAO.SaveData(pr);
+			SingleProcessForm frm = new SingleProcessForm(pr);
+			frm.RefreshForm();
+			Process step = frm.AddStep("Approve");
+			frm.SetProcessStatus(Status(ProcStatusState.NOT_STARTED), false);
+			frm.SetWorker((long)worker.usCoID, true);		// the step: not running, no alert
+			frm.SelectedProcStep = pr;
+			frm.SetWorker((long)worker.usCoID, true);
+			frm.Dispose();
+
+			Globals.loggedUserID = worker.usID;
+			try
+			{
+				MessageAlertsFrame frmAlerts = new MessageAlertsFrame();
+				frmAlerts.FillList();
+				UserMessage alert = frmAlerts.Alerts.Cast<UserMessage>().Single(m => m.msgType == (int)MessageType.MSG_NOTIFY_TASK && m.msgPar1ID == pr.prID);
+				Assert.DoesNotContain(frmAlerts.Alerts.Cast<UserMessage>(), m => m.msgPar1ID == step.prID);
+				Assert.Equal(pr.prID, ((Process)MessageUtils.GetMessageLinkedObj(MessageType.MSG_NOTIFY_TASK, alert.msgPar1ID, alert.msgPar2ID)).prID);
+
+				UpcomingProcessesFrame frmUp = new UpcomingProcessesFrame();
+				frmUp.FillList();
+				Assert.Contains(frmUp.Processes.Cast<Process>(), p => p.prID == pr.prID);
+
+				MessageAlertsFrame.AcceptMessage(alert);
+				frmAlerts.FillList();
+				Assert.DoesNotContain(frmAlerts.Alerts.Cast<UserMessage>(), m => m.msgID == alert.msgID);
+				frmAlerts.Dispose();
+				frmUp.Dispose();
+			}
+			finally
+			{
+				Globals.loggedUserID = lAdminID;
+			}
+		}
+
+		[Fact]
+		public void TwoUsersExchangeMessagesAndSeeEachOtherOnline()
+		{
+			Start();
+			User userA = CacheDAO.GetUserByID(lAdminID);
+			User userB = NewUser("Bob");
+			UserHost hostA = NetUtils.CreateUserHost();
+			Globals.loggedUserID = userB.usID;
+			UserHost hostB = NetUtils.CreateUserHost();
+			Globals.loggedUserID = lAdminID;
+			try
+			{
+				MessageContactsFrame frmUsers = new MessageContactsFrame();
+				frmUsers.RefreshForm();
+				Assert.Equal("user", frmUsers.GetUserState(userB.usID));
+				UserMessage msgToB;
+				using (ConversationFrame frmToB = new ConversationFrame(userB))
+					msgToB = frmToB.SendMessage("{\\rtf1 Hello Bob}", "Hello Bob", null);
+
+				// B's tracker reports the new message and who is online
+				Globals.loggedUserID = userB.usID;
+				Form frmHost = new Form();
+				frmHost.Show();
+				TrackerController tracker = new TrackerController(frmHost);
+				IList alNew = null, alOnline = null;
+				bool bFinished = false;
+				tracker.newMessagesAvailableHandler = delegate(object s, ListEventArgs e) { alNew = e.DataList; };
+				tracker.updateOnlineUsersHandler = delegate(object s, ListEventArgs e) { alOnline = e.DataList; };
+				tracker.trackerFinishedHandler = delegate { bFinished = true; };
+				TrackerThread.iInterval = 200;
+				tracker.StartTracker();
+				DateTime dtEnd = DateTime.Now.AddSeconds(30);
+				while ((alNew == null || alOnline == null) && DateTime.Now < dtEnd)
+					Application.DoEvents();
+				tracker.StopTracker();
+				while ((tracker.IsTrackerAlive() || !bFinished) && DateTime.Now < dtEnd.AddSeconds(10))
+					Application.DoEvents();
+				frmHost.Dispose();
+				Assert.True(bFinished);
+				UserMessage msgGot = alNew.Cast<UserMessage>().Single(m => m.msgID == msgToB.msgID);
+				Assert.Contains(lAdminID, alOnline.Cast<long>());
+				Assert.Contains(userB.usID, alOnline.Cast<long>());
+
+				using (ConversationFrame frmB = new ConversationFrame(userA))
+				{
+					frmB.ReceiveMessage(msgGot, false);
+					frmB.SendMessage("{\\rtf1 Hello Alice}", "Hello Alice", null);
+				}
+				Assert.Empty(Active(userB.usID, MessageType.MSG_USER_TALK));
+
+				// A reads B's answer; the history holds both once read
+				Globals.loggedUserID = lAdminID;
+				foreach (UserMessage m in Active(lAdminID, MessageType.MSG_USER_TALK).Where(m => m.msgSentBy == userB.usID))
+					using (ConversationFrame frmRead = new ConversationFrame(userB))
+						frmRead.ReceiveMessage(m, false);
+				using (ConversationFrame frmA = new ConversationFrame(userB))
+				{
+					frmA.RefreshForm();
+					Assert.Contains("Hello Bob", frmA.HistoryText);
+					Assert.Contains("Hello Alice", frmA.HistoryText);
+				}
+				using (SearchMsgsFrame frmSearch = new SearchMsgsFrame { SearchText = "Hello Alice" })
+					Assert.NotEmpty(frmSearch.Search());
+
+				NetUtils.DeleteUserHost(hostB);
+				frmUsers.RefreshForm();
+				Assert.Equal("user_off", frmUsers.GetUserState(userB.usID));
+				frmUsers.Dispose();
+			}
+			finally
+			{
+				NetUtils.DeleteUserHost(hostA);
+				TrackerThread.iInterval = 30000;
+				Globals.loggedUserID = lAdminID;
+			}
+		}
+
+		[Fact]
+		public void FileSentToAUserArrivesOverTcpAndThroughTheDatabase()
+		{
+			Start();
+			User userA = CacheDAO.GetUserByID(lAdminID);
+			User userB = NewUser("Fred");
+			UserHost hostA = NetUtils.CreateUserHost();
+			string sDir = TestEnv.NewTempDir("files");
+			byte[] btData = new byte[300000];
+			new Random(7).NextBytes(btData);
+			string sSrc = Path.Combine(sDir, "report.bin");
+			File.WriteAllBytes(sSrc, btData);
+			Globals.loggedUserID = userB.usID;
+			UserHost hostB = NetUtils.CreateUserHost();
+			Globals.loggedUserID = lAdminID;
+			try
+			{
+				// directly: the sender serves the file to the receiver's host, both found through the user hosts
+				int iPort = ConversationFrame.StartFileServer();
+				AsyncServer.AddHostFile(MessageFileUtils.GetUserHostIP(userB), sSrc);
+				UserMessage msgAsk = MessageFileUtils.SendFileDirectAskMessage("conv-files", userB.usID, new[] { sSrc }, iPort);
+
+				Globals.loggedUserID = userB.usID;
+				UserMessage msg = Active(userB.usID, MessageType.MSG_FILE_DIRECT_ASK).Single(m => m.msgID == msgAsk.msgID);
+				Assert.Equal((int)MessageType.MSG_FILE_ACCEPT, MessageFileUtils.AcceptDirectFile(msg).msgType);
+				Hashtable ht = ClientSettings.GetProviderSettingsAsHashtable(msg.msgSettings);
+				SendFileInfo file = new SendFileInfo(ClientSettings.GetHashSetting(ht, "0_FILE_NAME", ""), Path.Combine(sDir, "direct.bin"));
+				file.FileSize = ClientSettings.GetHashSettingLong(ht, "0_FILE_SIZE", 0);
+				ConversationFrame.ReceiveDirectFiles(MessageFileUtils.GetUserHostIP(userA),
+					ClientSettings.GetHashSettingInt(ht, "PORT_CONNECT", 0), new List<SendFileInfo> { file });
+				Assert.Equal(btData, File.ReadAllBytes(file.FilePath));
+
+				// through the database
+				Globals.loggedUserID = lAdminID;
+				UserMessage msgSrv = MessageFileUtils.SendFileServerMessage("conv-files", userB.usID, sSrc);
+				Globals.loggedUserID = userB.usID;
+				msg = Active(userB.usID, MessageType.MSG_FILE_SERVER_SEND).Single(m => m.msgID == msgSrv.msgID);
+				Assert.Null(MessageFileUtils.AcceptDirectFile(msg));		// not a direct offer
+				string sDst = Path.Combine(sDir, "server.bin");
+				Assert.NotNull(MessageFileUtils.AcceptServerFile(msg, sDst));
+				Assert.Equal(btData, File.ReadAllBytes(sDst));
+				Assert.Null(((UserMessage)BaseDAO.GetDataByID(typeof(UserMessage), msg.msgID)).msgExtra);
+			}
+			finally
+			{
+				ConversationFrame.StopFileServer();
+				NetUtils.DeleteUserHost(hostB);
+				NetUtils.DeleteUserHost(hostA);
+				Globals.loggedUserID = lAdminID;
+			}
+		}
+
+		[Fact]
+		public void SearchFindsADocumentByItsTextAndByItsCustomData()
+		{
+			Start();
+			Category cat = RootCategory();
+			string sWord = "Quux" + DateTime.Now.Ticks;
+			string sOrderNo = "ORD-" + DateTime.Now.Ticks;
+			Document doc = new Document();
+			doc.docSubject = "Delivery note";
+			doc.documentCategory = (DocumentCategory)CacheDAO.GetValidDocCategories()[0];
+			doc.docVersion = 1;
+			doc.docValid = true;
+			doc.docAdded = DateTime.Now;
+			doc.docAddedBy = lAdminID;
+			BaseDAO.SaveData(doc);
+			string sText = "goods delivered: " + sWord + " pallets";
+			DocumentDS.CreateDocData(doc.docID, 0, "0", null, null, StringUtils.StringToBytesUtf8(sText), sText);
+			CategoryDocumentsDS.AddDocument(doc, cat);
+			CustomData cd = new CustomData();
+			cd.customDataType = CacheDAO.GetDefaultCustomDataType();
+			cd.cdDescr = "Order no";
+			cd.cdValue = sOrderNo;
+			cd.cdValid = true;
+			new DocumentCustomDataDS(doc).SaveData(cd);
+
+			SearchFrame frm = new SearchFrame();
+			frm.SearchText = sWord;
+			frm.Search();
+			Assert.Contains(frm.Results.OfType<Document>(), d => d.docID == doc.docID);
+
+			frm.SearchText = sOrderNo;
+			frm.Search();
+			CustomData cdFound = frm.Results.OfType<CustomData>().Single();
+			Assert.Equal(doc.docID, ((Document)ParentUtils.GetObjectParent(cdFound, false)).docID);
+
+			// only within an owner: the document's folder keeps it, a process drops it
+			frm.SearchText = sWord;
+			frm.FilterByOwner = cat;
+			frm.Search();
+			Assert.Contains(frm.Results.OfType<Document>(), d => d.docID == doc.docID);
+			frm.FilterByOwner = ProcessesDS.CreateProcess(cat, "Unrelated", true);
+			frm.Search();
+			Assert.Empty(frm.Results);
+			frm.Dispose();
+		}
+	}
+}
