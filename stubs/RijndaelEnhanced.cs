@@ -12,20 +12,24 @@ namespace belvitor.gui.tools
 	public class RijndaelEnhanced
 	{
 		private const int MinSalt = 4, MaxSalt = 8;
-		private readonly ICryptoTransform encryptor, decryptor;
+		private readonly byte[] btKey, btIV;
 
 		public RijndaelEnhanced(string passPhrase, string initVector)
 		{
-			byte[] btIV = Encoding.ASCII.GetBytes(initVector ?? string.Empty);
+			btIV = new byte[16];
+			byte[] btInit = Encoding.ASCII.GetBytes(initVector ?? string.Empty);
+			Array.Copy(btInit, btIV, Math.Min(16, btInit.Length));
 #pragma warning disable 618
-			byte[] btKey = new PasswordDeriveBytes(passPhrase ?? string.Empty, new byte[0], "SHA1", 1).GetBytes(32);
+			btKey = new PasswordDeriveBytes(passPhrase ?? string.Empty, new byte[0], "SHA1", 1).GetBytes(32);
 #pragma warning restore 618
+		}
+
+		private ICryptoTransform CreateTransform(bool bEncrypt)
+		{
 			using (RijndaelManaged rm = new RijndaelManaged())
 			{
 				rm.Mode = CipherMode.CBC;
-				if (btIV.Length != 16) { byte[] b = new byte[16]; Array.Copy(btIV, b, Math.Min(16, btIV.Length)); btIV = b; }
-				encryptor = rm.CreateEncryptor(btKey, btIV);
-				decryptor = rm.CreateDecryptor(btKey, btIV);
+				return bEncrypt ? rm.CreateEncryptor(btKey, btIV) : rm.CreateDecryptor(btKey, btIV);
 			}
 		}
 
@@ -41,7 +45,7 @@ namespace belvitor.gui.tools
 			Array.Copy(plainTextBytes, 0, btData, btSalt.Length, plainTextBytes.Length);
 			using (MemoryStream ms = new MemoryStream())
 			{
-				using (CryptoStream cs = new CryptoStream(ms, encryptor, CryptoStreamMode.Write))
+				using (CryptoStream cs = new CryptoStream(ms, CreateTransform(true), CryptoStreamMode.Write))
 				{
 					cs.Write(btData, 0, btData.Length);
 					cs.FlushFinalBlock();
@@ -54,7 +58,7 @@ namespace belvitor.gui.tools
 		{
 			byte[] btData;
 			using (MemoryStream ms = new MemoryStream(cipherTextBytes))
-			using (CryptoStream cs = new CryptoStream(ms, decryptor, CryptoStreamMode.Read))
+			using (CryptoStream cs = new CryptoStream(ms, CreateTransform(false), CryptoStreamMode.Read))
 			using (MemoryStream res = new MemoryStream())
 			{
 				cs.CopyTo(res);

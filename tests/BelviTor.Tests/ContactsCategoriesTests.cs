@@ -20,8 +20,23 @@ using belvitor.gui.tools;
 namespace belvitor.tests
 {
 	[Collection("BelviTor")]
-	public class ContactsCategoriesTests
+	public class ContactsCategoriesTests : IDisposable
 	{
+		private readonly int iMessages;
+
+		public ContactsCategoriesTests()
+		{
+			TestEnv.StartDb();
+			iMessages = TestEnv.Messages.Count;
+		}
+
+		// no job here may end in a message box (an error shown to the user)
+		public void Dispose()
+		{
+			lock (TestEnv.Messages)
+				Assert.True(TestEnv.Messages.Count == iMessages, string.Join("; ", TestEnv.Messages.GetRange(iMessages, TestEnv.Messages.Count - iMessages)));
+		}
+
 		private static T Find<T>(Control parent, string sName) where T : Control
 		{
 			Control[] found = parent.Controls.Find(sName, true);

@@ -225,8 +225,11 @@ namespace belvitor.tests
 		[Fact]
 		public void NullableDateTimePickerShowsBlankForNoDate()
 		{
-			using (NullableDateTimePicker dtp = new NullableDateTimePicker())
+			using (System.Windows.Forms.Form frm = new System.Windows.Forms.Form())
 			{
+				NullableDateTimePicker dtp = new NullableDateTimePicker();
+				frm.Controls.Add(dtp);
+				frm.Show();
 				dtp.Format = System.Windows.Forms.DateTimePickerFormat.Short;
 				DateTime dt = new DateTime(2026, 5, 17);
 				dtp.Value = dt;
@@ -245,11 +248,7 @@ namespace belvitor.tests
 		public void ObjectLinkRoundTrip()
 		{
 			TestEnv.StartDb();
-			Category cat = new Category();
-			cat.catCategory = "Link test " + Guid.NewGuid().ToString("N").Substring(0, 6);
-			cat.catValid = true;
-			TableUtils.SetUserTimestamp(cat, "catAdded", "catAddedBy", Globals.loggedUserID);
-			BaseDAO.SaveData(cat);
+			Category cat = NewCategory("Link test", null, false, Globals.loggedUserID);
 
 			string sLink = ParentUtils.ConvertObjToLink(cat);
 			Assert.Equal("7|" + cat.catID, sLink);
@@ -261,6 +260,43 @@ namespace belvitor.tests
 			Assert.Null(ParentUtils.ConvertLinkToObj("no link"));
 			Assert.Null(ParentUtils.ConvertLinkToObj((int)ObjTypes.CALENDAR + "|1"));
 			Assert.Null(ParentUtils.ConvertLinkToObj((int)ObjTypes.CATEGORY + "|" + long.MaxValue));
+		}
+
+		[Fact]
+		public void CategoriesTreeNestsChildrenAndHidesOthersPrivateCategories()
+		{
+			TestEnv.StartDb();
+			Category root = NewCategory("Tree root", null, false, Globals.loggedUserID);
+			Category child = NewCategory("Tree child", root.catID, false, Globals.loggedUserID);
+			Category hidden = NewCategory("Tree private", root.catID, true, Globals.loggedUserID + 1000);
+			CacheDAO.InitCaches(CacheLoadType.CATEGORIES);
+
+			using (System.Windows.Forms.Form frm = new System.Windows.Forms.Form())
+			{
+				System.Windows.Forms.TreeView tree = new System.Windows.Forms.TreeView();
+				frm.Controls.Add(tree);
+				frm.Show();
+				TreeUtils.BuildCategoriesTree(tree, null, child);
+				System.Windows.Forms.TreeNode nodeRoot = TreeUtils.FindTreeNode(tree.Nodes, root);
+				Assert.NotNull(nodeRoot);
+				Assert.Null(nodeRoot.Parent);
+				Assert.Equal(child, tree.SelectedNode.Tag);
+				Assert.Same(nodeRoot, tree.SelectedNode.Parent);
+				Assert.Null(TreeUtils.FindTreeNode(tree.Nodes, hidden));
+			}
+		}
+
+		private static Category NewCategory(string sName, long? lParentID, bool bPrivate, long lAddedBy)
+		{
+			Category cat = new Category();
+			cat.catCategory = sName + " " + Guid.NewGuid().ToString("N").Substring(0, 6);
+			cat.catParentID = lParentID;
+			cat.catValid = true;
+			cat.catPrivate = bPrivate;
+			cat.catAdded = DateTime.Now;
+			cat.catAddedBy = lAddedBy;
+			BaseDAO.SaveData(cat);
+			return cat;
 		}
 
 		[Fact]

@@ -158,6 +158,13 @@ namespace belvitor.tests
 			using (FileStream fs = File.Create(sIn))
 				wb.Write(fs);
 
+			// the preview of the import dialog
+			var helper = new belvitor.gui.custom.importexport.providers.ExcelHelper();
+			helper.InitExcelApp();
+			var dSample = helper.GetSampleRows(sIn, 10);
+			Assert.Equal(4, dSample.Count);
+			Assert.Equal(new string[] { "name", "amount", "date" }, dSample[0]);
+
 			string sOut = ImportThenExport("excel_file", sIn, 3, ".xls");
 			using (FileStream fs = File.OpenRead(sOut))
 			{
@@ -169,6 +176,35 @@ namespace belvitor.tests
 				Assert.Equal("Gamma", sh.GetRow(2).GetCell(0).StringCellValue);
 				Assert.Equal(7.0, sh.GetRow(2).GetCell(1).NumericCellValue);
 			}
+		}
+
+		[Fact]
+		public void DelimitedImportDialogSuggestsFieldNamesFromTheFirstLine()
+		{
+			TestEnv.StartDb();
+			string sIn = Path.Combine(TestEnv.NewTempDir("impex-dlg"), "orders.csv");
+			File.WriteAllLines(sIn, new string[] { "name;amount;date", "Alpha;12.5;01.02.2020" });
+			Hashtable ht = new Hashtable();
+			ClientSettings.SetHashSetting(ht, "sFieldDelimiter", ";");
+			ImportDataSettings ids = new ImportDataSettings();
+			ids.idsImportName = "saved";
+			ids.idsImportAs = (int)ImportAs.LISTOF_DATA_ROWS;
+			var dlg = new belvitor.gui.custom.importexport.providers.TextDelimitedImportDialog(NewWorkflowData(),
+				ImpexProviderFactory.GetProviderByShortName("text_delimited"), ht, ids);
+			dlg.Show();
+			Application.DoEvents();
+			dlg.SetImportFile(sIn);
+			dlg.cbFirstRowFieldNames.Checked = true;
+			dlg.btnSuggestFieldNames_Click(null, EventArgs.Empty);
+
+			Assert.Equal(3, (int)dlg.txtFieldsNumber.Value);
+			Assert.Equal(3, dlg.pnlFieldsSpec.Controls.Count);
+			Assert.Equal(1, ClientSettings.GetHashSettingInt(ht, "iSkipLinesBeg", 0));
+			Assert.Equal("amount", ClientSettings.GetHashSetting(ht, "sFieldName1", ""));
+			var pnl = (belvitor.gui.custom.importexport.providers.FieldSettingsPanel)dlg.pnlFieldsSpec.Controls[1];
+			pnl.cmbFieldType.SelectedIndex = (int)BaseDataType.TYPE_NUMBER;
+			Assert.Equal((int)BaseDataType.TYPE_NUMBER, ClientSettings.GetHashSettingInt(ht, "iFieldType1", 0));
+			dlg.Dispose();
 		}
 
 		[Fact]
@@ -202,6 +238,41 @@ namespace belvitor.tests
 				if (ids.idsID == lID)
 					return ids;
 			return null;
+		}
+		#endregion
+
+		#region Entry form
+		[Fact]
+		public void IncomingInvoiceFormShowsAndSavesTheObjectsData()
+		{
+			TestEnv.StartDb();
+			IBaseDS ds = NewWorkflowData();
+			CustomData cdNo = new CustomData();
+			cdNo.cdDescr = "invoice_no";
+			cdNo.cdValue = "INV-42";
+			cdNo.customDataType = CacheDAO.GetCustomDataType(BaseDataType.TYPE_TEXT);
+			cdNo.cdValid = true;
+			ds.SaveData(cdNo);
+
+			belvitor.gui.custom.entryforms.IEntryForm ef = belvitor.gui.custom.entryforms.EntryFormsFactory.GetEntryFormByShortName("IncInvoiceForm");
+			Assert.Contains(ef.GetEntryFormName(), belvitor.gui.custom.entryforms.EntryFormsFactory.GetAllEntryFormNames().ToArray());
+			using (Form frm = new Form())
+			{
+				UserControl ctl = (UserControl)ef;
+				frm.Controls.Add(ctl);
+				frm.Show();
+				Assert.True(ef.InitEntryForm(ds, new Hashtable()));
+				Assert.Equal("INV-42", ctl.Controls.Find("txtInvNo", true)[0].Text);
+				ctl.Controls.Find("txtSuppCompany", true)[0].Text = "ACME Ltd";
+				ef.TermEntryForm();
+			}
+			IList lst = ds.GetFullDataList();
+			Assert.Equal(16, lst.Count);
+			foreach (CustomData cd in lst)
+				if (cd.cdDescr == "supplier_company")
+					Assert.Equal("ACME Ltd", cd.cdValue);
+				else if (cd.cdDescr == "invoice_no")
+					Assert.Equal(cdNo.cdID, cd.cdID);
 		}
 		#endregion
 
@@ -404,6 +475,39 @@ namespace belvitor.tests
 			Assert.Equal("1.8.3", HibernateUtil.VersionRepo);
 			Assert.False(belvitor.db.updater.UpdaterUtils.IsUpdateNeeded());
 			Assert.Equal(iPaused + 1, BaseDAO.GetDataList(sPaused, null, null).Count);
+		}
+
+		[Fact]
+		public void CustomUpdaterFromAnAssemblyRunsItsScriptThenItsCode()
+		{
+			TestEnv.StartDb();
+			string sDir = TestEnv.NewTempDir("custupd");
+			string sTable = "CUSTUPD" + Guid.NewGuid().ToString("N").Substring(0, 6).ToUpper();
+			File.WriteAllText(Path.Combine(sDir, "upd.sql"), "create table " + sTable + " (id integer not null, txt varchar(20));\n");
+			string sCode = "using belvitor.gui.custom.updater; using System.Collections.Generic;\n" +
+				"public class Upd : BaseSingleUpdate { public override string GetSingleUpdateName() { return \"one\"; }\n" +
+				" public override string GetUpdateDataScriptName() { return \"upd.sql\"; }\n" +
+				" public override void RunSingleUpdate(NHibernate.ISession d, NHibernate.ISession r) { d.CreateSQLQuery(\"insert into " + sTable + " values (1, 'done')\").ExecuteUpdate(); } }\n" +
+				"public class Cust : BaseCustomUpdater { public override string GetUpdaterName() { return \"Customer\"; }\n" +
+				" public override List<ISingleUpdate> GetUpdatesList() { return new List<ISingleUpdate> { new Upd() }; } }\n";
+			System.CodeDom.Compiler.CompilerParameters cp = new System.CodeDom.Compiler.CompilerParameters(new string[] { "System.dll",
+				typeof(belvitor.gui.custom.updater.ICustomUpdater).Assembly.Location, typeof(NHibernate.ISession).Assembly.Location },
+				Path.Combine(sDir, "CustUpdater.dll"));
+			cp.EmbeddedResources.Add(Path.Combine(sDir, "upd.sql"));
+			System.CodeDom.Compiler.CompilerResults cr = new Microsoft.CSharp.CSharpCodeProvider().CompileAssemblyFromSource(cp, sCode);
+			Assert.False(cr.Errors.HasErrors);
+
+			belvitor.gui.custom.updater.ICustomUpdater upd = belvitor.gui.custom.updater.CustomUpdaterFactory.GetCustomUpdater(cp.OutputAssembly);
+			Assert.Equal("Customer", upd.GetUpdaterName());
+			belvitor.gui.custom.updater.CustomUpdaterFactory.ExecuteUpdates(cp.OutputAssembly, upd.GetUpdatesList(), null);
+
+			IDatabaseProvider provider = DatabaseProviderFactory.GetDatabaseProviderByDescrName(TestEnv.DbInfo.dbProviderName);
+			using (FbConnection conn = new FbConnection(provider.GetDbConnectionString(TestEnv.DbInfo, TestEnv.DbInfo.dbDmsData, false)))
+			{
+				conn.Open();
+				using (FbCommand cmd = new FbCommand("select txt from " + sTable, conn))
+					Assert.Equal("done", cmd.ExecuteScalar());
+			}
 		}
 		#endregion
 	}

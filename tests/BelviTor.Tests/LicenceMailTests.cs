@@ -6,6 +6,7 @@ using System.Net;
 using System.Net.Sockets;
 using System.Text;
 using System.Threading;
+using System.Windows.Forms;
 using Xunit;
 
 using belvitor.db.model;
@@ -233,6 +234,42 @@ namespace belvitor.tests
 			Assert.Contains("Subject: Documents of the week", sink.Data);
 			Assert.Contains("report.txt", sink.Data);
 			Assert.Contains(Convert.ToBase64String(Encoding.UTF8.GetBytes("attached report contents")), sink.Data.Replace("\n", ""));
+		}
+
+		[Fact]
+		public void SmtpSettingsDialogNeedsServerAndKeepsCredentialsEncrypted()
+		{
+			TestEnv.StartDb();
+			IEmailProvider provider = EmailProviderFactory.GetEmailProvider("SMTP Server");
+			Hashtable hmSettings = new Hashtable();
+			provider.SetDefaultSettings(hmSettings);
+			using (Form dlg = provider.GetSettingsDialog(hmSettings))
+			{
+				dlg.Show();
+				Application.DoEvents();
+				Control[] host = dlg.Controls.Find("txtHost", true);
+				Assert.Equal("mail.yourcompany.com", host[0].Text);
+				host[0].Text = " ";
+				((Button)dlg.Controls.Find("btnOK", true)[0]).PerformClick();
+				Assert.True(TestEnv.WasShown(LangUtils.GetResString("mailSmtpHostMandatory")));
+				Assert.NotEqual(DialogResult.OK, dlg.DialogResult);
+				Assert.Equal("mail.yourcompany.com", hmSettings["smtpHost"]);
+
+				host[0].Text = "smtp.test.example";
+				((CheckBox)dlg.Controls.Find("cbUseSSL", true)[0]).Checked = false;
+				((CheckBox)dlg.Controls.Find("cbAuthRequired", true)[0]).Checked = true;
+				dlg.Controls.Find("txtUser", true)[0].Text = "mailuser";
+				dlg.Controls.Find("txtPass", true)[0].Text = "s3cret";
+				((Button)dlg.Controls.Find("btnOK", true)[0]).PerformClick();
+				Assert.Equal(DialogResult.OK, dlg.DialogResult);
+			}
+			Assert.Equal("smtp.test.example", hmSettings["smtpHost"]);
+			Assert.Equal("f", hmSettings["useSSL"]);
+			Assert.Equal("t", hmSettings["authRequired"]);
+			string sAppDir = ClientSettings.IsLoadedFromCommonDir ? Globals.GetCommonUserDir() : Globals.GetPersonalUserDir();
+			Assert.NotEqual("s3cret", hmSettings["authPass"]);
+			Assert.Equal("mailuser", CryptoUtils.Decrypt((string)hmSettings["authUser"], sAppDir));
+			Assert.Equal("s3cret", CryptoUtils.Decrypt((string)hmSettings["authPass"], sAppDir));
 		}
 
 		[Fact]

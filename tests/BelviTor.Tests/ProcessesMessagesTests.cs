@@ -34,7 +34,7 @@ namespace belvitor.tests
 		{
 			TestEnv.StartDb();
 			if (lAdminID == 0)
-				lAdminID = Globals.loggedUserID;
+				lAdminID = UsersGroupsDAO.GetUserID(TestEnv.AdminUser);
 			Globals.loggedUserID = lAdminID;
 		}
 
@@ -123,10 +123,10 @@ namespace belvitor.tests
 			Assert.Equal(3, HistoryCount(pr, ProcChangeType.PCT_CREATED));	// the root and its direct steps
 
 			// the workflows screen and the workflow chooser read their layout from their resources
-			ClientSettings.SetClientSettingLong("selectedCategory", cat.catID);
 			WorkflowsForm frmWfs = new WorkflowsForm();
 			frmWfs.Show();
-			frmWfs.RefreshForm();
+			TreeView tvCats = (TreeView)frmWfs.Controls.Find("treeCategories", true)[0];
+			tvCats.SelectedNode = TreeUtils.FindTreeNode(tvCats.Nodes, cat);
 			Assert.NotEmpty(((DataGridView)frmWfs.Controls.Find("gridProcesses", true)[0]).Rows.Cast<DataGridViewRow>());
 			frmWfs.Dispose();
 			SelectWorkflowDialog dlgSel = new SelectWorkflowDialog(cat);

@@ -6,12 +6,14 @@ using Xunit;
 
 using ICSharpCode.SharpZipLib.Zip;
 
+using belvitor.gui.custom.importexport.providers;
 using belvitor.gui.docproviders.providers;
 
 namespace belvitor.tests
 {
 	/// <summary>
-	/// The OpenOffice providers on the stand-in office (stubs/Uno.cs), which works on the ODF file itself.
+	/// The OpenOffice providers on the stand-in office (stubs/Uno.cs), which works on the ODF file itself;
+	/// the Excel import preview on the stand-in of the Excel host (stubs/ExcelInterop.cs, on NPOI).
 	/// </summary>
 	[Collection("BelviTor")]
 	public class StubsTests
@@ -98,6 +100,40 @@ namespace belvitor.tests
 			doc.InitApplication(sOdt);
 			Assert.Throws<NotSupportedException>(() => doc.PrintDocument(sOdt, new System.Drawing.Printing.PrinterSettings()));
 			doc.TermApplication();
+		}
+	
+
+		[Fact]
+		public void ExcelPreviewReadsTheFirstRowsOfTheSheet()
+		{
+			TestEnv.StartDb();
+			string sFile = Path.Combine(TestEnv.NewTempDir("xlspreview"), "orders.xlsx");
+			NPOI.XSSF.UserModel.XSSFWorkbook book = new NPOI.XSSF.UserModel.XSSFWorkbook();
+			NPOI.SS.UserModel.ISheet sheet = book.CreateSheet("Orders");
+			string[][] rows = { new[] { "no", "customer", "sum" }, new[] { "1", "ACME", "12.5" }, new[] { "2", "Beta", "" }, new[] { "3", "Gamma", "7" } };
+			for (int r = 0; r < rows.Length; r++)
+				for (int c = 0; c < 3; c++)
+				{
+					double d;
+					if (rows[r][c].Length == 0) continue;
+					if (double.TryParse(rows[r][c], System.Globalization.NumberStyles.Any, System.Globalization.CultureInfo.InvariantCulture, out d))
+						(sheet.GetRow(r) ?? sheet.CreateRow(r)).CreateCell(c).SetCellValue(d);
+					else
+						(sheet.GetRow(r) ?? sheet.CreateRow(r)).CreateCell(c).SetCellValue(rows[r][c]);
+				}
+			sheet.CreateRow(6).CreateCell(0).SetCellValue("after an empty row");
+			using (FileStream fs = File.Create(sFile)) book.Write(fs, false);
+
+			System.Globalization.CultureInfo ci = System.Threading.Thread.CurrentThread.CurrentCulture;
+			ExcelHelper helper = new ExcelHelper();
+			helper.InitExcelApp();
+			System.Collections.Generic.Dictionary<int, string[]> sample = helper.GetSampleRows(sFile, 3);
+
+			Assert.Equal(3, sample.Count); // at most iMaxRows rows of the region around A1
+			Assert.Equal(new[] { "no", "customer", "sum" }, sample[0]);
+			Assert.Equal(new[] { "1", "ACME", "12.5" }, sample[1]);
+			Assert.Equal(new[] { "2", "Beta", "" }, sample[2]);
+			Assert.Same(ci, System.Threading.Thread.CurrentThread.CurrentCulture); // the culture is back after Excel ended
 		}
 	}
 }

@@ -374,6 +374,13 @@ namespace belvitor.db.dao
         }
         #endregion GetProcessToWorker
 
+        #region GetValidAppointsForProcess
+        internal static ArrayList GetValidAppointsForProcess(long lPrID)
+        {
+            return BaseDAO.GetDataList(belvitor.db.sql.DmsDataSQL.sqlGetValidAppointsForProcess, lPrID, null);
+        }
+        #endregion GetValidAppointsForProcess
+
         #region GetActiveProcesses
         /// <summary>
         /// Valid processes and steps not finished (new, started, paused), visible to the user.

@@ -597,6 +597,7 @@ namespace belvitor.gui.appointments {
 				IList<DateRangeData> dateRanges = DateUtils.GetDateRanges(calAppoints.SelectedDates);
 				foreach(DateRangeData dateRange in dateRanges) {
 					ArrayList appoints = AppointDAO.GetValidAppointsInDateRange(dateRange.DateFrom, dateRange.DateTill);
+					AppointmentsDS.FilterAppointsByWorkers(appoints, lstFilter.CheckedItems, false);	// only the listed ones
 					foreach(Appointment appoint in appoints) {
 						DeleteDS.DeleteAppointment(appoint);
 					}

@@ -578,6 +578,7 @@ namespace belvitor.gui.appointments
 				foreach (DateRangeData dateRange in dateRanges)
 				{
 					ArrayList appoints = AppointDAO.GetValidAppointsInDateRange(dateRange.DateFrom, dateRange.DateTill);
+					AppointmentsDS.FilterAppointsByWorkers(appoints, lstFilter.CheckedItems, false);	// only the shown ones
 					foreach (belvitor.db.model.Appointment appoint in appoints)
 					{
 						string msg = String.Format(LangUtils.GetResString("appointAskDeleteSeries"), appoint.apSubject);

@@ -27,6 +27,7 @@ namespace belvitor.gui.documents
 
 		private DocDataPanel pnlDocData;
 		private TabControl tabLists;
+		private TabPage tabDocument;
 		private TabPage tabNotes;
 		private TabPage tabCustomData;
 		private NotesListPanel pnlNotes;
@@ -111,20 +112,26 @@ namespace belvitor.gui.documents
 		{
 			this.pnlDocData = new belvitor.gui.documents.DocDataPanel();
 			this.tabLists = new System.Windows.Forms.TabControl();
+			this.tabDocument = new System.Windows.Forms.TabPage();
 			this.tabNotes = new System.Windows.Forms.TabPage();
 			this.tabCustomData = new System.Windows.Forms.TabPage();
 			this.pnlNotes = new belvitor.gui.notes.NotesListPanel();
 			this.pnlCustomData = new belvitor.gui.customdata.CustomDataListPanel();
 			this.tabLists.SuspendLayout();
 			this.SuspendLayout();
-			this.pnlDocData.Dock = System.Windows.Forms.DockStyle.Top;
+			this.pnlDocData.AutoScroll = true;
+			this.pnlDocData.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.pnlDocData.Name = "pnlDocData";
 			this.pnlDocData.TabIndex = 0;
+			this.tabLists.Controls.Add(this.tabDocument);
 			this.tabLists.Controls.Add(this.tabNotes);
 			this.tabLists.Controls.Add(this.tabCustomData);
 			this.tabLists.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.tabLists.Name = "tabLists";
 			this.tabLists.TabIndex = 1;
+			this.tabDocument.Controls.Add(this.pnlDocData);
+			this.tabDocument.Name = "tabDocument";
+			this.tabDocument.Text = "Document";
 			this.tabNotes.Controls.Add(this.pnlNotes);
 			this.tabNotes.Name = "tabNotes";
 			this.tabNotes.Text = "Notes";
@@ -137,7 +144,6 @@ namespace belvitor.gui.documents
 			this.pnlCustomData.Name = "pnlCustomData";
 			this.ClientSize = new System.Drawing.Size(700, 640);
 			this.Controls.Add(this.tabLists);
-			this.Controls.Add(this.pnlDocData);
 			this.Name = "DocumentFrame";
 			this.Text = "Document";
 			this.tabLists.ResumeLayout(false);

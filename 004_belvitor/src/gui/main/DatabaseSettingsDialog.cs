@@ -84,7 +84,7 @@ namespace belvitor.gui.main
 
 			this.chkAskCreate.Text = "Ask before creating missing databases";
 			this.chkAskCreate.Location = new Point(145, 208);
-			this.chkAskCreate.Size = new Size(230, 20);
+			this.chkAskCreate.Size = new Size(240, 20);
 
 			this.btnTest.Text = "&Test";
 			this.btnTest.Location = new Point(12, 240);
@@ -96,7 +96,7 @@ namespace belvitor.gui.main
 			this.btnCancel.Location = new Point(300, 240);
 			this.btnCancel.DialogResult = DialogResult.Cancel;
 
-			this.ClientSize = new Size(387, 275);
+			this.ClientSize = new Size(397, 275);
 			this.Controls.AddRange(new Control[] { this.chkAskCreate, this.btnTest, this.btnOK, this.btnCancel });
 			this.AcceptButton = this.btnOK;
 			this.CancelButton = this.btnCancel;

@@ -147,7 +147,7 @@ namespace belvitor.gui.main
 			this.MainMenuStrip = this.menuMain;
 			this.IsMdiContainer = true;
 			this.StartPosition = FormStartPosition.CenterScreen;
-			this.Load += new EventHandler(MainForm_Load);
+			this.Shown += new EventHandler(MainForm_Shown);
 			this.FormClosing += new FormClosingEventHandler(MainForm_FormClosing);
 		}
 
@@ -217,12 +217,11 @@ namespace belvitor.gui.main
 		#endregion
 
 		#region Start-up
-		private void MainForm_Load(object sender, EventArgs e)
+		private void MainForm_Shown(object sender, EventArgs e)
 		{
 			// the start-up runs once, while nobody is logged in
 			if (Globals.loggedUserID != 0)
 				return;
-			this.Show();
 			Application.DoEvents();
 			if (!StartProgram())
 			{
@@ -302,24 +301,20 @@ namespace belvitor.gui.main
 			if (bDataExists && bRepoExists)
 				return true;
 
-			if (dbInfo.dbAskAutoCreateDb && !Globals.ShowQuestion(LangUtils.GetResString("dbAskAutoCreateDatabase")))
+			// both missing: one question for both; one missing: the question names it
+			bool bAsk = (!bDataExists && !bRepoExists) ? dbInfo.dbAskAutoCreateDb : dbInfo.dbAskCreateDb;
+			string sQuestion = (!bDataExists && !bRepoExists) ? LangUtils.GetResString("dbAskAutoCreateDatabase") :
+				String.Format(LangUtils.GetResString("dbAskCreateDatabase"), bDataExists ? dbInfo.dbDmsRepo : dbInfo.dbDmsData);
+			if (bAsk && !Globals.ShowQuestion(sQuestion))
 			{
 				Globals.ShowMessage(LangUtils.GetResString("dbCreateCancelled"));
 				return false;
 			}
 
-			string[,] aDbs = { { dbInfo.dbDmsData, DMSDATA_RES, bDataExists.ToString() }, { dbInfo.dbDmsRepo, DMSREPO_RES, bRepoExists.ToString() } };
-			for (int i = 0; i < 2; i++)
-			{
-				if (aDbs[i, 2] == bool.TrueString)
-					continue;
-				if (dbInfo.dbAskCreateDb && !Globals.ShowQuestion(String.Format(LangUtils.GetResString("dbAskCreateDatabase"), aDbs[i, 0])))
-				{
-					Globals.ShowMessage(LangUtils.GetResString("dbCreateCancelled"));
-					return false;
-				}
-				DbAdminUtils.CreateDatabase(dbInfo, dbaInfo, aDbs[i, 0], aDbs[i, 1], pBar);
-			}
+			if (!bDataExists)
+				DbAdminUtils.CreateDatabase(dbInfo, dbaInfo, dbInfo.dbDmsData, DMSDATA_RES, pBar);
+			if (!bRepoExists)
+				DbAdminUtils.CreateDatabase(dbInfo, dbaInfo, dbInfo.dbDmsRepo, DMSREPO_RES, pBar);
 
 			Globals.ShowStatusMsg(LangUtils.GetResString("dbDatabasesCreated"));
 			return true;

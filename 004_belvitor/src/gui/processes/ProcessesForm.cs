@@ -10,7 +10,9 @@ using belvitor.gui.components;
 using belvitor.gui.ds;
 using belvitor.gui.ds.processes;
 using belvitor.gui.ds.workflows;
+using belvitor.gui.importexport;
 using belvitor.gui.main;
+using belvitor.gui.printsend;
 using belvitor.gui.security;
 using belvitor.gui.settings;
 using belvitor.gui.tools;
@@ -364,6 +366,100 @@ namespace belvitor.gui.processes
 			}
 		}
 
+		private void SetPrivacy(PrivacyOp op)
+		{
+			try
+			{
+				Process process = GetSelectedProcess();
+				if (process == null)
+					return;
+				bool bPrivate = process.prPrivate, bSensData = process.prSensData, bQuickArch = process.prQuickArch;
+				if (op == PrivacyOp.FLAG_PRIVATE_AND_ARCH)
+					bPrivate = !bPrivate;
+				else if (op == PrivacyOp.FLAG_SENS_DATA_AND_ARCH)
+					bSensData = !bSensData;
+				else
+					bQuickArch = !bQuickArch;
+				if (bPrivate || bSensData)
+					bQuickArch = true;
+				PrivacyDS.SetPrivacyForProcess(process, op, bPrivate, bSensData, bQuickArch);
+				treeCategories_AfterSelect(this, null);
+			}
+			catch (Exception ex)
+			{
+				Globals.ShowError(ex);
+			}
+		}
+
+		private void ShowDialogFor(Form dlg)
+		{
+			try
+			{
+				dlg.ShowDialog(this);
+			}
+			catch (Exception ex)
+			{
+				Globals.ShowError(ex);
+			}
+		}
+
+		private void menuImportData_Click(object sender, EventArgs e)
+		{
+			Process process = GetSelectedProcess();
+			if (process != null)
+				ShowDialogFor(new ImportDataDialog(new ProcessCustomDataDS(process)));
+		}
+
+		private void menuExportData_Click(object sender, EventArgs e)
+		{
+			Process process = GetSelectedProcess();
+			if (process != null)
+				ShowDialogFor(new ExportDataDialog(new ProcessCustomDataDS(process)));
+		}
+
+		private void menuDocs_Click(object sender, EventArgs e)
+		{
+			Process process = GetSelectedProcess();
+			if (process == null)
+				return;
+			string sItem = ((ToolStripItem)sender).Text;
+			if (sItem.StartsWith("Print"))
+				ShowDialogFor(new PrintDocsDialog(process));
+			else if (sItem.StartsWith("Send"))
+				ShowDialogFor(new SendDocsDialog(process));
+			else
+				ShowDialogFor(new ExportDocsDialog(process));
+		}
+
+		private void menuCopy_Click(object sender, EventArgs e)
+		{
+			Process process = GetSelectedProcess();
+			if (process != null)
+				CopyPasteUtils.CopyObject(process);
+		}
+
+		private void menuPaste_Click(object sender, EventArgs e)
+		{
+			Category category = SelectedCategory;
+			if (category == null)
+				return;
+			try
+			{
+				object obj = CopyPasteUtils.GetClipObjectProcessOrWorkflow();
+				if (obj is Workflow)
+					ProcessesDS.CopyWorkflowToProcess((Workflow)obj, category, ProcessesDS.AskProcessDesc((Workflow)obj), null);
+				else if (obj is Process && ((ToolStripItem)sender).Text.StartsWith("Move"))
+					ClipMoveDS.MoveObject(obj, category);
+				else if (obj is Process)
+					ClipCopyDS.CopyObject(obj, category);
+				treeCategories_AfterSelect(this, null);
+			}
+			catch (Exception ex)
+			{
+				Globals.ShowError(ex);
+			}
+		}
+
 		private void menuSearch_Click(object sender, EventArgs e)
 		{
 			Process process = GetSelectedProcess();
@@ -440,6 +536,21 @@ namespace belvitor.gui.processes
 			menuProcesses.Items.Add("New", null, new EventHandler(btnNewProcess_Click));
 			menuProcesses.Items.Add("New from workflow", null, new EventHandler(btnNewFromWorkflow_Click));
 			menuProcesses.Items.Add("Make workflow", null, new EventHandler(menuMakeWorkflow_Click));
+			menuProcesses.Items.Add(new ToolStripSeparator());
+			menuProcesses.Items.Add("Private", null, delegate { SetPrivacy(PrivacyOp.FLAG_PRIVATE_AND_ARCH); });
+			menuProcesses.Items.Add("Sensitive data", null, delegate { SetPrivacy(PrivacyOp.FLAG_SENS_DATA_AND_ARCH); });
+			menuProcesses.Items.Add("Quick archive", null, delegate { SetPrivacy(PrivacyOp.FLAG_QUICK_ARCH); });
+			menuProcesses.Items.Add(new ToolStripSeparator());
+			menuProcesses.Items.Add("Copy", null, new EventHandler(menuCopy_Click));
+			menuProcesses.Items.Add("Copy here", null, new EventHandler(menuPaste_Click));
+			menuProcesses.Items.Add("Move here", null, new EventHandler(menuPaste_Click));
+			menuProcesses.Items.Add(new ToolStripSeparator());
+			menuProcesses.Items.Add("Import data", null, new EventHandler(menuImportData_Click));
+			menuProcesses.Items.Add("Export data", null, new EventHandler(menuExportData_Click));
+			menuProcesses.Items.Add("Print documents", null, new EventHandler(menuDocs_Click));
+			menuProcesses.Items.Add("Send documents", null, new EventHandler(menuDocs_Click));
+			menuProcesses.Items.Add("Export documents", null, new EventHandler(menuDocs_Click));
+			menuProcesses.Items.Add(new ToolStripSeparator());
 			menuProcesses.Items.Add("Search", null, new EventHandler(menuSearch_Click));
 			menuProcesses.Items.Add("Delete", null, new EventHandler(btnDelete_Click));
 

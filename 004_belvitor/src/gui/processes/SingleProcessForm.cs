@@ -230,6 +230,14 @@ namespace belvitor.gui.processes
 					lvi.SubItems.Add(ph.phChangedByUser);
 					lstHistory.Items.Add(lvi);
 				}
+				lstAppoints.Items.Clear();
+				foreach (Appointment appoint in ProcessesDAO.GetValidAppointsForProcess(proc.prID))
+				{
+					ListViewItem lvi = new ListViewItem(appoint.apStartTime.ToString());
+					lvi.SubItems.Add(appoint.apSubject);
+					lvi.Tag = appoint;
+					lstAppoints.Items.Add(lvi);
+				}
 				lstRelated.Items.Clear();
 				foreach (Process rel in ProcessesDAO.GetRelatedProcesses(proc.prID))
 				{
@@ -466,12 +474,12 @@ namespace belvitor.gui.processes
 				return;
 			if (bAssigned)
 			{
-				ProcessesDS.AddProcessWorker(proc.prID, lCoID, proc.parent == null);
+				ProcessesDS.AddProcessWorker(proc.prID, lCoID, true);
 				proc.prWrID.Add(lCoID);
 			}
 			else
 			{
-				ProcessesDS.DeleteProcessWorker(proc.prID, lCoID, proc.parent == null);
+				ProcessesDS.DeleteProcessWorker(proc.prID, lCoID, true);
 				proc.prWrID.Remove(lCoID);
 			}
 			MessageUtils.CreateProcessWorkerAlert(proc, lCoID, bAssigned);
@@ -487,12 +495,12 @@ namespace belvitor.gui.processes
 				long lGrID = ((Group)lstGroups.Items[e.Index]).grID;
 				if (e.NewValue == CheckState.Checked && !proc.prGrID.Contains(lGrID))
 				{
-					ProcessesDS.AddProcessGroup(proc.prID, lGrID, proc.parent == null);
+					ProcessesDS.AddProcessGroup(proc.prID, lGrID, true);
 					proc.prGrID.Add(lGrID);
 				}
 				else if (e.NewValue != CheckState.Checked && proc.prGrID.Contains(lGrID))
 				{
-					ProcessesDS.DeleteProcessGroup(proc.prID, lGrID, proc.parent == null);
+					ProcessesDS.DeleteProcessGroup(proc.prID, lGrID, true);
 					proc.prGrID.Remove(lGrID);
 				}
 			}
@@ -504,8 +512,9 @@ namespace belvitor.gui.processes
 
 		private void lstRelated_DoubleClick(object sender, EventArgs e)
 		{
-			if (lstRelated.SelectedItems.Count > 0)
-				ObjectFrames.OpenObjectFrame(lstRelated.SelectedItems[0].Tag);
+			ListView lst = (ListView)sender;
+			if (lst.SelectedItems.Count > 0)
+				ObjectFrames.OpenObjectFrame(lst.SelectedItems[0].Tag);
 		}
 		#endregion
 
@@ -529,7 +538,7 @@ namespace belvitor.gui.processes
 		private NotesListPanel pnlNotes;
 		private DocumentsListPanel pnlDocuments;
 		private ContactsTreePanel pnlContacts;
-		private ListView lstHistory, lstRelated;
+		private ListView lstHistory, lstRelated, lstAppoints;
 
 		private static Label NewLabel(string sText, int x, int y)
 		{
@@ -552,7 +561,7 @@ namespace belvitor.gui.processes
 			cbMarked = new CheckBox(); dtDueDate = new DateTimePicker(); numEstDays = new NumericUpDown();
 			btnSave = new Button(); btnSetStatus = new Button(); lstWorkers = new CheckedListBox(); lstGroups = new CheckedListBox();
 			pnlCustomData = new CustomDataListPanel(); pnlNotes = new NotesListPanel(); pnlDocuments = new DocumentsListPanel();
-			pnlContacts = new ContactsTreePanel(); lstHistory = new ListView(); lstRelated = new ListView();
+			pnlContacts = new ContactsTreePanel(); lstHistory = new ListView(); lstRelated = new ListView(); lstAppoints = new ListView();
 			SuspendLayout();
 
 			// steps tree
@@ -608,11 +617,15 @@ namespace belvitor.gui.processes
 			lblGroups = NewLabel("Groups:", 260, 8);
 			lstGroups.Location = new Point(260, 30); lstGroups.Size = new Size(240, 200); lstGroups.CheckOnClick = true;
 			lstGroups.ItemCheck += new ItemCheckEventHandler(lstGroups_ItemCheck);
-			lstRelated.Location = new Point(8, 240); lstRelated.Size = new Size(492, 120);
+			lstRelated.Location = new Point(8, 240); lstRelated.Size = new Size(240, 120);
 			lstRelated.View = View.Details; lstRelated.FullRowSelect = true;
-			lstRelated.Columns.Add("Related processes", 480);
+			lstRelated.Columns.Add("Related processes", 230);
 			lstRelated.DoubleClick += new EventHandler(lstRelated_DoubleClick);
-			tabWorkers.Controls.AddRange(new Control[] { lblWorkers, lstWorkers, lblGroups, lstGroups, lstRelated });
+			lstAppoints.Location = new Point(260, 240); lstAppoints.Size = new Size(240, 120);
+			lstAppoints.View = View.Details; lstAppoints.FullRowSelect = true;
+			lstAppoints.Columns.Add("Appointments", 110); lstAppoints.Columns.Add(string.Empty, 120);
+			lstAppoints.DoubleClick += new EventHandler(lstRelated_DoubleClick);
+			tabWorkers.Controls.AddRange(new Control[] { lblWorkers, lstWorkers, lblGroups, lstGroups, lstRelated, lstAppoints });
 
 			// panels
 			pnlCustomData.Dock = DockStyle.Fill; tabCustomData.Controls.Add(pnlCustomData);

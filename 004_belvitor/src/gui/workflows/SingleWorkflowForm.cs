@@ -249,12 +249,12 @@ namespace belvitor.gui.workflows
 				long lGrID = ((Group)lstGroups.Items[e.Index]).grID;
 				if (e.NewValue == CheckState.Checked && !wf.wfGrID.Contains(lGrID))
 				{
-					WorkflowsDS.AddWorkflowGroup(wf.wfID, lGrID, wf.parent == null);
+					WorkflowsDS.AddWorkflowGroup(wf.wfID, lGrID, true);
 					wf.wfGrID.Add(lGrID);
 				}
 				else if (e.NewValue != CheckState.Checked && wf.wfGrID.Contains(lGrID))
 				{
-					WorkflowsDS.DeleteWorkflowGroup(wf.wfID, lGrID, wf.parent == null);
+					WorkflowsDS.DeleteWorkflowGroup(wf.wfID, lGrID, true);
 					wf.wfGrID.Remove(lGrID);
 				}
 			}

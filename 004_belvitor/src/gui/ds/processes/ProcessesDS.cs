@@ -366,7 +366,7 @@ namespace belvitor.gui.ds.processes
 			// add to the steps
 			if (bCascade)
 			{
-				ArrayList alSteps = ProcessesDAO.GetProcSteps(lPrID);
+				ArrayList alSteps = ProcessesDAO.GetDirectSteps(lPrID);
 				foreach (Process step in alSteps)
 				{
 					AddProcessGroup(step.prID, lGrID, bCascade);
@@ -392,7 +392,7 @@ namespace belvitor.gui.ds.processes
 			// delete from the steps
 			if (bCascade)
 			{
-				ArrayList alSteps = ProcessesDAO.GetProcSteps(lPrID);
+				ArrayList alSteps = ProcessesDAO.GetDirectSteps(lPrID);
 				foreach (Process step in alSteps)
 				{
 					DeleteProcessGroup(step.prID, lGrID, bCascade);
@@ -418,7 +418,7 @@ namespace belvitor.gui.ds.processes
 			// add to the steps
 			if (bCascade)
 			{
-				ArrayList alSteps = ProcessesDAO.GetProcSteps(lPrID);
+				ArrayList alSteps = ProcessesDAO.GetDirectSteps(lPrID);
 				foreach (Process step in alSteps)
 				{
 					AddProcessWorker(step.prID, lWrID, bCascade);
@@ -444,7 +444,7 @@ namespace belvitor.gui.ds.processes
 			// delete from the steps
 			if (bCascade)
 			{
-				ArrayList alSteps = ProcessesDAO.GetProcSteps(lPrID);
+				ArrayList alSteps = ProcessesDAO.GetDirectSteps(lPrID);
 				foreach (Process step in alSteps)
 				{
 					DeleteProcessWorker(step.prID, lWrID, bCascade);

@@ -186,7 +186,7 @@ namespace belvitor.gui.ds.workflows
 			
 			if ( bCascade )
 			{
-				ArrayList alWorkSteps = WorkflowsDAO.GetWorkSteps ( lWfID );
+				ArrayList alWorkSteps = WorkflowsDAO.GetDirectSteps ( lWfID );
 				foreach ( Workflow workflow in alWorkSteps )
 					AddWorkflowGroup ( workflow.wfID, lGrID, bCascade );
 			}
@@ -208,7 +208,7 @@ namespace belvitor.gui.ds.workflows
 
 			if ( bCascade )
 			{
-				ArrayList alWorkSteps = WorkflowsDAO.GetWorkSteps ( lWfID );
+				ArrayList alWorkSteps = WorkflowsDAO.GetDirectSteps ( lWfID );
 				foreach ( Workflow workflow in alWorkSteps )
 					DeleteWorkflowGroup ( workflow.wfID, lGrID, bCascade );
 			}

@@ -73,17 +73,9 @@ namespace belvitor.gui.emailproviders.providers
 			try
 			{
 				if (txtFrom.Text.Trim().Length == 0)
-				{
-					Globals.ShowError(LangUtils.GetResString("mailSmtpFromMandatory"));
-					txtFrom.Focus();
-					return;
-				}
+					throw new Exception(LangUtils.GetResString("mailSmtpFromMandatory"));
 				if (txtHost.Text.Trim().Length == 0)
-				{
-					Globals.ShowError(LangUtils.GetResString("mailSmtpHostMandatory"));
-					txtHost.Focus();
-					return;
-				}
+					throw new Exception(LangUtils.GetResString("mailSmtpHostMandatory"));
 				hmSettings["mailFrom"] = txtFrom.Text.Trim();
 				hmSettings["smtpHost"] = txtHost.Text.Trim();
 				hmSettings["smtpPort"] = ((int)numPort.Value).ToString();

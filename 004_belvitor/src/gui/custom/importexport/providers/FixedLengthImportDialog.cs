@@ -1134,7 +1134,7 @@ namespace belvitor.gui.custom.importexport.providers
 					ClientSettings.SetHashSetting(this.hmSettings, "sFieldQuote" + f, "");
 					ClientSettings.SetHashSettingInt(this.hmSettings, "sFieldTrim" + f, 0);
 					ClientSettings.SetHashSettingBool(this.hmSettings, "sFieldOpt" + f, false);
-					ClientSettings.SetHashSettingInt(this.hmSettings, "iFieldLen" + f, 10);
+					ClientSettings.SetHashSettingInt(this.hmSettings, "iFieldLen" + f, fieldLength);
 					
 					FieldSettingsPanel pnl = new FieldSettingsPanel(hmSettings, numFields, true);
 					pnl.Left = 0;
