@@ -7,7 +7,7 @@ export USERPROFILE=${USERPROFILE:-$(mktemp -d /tmp/belvitor-user.XXXXXX)}
 RUNNER=$(ls ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe)
 rm -f /tmp/belvitor-tests.xml
 xvfb-run -a -s "-screen 0 1280x1024x24" mono "$RUNNER" tests/BelviTor.Tests/bin/Debug/BelviTor.Tests.dll \
-	-noshadow -parallel none -xml /tmp/belvitor-tests.xml 2>&1 | tee /tmp/belvitor-tests.log
+	-noshadow -parallel none -appdomains denied -xml /tmp/belvitor-tests.xml 2>&1 | tee /tmp/belvitor-tests.log
 # the totals come from the runner's XML (Mono may fail while finalizing WinForms objects after the run)
 python3 - <<'PY'
 import sys, xml.etree.ElementTree as ET

@@ -23,6 +23,13 @@ namespace belvitor.tests
 	public class ContactsCategoriesTests : IDisposable
 	{
 		private readonly int iMessages;
+		private readonly List<IDisposable> alCreated = new List<IDisposable>();
+
+		private T Keep<T>(T obj) where T : IDisposable
+		{
+			alCreated.Add(obj);
+			return obj;
+		}
 
 		public ContactsCategoriesTests()
 		{
@@ -33,6 +40,8 @@ namespace belvitor.tests
 		// no job here may end in a message box (an error shown to the user)
 		public void Dispose()
 		{
+			foreach (IDisposable obj in alCreated)
+				obj.Dispose();
 			lock (TestEnv.Messages)
 				Assert.True(TestEnv.Messages.Count == iMessages, string.Join("; ", TestEnv.Messages.GetRange(iMessages, TestEnv.Messages.Count - iMessages)));
 		}
@@ -44,9 +53,9 @@ namespace belvitor.tests
 			return (T)found[0];
 		}
 
-		private static Contact NewPerson(string sFirst, string sLast)
+		private Contact NewPerson(string sFirst, string sLast)
 		{
-			NewContactDialog dlg = new NewContactDialog(null, null);
+			NewContactDialog dlg = Keep(new NewContactDialog(null, null));
 			Find<TextBox>(dlg, "txtFirstName").Text = sFirst;
 			Find<TextBox>(dlg, "txtLastName").Text = sLast;
 			Assert.True(dlg.SaveContact());
@@ -61,7 +70,7 @@ namespace belvitor.tests
 			return tree.Nodes[0];
 		}
 
-		private static Category GetRootCategory()
+		private Category GetRootCategory()
 		{
 			CategoriesFrame frm = OpenCategoriesFrame();
 			Category root = (Category)RootCategoryNode(frm).Tag;
@@ -94,7 +103,7 @@ namespace belvitor.tests
 			Assert.True(contact.coID > 0);
 			Assert.NotNull(contact.contactCategory);
 
-			EditContactDialog dlgEdit = new EditContactDialog((Contact)BaseDAO.GetDataByID(typeof(Contact), contact.coID));
+			EditContactDialog dlgEdit = Keep(new EditContactDialog((Contact)BaseDAO.GetDataByID(typeof(Contact), contact.coID)));
 			Assert.Equal("Novak", Find<TextBox>(dlgEdit, "txtLastName").Text);
 			Find<TextBox>(dlgEdit, "txtEmail").Text = "jana@example.org";
 			Assert.True(dlgEdit.SaveContact());
@@ -122,7 +131,7 @@ namespace belvitor.tests
 		public void PersonOfACompanyNeedsANameAndJoinsTheCompany()
 		{
 			TestEnv.StartDb();
-			NewContactDialog dlgCompany = new NewContactDialog(null, null);
+			NewContactDialog dlgCompany = Keep(new NewContactDialog(null, null));
 			ComboBox cmbType = Find<ComboBox>(dlgCompany, "cmbType");
 			cmbType.SelectedItem = CacheDAO.GetCompanyContactType();
 			Assert.Throws<Exception>(() => dlgCompany.SaveContact());
@@ -131,7 +140,7 @@ namespace belvitor.tests
 			Contact company = dlgCompany.DataObj;
 			Assert.Equal(company.coID, ContactsDAO.GetParentContactByName("ACME LTD").coID);
 
-			NewContactDialog dlgPerson = new NewContactDialog(company, null);
+			NewContactDialog dlgPerson = Keep(new NewContactDialog(company, null));
 			Assert.Throws<Exception>(() => dlgPerson.SaveContact());
 			Find<TextBox>(dlgPerson, "txtLastName").Text = "Smith";
 			Assert.True(dlgPerson.SaveContact());
@@ -150,7 +159,7 @@ namespace belvitor.tests
 			Contact contact = NewPerson("Petr", "Linked");
 			Category root = GetRootCategory();
 
-			ContactsTreePanel pnl = new ContactsTreePanel();
+			ContactsTreePanel pnl = Keep(new ContactsTreePanel());
 			IBaseDS ds = new CategoryContactsDS(root);
 			pnl.populateTree(ds);
 			pnl.AddContact(contact);
@@ -172,7 +181,7 @@ namespace belvitor.tests
 			try
 			{
 				TreeNode rootNode = RootCategoryNode(frm);
-				NewCategoryDialog dlg = new NewCategoryDialog((Category)rootNode.Tag);
+				NewCategoryDialog dlg = Keep(new NewCategoryDialog((Category)rootNode.Tag));
 				Find<TextBox>(dlg, "txtCategory").Text = "Invoices 2026";
 				CheckedListBox lstGroups = Find<CheckedListBox>(dlg, "lstGroups");
 				Assert.True(lstGroups.Items.Count > 0);
@@ -187,7 +196,7 @@ namespace belvitor.tests
 				Assert.Same(cat, frm.SelectedCategory);
 				Assert.NotNull(CacheDAO.GetValidCategory(cat.catID));
 
-				RenameCategoryDialog dlgRename = new RenameCategoryDialog(cat);
+				RenameCategoryDialog dlgRename = Keep(new RenameCategoryDialog(cat));
 				Assert.Throws<Exception>(() => dlgRename.RenameCategory("  "));
 				dlgRename.RenameCategory("Invoices 2027");
 				Assert.Equal("Invoices 2027", ((Category)BaseDAO.GetDataByID(typeof(Category), cat.catID)).catCategory);
@@ -211,7 +220,7 @@ namespace belvitor.tests
 			Category root = GetRootCategory();
 			Category parent = CategoriesDS.CreateCategory(root, "Projects", true);
 
-			CustomDataListPanel pnl = new CustomDataListPanel();
+			CustomDataListPanel pnl = Keep(new CustomDataListPanel());
 			pnl.populateGrid(new CategoryCustomDataDS(parent));
 			CustomData cdInherited = pnl.AddNewData("Project no", GetDataType('t'));
 			CustomData cdOwn = pnl.AddNewData("Budget owner", GetDataType('t'));
@@ -238,7 +247,19 @@ namespace belvitor.tests
 			pnl.populateGrid(new ContactCustomDataDS(contact));
 			pnl.AddNewData("Birthday", GetDataType('d'));
 			pnl.populateGrid(new ContactCustomDataDS(contact));
-			pnl.SaveCellValue(0, "cdValue", new DateTime(1990, 5, 17));
+			Form host = Keep(new Form());
+			pnl.Dock = DockStyle.Fill;
+			host.Controls.Add(pnl);
+			host.Show();
+			Application.DoEvents();
+			DataGridView grid = Find<DataGridView>(pnl, "gridData");
+			grid.CurrentCell = grid["cdValue", 0];
+			Assert.True(false, "DBG " + grid.CurrentCell.GetType() + " type=" + grid["cdType", 0].Value + " " + (grid["cdType", 0].Value == null ? "" : grid["cdType", 0].Value.GetType().ToString()) + " edit=" + grid.CurrentCell.EditType + " ro=" + grid.CurrentCell.ReadOnly);
+			Assert.True(grid.BeginEdit(true));
+			DateTimeEditingControl dtEdit = Assert.IsType<DateTimeEditingControl>(grid.EditingControl);
+			Assert.Null(dtEdit.Value);
+			dtEdit.Value = new DateTime(1990, 5, 17);
+			Assert.True(grid.EndEdit());
 			CustomData cdDate = (CustomData)new ArrayList(new ContactCustomDataDS(contact).GetDataList(false))[0];
 			CustomDataType cdt = cdDate.customDataType;
 			Assert.Equal(new DateTime(1990, 5, 17), CustomDataUtils.ParseObject(cdt.cdtGenType, cdt.cdtFormat, cdDate.cdValue));
@@ -253,7 +274,7 @@ namespace belvitor.tests
 			long lAdminID = Globals.loggedUserID;
 			Assert.True(Permissions.IsControlCategoryUser());
 
-			CategoryDataPanel pnl = new CategoryDataPanel();
+			CategoryDataPanel pnl = Keep(new CategoryDataPanel());
 			pnl.populateGrid(sub, null);
 			Assert.True(Find<CheckedListBox>(pnl, "lstGroups").Enabled);
 			Assert.True(Find<CheckBox>(pnl, "cbPrivate").Enabled);
@@ -274,7 +295,7 @@ namespace belvitor.tests
 			try
 			{
 				Assert.False(Permissions.IsControlCategoryUser());
-				CategoryDataPanel pnlEditor = new CategoryDataPanel();
+				CategoryDataPanel pnlEditor = Keep(new CategoryDataPanel());
 				pnlEditor.populateGrid(sub, null);
 				Assert.True(Find<TextBox>(pnlEditor, "txtCategory").Enabled);
 				Assert.False(Find<CheckedListBox>(pnlEditor, "lstGroups").Enabled);

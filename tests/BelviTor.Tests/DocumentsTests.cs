@@ -389,7 +389,11 @@ namespace belvitor.tests
 				frm.Show();
 				Application.DoEvents();
 				frm.Close();
+				frm.Dispose();
 			}
+			// controls end while the display is still there
+			GC.Collect();
+			GC.WaitForPendingFinalizers();
 			Assert.Equal(belvitor.gui.main.ObjTypes.DOCUMENT, ((belvitor.gui.main.IChildForm)forms[1]).GetObjType());
 			Assert.Equal(iMessages, TestEnv.Messages.Count);
 		}

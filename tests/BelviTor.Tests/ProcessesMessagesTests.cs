@@ -40,9 +40,11 @@ namespace belvitor.tests
 
 		private static Category RootCategory()
 		{
-			TreeView tv = new TreeView();
-			TreeUtils.BuildCategoriesTree(tv, null, null);
-			return (Category)tv.Nodes[0].Tag;
+			using (TreeView tv = new TreeView())
+			{
+				TreeUtils.BuildCategoriesTree(tv, null, null);
+				return (Category)tv.Nodes[0].Tag;
+			}
 		}
 
 		// a user with its own contact who takes alerts
@@ -88,7 +90,15 @@ namespace belvitor.tests
 		{
 			Start();
 			Category cat = RootCategory();
-			Workflow wf = WorkflowsDS.CreateWorkflow(cat, "Order handling", true);
+			// as the workflows screen's "new workflow": the dialog gives the unsaved workflow, the screen saves it
+			NewWorkflowDialog dlgNew = new NewWorkflowDialog(cat);
+			dlgNew.Show();
+			dlgNew.Controls.OfType<TextBox>().First().Text = "Order handling";
+			((Button)dlgNew.AcceptButton).PerformClick();
+			Workflow wf = (Workflow)dlgNew.DataObj;
+			new WorkflowsDS(cat).SaveData(wf);
+			dlgNew.CreateWorkflowGroups(wf);
+			dlgNew.Dispose();
 			long lGrID = ((Group)CacheDAO.GetUserGroups(lAdminID)[0]).grID;
 			if (!WorkflowsDAO.GetValidWorkflowGroups(wf.wfID).Contains(lGrID))
 				WorkflowsDS.AddWorkflowGroup(wf.wfID, lGrID, true);

@@ -121,8 +121,9 @@ namespace belvitor.gui.doctracker
 			if (bExists && data.bChanged)
 				SaveDocFile(data);
 			DocUtils.ClearDocumentCheckOut(data.document);
-			if (bExists)
+			if (bExists && !data.document.docHyperlink)
 			{
+				// the copy in the docs dir (a hyperlink's file is the user's own)
 				File.SetAttributes(data.fileName, FileAttributes.Normal);
 				File.Delete(data.fileName);
 			}

@@ -14,6 +14,7 @@ using belvitor.gui.db.config;
 using belvitor.gui.doctracker;
 using belvitor.gui.licmgr.chk;
 using belvitor.gui.licmgr.com;
+using belvitor.gui.messages;
 using belvitor.gui.security;
 using belvitor.gui.settings;
 using belvitor.gui.tools;
@@ -374,15 +375,15 @@ namespace belvitor.gui.main
 		private void StartTracker()
 		{
 			tracker = new TrackerController(this);
-			tracker.newMessagesAvailableHandler = delegate { ObjectFrames.OpenObjectFrame(ObjTypes.MSG_ALERTS); };
-			tracker.newRemindersAvailableHandler = delegate { ObjectFrames.OpenObjectFrame(ObjTypes.MSG_ALERTS); };
+			tracker.newMessagesAvailableHandler = delegate(object sender, ListEventArgs e) { ConversationFrame.ShowNewMessages(e.DataList); };
+			tracker.newRemindersAvailableHandler = delegate { ObjectFrames.OpenObjectFrame(ObjTypes.UPCOMING_PROCS); };
 			tracker.newUpdatesAvailableHandler = delegate(object sender, ListEventArgs e) { Globals.LogMessage("Updates available"); };
-			tracker.trackerFinishedHandler = delegate { tracker = null; };
-			tracker.updateOnlineUsersHandler = delegate
+			tracker.trackerFinishedHandler = delegate { Globals.LogMessage("Tracker finished"); };
+			tracker.updateOnlineUsersHandler = delegate(object sender, ListEventArgs e)
 			{
-				IChildForm frm = GetChildForm(ObjTypes.MSG_USERS, 0) as IChildForm;
+				MessageContactsFrame frm = GetChildForm(ObjTypes.MSG_USERS, 0) as MessageContactsFrame;
 				if (frm != null)
-					frm.RefreshForm();
+					frm.FillList(e.DataList);
 			};
 			tracker.StartTracker();
 		}
@@ -423,7 +424,12 @@ namespace belvitor.gui.main
 			this.tmrStatus.Stop();
 			this.tmrUserHost.Stop();
 			if (tracker != null)
+			{
 				tracker.StopTracker();
+				while (tracker.IsTrackerAlive())
+					Application.DoEvents();
+			}
+			ConversationFrame.StopFileServer();
 		}
 		#endregion
 	}

@@ -9,6 +9,7 @@ using System.Windows.Forms;
 using belvitor.db.dao;
 using belvitor.db.model;
 using belvitor.gui.main;
+using belvitor.gui.settings;
 using belvitor.gui.sockets;
 using belvitor.gui.tools;
 
@@ -81,12 +82,17 @@ namespace belvitor.gui.messages
 					bAlerts = true;
 					continue;
 				}
-				User sender = CacheDAO.GetUserByID(msg.msgSentBy);
-				if (sender == null)
-					continue;
-				ConversationFrame frm = ObjectFrames.OpenObjectFrame(ObjTypes.MSG_CONVERSATION, sender) as ConversationFrame;
-				if (frm != null)
-					frm.ReceiveMessage(msg, true);
+				try
+				{
+					User sender = CacheDAO.GetUserByID(msg.msgSentBy);
+					ConversationFrame frm = (sender != null ? ObjectFrames.OpenObjectFrame(ObjTypes.MSG_CONVERSATION, sender) as ConversationFrame : null);
+					if (frm != null)
+						frm.ReceiveMessage(msg, true);
+				}
+				catch (Exception ex)
+				{
+					Globals.LogError(ex);
+				}
 			}
 			if (bAlerts)
 			{
@@ -131,6 +137,18 @@ namespace belvitor.gui.messages
 					}
 					else
 						MessageFileUtils.RejectFileTransfer(msg);
+					break;
+				case MessageType.MSG_FILE_REJECT:
+				case MessageType.MSG_FILE_CANCEL:
+				case MessageType.MSG_FILE_FAILED:
+					// the peer will not fetch the offered files: stop serving them
+					UserMessage msgAsk = (msg.msgPar1ID.HasValue ? (UserMessage)BaseDAO.GetDataByID(typeof(UserMessage), msg.msgPar1ID.Value) : null);
+					if (msgAsk != null && msgAsk.msgType == (int)MessageType.MSG_FILE_DIRECT_ASK)
+					{
+						Hashtable ht = ClientSettings.GetProviderSettingsAsHashtable(msgAsk.msgSettings);
+						for (int i = 0; ht != null && i < ClientSettings.GetHashSettingInt(ht, "NUM_FILES", 0); i++)
+							AsyncServer.DelHostFile(MessageFileUtils.GetUserHostIP(partner), ClientSettings.GetHashSetting(ht, i + "_FILE_NAME", string.Empty));
+					}
 					break;
 			}
 		}

@@ -74,6 +74,7 @@ namespace belvitor.gui.workflows
             {
                 long catID = ((Category)this.treeCategories.SelectedNode.Tag).catID;
                 User loggeduser = CacheDAO.GetUserByID(Globals.loggedUserID);
+                lstTemplates.Items.Clear();
                 if (loggeduser == null || loggeduser.usGrID.Count == 0) return;
 
                 string usGrIDs = StringUtils.ListToString(loggeduser.usGrID);
@@ -92,7 +93,7 @@ namespace belvitor.gui.workflows
                 {
                     string [] s = new string[3];
                     s[0] = wf.wfWorkflowDesc;
-                    s[1] = wf.category.catCategory;
+                    s[1] = (wf.category != null) ? wf.category.catCategory : "";
                     s[2] = (wf.wfDueDays.HasValue)? wf.wfDueDays.ToString(): "";
 
                     ListViewItem lvi = new ListViewItem(s);

@@ -892,7 +892,7 @@ namespace belvitor.gui.workflows
                     ClearFilters();
 
                 DataView dvData = null;
-                if (cbIncludeSubcats.Checked == true)
+                if (cbIncludeSubcats.Checked == true && category != null)
                 {
                     ArrayList childIDs = CacheDAO.GetChildCatIDs(category.catID, true);
                     dvData = (DataView)dataSrc.GetDataList(childIDs, true);
