@@ -254,7 +254,6 @@ namespace belvitor.tests
 			Application.DoEvents();
 			DataGridView grid = Find<DataGridView>(pnl, "gridData");
 			grid.CurrentCell = grid["cdValue", 0];
-			Assert.True(false, "DBG " + grid.CurrentCell.GetType() + " type=" + grid["cdType", 0].Value + " " + (grid["cdType", 0].Value == null ? "" : grid["cdType", 0].Value.GetType().ToString()) + " edit=" + grid.CurrentCell.EditType + " ro=" + grid.CurrentCell.ReadOnly);
 			Assert.True(grid.BeginEdit(true));
 			DateTimeEditingControl dtEdit = Assert.IsType<DateTimeEditingControl>(grid.EditingControl);
 			Assert.Null(dtEdit.Value);
@@ -263,6 +262,19 @@ namespace belvitor.tests
 			CustomData cdDate = (CustomData)new ArrayList(new ContactCustomDataDS(contact).GetDataList(false))[0];
 			CustomDataType cdt = cdDate.customDataType;
 			Assert.Equal(new DateTime(1990, 5, 17), CustomDataUtils.ParseObject(cdt.cdtGenType, cdt.cdtFormat, cdDate.cdValue));
+
+			// a yes/no field is edited with a check box
+			CustomData cdYesNo = pnl.AddNewData("Newsletter", GetDataType('b'));
+			pnl.populateGrid(new ContactCustomDataDS(contact));
+			int iRow = pnl.GetRowData(0).cdID == cdYesNo.cdID ? 0 : 1;
+			grid.CurrentCell = grid["cdValue", iRow];
+			Assert.True(grid.BeginEdit(true));
+			CheckBoxEditingControl cbEdit = Assert.IsType<CheckBoxEditingControl>(grid.EditingControl);
+			Assert.False(cbEdit.Checked);
+			cbEdit.Checked = true;
+			Assert.True(grid.EndEdit());
+			cdYesNo = (CustomData)BaseDAO.GetDataByID(typeof(CustomData), cdYesNo.cdID);
+			Assert.Equal(true, CustomDataUtils.ParseObject('b', cdYesNo.customDataType.cdtFormat, cdYesNo.cdValue));
 		}
 
 		[Fact]

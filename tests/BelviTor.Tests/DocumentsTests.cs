@@ -391,9 +391,6 @@ namespace belvitor.tests
 				frm.Close();
 				frm.Dispose();
 			}
-			// controls end while the display is still there
-			GC.Collect();
-			GC.WaitForPendingFinalizers();
 			Assert.Equal(belvitor.gui.main.ObjTypes.DOCUMENT, ((belvitor.gui.main.IChildForm)forms[1]).GetObjType());
 			Assert.Equal(iMessages, TestEnv.Messages.Count);
 		}

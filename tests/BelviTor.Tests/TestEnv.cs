@@ -16,7 +16,26 @@ using belvitor.gui.tools;
 namespace belvitor.tests
 {
 	[CollectionDefinition("BelviTor")]
-	public class BelviTorCollection { }
+	public class BelviTorCollection : ICollectionFixture<TestEnvCleanup> { }
+
+	/// <summary>
+	/// After the last test: closes the main window and the databases, and finalizes the forms while the display is there
+	/// </summary>
+	public class TestEnvCleanup : IDisposable
+	{
+		public void Dispose()
+		{
+			if (Globals.mainForm != null)
+			{
+				Globals.mainForm.Dispose();
+				Globals.mainForm = null;
+			}
+			HibernateUtil.TermHibernate();
+			GC.Collect();
+			GC.WaitForPendingFinalizers();
+			Application.DoEvents();
+		}
+	}
 
 	/// <summary>
 	/// What the program's start-up sets up, for the tests (they begin behind the licence check):

@@ -36,7 +36,6 @@ namespace belvitor.gui.customdata
 			InitializeComponent();
 
 			gridData.CellFormatting += new DataGridViewCellFormattingEventHandler(gridData_CellFormatting);
-			gridData.CellParsing += new DataGridViewCellParsingEventHandler(gridData_CellParsing);
 			gridData.CellValueChanged += new DataGridViewCellEventHandler(gridData_CellValueChanged);
 			gridData.CurrentCellDirtyStateChanged += new EventHandler(gridData_CurrentCellDirtyStateChanged);
 			gridData.DataError += new DataGridViewDataErrorEventHandler(gridData_DataError);
@@ -120,18 +119,6 @@ namespace belvitor.gui.customdata
 				return;
 			e.Value = CustomDataUtils.FormatObject(cdt.cdtGenType, cdt.cdtFormat, e.Value);
 			e.FormattingApplied = true;
-		}
-
-		private void gridData_CellParsing(object sender, DataGridViewCellParsingEventArgs e)
-		{
-			if (e.RowIndex < 0 || gridData.Columns[e.ColumnIndex] != colValue)
-				return;
-			CustomDataType cdt = gridData["cdType", e.RowIndex].Value as CustomDataType;
-			if (cdt == null)
-				return;
-			string sValue = e.Value != null ? e.Value.ToString() : string.Empty;
-			e.Value = sValue.Length > 0 ? CustomDataUtils.ParseObject(cdt.cdtGenType, cdt.cdtFormat, sValue) : null;
-			e.ParsingApplied = true;
 		}
 
 		private void gridData_CurrentCellDirtyStateChanged(object sender, EventArgs e)

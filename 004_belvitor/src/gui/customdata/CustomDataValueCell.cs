@@ -16,11 +16,13 @@ namespace belvitor.gui.customdata
 
 		public override void InitializeEditingControl(int rowIndex, object initialFormattedValue, DataGridViewCellStyle dataGridViewCellStyle)
 		{
-			base.InitializeEditingControl(rowIndex, initialFormattedValue, dataGridViewCellStyle);
+			CustomDataType dataType = GetCustomDataType();
+			// Mono's text box cell puts its own text box in place of the editing control: keep ours there
+			if (Type.GetType("Mono.Runtime") == null || dataType == null || (dataType.cdtGenType != 'd' && dataType.cdtGenType != 'b' && dataType.cdtGenType != 'e'))
+				base.InitializeEditingControl(rowIndex, initialFormattedValue, dataGridViewCellStyle);
 
 			try
 			{
-				CustomDataType dataType = GetCustomDataType();
 				if (dataType == null) return;
 				string sValue = this.Value != null && this.Value != System.DBNull.Value ? this.Value.ToString() : string.Empty;
 				BaseDataType iDataType = CustomDataUtils.GetBaseTypeByGenTypeFormat(dataType.cdtGenType, dataType.cdtFormat);
@@ -104,6 +106,16 @@ namespace belvitor.gui.customdata
 
 				return CustomDataUtils.GetObjectTypeByGenTypeFormat(dataType.cdtGenType, dataType.cdtFormat);
 			}
+		}
+
+		// the value is parsed by its data type (Mono raises no CellParsing event)
+		public override object ParseFormattedValue(object formattedValue, DataGridViewCellStyle cellStyle, System.ComponentModel.TypeConverter formattedValueTypeConverter, System.ComponentModel.TypeConverter valueTypeConverter)
+		{
+			CustomDataType dataType = GetCustomDataType();
+			if (dataType == null)
+				return base.ParseFormattedValue(formattedValue, cellStyle, formattedValueTypeConverter, valueTypeConverter);
+			string sValue = formattedValue != null ? formattedValue.ToString() : string.Empty;
+			return sValue.Length > 0 ? CustomDataUtils.ParseObject(dataType.cdtGenType, dataType.cdtFormat, sValue) : null;
 		}
 
 		public override  object DefaultNewRowValue

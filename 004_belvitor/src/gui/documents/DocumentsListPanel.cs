@@ -7,7 +7,6 @@ using System.Windows.Forms;
 
 using belvitor.db.dao;
 using belvitor.db.model;
-using belvitor.db.repo;
 using belvitor.gui.docproviders;
 using belvitor.gui.doctracker;
 using belvitor.gui.ds;
@@ -98,8 +97,8 @@ namespace belvitor.gui.documents
 				item.Font = new Font(lvDocs.Font, FontStyle.Bold);
 			try
 			{
-				DocPage page = doc.docScanned ? null : DocumentDAO.GetDocPageData(doc.docID, 0);
-				Icon icon = DocUtils.GetDocumentIcon(page != null ? (page.dpgExternalName ?? page.dpgPageName) : null, false, doc.docScanned, doc.docHyperlink);
+				string sFileName = doc.docScanned || doc.docHyperlink ? null : DocumentDAO.GetDocFilename(doc.docID);
+				Icon icon = DocUtils.GetDocumentIcon(sFileName, false, doc.docScanned, doc.docHyperlink);
 				if (icon != null)
 				{
 					imgIcons.Images.Add(icon);

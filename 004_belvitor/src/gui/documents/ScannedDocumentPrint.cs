@@ -57,8 +57,8 @@ namespace belvitor.gui.documents {
                 String[] scanParams = doPage == null || doPage.dpgSettings == null ? null : doPage.dpgSettings.Split(' ');
                 int pageWidth = scanParams != null ? Int32.Parse(scanParams[1]) : 0;
                 int pageHeight = scanParams != null ? Int32.Parse(scanParams[2]) : 0;
-                int dpiX = scanParams != null ? Int32.Parse(scanParams[3]) : 0;
-                int dpiY = scanParams != null ? Int32.Parse(scanParams[4]) : 0;
+                int dpiX = scanParams != null ? Int32.Parse(scanParams[3]) : 100;
+                int dpiY = scanParams != null ? Int32.Parse(scanParams[4]) : 100;
 
                 // convert page dimensions to hundredths of an inch
                 imageWidth = (pageWidth * 100) / dpiX;
