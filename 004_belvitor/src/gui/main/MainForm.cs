@@ -430,6 +430,7 @@ namespace belvitor.gui.main
 					Application.DoEvents();
 			}
 			ConversationFrame.StopFileServer();
+			DocTracker.StopTracking();
 		}
 		#endregion
 	}
