@@ -36,6 +36,7 @@ namespace belvitor.db
         #region Initializers
         internal static void InitHibernate()
         {
+            DatabaseProviderFactory.InitProviderFactory();
         }
 
         internal static void TermHibernate()
