@@ -205,6 +205,7 @@ namespace belvitor.tests
 			dlg.Show();
 			Application.DoEvents();
 			AppointDataPanel pnl = F<AppointDataPanel>(dlg, "pnlData");
+			Assert.Equal(LangUtils.GetResString("appointCategoryNone"), F<ComboBox>(pnl, "cmbCategory").Text);
 			F<TextBox>(pnl, "txtLocation").Text = "Room 1";
 			F<Button>(dlg, "btnOk").PerformClick();
 			Application.DoEvents();
@@ -215,6 +216,7 @@ namespace belvitor.tests
 			Appointment apDb = (Appointment)BaseDAO.GetDataByID(typeof(Appointment), ap.apID);
 			Assert.Equal("Review", apDb.apSubject);
 			Assert.Equal("Room 1", apDb.apLocation);
+			Assert.Null(apDb.apCatID);
 			Assert.Equal(dtStart, apDb.apStartTime);
 
 			// edit in the data panel of the appointments frame: saved when the field is left
@@ -283,6 +285,23 @@ namespace belvitor.tests
 			Assert.DoesNotContain(ap.apID, IDs(AppointDAO.GetValidAppointsInDateRange(d, d)));
 			Appointment apMoved = (Appointment)BaseDAO.GetDataByID(typeof(Appointment), ap.apID);
 			Assert.Equal(d.AddDays(3).AddHours(8), apMoved.apStartTime);
+		}
+
+		[Fact]
+		public void CopyOfARecurringAppointmentGetsItsOwnRecurrence()
+		{
+			TestEnv.StartDb();
+			DateTime d = new DateTime(2033, 10, 3);
+			string sSubject = "series " + DateTime.Now.Ticks;
+			Appointment ap = NewAppoint(sSubject, d.AddHours(8), d.AddHours(9), Rec(RecurrenceType.Daily, d, 2));
+			ClipCopyDS.CopyObject(ap, d.AddDays(7));
+			Appointment apCopy = null;
+			foreach (Appointment apFound in BaseDAO.GetDataList("from Appointment where apSubject=?", sSubject, null))
+				if (apFound.apID != ap.apID)
+					apCopy = apFound;
+			Assert.Equal(d.AddDays(7).AddHours(8), apCopy.apStartTime);
+			Assert.NotEqual(ap.recurrence.arID, apCopy.recurrence.arID);
+			Assert.Equal(2, apCopy.recurrence.arInterval);
 		}
 
 		[Fact]

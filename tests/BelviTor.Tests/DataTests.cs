@@ -201,7 +201,7 @@ namespace belvitor.tests
 			Assert.Contains(1L, CacheDAO.GetUserByID(Globals.loggedUserID).usGrID.ToArray());
 			Assert.NotEmpty(CacheDAO.GetUserGroups(Globals.loggedUserID));
 			Assert.NotNull(CacheDAO.GetAppointCategoryByID(0, true));
-			Assert.Null(CacheDAO.GetAppointCategoryByID(0, false));
+			Assert.Equal(0L, CacheDAO.GetAppointCategoryByID(0, false).acID);	// the "None" entry
 
 			Category catChild = new Category();
 			catChild.catValid = true;

@@ -339,14 +339,65 @@ namespace belvitor.tests
 
 			Assert.True(DocumentDS.MoveDocPageDown(DocumentDAO.GetDocPageData(doc.docID, 0)));
 			Assert.Equal(new[] { "page1.png", "page0.png", "page2.png" },
-				ScannedDocumentFrame.GetPages(doc.docID).Cast<DocPage>().Select(p => p.dpgExternalName).ToArray());
-			DocumentDS.DeleteDocPage(DocumentDAO.GetDocPageData(doc.docID, 1), doc.docID, 1);
+				DocumentDAO.GetDocPages(doc.docID).Cast<DocPage>().Select(p => p.dpgExternalName).ToArray());
+			DocPage gone = DocumentDAO.GetDocPageData(doc.docID, 1);
+			DocumentDS.DeleteDocPage(gone, doc.docID, 1);
 			Assert.Equal(new[] { "page1.png", "page2.png" },
 				ScannedDocumentFrame.GetPages(doc.docID).Cast<DocPage>().Select(p => p.dpgExternalName).ToArray());
+
+			// the page the user deleted stays deleted when the document comes back
+			DeleteDS.DeleteDocument(Reload(doc));
+			Assert.Equal(0, DocumentDAO.GetDocPagesNumber(doc.docID));
+			UndeleteDS.UndeleteDocument(Reload(doc));
+			Assert.Equal(2, DocumentDAO.GetDocPagesNumber(doc.docID));
 
 			string sPdf = Path.Combine(sDir, "scan.pdf");
 			ScannedDocumentPdf.SaveAsPdfDocument(doc.docID, sPdf);
 			Assert.Equal(2, new iTextSharp.text.pdf.PdfReader(sPdf).NumberOfPages);
+		}
+
+		[Fact]
+		public void EveryRowOfACustomDataTableReachesTheTemplate()
+		{
+			Process proc = NewProcess("table");
+			Document doc = DocumentsListPanel.ImportDocument(proc, NewFile("order.txt", "order"), DocCat(), false, "Order");
+			CustomData cdTable = new CustomData();
+			cdTable.customDataType = CacheDAO.GetValidCustomDataTypes().Cast<CustomDataType>().First(t => t.cdtGenType == 'a');
+			cdTable.cdDescr = "Items";
+			cdTable.cdValid = true;
+			new DocumentCustomDataDS(doc).SaveData(cdTable);
+			foreach (string sItem in new[] { "Screws", "Nails" })
+			{
+				CustomData cdRow = new CustomData();
+				cdRow.customDataType = cdTable.customDataType;
+				cdRow.cdParentID = cdTable.cdID;
+				cdRow.cdValid = true;
+				BaseDAO.SaveData(cdRow);
+				CustomData cdCell = new CustomData();
+				cdCell.customDataType = CacheDAO.GetDefaultCustomDataType();
+				cdCell.cdParentID = cdRow.cdID;
+				cdCell.cdDescr = "Item";
+				cdCell.cdValue = sItem;
+				cdCell.cdValid = true;
+				BaseDAO.SaveData(cdCell);
+			}
+			Hashtable ht = DocumentDS.GetDocumentDataHash(doc, new ProcessDocumentsDS(proc), false);
+			Assert.Equal("2", ht["Items_row_count"]);
+			Assert.Equal("Screws", ht["Items_row_1_Item"]);
+			Assert.Equal("Nails", ht["Items_row_2_Item"]);
+		}
+
+		[Fact]
+		public void PrivacyOperationWritesOnlyItsOwnFlags()
+		{
+			Process proc = NewProcess("privacy");
+			Document doc = DocumentsListPanel.ImportDocument(proc, NewFile("p.txt", "private"), DocCat(), false, null);
+			doc.docSensData = true;
+			BaseDAO.SaveData(doc);
+			PrivacyDS.SetPrivacyForProcess(proc, PrivacyOp.FLAG_PRIVATE_AND_ARCH, true, false, true);
+			Document saved = Reload(doc);
+			Assert.True(saved.docPrivate && saved.docQuickArch);
+			Assert.True(saved.docSensData);
 		}
 
 		[Fact]

@@ -18,12 +18,17 @@ using belvitor.db.repo;
 using belvitor.gui.archproviders;
 using belvitor.gui.archproviders.providers;
 using belvitor.gui.backuprestore;
+using belvitor.gui.categories;
 using belvitor.gui.custom.importexport;
+using belvitor.gui.customdata;
 using belvitor.gui.db.config;
 using belvitor.gui.ds;
+using belvitor.gui.ds.categories;
 using belvitor.gui.ds.docs;
+using belvitor.gui.ds.processes;
 using belvitor.gui.ds.workflows;
 using belvitor.gui.main;
+using belvitor.gui.processes;
 using belvitor.gui.settings;
 using belvitor.gui.tools;
 using belvitor.restore.tools;
@@ -242,37 +247,89 @@ namespace belvitor.tests
 		#endregion
 
 		#region Entry form
+		private static T FindCtl<T>(Control parent, string sName) where T : Control
+		{
+			return (T)parent.Controls.Find(sName, true)[0];
+		}
+
 		[Fact]
-		public void IncomingInvoiceFormShowsAndSavesTheObjectsData()
+		public void IncomingInvoiceFormOfAFolderTakesTheInvoiceOfItsProcesses()
 		{
 			TestEnv.StartDb();
-			IBaseDS ds = NewWorkflowData();
-			CustomData cdNo = new CustomData();
-			cdNo.cdDescr = "invoice_no";
-			cdNo.cdValue = "INV-42";
-			cdNo.customDataType = CacheDAO.GetCustomDataType(BaseDataType.TYPE_TEXT);
-			cdNo.cdValid = true;
-			ds.SaveData(cdNo);
-
-			belvitor.gui.custom.entryforms.IEntryForm ef = belvitor.gui.custom.entryforms.EntryFormsFactory.GetEntryFormByShortName("IncInvoiceForm");
-			Assert.Contains(ef.GetEntryFormName(), belvitor.gui.custom.entryforms.EntryFormsFactory.GetAllEntryFormNames().ToArray());
-			using (Form frm = new Form())
+			Category cat = CategoriesDS.CreateCategory(CacheDAO.GetCategoryByID(1), "Invoices " + Guid.NewGuid(), true);
+			using (Form frmCat = new Form())
 			{
-				UserControl ctl = (UserControl)ef;
-				frm.Controls.Add(ctl);
-				frm.Show();
-				Assert.True(ef.InitEntryForm(ds, new Hashtable()));
-				Assert.Equal("INV-42", ctl.Controls.Find("txtInvNo", true)[0].Text);
-				ctl.Controls.Find("txtSuppCompany", true)[0].Text = "ACME Ltd";
-				ef.TermEntryForm();
+				CategoryDataPanel pnl = new CategoryDataPanel();
+				frmCat.Controls.Add(pnl);
+				frmCat.Show();
+				pnl.populateGrid(cat, null);
+				ComboBox cmb = FindCtl<ComboBox>(pnl, "cmbEntryForm");
+				Assert.True(cmb.Enabled);
+				cmb.SelectedItem = "Incoming Invoice Form";
 			}
-			IList lst = ds.GetFullDataList();
-			Assert.Equal(16, lst.Count);
-			foreach (CustomData cd in lst)
-				if (cd.cdDescr == "supplier_company")
-					Assert.Equal("ACME Ltd", cd.cdValue);
-				else if (cd.cdDescr == "invoice_no")
-					Assert.Equal(cdNo.cdID, cd.cdID);
+			Category catSaved = (Category)BaseDAO.GetDataByID(typeof(Category), cat.catID);
+			Assert.NotNull(catSaved.catEntryFormID);
+			Assert.Equal(new object[] { "IncInvoiceForm" }, EntryFormsDAO.GetCategoryEntryForms(cat.catID).ToArray());
+
+			Process pr = ProcessesDS.CreateProcess(catSaved, "Invoice " + Guid.NewGuid(), true);
+			Assert.Equal(catSaved.catEntryFormID, pr.prEntryFormID);
+			SingleProcessForm frm = new SingleProcessForm(pr);
+			frm.Show();
+			Assert.False(FindCtl<DataGridView>(frm, "gridData").Visible);
+			FindCtl<TextBox>(frm, "txtInvNo").Text = "INV-7";
+			FindCtl<TextBox>(frm, "txtInvSum").Text = "100";
+			FindCtl<TextBox>(frm, "txtSuppCompany").Text = "ACME Ltd";
+			frm.Close();
+
+			Hashtable htSaved = new Hashtable();
+			foreach (CustomData cd in new ProcessCustomDataDS(pr).GetDataList(false))
+				htSaved.Add(cd.cdDescr, cd.cdValue);
+			Assert.Equal(16, htSaved.Count);
+			Assert.Equal("INV-7", htSaved["invoice_no"]);
+			Assert.Equal("ACME Ltd", htSaved["supplier_company"]);
+			Assert.Equal(100.0, double.Parse((string)htSaved["invoice_sum"]));
+
+			// opened again: the form shows what was entered and saves over the same fields
+			frm = new SingleProcessForm(pr);
+			frm.Show();
+			Assert.Equal("INV-7", FindCtl<TextBox>(frm, "txtInvNo").Text);
+			frm.Close();
+			Assert.Equal(16, new ProcessCustomDataDS(pr).GetDataList(false).Count);
+		}
+
+		[Fact]
+		public void FolderKeepsOneLinkPerEntryFormAndItsOwnFieldsInTheList()
+		{
+			TestEnv.StartDb();
+			Category cat = CategoriesDS.CreateCategory(CacheDAO.GetCategoryByID(1), "Invoices " + Guid.NewGuid(), true);
+			using (Form frmCat = new Form())
+			{
+				CategoryDataPanel pnl = new CategoryDataPanel();
+				CustomDataListPanel pnlData = new CustomDataListPanel();
+				pnlData.Dock = DockStyle.Bottom;
+				frmCat.Controls.AddRange(new Control[] { pnl, pnlData });
+				frmCat.Show();
+				pnl.populateGrid(cat, null);
+				ComboBox cmb = FindCtl<ComboBox>(pnl, "cmbEntryForm");
+				cmb.SelectedItem = "Incoming Invoice Form";
+				long? lFormID = cat.catEntryFormID;
+				cmb.SelectedIndex = 0;
+				Assert.Null(((Category)BaseDAO.GetDataByID(typeof(Category), cat.catID)).catEntryFormID);
+				cmb.SelectedItem = "Incoming Invoice Form";
+				Assert.Equal(lFormID, ((Category)BaseDAO.GetDataByID(typeof(Category), cat.catID)).catEntryFormID);
+				Assert.Single(DataHelperDAO.GetCategoryEntryForms(cat.catID, true, true));
+				pnl.populateGrid(null, cat);			// a new subfolder takes its parent's form, chosen once it is saved
+				Assert.Equal("Incoming Invoice Form", cmb.SelectedItem);
+				Assert.False(cmb.Enabled);
+
+				pnlData.populateGrid(new CategoryCustomDataDS(cat));
+				Assert.True(FindCtl<DataGridView>(pnlData, "gridData").Visible);
+				pnlData.populateGrid(new WorkflowCustomDataDS(WorkflowsDS.CreateWorkflow(cat, "Invoice check", true)));
+				Assert.False(FindCtl<DataGridView>(pnlData, "gridData").Visible);
+				Assert.Single(pnlData.Controls.Find("txtInvNo", true));
+				pnlData.formClosing();
+				Assert.True(FindCtl<DataGridView>(pnlData, "gridData").Visible);
+			}
 		}
 		#endregion
 

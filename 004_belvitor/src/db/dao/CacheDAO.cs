@@ -82,7 +82,15 @@ namespace belvitor.db.dao
 				if (IsLoad(cltLoad, CacheLoadType.SHARED_SETTINGS))
 					alSharedSettings = BaseDAO.GetDataList("from SharedSetting where ssValid<>0", null, (Hashtable)null);
 				if (IsLoad(cltLoad, CacheLoadType.APPOINT_CATEGORIES))
+				{
 					alAppointCategories = BaseDAO.GetDataList("from AppointmentCategory where acValid<>0", null, (Hashtable)null);
+					// "None" (acID 0) stands first: the appointments without a category
+					AppointmentCategory acNone = new AppointmentCategory();
+					acNone.acValid = true;
+					acNone.acCategory = LangUtils.GetResString("appointCategoryNone");
+					acNone.acColor = "FFFFFF";
+					alAppointCategories.Insert(0, acNone);
+				}
 			}
 		}
 

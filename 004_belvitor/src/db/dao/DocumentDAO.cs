@@ -52,7 +52,7 @@ namespace belvitor.db.dao {
 				"from DocPage " +
 				"where dpgValid<>0 " +
 				"and dpgDocID=? " +
-				"order by dpgID";
+				"order by dpgPageNo";
 
 			return RepoBaseDAO.GetDataList(sHql, lDocID, null);
 		}

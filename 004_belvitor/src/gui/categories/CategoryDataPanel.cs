@@ -7,10 +7,12 @@ using System.Windows.Forms;
 using belvitor.db.dao;
 using belvitor.db.model;
 
+using belvitor.gui.custom.entryforms;
 using belvitor.gui.ds;
 using belvitor.gui.ds.categories;
 using belvitor.gui.events;
 using belvitor.gui.security;
+using belvitor.gui.settings;
 using belvitor.gui.tools;
 
 
@@ -38,6 +40,8 @@ namespace belvitor.gui.categories
         private System.Windows.Forms.Label lblCategory;
         private System.Windows.Forms.Label lblToken;
         private System.Windows.Forms.TextBox txtToken;
+        private System.Windows.Forms.Label lblEntryForm;
+        private System.Windows.Forms.ComboBox cmbEntryForm;
 
         public CategoryDataPanel()
         {
@@ -50,6 +54,9 @@ namespace belvitor.gui.categories
             cbSensData.CheckedChanged += new EventHandler(cbSensData_CheckedChanged);
             cbQuickArch.CheckedChanged += new EventHandler(cbQuickArch_CheckedChanged);
             lstGroups.ItemCheck += new System.Windows.Forms.ItemCheckEventHandler(this.lstGroups_ItemCheck);
+            cmbEntryForm.Items.Add( string.Empty );
+            cmbEntryForm.Items.AddRange( EntryFormsFactory.GetAllEntryFormNames().ToArray() );
+            cmbEntryForm.SelectedIndexChanged += new EventHandler(cmbEntryForm_SelectedIndexChanged);
 
             bool bAdmin = Permissions.IsControlCategoryUser();
             bool bEditCategory = Permissions.IsEditCategoryUser();
@@ -58,6 +65,7 @@ namespace belvitor.gui.categories
             cbSensData.Enabled = bAdmin;
             cbQuickArch.Enabled = bAdmin;
             lstGroups.Enabled = bAdmin;
+            cmbEntryForm.Enabled = bAdmin;
             this.ActiveControl = txtCategory;
         }
 	    internal event DataChangedHandler DataChanged
@@ -102,6 +110,13 @@ namespace belvitor.gui.categories
                 cbPrivate.Enabled = bAdmin && this.category.catParentID != null;
                 cbSensData.Enabled = bAdmin && this.category.catParentID != null;
                 cbQuickArch.Enabled = bAdmin && this.category.catParentID != null;
+                cmbEntryForm.Enabled = bAdmin && this.category.catID != 0;
+                cmbEntryForm.SelectedIndex = 0;
+                EntryFormToCategory efc = this.category.catEntryFormID == null ? null
+                    : (EntryFormToCategory)BaseDAO.GetDataByID( typeof(EntryFormToCategory), (long)this.category.catEntryFormID );
+                if( efc != null && efc.efcValid )
+                    foreach( string sName in EntryFormsFactory.GetFormNamesByShortNames( new ArrayList( new string[] { efc.efcEntryForm } ) ) )
+                        cmbEntryForm.SelectedItem = sName;
 
                 ArrayList allGroups = CacheDAO.GetUserGroups( Globals.loggedUserID );
                 ArrayList validCategoriesGroups = this.category.catGrID;
@@ -145,6 +160,40 @@ namespace belvitor.gui.categories
             }
             bOwnAction = false;
         }
+        private void cmbEntryForm_SelectedIndexChanged(object sender, EventArgs e)
+        {
+			if( bOwnAction || category == null || category.catID == 0 )
+				return;
+			try
+			{
+				category.catEntryFormID = cmbEntryForm.SelectedIndex > 0 ? (long?)GetEntryFormLink( (string)cmbEntryForm.SelectedItem ).efcID : null;
+				SaveData( false );
+			}
+			catch( System.Exception x ) {	Globals.ShowError( x ); }
+        }
+		/// <summary>
+		/// The category's link to the entry form; made with the form's default settings when there is none yet.
+		/// </summary>
+		private EntryFormToCategory GetEntryFormLink( string sEntryFormName )
+		{
+			IEntryForm entryForm = EntryFormsFactory.GetEntryFormByName( sEntryFormName );
+			string sShortName = entryForm.GetEntryFormShortName();
+			EntryFormToCategory efc = EntryFormsDAO.GetEntryFormToCategory( sShortName, category.catID );
+			if( efc == null )
+			{
+				Hashtable htSettings = new Hashtable();
+				entryForm.SetDefaultSettings( htSettings );
+				efc = new EntryFormToCategory();
+				efc.efcCatID = category.catID;
+				efc.efcEntryForm = sShortName;
+				efc.efcSettings = ClientSettings.GetProviderSettingsAsXml( htSettings );
+				efc.efcValid = true;
+				TableUtils.SetUserTimestamp( efc, "efcAdded", "efcAddedBy", Globals.loggedUserID );
+				BaseDAO.SaveData( efc );
+			}
+			((UserControl)entryForm).Dispose();
+			return efc;
+		}
 		private Category SaveData( bool bSaveNew )
 		{
 			if( bOwnAction || category == null )
@@ -337,6 +386,8 @@ namespace belvitor.gui.categories
             this.lblCategory = new System.Windows.Forms.Label();
             this.lblToken = new System.Windows.Forms.Label();
             this.txtToken = new System.Windows.Forms.TextBox();
+            this.lblEntryForm = new System.Windows.Forms.Label();
+            this.cmbEntryForm = new System.Windows.Forms.ComboBox();
             this.gboxChecks.SuspendLayout();
             this.gboxGroups.SuspendLayout();
             this.SuspendLayout();
@@ -382,9 +433,18 @@ namespace belvitor.gui.categories
             resources.ApplyResources(this.txtToken, "txtToken");
             this.txtToken.Name = "txtToken";
 
+            resources.ApplyResources(this.lblEntryForm, "lblEntryForm");
+            this.lblEntryForm.Name = "lblEntryForm";
+
+            resources.ApplyResources(this.cmbEntryForm, "cmbEntryForm");
+            this.cmbEntryForm.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.cmbEntryForm.Name = "cmbEntryForm";
+
             resources.ApplyResources(this, "$this");
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
+            this.Controls.Add(this.cmbEntryForm);
+            this.Controls.Add(this.lblEntryForm);
             this.Controls.Add(this.txtToken);
             this.Controls.Add(this.lblToken);
             this.Controls.Add(this.gboxChecks);

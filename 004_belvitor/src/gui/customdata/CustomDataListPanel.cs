@@ -6,7 +6,9 @@ using System.Windows.Forms;
 
 using belvitor.db.dao;
 using belvitor.db.model;
+using belvitor.gui.custom.entryforms;
 using belvitor.gui.ds;
+using belvitor.gui.settings;
 using belvitor.gui.tools;
 
 namespace belvitor.gui.customdata
@@ -19,6 +21,7 @@ namespace belvitor.gui.customdata
 		private IContainer components = null;
 		private IBaseDS dataSrc;
 		private bool bOwnAction = false;
+		private IEntryForm entryForm;		// shown in place of the list when the parent has one
 
 		private DataGridView gridData;
 		private DataGridViewTextBoxColumn colDescr;
@@ -48,10 +51,11 @@ namespace belvitor.gui.customdata
 		/// </summary>
 		internal void populateGrid(IBaseDS ds)
 		{
-			dataSrc = ds;
 			bOwnAction = true;
 			try
 			{
+				CloseEntryForm();
+				dataSrc = ds;
 				gridData.Rows.Clear();
 				if (dataSrc != null)
 				{
@@ -59,6 +63,7 @@ namespace belvitor.gui.customdata
 						cmbNewType.Items.AddRange(CacheDAO.GetValidCustomDataTypes().ToArray());
 					foreach (CustomData cd in dataSrc.GetDataList(false))
 						AddDataRow(cd);
+					OpenEntryForm();
 				}
 			}
 			catch (Exception ex)
@@ -106,6 +111,48 @@ namespace belvitor.gui.customdata
 		internal CustomData GetRowData(int iRow)
 		{
 			return (CustomData)gridData.Rows[iRow].Tag;
+		}
+		#endregion
+
+		#region entry form
+		/// <summary>
+		/// Shows the entry form assigned to the parent (its ...EntryFormID: an EntryFormToCategory) in place of the list,
+		/// initialised with the custom data and the settings stored with the assignment. A folder's own fields stay
+		/// in the list: its form is for the objects made in it.
+		/// </summary>
+		private void OpenEntryForm()
+		{
+			object oParent = dataSrc.GetParent();
+			string sFormIDProp = oParent != null && !(oParent is Category) ? TableUtils.GetPropByNameEnd(oParent.GetType(), "EntryFormID") : null;
+			object oFormID = sFormIDProp != null ? TableUtils.GetPropValue(oParent, sFormIDProp) : null;
+			EntryFormToCategory efc = oFormID != null ? (EntryFormToCategory)BaseDAO.GetDataByID(typeof(EntryFormToCategory), (long)oFormID) : null;
+			if (efc == null || !efc.efcValid)
+				return;
+			entryForm = EntryFormsFactory.GetEntryFormByShortName(efc.efcEntryForm);
+			if (entryForm == null)
+				return;
+			UserControl ctlForm = (UserControl)entryForm;
+			ctlForm.Enabled = dataSrc.IsDataEditable();
+			Controls.Add(ctlForm);
+			ctlForm.BringToFront();
+			gridData.Visible = pnlButtons.Visible = false;
+			entryForm.InitEntryForm(dataSrc, ClientSettings.GetProviderSettingsAsHashtable(efc.efcSettings));
+		}
+
+		/// <summary>
+		/// Ends the entry form shown (it saves the data when editable) and shows the list again.
+		/// </summary>
+		private void CloseEntryForm()
+		{
+			if (entryForm == null)
+				return;
+			UserControl ctlForm = (UserControl)entryForm;
+			if (ctlForm.Enabled)
+				entryForm.TermEntryForm();
+			entryForm = null;
+			Controls.Remove(ctlForm);
+			ctlForm.Dispose();
+			gridData.Visible = pnlButtons.Visible = true;
 		}
 		#endregion
 
@@ -243,6 +290,7 @@ namespace belvitor.gui.customdata
 			{
 				if (gridData.IsCurrentCellInEditMode)
 					gridData.EndEdit();
+				CloseEntryForm();
 			}
 			catch (Exception ex)
 			{
@@ -368,6 +416,7 @@ namespace belvitor.gui.customdata
 			// 
 			this.Controls.Add(this.gridData);
 			this.Controls.Add(this.pnlButtons);
+			this.AutoScroll = true;
 			this.Name = "CustomDataListPanel";
 			this.Size = new Size(400, 200);
 			((ISupportInitialize)(this.gridData)).EndInit();

@@ -26,9 +26,9 @@ namespace belvitor.gui.ds
 												bool bPrivData, bool bSensData, bool bQuickArch)
 		{
 			if (oData == null){return;}
-			TableUtils.SetPropValue(oData, sPrefix + "Private", bPrivData);
-			TableUtils.SetPropValue(oData, sPrefix + "SensData", bSensData);
-			TableUtils.SetPropValue(oData, sPrefix + "QuickArch", bQuickArch);
+			if ((iPrivacyOp & PrivacyOp.FLAG_PRIVATE) != 0) TableUtils.SetPropValue(oData, sPrefix + "Private", bPrivData);
+			if ((iPrivacyOp & PrivacyOp.FLAG_SENS_DATA) != 0) TableUtils.SetPropValue(oData, sPrefix + "SensData", bSensData);
+			if ((iPrivacyOp & PrivacyOp.FLAG_QUICK_ARCH) != 0) TableUtils.SetPropValue(oData, sPrefix + "QuickArch", bQuickArch);
 			long lDataID = (long)TableUtils.GetPropValue(oData, sPrefix + "ID");
 			if (lDataID == 0){return;}
 

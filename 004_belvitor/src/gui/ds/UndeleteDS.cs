@@ -264,6 +264,8 @@ namespace belvitor.gui.ds
 			ArrayList alPages = RepoHelperDAO.GetDocPages( document.docID, false, true );
 			foreach( DocPage curPage in alPages )
 			{
+				if( curPage.dpgPageData == null )
+					continue;	// deleted by the user (DeleteDocPage clears its data)
 				ArrayList alPageHistory = RepoHelperDAO.GetDocPageHistory( curPage.dpgID, false, true );
 				foreach( DocPageHistory curPageHistory in alPageHistory )
 					RepoBaseDAO.UndeleteData( curPageHistory );

@@ -109,12 +109,8 @@ namespace belvitor.gui.messages
 				return;
 			try
 			{
-				UserMessage msg = (UserMessage)lstAlerts.SelectedItems[0].Tag;
-				object obj = MessageUtils.GetMessageLinkedObj((MessageType)msg.msgType, msg.msgPar1ID, msg.msgPar2ID);
-				if (obj == null)
+				if (!MessageListUtils.OpenLinkedObject((UserMessage)lstAlerts.SelectedItems[0].Tag))
 					Globals.ShowMessage(LangUtils.GetResString("cannotFindProcess"));
-				else
-					ObjectFrames.OpenObjectFrame(obj);
 			}
 			catch (Exception ex)
 			{
@@ -126,21 +122,7 @@ namespace belvitor.gui.messages
 		{
 			try
 			{
-				foreach (ListViewItem lvi in lstAlerts.SelectedItems)
-					AcceptMessage((UserMessage)lvi.Tag);
-				FillList();
-			}
-			catch (Exception ex)
-			{
-				Globals.ShowError(ex);
-			}
-		}
-
-		private void btnAcceptAll_Click(object sender, EventArgs e)
-		{
-			try
-			{
-				foreach (ListViewItem lvi in lstAlerts.Items)
+				foreach (ListViewItem lvi in (sender == btnAcceptAll ? (IEnumerable)lstAlerts.Items : lstAlerts.SelectedItems))
 					AcceptMessage((UserMessage)lvi.Tag);
 				FillList();
 			}
@@ -180,7 +162,7 @@ namespace belvitor.gui.messages
 			btnAccept.Location = new Point(102, 6); btnAccept.Size = new Size(90, 23); btnAccept.Text = "Accept";
 			btnAccept.Click += new EventHandler(btnAccept_Click);
 			btnAcceptAll.Location = new Point(198, 6); btnAcceptAll.Size = new Size(90, 23); btnAcceptAll.Text = "Accept all";
-			btnAcceptAll.Click += new EventHandler(btnAcceptAll_Click);
+			btnAcceptAll.Click += new EventHandler(btnAccept_Click);
 			btnRefresh.Location = new Point(294, 6); btnRefresh.Size = new Size(90, 23); btnRefresh.Text = "Refresh";
 			btnRefresh.Click += delegate { RefreshForm(); };
 			btnHistory.Location = new Point(390, 6); btnHistory.Size = new Size(90, 23); btnHistory.Text = "History";

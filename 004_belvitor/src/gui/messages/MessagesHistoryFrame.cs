@@ -48,10 +48,7 @@ namespace belvitor.gui.messages
 		{
 			InitializeComponent();
 			Icon = ResUtils.GetApplicationIcon();
-			foreach (User user in MessagesDAO.GetChatUsers())
-				lstUsers.Items.Add(user, true);
-			foreach (MessageTypeData mtd in MessageUtils.GetMessageTypes())
-				lstTypes.Items.Add(mtd, true);
+			MessageListUtils.FillUsersAndTypes(lstUsers, lstTypes);
 			Load += delegate { RefreshForm(); };
 		}
 
@@ -69,28 +66,6 @@ namespace belvitor.gui.messages
 			}
 		}
 
-		private string CheckedUsers
-		{
-			get
-			{
-				ArrayList al = new ArrayList();
-				foreach (User user in lstUsers.CheckedItems)
-					al.Add(user.usID);
-				return StringUtils.ListToString(al);
-			}
-		}
-
-		private string CheckedTypes
-		{
-			get
-			{
-				ArrayList al = new ArrayList();
-				foreach (MessageTypeData mtd in lstTypes.CheckedItems)
-					al.Add(mtd.MsgTypeID);
-				return StringUtils.ListToString(al);
-			}
-		}
-
 		/// <summary>
 		/// The days with messages of the checked users.
 		/// </summary>
@@ -98,7 +73,7 @@ namespace belvitor.gui.messages
 		{
 			lstDates.Items.Clear();
 			lstMessages.Items.Clear();
-			foreach (DateTime dt in MessagesDAO.GetDistinctMessageDatesForUsers(CheckedUsers, (int)numDaysBack.Value))
+			foreach (DateTime dt in MessagesDAO.GetDistinctMessageDatesForUsers(MessageListUtils.GetCheckedUsers(lstUsers), (int)numDaysBack.Value))
 				lstDates.Items.Add(dt);
 			if (lstDates.Items.Count > 0)
 				lstDates.SelectedIndex = 0;
@@ -109,17 +84,8 @@ namespace belvitor.gui.messages
 		/// </summary>
 		internal void FillMessages(DateTime dtDate)
 		{
-			lstMessages.Items.Clear();
-			foreach (UserMessage msg in MessagesDAO.GetValidMessagesForDateUsersAndTypes(dtDate, CheckedUsers, CheckedTypes))
-			{
-				ListViewItem lvi = new ListViewItem(msg.msgSent.ToString());
-				lvi.SubItems.Add(CacheDAO.GetUserName(msg.msgSentBy));
-				lvi.SubItems.Add(CacheDAO.GetUserName(msg.msgUsID));
-				lvi.SubItems.Add(MessageUtils.GetMessageTypeName((MessageType)msg.msgType));
-				lvi.SubItems.Add(msg.msgText);
-				lvi.Tag = msg;
-				lstMessages.Items.Add(lvi);
-			}
+			MessageListUtils.FillMessages(lstMessages, MessagesDAO.GetValidMessagesForDateUsersAndTypes(dtDate,
+				MessageListUtils.GetCheckedUsers(lstUsers), MessageListUtils.GetCheckedTypes(lstTypes)));
 		}
 
 		internal int DatesCount
@@ -151,10 +117,7 @@ namespace belvitor.gui.messages
 				return;
 			try
 			{
-				UserMessage msg = (UserMessage)lstMessages.SelectedItems[0].Tag;
-				object obj = MessageUtils.GetMessageLinkedObj((MessageType)msg.msgType, msg.msgPar1ID, msg.msgPar2ID);
-				if (obj != null)
-					ObjectFrames.OpenObjectFrame(obj);
+				MessageListUtils.OpenLinkedObject((UserMessage)lstMessages.SelectedItems[0].Tag);
 			}
 			catch (Exception ex)
 			{

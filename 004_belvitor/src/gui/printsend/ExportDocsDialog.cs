@@ -1,15 +1,10 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.ComponentModel;
 using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
 
-using belvitor.db.dao;
-using belvitor.db.model;
-using belvitor.db.repo;
-using belvitor.gui.documents;
 using belvitor.gui.ds.docs;
 using belvitor.gui.exportdocs;
 using belvitor.gui.tools;
@@ -19,10 +14,8 @@ namespace belvitor.gui.printsend
 	/// <summary>
 	/// Exports the documents of an object (and of its children, one folder each) with an export provider.
 	/// </summary>
-	internal class ExportDocsDialog : Form
+	internal class ExportDocsDialog : BaseDocsDialog
 	{
-		private IContainer components = null;
-		private object oCaller;
 		private Hashtable hmSettings = new Hashtable();
 		private UserControl pnlSettings = null;
 
@@ -34,12 +27,10 @@ namespace belvitor.gui.printsend
 		private Button btnOK;
 		private Button btnCancel;
 
-		internal ExportDocsDialog(object oCaller)
+		internal ExportDocsDialog(object oCaller) : base(oCaller)
 		{
-			this.oCaller = oCaller;
 			InitializeComponent();
-			Icon = ResUtils.GetApplicationIcon();
-			Text = Text + ": " + (oCaller != null ? oCaller.ToString() : string.Empty);
+			Text = Text + ": " + CallerName;
 			cmbProvider.Items.AddRange(ExportDocsFactory.GetAllExportDocsProviders().ToArray());
 			if (cmbProvider.Items.Count > 0)
 				cmbProvider.SelectedIndex = 0;
@@ -70,28 +61,11 @@ namespace belvitor.gui.printsend
 		{
 			if (cmbProvider.SelectedItem == null)
 				return;
-			try
+			RunAndClose(delegate
 			{
-				Cursor.Current = Cursors.WaitCursor;
 				IExportDocsProvider provider = ExportDocsFactory.GetExportDocsProvider((string)cmbProvider.SelectedItem);
-				if (!ExportDocuments(provider, hmSettings, oCaller, cbInclChildren.Checked, cbOutDocsOnly.Checked, this))
-					return;
-				Cursor.Current = Cursors.Default;
-				Globals.ShowMessage(LangUtils.GetResString("docsExportCompleted"));
-				DialogResult = DialogResult.OK;
-				Close();
-			}
-			catch (Exception ex)
-			{
-				Cursor.Current = Cursors.Default;
-				Globals.ShowError(ex);
-			}
-		}
-
-		private void btnCancel_Click(object sender, EventArgs e)
-		{
-			DialogResult = DialogResult.Cancel;
-			Close();
+				return ExportDocuments(provider, hmSettings, oCaller, cbInclChildren.Checked, cbOutDocsOnly.Checked, this);
+			}, "docsExportCompleted");
 		}
 
 		#region export
@@ -124,14 +98,7 @@ namespace belvitor.gui.printsend
 			string sTmpDir = GetTempDir();
 			try
 			{
-				List<string> alFiles = new List<string>();
-				foreach (Document doc in docsData.Documents)
-				{
-					string sFile = GetDocumentFile(doc, sTmpDir);
-					if (sFile != null)
-						alFiles.Add(sFile);
-				}
-				provider.ExportDocuments(alFolders, alFiles);
+				provider.ExportDocuments(alFolders, GetDocumentFiles(docsData.Documents, sTmpDir));
 			}
 			finally
 			{
@@ -140,57 +107,7 @@ namespace belvitor.gui.printsend
 			foreach (ExportDocsData subFolder in docsData.SubFolders)
 				ExportFolder(provider, subFolder, alFolders);
 		}
-
-		/// <summary>
-		/// A new empty temporary folder.
-		/// </summary>
-		internal static string GetTempDir()
-		{
-			string sDir = Path.Combine(Path.GetTempPath(), "belvitor-" + Guid.NewGuid().ToString("N"));
-			Directory.CreateDirectory(sDir);
-			return sDir;
-		}
-
-		/// <summary>
-		/// Writes the document's file into sDir (a scanned document as PDF); null for a hyperlink or a document without pages.
-		/// </summary>
-		internal static string GetDocumentFile(Document doc, string sDir)
-		{
-			if (doc.docHyperlink)
-				return null;
-			string sName;
-			if (doc.docScanned)
-			{
-				if (DocumentDAO.GetDocPagesNumber(doc.docID) == 0)
-					return null;
-				sName = GetFreeFileName(sDir, FileUtils.GetProperFileName(doc.docSubject) + ".pdf");
-				ScannedDocumentPdf.SaveAsPdfDocument(doc.docID, sName);
-				return sName;
-			}
-			DocPage docPage = DocumentDAO.GetDocPageData(doc.docID, 0);
-			if (docPage == null || docPage.dpgPageData == null)
-				return null;
-			string sExtName = docPage.dpgExternalName != null && docPage.dpgExternalName.Length > 0 ? docPage.dpgExternalName : docPage.dpgPageName;
-			sName = GetFreeFileName(sDir, FileUtils.GetProperFileName(sExtName));
-			File.WriteAllBytes(sName, docPage.dpgPageData);
-			return sName;
-		}
-
-		private static string GetFreeFileName(string sDir, string sName)
-		{
-			string sFile = Path.Combine(sDir, sName);
-			for (int i = 2; File.Exists(sFile); i++)
-				sFile = Path.Combine(sDir, Path.GetFileNameWithoutExtension(sName) + " (" + i + ")" + Path.GetExtension(sName));
-			return sFile;
-		}
 		#endregion
-
-		protected override void Dispose(bool disposing)
-		{
-			if (disposing && components != null)
-				components.Dispose();
-			base.Dispose(disposing);
-		}
 
 		#region Windows Form Designer generated code
 		private void InitializeComponent()

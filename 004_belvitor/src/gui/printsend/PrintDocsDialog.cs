@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using System.ComponentModel;
 using System.Drawing;
 using System.Drawing.Printing;
 using System.IO;
@@ -9,7 +8,6 @@ using System.Windows.Forms;
 using belvitor.db.model;
 using belvitor.gui.docproviders;
 using belvitor.gui.documents;
-using belvitor.gui.ds.docs;
 using belvitor.gui.tools;
 
 namespace belvitor.gui.printsend
@@ -17,43 +15,24 @@ namespace belvitor.gui.printsend
 	/// <summary>
 	/// Prints the documents of an object (the ones ticked) on a printer chosen by the user.
 	/// </summary>
-	internal class PrintDocsDialog : Form
+	internal class PrintDocsDialog : BaseDocsDialog
 	{
-		private IContainer components = null;
-		private object oCaller;
-
 		private CheckedListBox lstDocs;
 		private CheckBox cbInclChildren;
 		private CheckBox cbOutDocsOnly;
 		private Button btnPrint;
 		private Button btnCancel;
 
-		internal PrintDocsDialog(object oCaller)
+		internal PrintDocsDialog(object oCaller) : base(oCaller)
 		{
-			this.oCaller = oCaller;
 			InitializeComponent();
-			Icon = ResUtils.GetApplicationIcon();
-			Text = Text + ": " + (oCaller != null ? oCaller.ToString() : string.Empty);
-			FillDocuments();
-		}
-
-		private void FillDocuments()
-		{
-			try
-			{
-				lstDocs.Items.Clear();
-				foreach (Document doc in DocumentDS.GetCallerDocuments(oCaller, cbInclChildren.Checked, cbOutDocsOnly.Checked))
-					lstDocs.Items.Add(doc, true);
-			}
-			catch (Exception ex)
-			{
-				Globals.ShowError(ex);
-			}
+			Text = Text + ": " + CallerName;
+			cbOptions_CheckedChanged(this, EventArgs.Empty);
 		}
 
 		private void cbOptions_CheckedChanged(object sender, EventArgs e)
 		{
-			FillDocuments();
+			FillDocuments(lstDocs, cbInclChildren.Checked, cbOutDocsOnly.Checked);
 		}
 
 		private void btnPrint_Click(object sender, EventArgs e)
@@ -66,26 +45,7 @@ namespace belvitor.gui.printsend
 			dlg.AllowSomePages = false;
 			if (dlg.ShowDialog(this) != DialogResult.OK)
 				return;
-			try
-			{
-				Cursor.Current = Cursors.WaitCursor;
-				PrintDocuments(alDocs, dlg.PrinterSettings);
-				Cursor.Current = Cursors.Default;
-				Globals.ShowMessage(LangUtils.GetResString("docsPrintCompleted"));
-				DialogResult = DialogResult.OK;
-				Close();
-			}
-			catch (Exception ex)
-			{
-				Cursor.Current = Cursors.Default;
-				Globals.ShowError(ex);
-			}
-		}
-
-		private void btnCancel_Click(object sender, EventArgs e)
-		{
-			DialogResult = DialogResult.Cancel;
-			Close();
+			RunAndClose(delegate { PrintDocuments(alDocs, dlg.PrinterSettings); return true; }, "docsPrintCompleted");
 		}
 
 		/// <summary>
@@ -93,7 +53,7 @@ namespace belvitor.gui.printsend
 		/// </summary>
 		internal static void PrintDocuments(ArrayList alDocs, PrinterSettings settings)
 		{
-			string sTmpDir = ExportDocsDialog.GetTempDir();
+			string sTmpDir = GetTempDir();
 			try
 			{
 				foreach (Document doc in alDocs)
@@ -105,7 +65,7 @@ namespace belvitor.gui.printsend
 						printDoc.Print();
 						continue;
 					}
-					string sFile = ExportDocsDialog.GetDocumentFile(doc, sTmpDir);
+					string sFile = GetDocumentFile(doc, sTmpDir);
 					if (sFile == null)
 						continue;
 					IDocProvider provider = DocProviderFactory.GetDocProviderForFile(sFile);
@@ -126,13 +86,6 @@ namespace belvitor.gui.printsend
 			{
 				Directory.Delete(sTmpDir, true);
 			}
-		}
-
-		protected override void Dispose(bool disposing)
-		{
-			if (disposing && components != null)
-				components.Dispose();
-			base.Dispose(disposing);
 		}
 
 		#region Windows Form Designer generated code

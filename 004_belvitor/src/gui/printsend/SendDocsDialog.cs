@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using System.ComponentModel;
 using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
@@ -9,7 +8,6 @@ using belvitor.db.model;
 using belvitor.gui.ds;
 using belvitor.gui.ds.appointments;
 using belvitor.gui.ds.categories;
-using belvitor.gui.ds.docs;
 using belvitor.gui.ds.processes;
 using belvitor.gui.ds.workflows;
 using belvitor.gui.emailproviders;
@@ -21,10 +19,8 @@ namespace belvitor.gui.printsend
 	/// <summary>
 	/// Sends the documents of an object by e-mail (attachments) to its contacts and other addresses.
 	/// </summary>
-	internal class SendDocsDialog : Form
+	internal class SendDocsDialog : BaseDocsDialog
 	{
-		private IContainer components = null;
-		private object oCaller;
 		private Hashtable hmSettings = new Hashtable();
 
 		private Label lblProvider;
@@ -43,12 +39,10 @@ namespace belvitor.gui.printsend
 		private Button btnSend;
 		private Button btnCancel;
 
-		internal SendDocsDialog(object oCaller)
+		internal SendDocsDialog(object oCaller) : base(oCaller)
 		{
-			this.oCaller = oCaller;
 			InitializeComponent();
-			Icon = ResUtils.GetApplicationIcon();
-			txtSubject.Text = oCaller != null ? oCaller.ToString() : string.Empty;
+			txtSubject.Text = CallerName;
 			try
 			{
 				cmbProvider.Items.AddRange(EmailProviderFactory.GetAllEmailProviders().ToArray());
@@ -59,7 +53,7 @@ namespace belvitor.gui.printsend
 				if (dsContacts != null)
 					foreach (Contact contact in dsContacts.GetDataList(false))
 						lstContacts.Items.Add(contact, false);
-				FillDocuments();
+				cbOutDocsOnly_CheckedChanged(this, EventArgs.Empty);
 			}
 			catch (Exception ex)
 			{
@@ -76,23 +70,9 @@ namespace belvitor.gui.printsend
 			return null;
 		}
 
-		private void FillDocuments()
-		{
-			lstDocs.Items.Clear();
-			foreach (Document doc in DocumentDS.GetCallerDocuments(oCaller, false, cbOutDocsOnly.Checked))
-				lstDocs.Items.Add(doc, true);
-		}
-
 		private void cbOutDocsOnly_CheckedChanged(object sender, EventArgs e)
 		{
-			try
-			{
-				FillDocuments();
-			}
-			catch (Exception ex)
-			{
-				Globals.ShowError(ex);
-			}
+			FillDocuments(lstDocs, false, cbOutDocsOnly.Checked);
 		}
 
 		private void cmbProvider_SelectedIndexChanged(object sender, EventArgs e)
@@ -145,7 +125,7 @@ namespace belvitor.gui.printsend
 		{
 			if (cmbProvider.SelectedItem == null)
 				return;
-			try
+			RunAndClose(delegate
 			{
 				EmailData emailData = new EmailData();
 				foreach (Contact contact in lstContacts.CheckedItems)
@@ -159,27 +139,10 @@ namespace belvitor.gui.printsend
 				emailData.subject = txtSubject.Text;
 				emailData.bodyText = txtBody.Text;
 
-				Cursor.Current = Cursors.WaitCursor;
 				IEmailProvider provider = EmailProviderFactory.GetEmailProvider((string)cmbProvider.SelectedItem);
 				ClientSettings.SetClientSetting("emailProvider", provider.GetProviderName());
-				if (!SendDocuments(provider, hmSettings, emailData, new ArrayList(lstDocs.CheckedItems), this))
-					return;
-				Cursor.Current = Cursors.Default;
-				Globals.ShowMessage(LangUtils.GetResString("docsSendCompleted"));
-				DialogResult = DialogResult.OK;
-				Close();
-			}
-			catch (Exception ex)
-			{
-				Cursor.Current = Cursors.Default;
-				Globals.ShowError(ex);
-			}
-		}
-
-		private void btnCancel_Click(object sender, EventArgs e)
-		{
-			DialogResult = DialogResult.Cancel;
-			Close();
+				return SendDocuments(provider, hmSettings, emailData, new ArrayList(lstDocs.CheckedItems), this);
+			}, "docsSendCompleted");
 		}
 
 		/// <summary>
@@ -187,16 +150,10 @@ namespace belvitor.gui.printsend
 		/// </summary>
 		internal static bool SendDocuments(IEmailProvider provider, Hashtable hmSettings, EmailData emailData, ArrayList alDocs, Form frmCaller)
 		{
-			string sTmpDir = ExportDocsDialog.GetTempDir();
+			string sTmpDir = GetTempDir();
 			try
 			{
-				ArrayList alFiles = new ArrayList();
-				foreach (Document doc in alDocs)
-				{
-					string sFile = ExportDocsDialog.GetDocumentFile(doc, sTmpDir);
-					if (sFile != null)
-						alFiles.Add(sFile);
-				}
+				ArrayList alFiles = new ArrayList(GetDocumentFiles(alDocs, sTmpDir));
 				// the provider may clear the settings it gets when it finishes
 				if (!provider.StartSending(frmCaller, new Hashtable(hmSettings), emailData.sendDirectly))
 					return false;
@@ -214,13 +171,6 @@ namespace belvitor.gui.printsend
 			{
 				Directory.Delete(sTmpDir, true);
 			}
-		}
-
-		protected override void Dispose(bool disposing)
-		{
-			if (disposing && components != null)
-				components.Dispose();
-			base.Dispose(disposing);
 		}
 
 		#region Windows Form Designer generated code

@@ -86,6 +86,7 @@ namespace belvitor.gui.processes
 			foreach (Group group in CacheDAO.GetUserGroups(Globals.loggedUserID))
 				lstGroups.Items.Add(group);
 			Load += delegate { RefreshForm(); };
+			FormClosing += delegate { pnlCustomData.formClosing(); };	// an entry form shown saves
 		}
 
 		#region tree

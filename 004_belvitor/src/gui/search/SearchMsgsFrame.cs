@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using belvitor.db.dao;
 using belvitor.db.model;
 using belvitor.gui.main;
+using belvitor.gui.messages;
 using belvitor.gui.tools;
 
 namespace belvitor.gui.search
@@ -41,10 +42,7 @@ namespace belvitor.gui.search
 		{
 			InitializeComponent();
 			Icon = ResUtils.GetApplicationIcon();
-			foreach (User user in MessagesDAO.GetChatUsers())
-				lstUsers.Items.Add(user, true);
-			foreach (MessageTypeData mtd in MessageUtils.GetMessageTypes())
-				lstTypes.Items.Add(mtd, true);
+			MessageListUtils.FillUsersAndTypes(lstUsers, lstTypes);
 		}
 
 		internal string SearchText
@@ -58,26 +56,9 @@ namespace belvitor.gui.search
 		/// </summary>
 		internal ArrayList Search()
 		{
-			ArrayList alUsers = new ArrayList(), alTypes = new ArrayList();
-			foreach (User user in lstUsers.CheckedItems)
-				alUsers.Add(user.usID);
-			foreach (MessageTypeData mtd in lstTypes.CheckedItems)
-				alTypes.Add(mtd.MsgTypeID);
-			ArrayList alMsgs = SearchDAO.SearchMessages(txtSearch.Text.Trim(), StringUtils.ListToString(alUsers),
-				StringUtils.ListToString(alTypes), (int)numDaysBack.Value, null);
-			lstMessages.BeginUpdate();
-			lstMessages.Items.Clear();
-			foreach (UserMessage msg in alMsgs)
-			{
-				ListViewItem lvi = new ListViewItem(msg.msgSent.ToString());
-				lvi.SubItems.Add(CacheDAO.GetUserName(msg.msgSentBy));
-				lvi.SubItems.Add(CacheDAO.GetUserName(msg.msgUsID));
-				lvi.SubItems.Add(MessageUtils.GetMessageTypeName((MessageType)msg.msgType));
-				lvi.SubItems.Add(msg.msgText);
-				lvi.Tag = msg;
-				lstMessages.Items.Add(lvi);
-			}
-			lstMessages.EndUpdate();
+			ArrayList alMsgs = SearchDAO.SearchMessages(txtSearch.Text.Trim(), MessageListUtils.GetCheckedUsers(lstUsers),
+				MessageListUtils.GetCheckedTypes(lstTypes), (int)numDaysBack.Value, null);
+			MessageListUtils.FillMessages(lstMessages, alMsgs);
 			return alMsgs;
 		}
 
@@ -100,10 +81,7 @@ namespace belvitor.gui.search
 			try
 			{
 				UserMessage msg = (UserMessage)lstMessages.SelectedItems[0].Tag;
-				object obj = MessageUtils.GetMessageLinkedObj((MessageType)msg.msgType, msg.msgPar1ID, msg.msgPar2ID);
-				if (obj != null)
-					ObjectFrames.OpenObjectFrame(obj);
-				else if (msg.msgType == (int)MessageType.MSG_USER_TALK)
+				if (!MessageListUtils.OpenLinkedObject(msg) && msg.msgType == (int)MessageType.MSG_USER_TALK)
 				{
 					long lPartner = (msg.msgSentBy == Globals.loggedUserID ? msg.msgUsID : msg.msgSentBy);
 					ObjectFrames.OpenObjectFrame(ObjTypes.MSG_CONVERSATION, CacheDAO.GetUserByID(lPartner));

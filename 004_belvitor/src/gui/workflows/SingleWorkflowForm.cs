@@ -76,6 +76,7 @@ namespace belvitor.gui.workflows
 			foreach (Group group in CacheDAO.GetUserGroups(Globals.loggedUserID))
 				lstGroups.Items.Add(group);
 			Load += delegate { RefreshForm(); };
+			FormClosing += delegate { pnlCustomData.formClosing(); };	// an entry form shown saves
 		}
 
 		private static Workflow LoadWorkflow(long lWfID)

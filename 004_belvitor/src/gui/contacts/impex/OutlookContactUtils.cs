@@ -197,6 +197,7 @@ namespace belvitor.gui.contacts.impex
         private static string GetAddressPart1(string sAddress)
         {
             // part before new line symbol
+            sAddress = GetNonNullValue(sAddress);
             int i = sAddress.IndexOf('\r');
             if (i < 0)
             {
@@ -212,6 +213,7 @@ namespace belvitor.gui.contacts.impex
         private static string GetAddressPart2(string sAddress)
         {
             // part after new line symbol
+            sAddress = GetNonNullValue(sAddress);
             int i = sAddress.IndexOf('\r');
             if (i < 0)
             {
@@ -330,7 +332,7 @@ namespace belvitor.gui.contacts.impex
             coItem.BusinessTelephoneNumber = GetNonNullValue(contact.coPhone);
             coItem.BusinessFaxNumber = GetNonNullValue(contact.coFax);
             coItem.Email1Address = GetNonNullValue(contact.coEmail);
-            if (coItem.BusinessAddress != null && coItem.BusinessAddress.Length > 0)
+            if (bNewItem || (coItem.BusinessAddress != null && coItem.BusinessAddress.Length > 0))
             {
                 coItem.BusinessAddressStreet = GetNonNullValue(contact.coAddress1);
                 coItem.BusinessAddressCity = GetNonNullValue(contact.coCity);

@@ -55,7 +55,6 @@ INSERT INTO DOCUMENTCATEGORIES (dcID, dcValid, dcCategory, dcFileExtensions, dcA
 INSERT INTO DOCUMENTCATEGORIES (dcID, dcValid, dcCategory, dcFileExtensions, dcAdded, dcAddedBy) VALUES (8, 1, 'Other', '', CURRENT_TIMESTAMP, 1);
 
 -- appointment categories (acColor: RGB hex)
-INSERT INTO APPOINTMENTCATEGORIES (acID, acValid, acCategory, acColor, acAdded, acAddedBy) VALUES (1, 1, 'None', 'FFFFFF', CURRENT_TIMESTAMP, 1);
 INSERT INTO APPOINTMENTCATEGORIES (acID, acValid, acCategory, acColor, acAdded, acAddedBy) VALUES (2, 1, 'Important', 'FF8080', CURRENT_TIMESTAMP, 1);
 INSERT INTO APPOINTMENTCATEGORIES (acID, acValid, acCategory, acColor, acAdded, acAddedBy) VALUES (3, 1, 'Business', '8080FF', CURRENT_TIMESTAMP, 1);
 INSERT INTO APPOINTMENTCATEGORIES (acID, acValid, acCategory, acColor, acAdded, acAddedBy) VALUES (4, 1, 'Personal', '80FF80', CURRENT_TIMESTAMP, 1);

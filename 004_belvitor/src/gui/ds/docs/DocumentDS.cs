@@ -293,18 +293,18 @@ namespace belvitor.gui.ds.docs
 			  CustomDataType cdtVer = cdRowVer.customDataType;
 			  if (cdtVer.cdtGenType == 'l')
 			  {
-				cdRowVer.cdDescr = dataParent.cdDescr + "_" + cdRowVer.cdDescr;
+				cdRowVer.cdDescr = dataParent.cdDescr + "_row_" + iRowCnt + "_" + cdRowVer.cdDescr;
 				GetCustomDataList(cdRowVer, htData);
 			  }
 			  else if (cdtVer.cdtGenType == 'a')
 			  {
-				cdRowVer.cdDescr = dataParent.cdDescr + "_" + cdRowVer.cdDescr;
+				cdRowVer.cdDescr = dataParent.cdDescr + "_row_" + iRowCnt + "_" + cdRowVer.cdDescr;
 				GetCustomDataTable(cdRowVer, htData);
 			  }
 			  else if ((cdRowVer.cdValue != null) && (cdRowVer.cdValue.Length > 0))
 			  {
 				object oDataValue = CustomDataUtils.ParseObject(cdtVer.cdtGenType, cdtVer.cdtFormat, cdRowVer.cdValue);
-				SetHashData(htData, dataParent.cdDescr + "_" + cdRowVer.cdDescr, CustomDataUtils.FormatObject(cdtVer.cdtGenType, cdtVer.cdtFormat, oDataValue));
+				SetHashData(htData, dataParent.cdDescr + "_row_" + iRowCnt + "_" + cdRowVer.cdDescr, CustomDataUtils.FormatObject(cdtVer.cdtGenType, cdtVer.cdtFormat, oDataValue));
 			  }
 			}
 			iRowCnt++;
