@@ -105,6 +105,7 @@ namespace belvitor.gui.documents
 		{
 			pnlDocData.formClosing();
 			pnlNotes.formClosing();
+			pnlCustomData.formClosing();
 		}
 
 		#region Windows Form Designer generated code

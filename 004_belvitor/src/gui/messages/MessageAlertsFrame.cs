@@ -109,8 +109,12 @@ namespace belvitor.gui.messages
 				return;
 			try
 			{
-				if (!MessageListUtils.OpenLinkedObject((UserMessage)lstAlerts.SelectedItems[0].Tag))
+				UserMessage msg = (UserMessage)lstAlerts.SelectedItems[0].Tag;
+				object obj = MessageUtils.GetMessageLinkedObj((MessageType)msg.msgType, msg.msgPar1ID, msg.msgPar2ID);
+				if (obj == null)
 					Globals.ShowMessage(LangUtils.GetResString("cannotFindProcess"));
+				else
+					ObjectFrames.OpenObjectFrame(obj);
 			}
 			catch (Exception ex)
 			{

@@ -48,7 +48,10 @@ namespace belvitor.gui.messages
 		{
 			InitializeComponent();
 			Icon = ResUtils.GetApplicationIcon();
-			MessageListUtils.FillUsersAndTypes(lstUsers, lstTypes);
+			foreach (User user in MessagesDAO.GetChatUsers())
+				lstUsers.Items.Add(user, true);
+			foreach (MessageTypeData mtd in MessageUtils.GetMessageTypes())
+				lstTypes.Items.Add(mtd, true);
 			Load += delegate { RefreshForm(); };
 		}
 
@@ -67,13 +70,55 @@ namespace belvitor.gui.messages
 		}
 
 		/// <summary>
+		/// The IDs of the checked users, as a list string.
+		/// </summary>
+		internal static string GetCheckedUsers(CheckedListBox lstUsers)
+		{
+			ArrayList al = new ArrayList();
+			foreach (User user in lstUsers.CheckedItems)
+				al.Add(user.usID);
+			return StringUtils.ListToString(al);
+		}
+
+		/// <summary>
+		/// The IDs of the checked message types, as a list string.
+		/// </summary>
+		internal static string GetCheckedTypes(CheckedListBox lstTypes)
+		{
+			ArrayList al = new ArrayList();
+			foreach (MessageTypeData mtd in lstTypes.CheckedItems)
+				al.Add(mtd.MsgTypeID);
+			return StringUtils.ListToString(al);
+		}
+
+		/// <summary>
+		/// Lists the messages: sent, from, to, type and text.
+		/// </summary>
+		internal static void ListMessages(ListView lstMessages, IList alMsgs)
+		{
+			lstMessages.BeginUpdate();
+			lstMessages.Items.Clear();
+			foreach (UserMessage msg in alMsgs)
+			{
+				ListViewItem lvi = new ListViewItem(msg.msgSent.ToString());
+				lvi.SubItems.Add(CacheDAO.GetUserName(msg.msgSentBy));
+				lvi.SubItems.Add(CacheDAO.GetUserName(msg.msgUsID));
+				lvi.SubItems.Add(MessageUtils.GetMessageTypeName((MessageType)msg.msgType));
+				lvi.SubItems.Add(msg.msgText);
+				lvi.Tag = msg;
+				lstMessages.Items.Add(lvi);
+			}
+			lstMessages.EndUpdate();
+		}
+
+		/// <summary>
 		/// The days with messages of the checked users.
 		/// </summary>
 		internal void FillDates()
 		{
 			lstDates.Items.Clear();
 			lstMessages.Items.Clear();
-			foreach (DateTime dt in MessagesDAO.GetDistinctMessageDatesForUsers(MessageListUtils.GetCheckedUsers(lstUsers), (int)numDaysBack.Value))
+			foreach (DateTime dt in MessagesDAO.GetDistinctMessageDatesForUsers(GetCheckedUsers(lstUsers), (int)numDaysBack.Value))
 				lstDates.Items.Add(dt);
 			if (lstDates.Items.Count > 0)
 				lstDates.SelectedIndex = 0;
@@ -84,8 +129,7 @@ namespace belvitor.gui.messages
 		/// </summary>
 		internal void FillMessages(DateTime dtDate)
 		{
-			MessageListUtils.FillMessages(lstMessages, MessagesDAO.GetValidMessagesForDateUsersAndTypes(dtDate,
-				MessageListUtils.GetCheckedUsers(lstUsers), MessageListUtils.GetCheckedTypes(lstTypes)));
+			ListMessages(lstMessages, MessagesDAO.GetValidMessagesForDateUsersAndTypes(dtDate, GetCheckedUsers(lstUsers), GetCheckedTypes(lstTypes)));
 		}
 
 		internal int DatesCount
@@ -117,7 +161,10 @@ namespace belvitor.gui.messages
 				return;
 			try
 			{
-				MessageListUtils.OpenLinkedObject((UserMessage)lstMessages.SelectedItems[0].Tag);
+				UserMessage msg = (UserMessage)lstMessages.SelectedItems[0].Tag;
+				object obj = MessageUtils.GetMessageLinkedObj((MessageType)msg.msgType, msg.msgPar1ID, msg.msgPar2ID);
+				if (obj != null)
+					ObjectFrames.OpenObjectFrame(obj);
 			}
 			catch (Exception ex)
 			{

@@ -42,7 +42,10 @@ namespace belvitor.gui.search
 		{
 			InitializeComponent();
 			Icon = ResUtils.GetApplicationIcon();
-			MessageListUtils.FillUsersAndTypes(lstUsers, lstTypes);
+			foreach (User user in MessagesDAO.GetChatUsers())
+				lstUsers.Items.Add(user, true);
+			foreach (MessageTypeData mtd in MessageUtils.GetMessageTypes())
+				lstTypes.Items.Add(mtd, true);
 		}
 
 		internal string SearchText
@@ -56,9 +59,9 @@ namespace belvitor.gui.search
 		/// </summary>
 		internal ArrayList Search()
 		{
-			ArrayList alMsgs = SearchDAO.SearchMessages(txtSearch.Text.Trim(), MessageListUtils.GetCheckedUsers(lstUsers),
-				MessageListUtils.GetCheckedTypes(lstTypes), (int)numDaysBack.Value, null);
-			MessageListUtils.FillMessages(lstMessages, alMsgs);
+			ArrayList alMsgs = SearchDAO.SearchMessages(txtSearch.Text.Trim(), MessagesHistoryFrame.GetCheckedUsers(lstUsers),
+				MessagesHistoryFrame.GetCheckedTypes(lstTypes), (int)numDaysBack.Value, null);
+			MessagesHistoryFrame.ListMessages(lstMessages, alMsgs);
 			return alMsgs;
 		}
 
@@ -81,7 +84,10 @@ namespace belvitor.gui.search
 			try
 			{
 				UserMessage msg = (UserMessage)lstMessages.SelectedItems[0].Tag;
-				if (!MessageListUtils.OpenLinkedObject(msg) && msg.msgType == (int)MessageType.MSG_USER_TALK)
+				object obj = MessageUtils.GetMessageLinkedObj((MessageType)msg.msgType, msg.msgPar1ID, msg.msgPar2ID);
+				if (obj != null)
+					ObjectFrames.OpenObjectFrame(obj);
+				else if (msg.msgType == (int)MessageType.MSG_USER_TALK)
 				{
 					long lPartner = (msg.msgSentBy == Globals.loggedUserID ? msg.msgUsID : msg.msgSentBy);
 					ObjectFrames.OpenObjectFrame(ObjTypes.MSG_CONVERSATION, CacheDAO.GetUserByID(lPartner));
