@@ -2,9 +2,11 @@
 # Builds everything and runs the tests under Xvfb; ends with the line "N passed, N failed".
 set -o pipefail
 cd "$(dirname "$0")/.."
+export DOTNET_NOLOGO=1 DOTNET_CLI_TELEMETRY_OPTOUT=1
 dotnet build BelviTor.sln -nologo -v:q || exit 1
 export USERPROFILE=${USERPROFILE:-$(mktemp -d /tmp/belvitor-user.XXXXXX)}
-RUNNER=$(ls ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe)
+PACKAGES=$(dotnet nuget locals global-packages -l | sed -n 's/^global-packages: *//p')
+RUNNER=${PACKAGES%/}/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe
 rm -f /tmp/belvitor-tests.xml
 xvfb-run -a -s "-screen 0 1280x1024x24" mono "$RUNNER" tests/BelviTor.Tests/bin/Debug/BelviTor.Tests.dll \
 	-noshadow -parallel none -appdomains denied -xml /tmp/belvitor-tests.xml 2>&1 | tee /tmp/belvitor-tests.log
