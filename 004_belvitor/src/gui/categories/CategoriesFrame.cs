@@ -364,25 +364,6 @@ namespace belvitor.gui.categories
 			base.Dispose(disposing);
 		}
 
-		private static ToolStripMenuItem NewMenuItem(string sName, string sText, EventHandler onClick)
-		{
-			ToolStripMenuItem item = new ToolStripMenuItem();
-			item.Name = sName;
-			item.Text = sText;
-			item.Click += onClick;
-			return item;
-		}
-
-		private static TabPage NewTabPage(string sName, string sText, Control pnl)
-		{
-			TabPage page = new TabPage();
-			page.Name = sName;
-			page.Text = sText;
-			pnl.Dock = DockStyle.Fill;
-			page.Controls.Add(pnl);
-			return page;
-		}
-
 		#region Windows Form Designer generated code
 		private void InitializeComponent()
 		{
@@ -397,12 +378,12 @@ namespace belvitor.gui.categories
 			this.pnlDocuments = new DocumentsListPanel();
 			this.pnlContacts = new ContactsTreePanel();
 			this.menuCategories = new ContextMenuStrip(this.components);
-			this.menuCategoryAddNew = NewMenuItem("menuCategoryAddNew", "New sub-category...", new EventHandler(this.menuCategoryAddNew_Click));
-			this.menuCategoryRename = NewMenuItem("menuCategoryRename", "Rename...", new EventHandler(this.menuCategoryRename_Click));
-			this.menuCategoryDelete = NewMenuItem("menuCategoryDelete", "Delete", new EventHandler(this.menuCategoryDelete_Click));
-			this.menuCategorySetPrivate = NewMenuItem("menuCategorySetPrivate", "Private", new EventHandler(this.menuCategorySetPrivate_Click));
-			this.menuCategorySetSensData = NewMenuItem("menuCategorySetSensData", "Sensitive data", new EventHandler(this.menuCategorySetSensData_Click));
-			this.menuCategorySetQuickArch = NewMenuItem("menuCategorySetQuickArch", "Quick archive", new EventHandler(this.menuCategorySetQuickArch_Click));
+			this.menuCategoryAddNew = ContactsTreePanel.NewMenuItem("menuCategoryAddNew", "New sub-category...", new EventHandler(this.menuCategoryAddNew_Click));
+			this.menuCategoryRename = ContactsTreePanel.NewMenuItem("menuCategoryRename", "Rename...", new EventHandler(this.menuCategoryRename_Click));
+			this.menuCategoryDelete = ContactsTreePanel.NewMenuItem("menuCategoryDelete", "Delete", new EventHandler(this.menuCategoryDelete_Click));
+			this.menuCategorySetPrivate = ContactsTreePanel.NewMenuItem("menuCategorySetPrivate", "Private", new EventHandler(this.menuCategorySetPrivate_Click));
+			this.menuCategorySetSensData = ContactsTreePanel.NewMenuItem("menuCategorySetSensData", "Sensitive data", new EventHandler(this.menuCategorySetSensData_Click));
+			this.menuCategorySetQuickArch = ContactsTreePanel.NewMenuItem("menuCategorySetQuickArch", "Quick archive", new EventHandler(this.menuCategorySetQuickArch_Click));
 			this.splitMain.Panel1.SuspendLayout();
 			this.splitMain.Panel2.SuspendLayout();
 			this.splitMain.SuspendLayout();
@@ -444,10 +425,10 @@ namespace belvitor.gui.categories
 			// 
 			// tabData
 			// 
-			this.tabData.Controls.Add(NewTabPage("tabCustomData", "Custom data", this.pnlCustomData));
-			this.tabData.Controls.Add(NewTabPage("tabNotes", "Notes", this.pnlNotes));
-			this.tabData.Controls.Add(NewTabPage("tabDocuments", "Documents", this.pnlDocuments));
-			this.tabData.Controls.Add(NewTabPage("tabContacts", "Contacts", this.pnlContacts));
+			this.tabData.Controls.Add(ContactsTreePanel.NewTabPage("tabCustomData", "Custom data", this.pnlCustomData));
+			this.tabData.Controls.Add(ContactsTreePanel.NewTabPage("tabNotes", "Notes", this.pnlNotes));
+			this.tabData.Controls.Add(ContactsTreePanel.NewTabPage("tabDocuments", "Documents", this.pnlDocuments));
+			this.tabData.Controls.Add(ContactsTreePanel.NewTabPage("tabContacts", "Contacts", this.pnlContacts));
 			this.tabData.Dock = DockStyle.Fill;
 			this.tabData.Name = "tabData";
 			this.tabData.SelectedIndex = 0;

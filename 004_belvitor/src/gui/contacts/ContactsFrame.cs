@@ -230,22 +230,7 @@ namespace belvitor.gui.contacts
 		///////////////////////////////////////////////////////////////////////
 		private void treeContacts_MouseMove(object sender, MouseEventArgs e)
 		{
-			try
-			{
-				string sTooltip = string.Empty;
-				TreeNode node = treeContacts.GetNodeAt(e.Location);
-				if (node != null && node.Tag is Contact)
-					sTooltip = ((Contact)node.Tag).GetTooltipText().Trim();
-				if (sCurTooltip != sTooltip)
-				{
-					sCurTooltip = sTooltip;
-					toolTip.SetToolTip(treeContacts, sTooltip);
-				}
-			}
-			catch (Exception ex)
-			{
-				Globals.LogError(ex);
-			}
+			sCurTooltip = ContactsTreePanel.ShowContactTooltip(treeContacts, toolTip, e.Location, sCurTooltip);
 		}
 
 		///////////////////////////////////////////////////////////////////////
@@ -438,27 +423,6 @@ namespace belvitor.gui.contacts
 		}
 
 		///////////////////////////////////////////////////////////////////////
-		private static ToolStripMenuItem NewMenuItem(string sName, string sText, EventHandler onClick)
-		{
-			ToolStripMenuItem item = new ToolStripMenuItem();
-			item.Name = sName;
-			item.Text = sText;
-			item.Click += onClick;
-			return item;
-		}
-
-		///////////////////////////////////////////////////////////////////////
-		private static TabPage NewTabPage(string sName, string sText, Control pnl)
-		{
-			TabPage page = new TabPage();
-			page.Name = sName;
-			page.Text = sText;
-			pnl.Dock = DockStyle.Fill;
-			page.Controls.Add(pnl);
-			return page;
-		}
-
-		///////////////////////////////////////////////////////////////////////
 		private void InitializeComponent()
 		{
 			this.components = new Container();
@@ -471,18 +435,18 @@ namespace belvitor.gui.contacts
 			this.pnlCustomData = new CustomDataListPanel();
 			this.pnlNotes = new NotesListPanel();
 			this.pnlDocuments = new DocumentsListPanel();
-			this.tabCustomData = NewTabPage("tabCustomData", "Custom data", this.pnlCustomData);
-			this.tabNotes = NewTabPage("tabNotes", "Notes", this.pnlNotes);
-			this.tabDocuments = NewTabPage("tabDocuments", "Documents", this.pnlDocuments);
+			this.tabCustomData = ContactsTreePanel.NewTabPage("tabCustomData", "Custom data", this.pnlCustomData);
+			this.tabNotes = ContactsTreePanel.NewTabPage("tabNotes", "Notes", this.pnlNotes);
+			this.tabDocuments = ContactsTreePanel.NewTabPage("tabDocuments", "Documents", this.pnlDocuments);
 			this.menuContacts = new ContextMenuStrip(this.components);
-			this.menuContactShowCategories = NewMenuItem("menuContactShowCategories", "Show categories", new EventHandler(this.menuContactShowCategories_Click));
-			this.menuContactNew = NewMenuItem("menuContactNew", "New contact...", new EventHandler(this.menuContactNew_Click));
-			this.menuContactEdit = NewMenuItem("menuContactEdit", "Edit contact...", new EventHandler(this.menuContactEdit_Click));
-			this.menuContactDelete = NewMenuItem("menuContactDelete", "Delete contact", new EventHandler(this.menuContactDelete_Click));
-			this.menuContactDisconnect = NewMenuItem("menuContactDisconnect", "Detach from company", new EventHandler(this.menuContactDisconnect_Click));
-			this.menuContactCopyFrom = NewMenuItem("menuContactCopyFrom", "Copy", new EventHandler(this.menuContactCopyFrom_Click));
-			this.menuContactImportOutlook = NewMenuItem("menuContactImportOutlook", "Import from Outlook", new EventHandler(this.menuContactImportOutlook_Click));
-			this.menuContactExportOutlook = NewMenuItem("menuContactExportOutlook", "Export to Outlook", new EventHandler(this.menuContactExportOutlook_Click));
+			this.menuContactShowCategories = ContactsTreePanel.NewMenuItem("menuContactShowCategories", "Show categories", new EventHandler(this.menuContactShowCategories_Click));
+			this.menuContactNew = ContactsTreePanel.NewMenuItem("menuContactNew", "New contact...", new EventHandler(this.menuContactNew_Click));
+			this.menuContactEdit = ContactsTreePanel.NewMenuItem("menuContactEdit", "Edit contact...", new EventHandler(this.menuContactEdit_Click));
+			this.menuContactDelete = ContactsTreePanel.NewMenuItem("menuContactDelete", "Delete contact", new EventHandler(this.menuContactDelete_Click));
+			this.menuContactDisconnect = ContactsTreePanel.NewMenuItem("menuContactDisconnect", "Detach from company", new EventHandler(this.menuContactDisconnect_Click));
+			this.menuContactCopyFrom = ContactsTreePanel.NewMenuItem("menuContactCopyFrom", "Copy", new EventHandler(this.menuContactCopyFrom_Click));
+			this.menuContactImportOutlook = ContactsTreePanel.NewMenuItem("menuContactImportOutlook", "Import from Outlook", new EventHandler(this.menuContactImportOutlook_Click));
+			this.menuContactExportOutlook = ContactsTreePanel.NewMenuItem("menuContactExportOutlook", "Export to Outlook", new EventHandler(this.menuContactExportOutlook_Click));
 			this.splitMain.Panel1.SuspendLayout();
 			this.splitMain.Panel2.SuspendLayout();
 			this.splitMain.SuspendLayout();

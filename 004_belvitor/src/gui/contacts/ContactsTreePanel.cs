@@ -151,22 +151,32 @@ namespace belvitor.gui.contacts
 		///////////////////////////////////////////////////////////////////////
 		private void treeContacts_MouseMove(object sender, MouseEventArgs e)
 		{
+			sCurTooltip = ShowContactTooltip(treeContacts, toolTip, e.Location, sCurTooltip);
+		}
+
+		///////////////////////////////////////////////////////////////////////
+		/// <summary>
+		/// Shows the tooltip text of the contact under the mouse in a contacts tree (when it changes); the text shown
+		/// </summary>
+		internal static string ShowContactTooltip(TreeView tree, ToolTip toolTip, Point ptMouse, string sCurTooltip)
+		{
 			try
 			{
 				string sTooltip = string.Empty;
-				TreeNode node = treeContacts.GetNodeAt(e.Location);
+				TreeNode node = tree.GetNodeAt(ptMouse);
 				if (node != null && node.Tag is Contact)
 					sTooltip = ((Contact)node.Tag).GetTooltipText().Trim();
 				if (sCurTooltip != sTooltip)
 				{
 					sCurTooltip = sTooltip;
-					toolTip.SetToolTip(treeContacts, sTooltip);
+					toolTip.SetToolTip(tree, sTooltip);
 				}
 			}
 			catch (Exception exc)
 			{
 				Globals.LogError(exc);
 			}
+			return sCurTooltip;
 		}
 
 		///////////////////////////////////////////////////////////////////////
@@ -303,13 +313,30 @@ namespace belvitor.gui.contacts
 		}
 
 		///////////////////////////////////////////////////////////////////////
-		private static ToolStripMenuItem NewMenuItem(string sName, string sText, EventHandler onClick)
+		/// <summary>
+		/// Designer help (also of the contacts and categories frames): a menu item
+		/// </summary>
+		internal static ToolStripMenuItem NewMenuItem(string sName, string sText, EventHandler onClick)
 		{
 			ToolStripMenuItem item = new ToolStripMenuItem();
 			item.Name = sName;
 			item.Text = sText;
 			item.Click += onClick;
 			return item;
+		}
+
+		///////////////////////////////////////////////////////////////////////
+		/// <summary>
+		/// Designer help of the contacts and categories frames: a tab page filled by the panel
+		/// </summary>
+		internal static TabPage NewTabPage(string sName, string sText, Control pnl)
+		{
+			TabPage page = new TabPage();
+			page.Name = sName;
+			page.Text = sText;
+			pnl.Dock = DockStyle.Fill;
+			page.Controls.Add(pnl);
+			return page;
 		}
 
 		///////////////////////////////////////////////////////////////////////

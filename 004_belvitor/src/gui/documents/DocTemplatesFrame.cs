@@ -213,38 +213,12 @@ namespace belvitor.gui.documents
 
 		private void btnOpen_Click(object sender, EventArgs e)
 		{
-			Document doc = SelectedTemplate;
-			if (doc == null)
-				return;
-			try
-			{
-				doc = (Document)BaseDAO.GetDataByID(typeof(Document), doc.docID);
-				DocUtils.OpenDocument(doc, dataSrc, this, false, true);
-			}
-			catch (Exception ex)
-			{
-				Globals.ShowError(ex);
-			}
+			DocumentsListPanel.OpenDocument(SelectedTemplate, dataSrc, this);
 		}
 
 		private void btnProperties_Click(object sender, EventArgs e)
 		{
-			Document doc = SelectedTemplate;
-			if (doc == null)
-				return;
-			try
-			{
-				Form frm = Globals.mainForm.GetChildForm(ObjTypes.DOCUMENT, doc.docID);
-				if (frm == null)
-					frm = new DocumentFrame(doc, dataSrc);
-				frm.MdiParent = Globals.mainForm;
-				frm.Show();
-				frm.BringToFront();
-			}
-			catch (Exception ex)
-			{
-				Globals.ShowError(ex);
-			}
+			DocumentsListPanel.ShowDocumentFrame(SelectedTemplate, dataSrc);
 		}
 
 		private void btnDelete_Click(object sender, EventArgs e)

@@ -331,31 +331,42 @@ namespace belvitor.gui.documents
 		#region actions
 		private void OpenSelectedDocument()
 		{
-			Document doc = GetSelectedDocument();
+			if (OpenDocument(GetSelectedDocument(), (BaseDS)dataSrc, this))
+				populateGrid(dataSrc);
+		}
+
+		/// <summary>
+		/// Opens the document (read again) of the data source (also the templates'); false when none or failed (shown).
+		/// </summary>
+		internal static bool OpenDocument(Document doc, BaseDS ds, Control owner)
+		{
 			if (doc == null)
-				return;
+				return false;
 			try
 			{
 				doc = (Document)BaseDAO.GetDataByID(typeof(Document), doc.docID);
-				DocUtils.OpenDocument(doc, (BaseDS)dataSrc, this, false, true);
-				populateGrid(dataSrc);
+				DocUtils.OpenDocument(doc, ds, owner, false, true);
+				return true;
 			}
 			catch (Exception ex)
 			{
 				Globals.ShowError(ex);
+				return false;
 			}
 		}
 
-		private void ShowDocumentFrame()
+		/// <summary>
+		/// The document's window (the open one or a new one); also of the templates.
+		/// </summary>
+		internal static void ShowDocumentFrame(Document doc, IBaseDS ds)
 		{
-			Document doc = GetSelectedDocument();
 			if (doc == null)
 				return;
 			try
 			{
 				Form frm = Globals.mainForm.GetChildForm(ObjTypes.DOCUMENT, doc.docID);
 				if (frm == null)
-					frm = new DocumentFrame(doc, dataSrc);
+					frm = new DocumentFrame(doc, ds);
 				frm.MdiParent = Globals.mainForm;
 				frm.Show();
 				frm.BringToFront();
@@ -383,7 +394,7 @@ namespace belvitor.gui.documents
 
 		private void btnProperties_Click(object sender, EventArgs e)
 		{
-			ShowDocumentFrame();
+			ShowDocumentFrame(GetSelectedDocument(), dataSrc);
 		}
 
 		private void btnDelete_Click(object sender, EventArgs e)

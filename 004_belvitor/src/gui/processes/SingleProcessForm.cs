@@ -5,15 +5,10 @@ using System.Windows.Forms;
 
 using belvitor.db.dao;
 using belvitor.db.model;
-using belvitor.gui.contacts;
-using belvitor.gui.customdata;
-using belvitor.gui.documents;
-using belvitor.gui.components;
 using belvitor.gui.ds;
 using belvitor.gui.ds.processes;
 using belvitor.gui.ds.workflows;
 using belvitor.gui.main;
-using belvitor.gui.notes;
 using belvitor.gui.security;
 using belvitor.gui.tools;
 
@@ -22,14 +17,8 @@ namespace belvitor.gui.processes
 	/// <summary>
 	/// One process with its steps: data, status, workers, groups, custom data, notes, documents, contacts, history.
 	/// </summary>
-	class SingleProcessForm : Form, IChildForm
+	class SingleProcessForm : StepsForm<Process>, IChildForm
 	{
-		#region fields
-		private Process process;			// the root process
-		private Process stepToSelect;
-		private bool bFilling = false;
-		#endregion
-
 		#region Implementation of IChildForm interface
 		public ObjTypes GetObjType()
 		{
@@ -38,25 +27,7 @@ namespace belvitor.gui.processes
 
 		public long GetObjID()
 		{
-			return process.prID;
-		}
-
-		public void RefreshForm()
-		{
-			try
-			{
-				Cursor = Cursors.WaitCursor;
-				Process step = (stepToSelect != null ? stepToSelect : SelectedProcStep);
-				stepToSelect = null;
-				FillTree();
-				SelectedProcStep = (step != null ? step : process);
-				Cursor = Cursors.Default;
-			}
-			catch (Exception ex)
-			{
-				Cursor = Cursors.Default;
-				Globals.ShowError(ex);
-			}
+			return root.prID;
 		}
 
 		public bool ProcessSysAction(SysAction action)
@@ -66,12 +37,11 @@ namespace belvitor.gui.processes
 		#endregion
 
 		internal SingleProcessForm(Process p)
+			: base("processTitle", "newProcStep")
 		{
 			InitializeComponent();
-			Icon = ResUtils.GetApplicationIcon();
-			Process root = ProcessUtils.GetProcess(p);
-			process = ProcessesDAO.GetProcessByID(root.prID);
-			if (process == null)
+			root = ProcessesDAO.GetProcessByID(ProcessUtils.GetProcess(p).prID);
+			if (root == null)
 				throw new Exception(LangUtils.GetResString("cannotFindProcess"));
 			stepToSelect = p;
 
@@ -85,109 +55,75 @@ namespace belvitor.gui.processes
 					lstWorkers.Items.Add(user);
 			foreach (Group group in CacheDAO.GetUserGroups(Globals.loggedUserID))
 				lstGroups.Items.Add(group);
-			Load += delegate { RefreshForm(); };
-			FormClosing += delegate { pnlCustomData.formClosing(); };	// an entry form shown saves
 		}
 
-		#region tree
-		/// <summary>
-		/// The root node and one node per step, under its parent.
-		/// </summary>
-		private void FillTree()
+		#region steps
+		protected override Process LoadStep(long lPrID)
 		{
-			treeSteps.BeginUpdate();
-			treeSteps.Nodes.Clear();
-			process = ProcessesDAO.GetProcessByID(process.prID);
-			Hashtable htNodes = new Hashtable();
-			TreeNode nodeRoot = new TreeNode(process.ToString());
-			nodeRoot.Tag = process;
-			htNodes[process.prID] = nodeRoot;
-			treeSteps.Nodes.Add(nodeRoot);
-			ArrayList alSteps = ProcessesDAO.GetProcSteps(process.prID);
-			for (int iPass = 0; iPass < alSteps.Count && alSteps.Count > 0; iPass++)
-			{
-				for (int i = 0; i < alSteps.Count; i++)
-				{
-					Process step = (Process)alSteps[i];
-					TreeNode nodeParent = (TreeNode)htNodes[step.parent != null ? step.parent.prID : process.prID];
-					if (nodeParent == null)
-						continue;
-					TreeNode node = new TreeNode(step.prStepNo + ". " + step.ToString());
-					node.Tag = step;
-					htNodes[step.prID] = node;
-					nodeParent.Nodes.Add(node);
-					alSteps.RemoveAt(i--);
-				}
-			}
-			treeSteps.ExpandAll();
-			treeSteps.EndUpdate();
-			Text = LangUtils.GetResString("processTitle") + " - " + process.ToString();
+			return ProcessesDAO.GetProcessByID(lPrID);
 		}
 
-		private static TreeNode FindNode(TreeNodeCollection nodes, long lPrID)
+		protected override ArrayList GetSteps(long lPrID)
 		{
-			foreach (TreeNode node in nodes)
-			{
-				if (((Process)node.Tag).prID == lPrID)
-					return node;
-				TreeNode found = FindNode(node.Nodes, lPrID);
-				if (found != null)
-					return found;
-			}
-			return null;
+			return ProcessesDAO.GetProcSteps(lPrID);
 		}
 
-		/// <summary>
-		/// The selected process or step.
-		/// </summary>
-		internal Process SelectedProcStep
+		protected override long GetID(Process proc)
 		{
-			get { return (treeSteps.SelectedNode != null ? (Process)treeSteps.SelectedNode.Tag : null); }
-			set
-			{
-				if (value == null)
-					return;
-				if (treeSteps.Nodes.Count == 0)
-				{
-					stepToSelect = value;
-					return;
-				}
-				TreeNode node = FindNode(treeSteps.Nodes, value.prID);
-				if (node == null)
-				{
-					FillTree();
-					node = FindNode(treeSteps.Nodes, value.prID);
-				}
-				if (node != null)
-				{
-					treeSteps.SelectedNode = node;
-					ShowStep((Process)node.Tag);
-				}
-			}
+			return proc.prID;
 		}
 
-		internal int StepNodesCount
+		protected override Process GetParent(Process proc)
 		{
-			get { return (treeSteps.Nodes.Count > 0 ? treeSteps.Nodes[0].GetNodeCount(true) : 0); }
+			return proc.parent;
 		}
 
-		private void treeSteps_AfterSelect(object sender, TreeViewEventArgs e)
+		protected override int GetStepNo(Process proc)
 		{
-			try
-			{
-				if (e.Node != null)
-					ShowStep((Process)e.Node.Tag);
-			}
-			catch (Exception ex)
-			{
-				Globals.ShowError(ex);
-			}
+			return proc.prStepNo;
 		}
 
+		protected override ArrayList GetGroupIDs(Process proc)
+		{
+			return proc.prGrID;
+		}
+
+		protected override void SetGroup(Process proc, long lGrID, bool bAdd)
+		{
+			if (bAdd)
+				ProcessesDS.AddProcessGroup(proc.prID, lGrID, true);
+			else
+				ProcessesDS.DeleteProcessGroup(proc.prID, lGrID, true);
+		}
+
+		protected override Process CreateStep(Process parent, string sDesc)
+		{
+			Process step = ProcessesDS.CreateProcess(parent, sDesc, true);
+			step.prStepNo = int.MaxValue;
+			BaseDAO.SaveData(step);
+			ProcHistoryUtils.SaveProcCreated(step);
+			return step;
+		}
+
+		protected override void RenumSteps(Process parent)
+		{
+			ProcessesDS.RenumProcessSteps(parent, 0);
+		}
+
+		protected override void DeleteStep(Process step)
+		{
+			DeleteDS.DeleteProcess(step);
+		}
+
+		protected override void StepAdded(Process step)
+		{
+			foreach (long lCoID in step.prWrID)
+				MessageUtils.CreateProcessWorkerAlert(step, lCoID, true);
+		}
 		#endregion
 
 		#region show a step
-		private void ShowStep(Process proc)
+		protected override void ShowStep(Process proc)
 		{
 			bFilling = true;
 			try
@@ -382,64 +318,12 @@ namespace belvitor.gui.processes
 		}
 		#endregion
 
-		#region steps
-		private void btnAddStep_Click(object sender, EventArgs e)
-		{
-			try
-			{
-				InputBoxResult ibr = InputBox.Show(LangUtils.GetResString("processNewPrompt"),
-					LangUtils.GetResString("newProcStep"), string.Empty, null);
-				if (ibr.OK && ibr.Text.Trim().Length > 0)
-					AddStep(ibr.Text.Trim());
-			}
-			catch (Exception ex)
-			{
-				Globals.ShowError(ex);
-			}
-		}
-
-		/// <summary>
-		/// Adds a step (the last one) under the selected process or step.
-		/// </summary>
-		internal Process AddStep(string sDesc)
-		{
-			Process parent = (SelectedProcStep != null ? SelectedProcStep : process);
-			Process step = ProcessesDS.CreateProcess(parent, (sDesc.Length > 250 ? sDesc.Substring(0, 250) : sDesc), true);
-			step.prStepNo = int.MaxValue;
-			BaseDAO.SaveData(step);
-			ProcHistoryUtils.SaveProcCreated(step);
-			ProcessesDS.RenumProcessSteps(parent, 0);
-			foreach (long lCoID in step.prWrID)
-				MessageUtils.CreateProcessWorkerAlert(step, lCoID, true);
-			FillTree();
-			SelectedProcStep = step;
-			return step;
-		}
-
-		private void btnDeleteStep_Click(object sender, EventArgs e)
-		{
-			Process step = SelectedProcStep;
-			if (step == null || step.parent == null || !Globals.AskAreYouSure())
-				return;
-			try
-			{
-				Process parent = ProcessesDAO.GetProcessByID(step.parent.prID);
-				DeleteDS.DeleteProcess(step);
-				ProcessesDS.RenumProcessSteps(parent, 0);
-				FillTree();
-				SelectedProcStep = parent;
-			}
-			catch (Exception ex)
-			{
-				Globals.ShowError(ex);
-			}
-		}
-
+		#region make workflow
 		private void btnMakeWorkflow_Click(object sender, EventArgs e)
 		{
 			try
 			{
-				Workflow workflow = WorkflowsDS.CopyProcessToWorkflow(process, process.category, null);
+				Workflow workflow = WorkflowsDS.CopyProcessToWorkflow(root, root.category, null);
 				if (workflow != null)
 					ObjectFrames.OpenObjectFrame(workflow);
 			}
@@ -486,31 +370,6 @@ namespace belvitor.gui.processes
 			MessageUtils.CreateProcessWorkerAlert(proc, lCoID, bAssigned);
 		}
 
-		private void lstGroups_ItemCheck(object sender, ItemCheckEventArgs e)
-		{
-			Process proc = SelectedProcStep;
-			if (bFilling || proc == null)
-				return;
-			try
-			{
-				long lGrID = ((Group)lstGroups.Items[e.Index]).grID;
-				if (e.NewValue == CheckState.Checked && !proc.prGrID.Contains(lGrID))
-				{
-					ProcessesDS.AddProcessGroup(proc.prID, lGrID, true);
-					proc.prGrID.Add(lGrID);
-				}
-				else if (e.NewValue != CheckState.Checked && proc.prGrID.Contains(lGrID))
-				{
-					ProcessesDS.DeleteProcessGroup(proc.prID, lGrID, true);
-					proc.prGrID.Remove(lGrID);
-				}
-			}
-			catch (Exception ex)
-			{
-				Globals.ShowError(ex);
-			}
-		}
-
 		private void lstRelated_DoubleClick(object sender, EventArgs e)
 		{
 			ListView lst = (ListView)sender;
@@ -520,75 +379,32 @@ namespace belvitor.gui.processes
 		#endregion
 
 		#region designer
-		private SplitContainer splMain;
-		private TreeView treeSteps;
-		private Panel pnlStepButtons;
-		private Button btnAddStep, btnDeleteStep, btnMakeWorkflow;
-		private TabControl tabs;
-		private TabPage tabData, tabWorkers, tabCustomData, tabNotes, tabDocuments, tabContacts, tabHistory;
-		private Label lblDesc, lblImportance, lblEstDays, lblStatus, lblStartedCap, lblStarted, lblFinishedCap, lblFinished;
-		private TextBox txtDesc;
-		private ComboBox cmbImportance, cmbStatus;
-		private CheckBox cbDueDate, cbPrivate, cbSensData, cbQuickArch, cbMarked;
+		private Button btnMakeWorkflow;
+		private TabPage tabWorkers, tabHistory;
+		private Label lblEstDays, lblStatus, lblStartedCap, lblStarted, lblFinishedCap, lblFinished;
+		private ComboBox cmbStatus;
+		private CheckBox cbDueDate, cbMarked;
 		private DateTimePicker dtDueDate;
 		private NumericUpDown numEstDays;
-		private Button btnSave, btnSetStatus;
-		private CheckedListBox lstWorkers, lstGroups;
+		private Button btnSetStatus;
+		private CheckedListBox lstWorkers;
 		private Label lblWorkers, lblGroups;
-		private CustomDataListPanel pnlCustomData;
-		private NotesListPanel pnlNotes;
-		private DocumentsListPanel pnlDocuments;
-		private ContactsTreePanel pnlContacts;
 		private ListView lstHistory, lstRelated, lstAppoints;
-
-		private static Label NewLabel(string sText, int x, int y)
-		{
-			Label lbl = new Label();
-			lbl.Text = sText;
-			lbl.Location = new Point(x, y);
-			lbl.Size = new Size(100, 20);
-			return lbl;
-		}
 
 		private void InitializeComponent()
 		{
-			splMain = new SplitContainer(); treeSteps = new TreeView(); pnlStepButtons = new Panel();
-			btnAddStep = new Button(); btnDeleteStep = new Button(); btnMakeWorkflow = new Button();
-			tabs = new TabControl(); tabData = new TabPage("Data"); tabWorkers = new TabPage("Workers and groups");
-			tabCustomData = new TabPage("Custom data"); tabNotes = new TabPage("Notes"); tabDocuments = new TabPage("Documents");
-			tabContacts = new TabPage("Contacts"); tabHistory = new TabPage("History");
-			txtDesc = new TextBox(); cmbImportance = new ComboBox(); cmbStatus = new ComboBox();
-			cbDueDate = new CheckBox(); cbPrivate = new CheckBox(); cbSensData = new CheckBox(); cbQuickArch = new CheckBox();
-			cbMarked = new CheckBox(); dtDueDate = new DateTimePicker(); numEstDays = new NumericUpDown();
-			btnSave = new Button(); btnSetStatus = new Button(); lstWorkers = new CheckedListBox(); lstGroups = new CheckedListBox();
-			pnlCustomData = new CustomDataListPanel(); pnlNotes = new NotesListPanel(); pnlDocuments = new DocumentsListPanel();
-			pnlContacts = new ContactsTreePanel(); lstHistory = new ListView(); lstRelated = new ListView(); lstAppoints = new ListView();
+			btnMakeWorkflow = new Button(); tabWorkers = new TabPage("Workers and groups"); tabHistory = new TabPage("History");
+			cmbStatus = new ComboBox(); cbDueDate = new CheckBox(); cbMarked = new CheckBox(); dtDueDate = new DateTimePicker();
+			numEstDays = new NumericUpDown(); btnSetStatus = new Button(); lstWorkers = new CheckedListBox();
+			lstHistory = new ListView(); lstRelated = new ListView(); lstAppoints = new ListView();
 			SuspendLayout();
+			InitStepsComponent();
 
-			// steps tree
-			splMain.Dock = DockStyle.Fill;
-			splMain.Size = new Size(820, 520);
-			splMain.FixedPanel = FixedPanel.Panel1;
-			splMain.SplitterDistance = 250;
-			treeSteps.Dock = DockStyle.Fill;
-			treeSteps.HideSelection = false;
-			treeSteps.AfterSelect += new TreeViewEventHandler(treeSteps_AfterSelect);
-			pnlStepButtons.Dock = DockStyle.Bottom; pnlStepButtons.Height = 62;
-			btnAddStep.Location = new Point(4, 4); btnAddStep.Size = new Size(110, 23); btnAddStep.Text = "Add step";
-			btnAddStep.Click += new EventHandler(btnAddStep_Click);
-			btnDeleteStep.Location = new Point(120, 4); btnDeleteStep.Size = new Size(110, 23); btnDeleteStep.Text = "Delete step";
-			btnDeleteStep.Click += new EventHandler(btnDeleteStep_Click);
 			btnMakeWorkflow.Location = new Point(4, 32); btnMakeWorkflow.Size = new Size(226, 23); btnMakeWorkflow.Text = "Make workflow";
 			btnMakeWorkflow.Click += new EventHandler(btnMakeWorkflow_Click);
-			pnlStepButtons.Controls.AddRange(new Control[] { btnAddStep, btnDeleteStep, btnMakeWorkflow });
-			splMain.Panel1.Controls.Add(treeSteps);
-			splMain.Panel1.Controls.Add(pnlStepButtons);
+			pnlStepButtons.Controls.Add(btnMakeWorkflow);
 
 			// data and status
-			lblDesc = NewLabel("Description:", 8, 12);
-			txtDesc.Location = new Point(110, 10); txtDesc.Size = new Size(380, 20); txtDesc.MaxLength = 250;
-			lblImportance = NewLabel("Importance:", 8, 40);
-			cmbImportance.Location = new Point(110, 38); cmbImportance.Size = new Size(150, 21); cmbImportance.DropDownStyle = ComboBoxStyle.DropDownList;
 			cbDueDate.Location = new Point(8, 68); cbDueDate.Size = new Size(100, 20); cbDueDate.Text = "Due date:";
 			dtDueDate.Location = new Point(110, 66); dtDueDate.Size = new Size(150, 20); dtDueDate.Format = DateTimePickerFormat.Short;
 			lblEstDays = NewLabel("Estimated days:", 8, 96);
@@ -616,8 +432,7 @@ namespace belvitor.gui.processes
 			lstWorkers.Location = new Point(8, 30); lstWorkers.Size = new Size(240, 200); lstWorkers.CheckOnClick = true;
 			lstWorkers.ItemCheck += new ItemCheckEventHandler(lstWorkers_ItemCheck);
 			lblGroups = NewLabel("Groups:", 260, 8);
-			lstGroups.Location = new Point(260, 30); lstGroups.Size = new Size(240, 200); lstGroups.CheckOnClick = true;
-			lstGroups.ItemCheck += new ItemCheckEventHandler(lstGroups_ItemCheck);
+			lstGroups.Location = new Point(260, 30); lstGroups.Size = new Size(240, 200);
 			lstRelated.Location = new Point(8, 240); lstRelated.Size = new Size(240, 120);
 			lstRelated.View = View.Details; lstRelated.FullRowSelect = true;
 			lstRelated.Columns.Add("Related processes", 230);
@@ -628,23 +443,12 @@ namespace belvitor.gui.processes
 			lstAppoints.DoubleClick += new EventHandler(lstRelated_DoubleClick);
 			tabWorkers.Controls.AddRange(new Control[] { lblWorkers, lstWorkers, lblGroups, lstGroups, lstRelated, lstAppoints });
 
-			// panels
-			pnlCustomData.Dock = DockStyle.Fill; tabCustomData.Controls.Add(pnlCustomData);
-			pnlNotes.Dock = DockStyle.Fill; tabNotes.Controls.Add(pnlNotes);
-			pnlDocuments.Dock = DockStyle.Fill; tabDocuments.Controls.Add(pnlDocuments);
-			pnlContacts.Dock = DockStyle.Fill; tabContacts.Controls.Add(pnlContacts);
 			lstHistory.Dock = DockStyle.Fill; lstHistory.View = View.Details; lstHistory.FullRowSelect = true;
 			lstHistory.Columns.Add("Changed", 130); lstHistory.Columns.Add("Change", 100);
 			lstHistory.Columns.Add("Description", 250); lstHistory.Columns.Add("By", 100);
 			tabHistory.Controls.Add(lstHistory);
 
-			tabs.Dock = DockStyle.Fill;
 			tabs.TabPages.AddRange(new TabPage[] { tabData, tabWorkers, tabCustomData, tabNotes, tabDocuments, tabContacts, tabHistory });
-			splMain.Panel2.Controls.Add(tabs);
-
-			ClientSize = new Size(820, 520);
-			Controls.Add(splMain);
-			Text = LangUtils.GetResString("processTitle");
 			ResumeLayout(false);
 		}
 		#endregion

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Drawing;
 using System.Windows.Forms;
 
 using belvitor.db.dao;
@@ -12,32 +11,24 @@ namespace belvitor.gui.appointments.impex
 	/// <summary>
 	/// Imports the checked appointments of the Outlook calendar (an appointment imported before is updated).
 	/// </summary>
-	internal class OutlookAppointsImportDialog : Form
+	internal class OutlookAppointsImportDialog : OutlookAppointsDialog
 	{
 		internal OutlookAppointsImportDialog()
+			: base("Import", "appointsImportedMsg", true)
 		{
-			InitializeComponent();
-			this.Icon = ResUtils.GetApplicationIcon();
-			this.Load += new EventHandler(OutlookAppointsImportDialog_Load);
+		}
+
+		protected override List<AppointImpexData> GetAppoints()
+		{
+			return GetAllOutlookAppoints();
+		}
+
+		protected override int RunAction(List<AppointImpexData> alSelected, ProgressBar pBar)
+		{
+			return ImportOutlookAppoints(alSelected, pBar);
 		}
 
 		#region Outlook
-		internal static Outlook.Application StartOutlook()
-		{
-			try
-			{
-				return NewOutlookApplication();
-			}
-			catch (System.Exception e)
-			{
-				throw new System.Exception("MS Outlook probably not installed!", e);
-			}
-		}
-
-		private static Outlook.Application NewOutlookApplication()
-		{
-			return new Outlook.Application();
-		}
 
 		internal static List<AppointImpexData> GetAllOutlookAppoints()
 		{
@@ -148,142 +139,15 @@ namespace belvitor.gui.appointments.impex
 
 		internal static int ImportOutlookAppoints(List<AppointImpexData> alImpexAppoints, ProgressBar pBar)
 		{
-			int iImported = 0;
-			if (alImpexAppoints == null || alImpexAppoints.Count == 0)
-				return iImported;
-
-			Outlook.Application oApp = StartOutlook();
-			NameSpace oNS = oApp.GetNamespace("MAPI");
-			oNS.Logon(null, null, true, true);
-			try
-			{
-				MAPIFolder oCalendar = oNS.GetDefaultFolder(OlDefaultFolders.olFolderCalendar);
-				if (pBar != null)
-				{
-					pBar.Maximum = alImpexAppoints.Count;
-					pBar.Value = 0;
-				}
-				foreach (AppointImpexData apData in alImpexAppoints)
-				{
-					try
-					{
-						AppointmentItem item = oNS.GetItemFromID(apData.AppointID, oCalendar.StoreID) as AppointmentItem;
-						if (item == null)
-							throw new System.Exception("Appointment '" + apData.ToString() + "' not found in Outlook calendar. EntryID: " + apData.AppointID);
-						ConvertOutlookItemToAppoint(item, AppointDAO.GetValidAppointByExtID("outlook", apData.AppointID));
-						iImported++;
-					}
-					catch (System.Exception ex)
-					{
-						Globals.ShowError("Error importing appointment: " + apData.ToString(), ex);
-					}
-					if (pBar != null)
-					{
-						pBar.Value++;
-						System.Windows.Forms.Application.DoEvents();
-					}
-				}
-			}
-			finally
-			{
-				oNS.Logoff();
-				oApp.Quit();
-			}
-			return iImported;
-		}
-		#endregion
-
-		#region handlers
-		private void OutlookAppointsImportDialog_Load(object sender, EventArgs e)
-		{
-			try
-			{
-				Cursor = Cursors.WaitCursor;
-				foreach (AppointImpexData apData in GetAllOutlookAppoints())
-					lstAppoints.Items.Add(apData, true);
-				Cursor = Cursors.Default;
-			}
-			catch (System.Exception ex)
-			{
-				Cursor = Cursors.Default;
-				btnImport.Enabled = false;
-				Globals.ShowError(ex);
-			}
+			return ForEachAppoint(alImpexAppoints, pBar, "Error importing appointment: ", new AppointAction(ImportAppoint));
 		}
 
-		private void cbSelectAll_CheckedChanged(object sender, EventArgs e)
+		private static void ImportAppoint(Outlook.Application oApp, NameSpace oNS, MAPIFolder oCalendar, AppointImpexData apData)
 		{
-			for (int i = 0; i < lstAppoints.Items.Count; i++)
-				lstAppoints.SetItemChecked(i, cbSelectAll.Checked);
-		}
-
-		private void btnImport_Click(object sender, EventArgs e)
-		{
-			try
-			{
-				List<AppointImpexData> alSelected = new List<AppointImpexData>();
-				foreach (AppointImpexData apData in lstAppoints.CheckedItems)
-					alSelected.Add(apData);
-				Cursor = Cursors.WaitCursor;
-				int iCount = ImportOutlookAppoints(alSelected, pbProgress);
-				Cursor = Cursors.Default;
-				Globals.ShowMessage(string.Format(LangUtils.GetResString("appointsImportedMsg"), iCount));
-				DialogResult = DialogResult.OK;
-				Close();
-			}
-			catch (System.Exception ex)
-			{
-				Cursor = Cursors.Default;
-				Globals.ShowError(ex);
-			}
-		}
-
-		private void btnClose_Click(object sender, EventArgs e)
-		{
-			DialogResult = DialogResult.Cancel;
-			Close();
-		}
-		#endregion
-
-		#region designer
-		private CheckedListBox lstAppoints;
-		private Panel pnlButtons;
-		private CheckBox cbSelectAll;
-		private ProgressBar pbProgress;
-		private Button btnImport, btnClose;
-
-		private void InitializeComponent()
-		{
-			lstAppoints = new CheckedListBox(); pnlButtons = new Panel(); cbSelectAll = new CheckBox();
-			pbProgress = new ProgressBar(); btnImport = new Button(); btnClose = new Button();
-			pnlButtons.SuspendLayout();
-			SuspendLayout();
-
-			lstAppoints.Dock = DockStyle.Fill; lstAppoints.CheckOnClick = true; lstAppoints.Name = "lstAppoints";
-			pnlButtons.Dock = DockStyle.Bottom; pnlButtons.Size = new Size(480, 66);
-			cbSelectAll.Location = new Point(8, 6); cbSelectAll.Size = new Size(200, 20); cbSelectAll.Text = "Select all";
-			cbSelectAll.Checked = true; cbSelectAll.Name = "cbSelectAll";
-			cbSelectAll.CheckedChanged += new EventHandler(cbSelectAll_CheckedChanged);
-			pbProgress.Location = new Point(8, 34); pbProgress.Size = new Size(290, 23); pbProgress.Name = "pbProgress";
-			pbProgress.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
-			btnImport.Location = new Point(312, 33); btnImport.Size = new Size(75, 25); btnImport.Text = "Import"; btnImport.Name = "btnImport";
-			btnImport.Anchor = AnchorStyles.Top | AnchorStyles.Right;
-			btnImport.Click += new EventHandler(btnImport_Click);
-			btnClose.Location = new Point(395, 33); btnClose.Size = new Size(75, 25); btnClose.Text = "Close"; btnClose.Name = "btnClose";
-			btnClose.Anchor = AnchorStyles.Top | AnchorStyles.Right;
-			btnClose.Click += new EventHandler(btnClose_Click);
-			pnlButtons.Controls.AddRange(new Control[] { cbSelectAll, pbProgress, btnImport, btnClose });
-
-			CancelButton = btnClose;
-			ClientSize = new Size(480, 400);
-			Controls.Add(lstAppoints);
-			Controls.Add(pnlButtons);
-			MinimizeBox = false;
-			ShowInTaskbar = false;
-			StartPosition = FormStartPosition.CenterParent;
-			Text = LangUtils.GetResString("appointmentsTitle") + " - MS Outlook";
-			pnlButtons.ResumeLayout(false);
-			ResumeLayout(false);
+			AppointmentItem item = oNS.GetItemFromID(apData.AppointID, oCalendar.StoreID) as AppointmentItem;
+			if (item == null)
+				throw new System.Exception("Appointment '" + apData.ToString() + "' not found in Outlook calendar. EntryID: " + apData.AppointID);
+			ConvertOutlookItemToAppoint(item, AppointDAO.GetValidAppointByExtID("outlook", apData.AppointID));
 		}
 		#endregion
 	}
