@@ -122,7 +122,8 @@ namespace Microsoft.Office.Interop.Excel
 			return -1;
 		}
 
-		private static object CellValue(ICell cell)
+		/// <summary>Typed value of a cell: double, DateTime, bool, string or null (also used by ExcelStorage).</summary>
+		internal static object CellValue(ICell cell)
 		{
 			if (cell == null) return null;
 			CellType type = cell.CellType == CellType.Formula ? cell.CachedFormulaResultType : cell.CellType;

@@ -76,17 +76,7 @@ namespace FileHelpers.DataLink
 		{
 			IRow row = sheet.GetRow(iRow - 1);
 			ICell cell = row != null ? row.GetCell(iCol - 1) : null;
-			if (cell == null) return null;
-			CellType type = cell.CellType == CellType.Formula ? cell.CachedFormulaResultType : cell.CellType;
-			switch (type)
-			{
-				case CellType.Numeric:
-					if (DateUtil.IsCellDateFormatted(cell)) return cell.DateCellValue;
-					return cell.NumericCellValue;
-				case CellType.Boolean: return cell.BooleanCellValue;
-				case CellType.String: return cell.StringCellValue.Length == 0 ? null : cell.StringCellValue;
-				default: return null;
-			}
+			return Microsoft.Office.Interop.Excel.Range.CellValue(cell);
 		}
 
 		protected override string CellAsString(object row, object column)

@@ -1,7 +1,7 @@
 // Stand-in for Pabo.Calendar.MonthCalendar (Patrik Bohman's month calendar control, outside code that is not
 // available as a package): a small working month control with only the members BelviTor calls
 // (AppointmentsFrame, CalendarFrame, SelectAppointmentDialog, AppointUtils.SetMonthBusyDates).
-// MinDate/MaxDate are kept but not enforced (the designers set MaxDate to 2018).
+// MinDate/MaxDate are kept but not enforced: the designers set MaxDate to dates in 2018, which would shut out every later day.
 using System;
 using System.Collections;
 using System.Collections.Generic;

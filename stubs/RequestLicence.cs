@@ -1,6 +1,7 @@
 // Stand-in for belvitor.gui.service.request.RequestLicence, the client proxy of the vendor's licence web service
 // (generated from its WSDL; the service is not rebuilt). This stand-in always refuses: it opens no connection and
-// every call answers empty, so no licence is ever issued or activated through it (PLAN.md, "Licence").
+// every call answers empty, so no licence is ever issued or activated through it (README.md, the licence paragraph
+// under "Start").
 using System.Net;
 
 namespace belvitor.gui.service.request

@@ -41,7 +41,6 @@ namespace unoidl.com.sun.star.beans
 	public class PropertyValue
 	{
 		public string Name;
-		public int Handle;
 		public global::uno.Any Value;
 	}
 	public interface XPropertySet { void setPropertyValue(string aPropertyName, global::uno.Any aValue); }

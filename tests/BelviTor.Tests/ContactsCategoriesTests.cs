@@ -22,7 +22,7 @@ namespace belvitor.tests
 	[Collection("BelviTor")]
 	public class ContactsCategoriesTests : IDisposable
 	{
-		private readonly int iMessages;
+		private int iMessages;
 		private readonly List<IDisposable> alCreated = new List<IDisposable>();
 
 		private T Keep<T>(T obj) where T : IDisposable
@@ -44,6 +44,14 @@ namespace belvitor.tests
 				obj.Dispose();
 			lock (TestEnv.Messages)
 				Assert.True(TestEnv.Messages.Count == iMessages, string.Join("; ", TestEnv.Messages.GetRange(iMessages, TestEnv.Messages.Count - iMessages)));
+		}
+
+		/// <summary>A refused save: false, and its text shown (the one message Dispose then expects)</summary>
+		private void AssertRefused(bool bSaved, string sTextKey)
+		{
+			Assert.False(bSaved);
+			Assert.True(TestEnv.WasShown(LangUtils.GetResString(sTextKey)));
+			iMessages++;
 		}
 
 		private static T Find<T>(Control parent, string sName) where T : Control
@@ -134,14 +142,14 @@ namespace belvitor.tests
 			NewContactDialog dlgCompany = Keep(new NewContactDialog(null, null));
 			ComboBox cmbType = Find<ComboBox>(dlgCompany, "cmbType");
 			cmbType.SelectedItem = CacheDAO.GetCompanyContactType();
-			Assert.Throws<Exception>(() => dlgCompany.SaveContact());
+			AssertRefused(dlgCompany.SaveContact(), "contactDataInvalid");
 			Find<TextBox>(dlgCompany, "txtCompanyName").Text = "Acme Ltd";
 			Assert.True(dlgCompany.SaveContact());
 			Contact company = dlgCompany.DataObj;
 			Assert.Equal(company.coID, ContactsDAO.GetParentContactByName("ACME LTD").coID);
 
 			NewContactDialog dlgPerson = Keep(new NewContactDialog(company, null));
-			Assert.Throws<Exception>(() => dlgPerson.SaveContact());
+			AssertRefused(dlgPerson.SaveContact(), "contactDataInvalid");
 			Find<TextBox>(dlgPerson, "txtLastName").Text = "Smith";
 			Assert.True(dlgPerson.SaveContact());
 			Contact person = (Contact)BaseDAO.GetDataByID(typeof(Contact), dlgPerson.DataObj.coID);
@@ -197,7 +205,7 @@ namespace belvitor.tests
 				Assert.NotNull(CacheDAO.GetValidCategory(cat.catID));
 
 				RenameCategoryDialog dlgRename = Keep(new RenameCategoryDialog(cat));
-				Assert.Throws<Exception>(() => dlgRename.RenameCategory("  "));
+				AssertRefused(dlgRename.RenameCategory("  "), "categoryNameMandatory");
 				dlgRename.RenameCategory("Invoices 2027");
 				Assert.Equal("Invoices 2027", ((Category)BaseDAO.GetDataByID(typeof(Category), cat.catID)).catCategory);
 

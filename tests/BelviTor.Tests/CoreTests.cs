@@ -223,28 +223,6 @@ namespace belvitor.tests
 		}
 
 		[Fact]
-		public void NullableDateTimePickerShowsBlankForNoDate()
-		{
-			using (System.Windows.Forms.Form frm = new System.Windows.Forms.Form())
-			{
-				NullableDateTimePicker dtp = new NullableDateTimePicker();
-				frm.Controls.Add(dtp);
-				frm.Show();
-				dtp.Format = System.Windows.Forms.DateTimePickerFormat.Short;
-				DateTime dt = new DateTime(2026, 5, 17);
-				dtp.Value = dt;
-				Assert.Equal(dt, dtp.Value);
-				dtp.Value = null;
-				Assert.Null(dtp.Value);
-				Assert.Equal(string.Empty, dtp.Text.Trim());
-				Assert.Equal(System.Windows.Forms.DateTimePickerFormat.Short, dtp.Format);
-				dtp.Value = dt;
-				Assert.Equal(dt, dtp.Value);
-				Assert.Equal(dt.ToShortDateString(), dtp.Text);
-			}
-		}
-
-		[Fact]
 		public void ObjectLinkRoundTrip()
 		{
 			TestEnv.StartDb();

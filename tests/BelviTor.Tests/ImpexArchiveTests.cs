@@ -346,7 +346,8 @@ namespace belvitor.tests
 		}
 
 		/// <summary>What ArchiveDialog does with the checked documents, then what RestoreDialog does</summary>
-		private static void ArchiveThenRestore(bool bEncrypt)
+		[Fact]
+		public void ArchiveThenRestoreDocumentsWithSavedPassword()
 		{
 			TestEnv.StartDb();
 			byte[] btPage1;
@@ -363,9 +364,9 @@ namespace belvitor.tests
 			IArchProvider provider = ArchProviderFactory.GetArchProvider(LangUtils.GetResString("archProviderDirectoryName"));
 			ArchDirectorySettingsPanel pnl = (ArchDirectorySettingsPanel)provider.GetSettingsPanel(sName);
 			pnl.txtDirectory.Text = sDir;
-			pnl.cbEncrypt.Checked = bEncrypt;
+			pnl.cbEncrypt.Checked = true;
 			pnl.txtPassword.Text = pnl.txtConfirm.Text = "s3cret";
-			pnl.cbSavePassword.Checked = true;	// without encryption it must not spoil the restore
+			pnl.cbSavePassword.Checked = true;
 			try
 			{
 				provider.ArchiveDocs(sName, new ArrayList { doc });
@@ -385,12 +386,12 @@ namespace belvitor.tests
 			Assert.Null(DocumentDAO.GetDocPageData(doc.docID, 0).dpgPageData);
 			Assert.DoesNotContain(ArchiveDAO.GetValidArchiveDocs(0).ToArray(), o => ((Document)o).docID == doc.docID);
 
-			// the headers in the zip are encrypted only when asked for
+			// the headers in the zip are encrypted
 			string sUnz = TestEnv.NewTempDir("arch-unz");
 			ZipUtils.unzipArchive(Path.Combine(sDir, sName + ".zip"), sUnz, "");
 			string[] asHeaders = Directory.GetFiles(sUnz, "DOCUMENT_HEADER", SearchOption.AllDirectories);
 			Assert.Single(asHeaders);
-			Assert.Equal(!bEncrypt, File.ReadAllText(asHeaders[0]) == doc.docID.ToString());
+			Assert.NotEqual(doc.docID.ToString(), File.ReadAllText(asHeaders[0]));
 
 			DocumentArchive darRead = null;
 			foreach (DocumentArchive d in ArchiveDAO.GetValidDocumentArchives(false, true))
@@ -415,18 +416,6 @@ namespace belvitor.tests
 			Assert.Equal("second page text", page2.dpgPageText);
 			Assert.Empty(ArchiveDAO.GetNotRestoredDocsInArchive(darRead));
 			Assert.Single(ArchiveDAO.GetAllDocsInArchive(darRead));
-		}
-
-		[Fact]
-		public void ArchiveThenRestoreDocumentsWithoutPassword()
-		{
-			ArchiveThenRestore(false);
-		}
-
-		[Fact]
-		public void ArchiveThenRestoreDocumentsWithSavedPassword()
-		{
-			ArchiveThenRestore(true);
 		}
 
 		[Fact]

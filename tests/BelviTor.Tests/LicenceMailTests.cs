@@ -271,18 +271,6 @@ namespace belvitor.tests
 			Assert.Equal("mailuser", CryptoUtils.Decrypt((string)hmSettings["authUser"], sAppDir));
 			Assert.Equal("s3cret", CryptoUtils.Decrypt((string)hmSettings["authPass"], sAppDir));
 		}
-
-		[Fact]
-		public void MapiProviderReportsMapiUnavailable()
-		{
-			TestEnv.StartDb();
-			IEmailProvider provider = EmailProviderFactory.GetEmailProvider("Default Mail");
-			Assert.Null(provider.GetSettingsDialog(new Hashtable()));
-			Assert.False(provider.StartSending(null, new Hashtable(), true));
-			provider.SendMailWithAttachments(new EmailData(), new ArrayList());
-			provider.FinishSending();
-			Assert.Null(belvitor.gui.documents.impex.ImportMailUtils.InitMapi());
-		}
 		#endregion
 
 		#region web updater

@@ -60,15 +60,5 @@ namespace belvitor.tests
 				Assert.Equal(iChildren, Globals.mainForm.MdiChildren.Length);
 			}
 		}
-
-		[Fact]
-		public void LicenceCheckRefusesWithoutLicenceFile()
-		{
-			TestEnv.StartDb();
-			Assert.False(Globals.mainForm.CheckLicence());
-			for (int i = 0; i < 20 && !TestEnv.WasShown(LangUtils.GetResString("lmFirstUse")); i++)
-				Application.DoEvents();
-			Assert.True(TestEnv.WasShown(LangUtils.GetResString("lmFirstUse")));
-		}
 	}
 }

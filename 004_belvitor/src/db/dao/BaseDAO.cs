@@ -241,18 +241,9 @@ namespace belvitor.db.dao {
 		internal static void DeleteData(Object data) {
 			if (data == null)
 				return;
-			Type type = data.GetType();
 			String sPrefix = ParentUtils.GetParentPrefix(data);
-			String sFldParent = sPrefix + "ParentID";
-			if (TableUtils.IsPropExist(type, sFldParent)) {
-				String sQuery = " from " + type.Name + " obj "
-						+ " where obj." + sFldParent + "=?";
-				long lParentID = (long)TableUtils.GetPropValue(data, sPrefix + "ID");
-				ArrayList list = BaseDAO.GetDataList(sQuery, lParentID, null);
-				foreach (Object child in list) {
-					DeleteData(child);
-				}
-			}
+			foreach (Object child in GetChildData(data, sPrefix))
+				DeleteData(child);
 			TableUtils.SetPropValue(data, sPrefix + "Valid", false);
 			TableUtils.SetUserTimestamp(data, sPrefix + "Deleted", sPrefix
 					+ "DeletedBy", Globals.loggedUserID);
@@ -262,42 +253,34 @@ namespace belvitor.db.dao {
 		internal static void UndeleteData(Object data) {
 			if (data == null)
 				return;
-			Type type = data.GetType();
 			String sPrefix = ParentUtils.GetParentPrefix(data);
 			TableUtils.SetPropValue(data, sPrefix + "Valid", true);
 			TableUtils.SetPropValue(data, sPrefix + "Deleted", null);
 			TableUtils.SetPropValue(data, sPrefix + "DeletedBy", null);
 			SaveData(data);
 
-			String sFldParent = sPrefix + "ParentID";
-			if (TableUtils.IsPropExist(type, sFldParent)) {
-				String sQuery = " from " + type.Name + " obj "
-						+ " where obj." + sFldParent + "=?";
-				long lParentID = (long)TableUtils.GetPropValue(data, sPrefix + "ID");
-				ArrayList list = BaseDAO.GetDataList(sQuery, lParentID, null);
-				foreach (Object child in list) {
-					UndeleteData(child);
-				}
-			}
+			foreach (Object child in GetChildData(data, sPrefix))
+				UndeleteData(child);
 		}
 
 		internal static void PurgeData(Object data) {
 			if (data == null)
 				return;
-			Type type = data.GetType();
 			String sPrefix = ParentUtils.GetParentPrefix(data);
-
-			String sFldParent = sPrefix + "ParentID";
-			if (TableUtils.IsPropExist(type, sFldParent)) {
-				String sQuery = " from " + type.Name + " obj "
-						+ " where obj." + sFldParent + "=?";
-				long lParentID = (long)TableUtils.GetPropValue(data, sPrefix + "ID");
-				ArrayList list = BaseDAO.GetDataList(sQuery, lParentID, null);
-				foreach (Object child in list) {
-					PurgeData(child);
-				}
-			}
+			foreach (Object child in GetChildData(data, sPrefix))
+				PurgeData(child);
 			PurgeDataObj(data);
+		}
+
+		/// <summary>
+		/// The children of a tree object (the objects whose ParentID is its ID); none when its type has no parent field
+		/// </summary>
+		private static ArrayList GetChildData(Object data, String sPrefix) {
+			String sFldParent = sPrefix + "ParentID";
+			if (!TableUtils.IsPropExist(data.GetType(), sFldParent))
+				return new ArrayList();
+			String sQuery = " from " + data.GetType().Name + " obj where obj." + sFldParent + "=?";
+			return BaseDAO.GetDataList(sQuery, (long)TableUtils.GetPropValue(data, sPrefix + "ID"), null);
 		}
 
 		internal static void PurgeDataObj(Object objToDelete) {

@@ -1441,7 +1441,7 @@ namespace belvitor.gui.appointments {
 			this.calAppoints.Header.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Bold);
 			this.calAppoints.Header.TextColor = System.Drawing.Color.White;
 			this.calAppoints.ImageList = null;
-			this.calAppoints.MaxDate = new System.DateTime(2099, 12, 31, 0, 0, 0, 0);
+			this.calAppoints.MaxDate = new System.DateTime(2018, 8, 29, 16, 52, 2, 656);
 			this.calAppoints.MinDate = new System.DateTime(1998, 8, 29, 16, 52, 2, 656);
 			this.calAppoints.Month.BackgroundImage = null;
 			this.calAppoints.Month.DateFont = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);

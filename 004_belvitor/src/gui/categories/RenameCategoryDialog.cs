@@ -32,24 +32,30 @@ namespace belvitor.gui.categories
 		}
 
 		/// <summary>
-		/// Renames and saves the category (an empty name is refused).
+		/// Renames and saves the category; false when the name is empty (refused).
 		/// </summary>
-		internal void RenameCategory(string sName)
+		internal bool RenameCategory(string sName)
 		{
 			if (sName == null || sName.Trim().Length == 0)
-				throw new Exception(LangUtils.GetResString("categoryNameMandatory"));
+			{
+				Globals.ShowMessage(LangUtils.GetResString("categoryNameMandatory"));
+				return false;
+			}
 			category.catCategory = sName.Trim();
 			TableUtils.SetUserTimestamp(category, "catModified", "catModifiedBy", Globals.loggedUserID);
 			BaseDAO.SaveData(category);
+			return true;
 		}
 
 		private void btnOK_Click(object sender, EventArgs e)
 		{
 			try
 			{
-				RenameCategory(txtCategory.Text);
-				DialogResult = DialogResult.OK;
-				Close();
+				if (RenameCategory(txtCategory.Text))
+				{
+					DialogResult = DialogResult.OK;
+					Close();
+				}
 			}
 			catch (Exception ex)
 			{

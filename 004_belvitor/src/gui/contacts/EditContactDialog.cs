@@ -181,7 +181,8 @@ namespace belvitor.gui.contacts
 			if (ct == null || (bCompany && GetText(txtCompanyName) == null) ||
 				(!bCompany && GetText(txtFirstName) == null && GetText(txtLastName) == null))
 			{
-				throw new Exception(LangUtils.GetResString("contactDataInvalid"));
+				Globals.ShowMessage(LangUtils.GetResString("contactDataInvalid"));
+				return false;
 			}
 			bool bPrivacyChanged = contact.coPrivate != cbPrivate.Checked || contact.coSensData != cbSensData.Checked ||
 				contact.coQuickArch != cbQuickArch.Checked;

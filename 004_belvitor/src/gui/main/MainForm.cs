@@ -76,7 +76,6 @@ namespace belvitor.gui.main
 			this.mnuFile = new ToolStripMenuItem("&File");
 			this.mnuArchive = new ToolStripMenuItem("&Archive documents...", null, delegate { OpenDialog(new ArchiveDialog()); });
 			this.mnuFile.DropDownItems.AddRange(new ToolStripItem[] {
-				new ToolStripMenuItem("&Database settings...", null, new EventHandler(mnuDatabaseSettings_Click)),
 				this.mnuArchive,
 				new ToolStripSeparator(),
 				new ToolStripMenuItem("E&xit", null, delegate { Close(); }) });
@@ -117,15 +116,9 @@ namespace belvitor.gui.main
 
 			// Window
 			this.mnuWindow = new ToolStripMenuItem("&Window");
-			this.mnuWindow.DropDownItems.AddRange(new ToolStripItem[] {
-				new ToolStripMenuItem("&Cascade", null, delegate { LayoutMdi(MdiLayout.Cascade); }),
-				new ToolStripMenuItem("Tile &horizontally", null, delegate { LayoutMdi(MdiLayout.TileHorizontal); }),
-				new ToolStripMenuItem("Tile &vertically", null, delegate { LayoutMdi(MdiLayout.TileVertical); }) });
 
 			// Help
 			this.mnuHelp = new ToolStripMenuItem("&Help");
-			this.mnuHelp.DropDownItems.Add(new ToolStripMenuItem("Send &feedback...", null,
-				delegate { OpenDialog(new SendFeedbackDialog(AppSettings.FeedbackEmail, string.Empty, null)); }));
 
 			this.menuMain.Items.AddRange(new ToolStripItem[] {
 				this.mnuFile, this.mnuDocuments, this.mnuObjects, this.mnuMessages, this.mnuEdit, this.mnuWindow, this.mnuHelp });
@@ -203,16 +196,6 @@ namespace belvitor.gui.main
 			catch (Exception ex)
 			{
 				Globals.ShowError(ex);
-			}
-		}
-
-		private void mnuDatabaseSettings_Click(object sender, EventArgs e)
-		{
-			DatabaseSettingsDialog dlg = new DatabaseSettingsDialog(DatabaseSettingsDialog.LoadDatabaseInfo());
-			if (dlg.ShowDialog(this) == DialogResult.OK)
-			{
-				// the new database is used from the next start
-				DatabaseSettingsDialog.SaveDatabaseInfo(dlg.DbInfo);
 			}
 		}
 		#endregion

@@ -13,42 +13,16 @@ namespace belvitor.gui.messages
 	/// <summary>
 	/// Alerts of the logged user (the MSG_NOTIFY_* messages not accepted yet).
 	/// </summary>
-	class MessageAlertsFrame : Form, IChildForm
+	class MessageAlertsFrame : SingleChildFrame
 	{
-		#region Implementation of IChildForm interface
-		public ObjTypes GetObjType()
+		protected override void FillFrame()
 		{
-			return ObjTypes.MSG_ALERTS;
+			FillList();
 		}
 
-		public long GetObjID()
-		{
-			return 0;
-		}
-
-		public void RefreshForm()
-		{
-			try
-			{
-				FillList();
-			}
-			catch (Exception ex)
-			{
-				Globals.ShowError(ex);
-			}
-		}
-
-		public bool ProcessSysAction(SysAction action)
-		{
-			return false;
-		}
-		#endregion
-
-		internal MessageAlertsFrame()
+		internal MessageAlertsFrame() : base(ObjTypes.MSG_ALERTS, true)
 		{
 			InitializeComponent();
-			Icon = ResUtils.GetApplicationIcon();
-			Load += delegate { RefreshForm(); };
 		}
 
 		internal static bool IsAlert(UserMessage msg)

@@ -13,20 +13,9 @@ namespace belvitor.gui.messages
 	/// <summary>
 	/// The users to talk with, online or not.
 	/// </summary>
-	class MessageContactsFrame : Form, IChildForm
+	class MessageContactsFrame : SingleChildFrame
 	{
-		#region Implementation of IChildForm interface
-		public ObjTypes GetObjType()
-		{
-			return ObjTypes.MSG_USERS;
-		}
-
-		public long GetObjID()
-		{
-			return 0;
-		}
-
-		public void RefreshForm()
+		public override void RefreshForm()
 		{
 			try
 			{
@@ -38,17 +27,9 @@ namespace belvitor.gui.messages
 			}
 		}
 
-		public bool ProcessSysAction(SysAction action)
-		{
-			return false;
-		}
-		#endregion
-
-		internal MessageContactsFrame()
+		internal MessageContactsFrame() : base(ObjTypes.MSG_USERS, true)
 		{
 			InitializeComponent();
-			Icon = ResUtils.GetApplicationIcon();
-			Load += delegate { RefreshForm(); };
 		}
 
 		/// <summary>

@@ -13,46 +13,20 @@ namespace belvitor.gui.messages
 	/// <summary>
 	/// Messages exchanged with the chosen users, per day, of the chosen types.
 	/// </summary>
-	class MessagesHistoryFrame : Form, IChildForm
+	class MessagesHistoryFrame : SingleChildFrame
 	{
-		#region Implementation of IChildForm interface
-		public ObjTypes GetObjType()
+		protected override void FillFrame()
 		{
-			return ObjTypes.MSG_HISTORY;
+			FillDates();
 		}
 
-		public long GetObjID()
-		{
-			return 0;
-		}
-
-		public void RefreshForm()
-		{
-			try
-			{
-				FillDates();
-			}
-			catch (Exception ex)
-			{
-				Globals.ShowError(ex);
-			}
-		}
-
-		public bool ProcessSysAction(SysAction action)
-		{
-			return false;
-		}
-		#endregion
-
-		internal MessagesHistoryFrame()
+		internal MessagesHistoryFrame() : base(ObjTypes.MSG_HISTORY, true)
 		{
 			InitializeComponent();
-			Icon = ResUtils.GetApplicationIcon();
 			foreach (User user in MessagesDAO.GetChatUsers())
 				lstUsers.Items.Add(user, true);
 			foreach (MessageTypeData mtd in MessageUtils.GetMessageTypes())
 				lstTypes.Items.Add(mtd, true);
-			Load += delegate { RefreshForm(); };
 		}
 
 		/// <summary>

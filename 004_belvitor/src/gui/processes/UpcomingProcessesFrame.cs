@@ -13,45 +13,16 @@ namespace belvitor.gui.processes
 	/// <summary>
 	/// Unfinished processes of the logged user (worker or creator) due within some days.
 	/// </summary>
-	class UpcomingProcessesFrame : Form, IChildForm
+	class UpcomingProcessesFrame : SingleChildFrame
 	{
-		#region Implementation of IChildForm interface
-		public ObjTypes GetObjType()
+		protected override void FillFrame()
 		{
-			return ObjTypes.UPCOMING_PROCS;
+			FillList();
 		}
 
-		public long GetObjID()
-		{
-			return 0;
-		}
-
-		public void RefreshForm()
-		{
-			try
-			{
-				Cursor = Cursors.WaitCursor;
-				FillList();
-				Cursor = Cursors.Default;
-			}
-			catch (Exception ex)
-			{
-				Cursor = Cursors.Default;
-				Globals.ShowError(ex);
-			}
-		}
-
-		public bool ProcessSysAction(SysAction action)
-		{
-			return false;
-		}
-		#endregion
-
-		internal UpcomingProcessesFrame()
+		internal UpcomingProcessesFrame() : base(ObjTypes.UPCOMING_PROCS, true)
 		{
 			InitializeComponent();
-			Icon = ResUtils.GetApplicationIcon();
-			Load += delegate { RefreshForm(); };
 		}
 
 		/// <summary>

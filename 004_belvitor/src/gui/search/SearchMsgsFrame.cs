@@ -14,34 +14,16 @@ namespace belvitor.gui.search
 	/// <summary>
 	/// Search of the messages exchanged with the chosen users.
 	/// </summary>
-	class SearchMsgsFrame : Form, IChildForm
+	class SearchMsgsFrame : SingleChildFrame
 	{
-		#region Implementation of IChildForm interface
-		public ObjTypes GetObjType()
+		protected override void FillFrame()
 		{
-			return ObjTypes.SEARCH_MSGS;
+			Search();
 		}
 
-		public long GetObjID()
-		{
-			return 0;
-		}
-
-		public void RefreshForm()
-		{
-			btnSearch_Click(this, EventArgs.Empty);
-		}
-
-		public bool ProcessSysAction(SysAction action)
-		{
-			return false;
-		}
-		#endregion
-
-		internal SearchMsgsFrame()
+		internal SearchMsgsFrame() : base(ObjTypes.SEARCH_MSGS, false)
 		{
 			InitializeComponent();
-			Icon = ResUtils.GetApplicationIcon();
 			foreach (User user in MessagesDAO.GetChatUsers())
 				lstUsers.Items.Add(user, true);
 			foreach (MessageTypeData mtd in MessageUtils.GetMessageTypes())

@@ -72,10 +72,11 @@ namespace belvitor.gui.emailproviders.providers
 		{
 			try
 			{
-				if (txtFrom.Text.Trim().Length == 0)
-					throw new Exception(LangUtils.GetResString("mailSmtpFromMandatory"));
-				if (txtHost.Text.Trim().Length == 0)
-					throw new Exception(LangUtils.GetResString("mailSmtpHostMandatory"));
+				if (txtFrom.Text.Trim().Length == 0 || txtHost.Text.Trim().Length == 0)
+				{
+					Globals.ShowMessage(LangUtils.GetResString(txtFrom.Text.Trim().Length == 0 ? "mailSmtpFromMandatory" : "mailSmtpHostMandatory"));
+					return;
+				}
 				hmSettings["mailFrom"] = txtFrom.Text.Trim();
 				hmSettings["smtpHost"] = txtHost.Text.Trim();
 				hmSettings["smtpPort"] = ((int)numPort.Value).ToString();

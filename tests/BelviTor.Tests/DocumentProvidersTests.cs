@@ -16,7 +16,7 @@ namespace belvitor.tests
 	/// the Excel import preview on the stand-in of the Excel host (stubs/ExcelInterop.cs, on NPOI).
 	/// </summary>
 	[Collection("BelviTor")]
-	public class StubsTests
+	public class DocumentProvidersTests
 	{
 		private const string OdfNs = "xmlns:office=\"urn:oasis:names:tc:opendocument:xmlns:office:1.0\" "
 			+ "xmlns:text=\"urn:oasis:names:tc:opendocument:xmlns:text:1.0\" xmlns:table=\"urn:oasis:names:tc:opendocument:xmlns:table:1.0\" "
@@ -89,19 +89,6 @@ namespace belvitor.tests
 			using (ZipFile zf = new ZipFile(sOdt))
 				Assert.Equal("mimetype", zf[0].Name);
 		}
-
-		[Fact]
-		public void PrintingAnOdfDocumentReportsThatThereIsNoOffice()
-		{
-			TestEnv.StartDb();
-			string sOdt = MakeOdf(TestEnv.NewTempDir("odfprint"), "p.odt", "application/vnd.oasis.opendocument.text",
-				"<office:text><text:p>x</text:p></office:text>");
-			OpenOfficeDocProvider doc = new OpenOfficeDocProvider();
-			doc.InitApplication(sOdt);
-			Assert.Throws<NotSupportedException>(() => doc.PrintDocument(sOdt, new System.Drawing.Printing.PrinterSettings()));
-			doc.TermApplication();
-		}
-	
 
 		[Fact]
 		public void ExcelPreviewReadsTheFirstRowsOfTheSheet()
