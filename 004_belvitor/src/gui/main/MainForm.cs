@@ -78,6 +78,8 @@ namespace belvitor.gui.main
 			this.mnuFile.DropDownItems.AddRange(new ToolStripItem[] {
 				new ToolStripMenuItem("&Database settings...", null, new EventHandler(mnuDatabaseSettings_Click)),
 				this.mnuArchive,
+				new ToolStripMenuItem("&Users and groups...", null, delegate { OpenDialog(new UsersGroupsDialog()); }) { Name = "mnuUsersGroups" },
+				new ToolStripMenuItem("Change &password...", null, delegate { OpenDialog(new ChangePasswordDialog()); }),
 				new ToolStripSeparator(),
 				new ToolStripMenuItem("E&xit", null, delegate { Close(); }) });
 
@@ -342,6 +344,7 @@ namespace belvitor.gui.main
 
 			this.lblLoggedInAs.Text = String.Format(LangUtils.GetResString("loggedInAs"), CacheDAO.GetUserName(Globals.loggedUserID));
 			this.mnuArchive.Visible = Permissions.IsControlArchivationUser();
+			this.mnuFile.DropDownItems["mnuUsersGroups"].Visible = Permissions.IsControlPermissionsUser();
 			return true;
 		}
 

@@ -9,7 +9,7 @@
 
 -- groups, users
 INSERT INTO GROUPS (grID, grValid, grGroup, grPermissions, grAdded, grAddedBy) VALUES (1, 1, 'Administrators', 4194303, CURRENT_TIMESTAMP, 1);
-INSERT INTO USERS (usID, usValid, usUsername, usPassword, usPermissions, usFirstName, usLastName, usAllowAlerts, usAdded, usAddedBy) VALUES (1, 1, 'admin', '0DPiKuNIrrVmD8IUCuw1hQxNqZc=', 4194303, 'Administrator', 'BelviTor', 1, CURRENT_TIMESTAMP, 1);
+INSERT INTO USERS (usID, usValid, usUsername, usPassword, usPermissions, usFirstName, usLastName, usCoID, usAllowAlerts, usAdded, usAddedBy) VALUES (1, 1, 'admin', '0DPiKuNIrrVmD8IUCuw1hQxNqZc=', 4194303, 'Administrator', 'BelviTor', 2, 1, CURRENT_TIMESTAMP, 1);
 INSERT INTO USERTOGROUPS (ugID, ugValid, ugUsID, ugGrID, ugAdded, ugAddedBy) VALUES (1, 1, 1, 1, CURRENT_TIMESTAMP, 1);
 
 -- process statuses: psState 1 not started (default), 2 started, 3 finished, 4 paused (ProcStatusState)
@@ -43,6 +43,10 @@ INSERT INTO CONTACTCATEGORIES (ccID, ccValid, ccCategory, ccAdded, ccAddedBy) VA
 INSERT INTO CONTACTCATEGORIES (ccID, ccValid, ccCategory, ccAdded, ccAddedBy) VALUES (3, 1, 'Partners', CURRENT_TIMESTAMP, 1);
 INSERT INTO CONTACTCATEGORIES (ccID, ccValid, ccCategory, ccAdded, ccAddedBy) VALUES (4, 1, 'Other', CURRENT_TIMESTAMP, 1);
 INSERT INTO CONTACTCATEGORIES (ccID, ccValid, ccCategory, ccAdded, ccAddedBy) VALUES (5, 1, 'Own company', CURRENT_TIMESTAMP, 1);
+
+-- the own company (contact 1) and the administrator's contact (2, USERS.usCoID): a person of the own company
+INSERT INTO CONTACTS (coID, coValid, coCtID, coCcID, coCompanyName, coAdded, coAddedBy) VALUES (1, 1, 1, 5, 'Own company', CURRENT_TIMESTAMP, 1);
+INSERT INTO CONTACTS (coID, coValid, coCtID, coCcID, coCoID, coCompanyName, coFirstName, coLastName, coAdded, coAddedBy) VALUES (2, 1, 3, 5, 1, 'Own company', 'Administrator', 'BelviTor', CURRENT_TIMESTAMP, 1);
 
 -- document categories with the file extensions they take ("*.ext|*.ext")
 INSERT INTO DOCUMENTCATEGORIES (dcID, dcValid, dcCategory, dcFileExtensions, dcAdded, dcAddedBy) VALUES (1, 1, 'Document', '*.doc|*.docx|*.odt|*.rtf|*.txt|*.pdf', CURRENT_TIMESTAMP, 1);

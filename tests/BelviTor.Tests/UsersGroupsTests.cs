@@ -1,0 +1,130 @@
+using System;
+using System.Linq;
+using System.Windows.Forms;
+using Xunit;
+
+using belvitor.db.dao;
+using belvitor.db.model;
+using belvitor.gui.main;
+using belvitor.gui.security;
+using belvitor.gui.tools;
+
+namespace belvitor.tests
+{
+	[Collection("BelviTor")]
+	public class UsersGroupsTests
+	{
+		private static T Find<T>(Control parent, string sName) where T : Control
+		{
+			Control[] found = parent.Controls.Find(sName, true);
+			Assert.True(found.Length > 0, "no control " + sName);
+			return (T)found[0];
+		}
+
+		// opens the window as the File menu does (the item is there for the administrator)
+		private static UsersGroupsDialog OpenDialog()
+		{
+			TestEnv.StartDb();
+			Assert.Null(LoginDialog.Login(TestEnv.AdminUser, TestEnv.AdminPassword));
+			ToolStripMenuItem mnuFile = (ToolStripMenuItem)Globals.mainForm.MainMenuStrip.Items[0];
+			Assert.True(mnuFile.DropDownItems["mnuUsersGroups"].Available);
+			UsersGroupsDialog dlg = new UsersGroupsDialog();
+			dlg.Show();
+			return dlg;
+		}
+
+		private static void Check(CheckedListBox lst, string sItem)
+		{
+			lst.SetItemChecked(lst.Items.Cast<object>().Select(o => o.ToString()).ToList().IndexOf(sItem), true);
+		}
+
+		private static void SaveGroup(UsersGroupsDialog dlg, string sName)
+		{
+			Find<TabControl>(dlg, "tabMain").SelectedIndex = 1;
+			Find<Button>(dlg, "btnNewGroup").PerformClick();
+			Find<TextBox>(dlg, "txtGroupName").Text = sName;
+			Find<Button>(dlg, "btnSaveGroup").PerformClick();
+		}
+
+		private static void SaveUser(UsersGroupsDialog dlg, string sName, string sPassword)
+		{
+			Find<TabControl>(dlg, "tabMain").SelectedIndex = 0;
+			Find<Button>(dlg, "btnNewUser").PerformClick();
+			Find<TextBox>(dlg, "txtUsername").Text = sName;
+			Find<TextBox>(dlg, "txtPassword").Text = sPassword;
+		}
+
+		[Fact]
+		public void NewUserWithContactAndGroupLogsIn()
+		{
+			UsersGroupsDialog dlg = OpenDialog();
+			try
+			{
+				SaveGroup(dlg, "Sales");
+				Assert.Contains("Sales", Find<ListBox>(dlg, "lstGroups").Items.Cast<object>().Select(o => o.ToString()));
+
+				SaveUser(dlg, "jane", "secret");
+				Find<TextBox>(dlg, "txtFirstName").Text = "Jane";
+				Find<TextBox>(dlg, "txtLastName").Text = "Doe";
+				Check(Find<CheckedListBox>(dlg, "lstPermissions"), "PROCESS_VIEW");
+				Check(Find<CheckedListBox>(dlg, "lstUserGroups"), "Sales");
+				Find<Button>(dlg, "btnSaveUser").PerformClick();
+				Assert.Equal("jane", Find<ListBox>(dlg, "lstUsers").SelectedItem.ToString());
+			}
+			finally
+			{
+				dlg.Dispose();
+			}
+
+			// the user, its contact (a person of the own company) and its group, as the workers list and the login see them
+			User us = CacheDAO.GetUserByID(UsersGroupsDAO.GetUserID("jane"));
+			Assert.Equal((long)PermissionTypes.PROCESS_VIEW, us.usPermissions);
+			Contact co = (Contact)BaseDAO.GetDataByID(typeof(Contact), us.usCoID.Value);
+			Assert.Equal("Jane Doe", co.ToString());
+			Assert.Equal("Own company", co.parentContact.coCompanyName);
+			Assert.Equal(new[] { "Sales" }, CacheDAO.GetUserGroups(us.usID).Cast<Group>().Select(g => g.grGroup).ToArray());
+			Assert.NotNull(CacheDAO.GetUserByID(UsersGroupsDAO.GetUserID(TestEnv.AdminUser)).usCoID);
+			try
+			{
+				Assert.Null(LoginDialog.Login("Jane", "secret"));
+				Assert.Equal(us.usID, Globals.loggedUserID);
+			}
+			finally
+			{
+				Assert.Null(LoginDialog.Login(TestEnv.AdminUser, TestEnv.AdminPassword));
+			}
+		}
+
+		[Fact]
+		public void MistakesAndGroupInUseAreRefused()
+		{
+			UsersGroupsDialog dlg = OpenDialog();
+			try
+			{
+				SaveUser(dlg, " ", "x");
+				Find<Button>(dlg, "btnSaveUser").PerformClick();
+				Assert.True(TestEnv.WasShown(LangUtils.GetResString("usernameMandatory")));
+				SaveUser(dlg, "ADMIN", "x");
+				Find<Button>(dlg, "btnSaveUser").PerformClick();
+				Assert.True(TestEnv.WasShown(LangUtils.GetResString("usernameDuplicate")));
+				Assert.Equal(UsersGroupsDAO.GetUsersCount(), Find<ListBox>(dlg, "lstUsers").Items.Count);
+
+				SaveGroup(dlg, "");
+				Assert.True(TestEnv.WasShown(LangUtils.GetResString("groupNameMandatory")));
+				SaveGroup(dlg, "administrators");
+				Assert.True(TestEnv.WasShown(LangUtils.GetResString("groupNameDuplicate")));
+
+				// the administrators' group has the admin as member
+				ListBox lstGroups = Find<ListBox>(dlg, "lstGroups");
+				lstGroups.SelectedItem = lstGroups.Items.Cast<Group>().First(g => g.grGroup == "Administrators");
+				Find<Button>(dlg, "btnDeleteGroup").PerformClick();
+				Assert.True(TestEnv.WasShown(LangUtils.GetResString("groupInUsage")));
+				Assert.Contains("Administrators", lstGroups.Items.Cast<object>().Select(o => o.ToString()));
+			}
+			finally
+			{
+				dlg.Dispose();
+			}
+		}
+	}
+}
