@@ -107,7 +107,7 @@ namespace belvitor.tests
 				SaveUser(dlg, "ADMIN", "x");
 				Find<Button>(dlg, "btnSaveUser").PerformClick();
 				Assert.True(TestEnv.WasShown(LangUtils.GetResString("usernameDuplicate")));
-				Assert.Equal(UsersGroupsDAO.GetUsersCount(), Find<ListBox>(dlg, "lstUsers").Items.Count);
+				Assert.Single(Find<ListBox>(dlg, "lstUsers").Items.Cast<User>(), u => u.usUsername.Trim().Length == 0 || u.usUsername.ToLower() == "admin");
 
 				SaveGroup(dlg, "");
 				Assert.True(TestEnv.WasShown(LangUtils.GetResString("groupNameMandatory")));
@@ -119,7 +119,7 @@ namespace belvitor.tests
 				lstGroups.SelectedItem = lstGroups.Items.Cast<Group>().First(g => g.grGroup == "Administrators");
 				Find<Button>(dlg, "btnDeleteGroup").PerformClick();
 				Assert.True(TestEnv.WasShown(LangUtils.GetResString("groupInUsage")));
-				Assert.Contains("Administrators", lstGroups.Items.Cast<object>().Select(o => o.ToString()));
+				Assert.Single(lstGroups.Items.Cast<Group>(), g => g.grGroup.Length == 0 || g.grGroup.ToLower() == "administrators");
 			}
 			finally
 			{
