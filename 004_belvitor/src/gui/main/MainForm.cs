@@ -77,6 +77,8 @@ namespace belvitor.gui.main
 			this.mnuArchive = new ToolStripMenuItem("&Archive documents...", null, delegate { OpenDialog(new ArchiveDialog()); });
 			this.mnuFile.DropDownItems.AddRange(new ToolStripItem[] {
 				this.mnuArchive,
+				new ToolStripMenuItem("&Users and groups...", null, delegate { OpenDialog(new UsersGroupsDialog()); }) { Name = "mnuUsersGroups" },
+				new ToolStripMenuItem("Change &password...", null, delegate { OpenDialog(new ChangePasswordDialog()); }),
 				new ToolStripSeparator(),
 				new ToolStripMenuItem("E&xit", null, delegate { Close(); }) });
 
@@ -325,6 +327,7 @@ namespace belvitor.gui.main
 
 			this.lblLoggedInAs.Text = String.Format(LangUtils.GetResString("loggedInAs"), CacheDAO.GetUserName(Globals.loggedUserID));
 			this.mnuArchive.Visible = Permissions.IsControlArchivationUser();
+			this.mnuFile.DropDownItems["mnuUsersGroups"].Visible = Permissions.IsControlPermissionsUser();
 			return true;
 		}
 
