@@ -376,5 +376,210 @@ namespace belvitor.tests
 			Assert.Equal("MS Outlook probably not installed!", ex.Message);
 		}
 		#endregion
+
+		#region reminders, recurring times, workers
+		private static T FC<T>(object dlgContact, string sField)
+		{
+			return (T)typeof(belvitor.gui.contacts.EditContactDialog).GetField(sField, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dlgContact);
+		}
+
+		private static ListViewItem FindItem(ListView lst, string sText)
+		{
+			foreach (ListViewItem lvi in lst.Items)
+				if (lvi.Text == sText)
+					return lvi;
+			return null;
+		}
+
+		[Fact]
+		public void DueReminderShowsInTheRemindersWindowOpensAndOnceDismissedMovesToTheNextOccurrence()
+		{
+			TestEnv.StartDb();
+			DateTime dtOccur = DateTime.Now.AddMinutes(10);
+			dtOccur = dtOccur.Date.AddHours(dtOccur.Hour).AddMinutes(dtOccur.Minute);
+			string sSubject = "due " + DateTime.Now.Ticks;
+			AppointmentRecurrence rec = Rec(RecurrenceType.Daily, dtOccur.Date.AddDays(-3), 1);
+			rec.arStartTime = dtOccur;
+			rec.arEndTime = dtOccur.AddMinutes(30);
+			Appointment ap = NewAppoint(sSubject, rec.arStartDate, rec.arStartDate, rec);
+			ap.apReminderMinutes = 15;
+			AppointUtils.SetAppointReminderTime(ap);
+			BaseDAO.SaveData(ap);
+			DateTime dtReminder = ap.apReminderTime.Value;
+
+			// the main window's tracker hands the due reminder to the reminders window
+			typeof(belvitor.gui.main.MainForm).GetMethod("StartTracker", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Globals.mainForm, null);
+			AppointRemindersDialog dlg = null;
+			ListViewItem lvi = null;
+			for (DateTime dtEnd = DateTime.Now.AddSeconds(30); lvi == null && DateTime.Now < dtEnd; Application.DoEvents())
+			{
+				foreach (Form frm in Application.OpenForms)
+					if (frm is AppointRemindersDialog)
+						dlg = (AppointRemindersDialog)frm;
+				lvi = dlg != null ? FindItem(F<ListView>(dlg, "lstReminders"), sSubject) : null;
+			}
+			F<belvitor.gui.tracker.TrackerController>(Globals.mainForm, "tracker").StopTracker();
+			Assert.NotNull(lvi);
+			Assert.Equal(DateUtils.DateTimeToString(dtReminder.AddMinutes(15)), lvi.SubItems[1].Text);	// not overdue: its start
+			lvi.Selected = true;
+
+			F<Button>(dlg, "btnOpen").PerformClick();
+			Application.DoEvents();
+			AppointmentsFrame frame = (AppointmentsFrame)Globals.mainForm.GetChildForm(belvitor.gui.main.ObjTypes.APPOINTMENTS, 0);
+			Assert.Equal(ap.apID, ((Appointment)F<ListView>(frame, "lstAppoints").SelectedItems[0].Tag).apID);
+			frame.Close();
+
+			F<Button>(dlg, "btnDismiss").PerformClick();
+			Assert.Null(dlg.IsDisposed ? null : FindItem(F<ListView>(dlg, "lstReminders"), sSubject));
+			Appointment apDb = (Appointment)BaseDAO.GetDataByID(typeof(Appointment), ap.apID);
+			Assert.Equal(dtReminder.AddDays(1), apDb.apReminderTime);
+			Assert.False(AppointUtils.IsToRemindAppointment(apDb));
+			if (!dlg.IsDisposed)
+				dlg.Close();
+		}
+
+		[Fact]
+		public void ASeriesTypedAsNineToNineFifteenShowsAtItsTimesInTheDayView()
+		{
+			TestEnv.StartDb();
+			DateTime d = new DateTime(2035, 4, 2);
+			NewAppointmentDialog dlg = new NewAppointmentDialog(null, null, d, d, "standup");	// as the calendar's new appointment of a day
+			dlg.Show();
+			Application.DoEvents();
+			AppointDataPanel pnl = F<AppointDataPanel>(dlg, "pnlData");
+			F<DateTimePicker>(pnl, "dtpStartTime").Checked = true;
+			F<DateTimePicker>(pnl, "dtpStartTime").Value = d.AddHours(9);
+			F<DateTimePicker>(pnl, "dtpEndTime").Checked = true;
+			F<DateTimePicker>(pnl, "dtpEndTime").Value = d.AddHours(9.25);
+			Timer tmr = new Timer();	// the recurrence dialog (weekly on the start's weekday) is confirmed as it is
+			tmr.Interval = 200;
+			tmr.Tick += delegate
+			{
+				foreach (Form frm in Application.OpenForms)
+					if (frm is AppointRecurrenceDialog)
+						F<Button>(frm, "btnOk").PerformClick();
+			};
+			tmr.Start();
+			F<CheckBox>(pnl, "cbRecurrence").Checked = true;
+			tmr.Stop();
+			F<Button>(dlg, "btnOk").PerformClick();
+			Appointment ap = dlg.Appointment;
+			Assert.NotNull(ap.recurrence);
+
+			CalendarFrame cal = new CalendarFrame();
+			cal.MdiParent = Globals.mainForm;
+			cal.Show();
+			Application.DoEvents();
+			Pabo.Calendar.MonthCalendar calAppoints = F<Pabo.Calendar.MonthCalendar>(cal, "calAppoints");
+			calAppoints.ClearSelection();
+			calAppoints.SelectArea(d, d.AddDays(7));
+			List<Calendar.Appointment> shown = F<List<Calendar.Appointment>>(cal, "m_Appointments").FindAll(a => ((Appointment)a.Tag).apID == ap.apID);
+			Assert.Equal(2, shown.Count);
+			foreach (Calendar.Appointment apShown in shown)
+			{
+				Assert.Equal(new TimeSpan(9, 0, 0), apShown.StartDate.TimeOfDay);
+				Assert.Equal(new TimeSpan(9, 15, 0), apShown.EndDate.TimeOfDay);
+			}
+			Assert.Equal(d.AddDays(7), shown[1].StartDate.Date);
+			cal.Close();
+		}
+
+		[Fact]
+		public void ARecurringAppointmentsListRowEndsAtItsEndTime()
+		{
+			TestEnv.StartDb();
+			AppointmentRecurrence rec = Rec(RecurrenceType.Daily, DateTime.Today, 1);
+			rec.arStartTime = DateTime.Today.AddHours(9);
+			rec.arEndTime = DateTime.Today.AddHours(9.25);
+			Appointment ap = new Appointment();
+			ap.apSubject = "daily";
+			ap.recurrence = rec;
+			ListViewItem lvi = AppointUtils.AppointToListItem(ap);
+			Assert.Equal("09:15", lvi.SubItems[1].Text);
+		}
+
+		[Fact]
+		public void AMovedDraggedOrCopiedAppointmentRemindsAtItsNewTime()
+		{
+			TestEnv.StartDb();
+			DateTime d = new DateTime(2036, 2, 4);
+			Appointment ap = NewAppoint("remind moved", d.AddHours(10), d.AddHours(11), null);
+			ap.apReminderMinutes = 15;
+			AppointUtils.SetAppointReminderTime(ap);
+			BaseDAO.SaveData(ap);
+
+			ClipMoveDS.MoveObject(ap, d.AddDays(1));
+			Assert.Equal(d.AddDays(1).AddHours(9.75), ((Appointment)BaseDAO.GetDataByID(typeof(Appointment), ap.apID)).apReminderTime);
+
+			ClipCopyDS.CopyObject(ap, d.AddDays(2));
+			Appointment apCopy = null;
+			foreach (Appointment apDay in AppointDAO.GetValidAppointsInDateRange(d.AddDays(2), d.AddDays(2)))
+				if (apDay.apSubject == "remind moved")
+					apCopy = apDay;
+			Assert.Equal(d.AddDays(2).AddHours(9.75), apCopy.apReminderTime);
+
+			// dragged in the day view to 14:00
+			CalendarFrame cal = new CalendarFrame();
+			Calendar.Appointment apView = new Calendar.Appointment();
+			apView.Tag = ap;
+			apView.StartDate = d.AddDays(1).AddHours(14);
+			apView.EndDate = d.AddDays(1).AddHours(15);
+			typeof(CalendarFrame).GetMethod("dayView_AppoinmentMove", BindingFlags.NonPublic | BindingFlags.Instance)
+				.Invoke(cal, new object[] { null, new Calendar.AppointmentEventArgs(apView) });
+			cal.Dispose();
+			Assert.Equal(d.AddDays(1).AddHours(13.75), ((Appointment)BaseDAO.GetDataByID(typeof(Appointment), ap.apID)).apReminderTime);
+		}
+
+		[Fact]
+		public void AContactGivenAGroupAppearsAsAWorkerAndCanBeAssigned()
+		{
+			TestEnv.StartDb();
+			belvitor.gui.contacts.NewContactDialog dlg = new belvitor.gui.contacts.NewContactDialog(null, null);
+			dlg.Show();
+			Application.DoEvents();
+			FC<TextBox>(dlg, "txtLastName").Text = "Grouped " + DateTime.Now.Ticks;
+			CheckedListBox lstGroups = FC<CheckedListBox>(dlg, "lstGroups");
+			Assert.NotEmpty(lstGroups.Items);
+			lstGroups.SetItemChecked(0, true);
+			FC<Button>(dlg, "btnOK").PerformClick();
+			Contact co = dlg.DataObj;
+			dlg.Dispose();
+			Assert.NotNull(co);
+
+			DateTime d = new DateTime(2036, 3, 5);
+			Appointment ap = NewAppoint("with worker", d.AddHours(10), d.AddHours(11), null);
+			AppointmentsFrame frame = new AppointmentsFrame(ap);
+			frame.MdiParent = Globals.mainForm;
+			frame.Show();
+			Application.DoEvents();
+			CheckedListBox lstWorkers = F<CheckedListBox>(frame, "lstWorkers");
+			int iWorker = -1;
+			for (int i = 0; i < lstWorkers.Items.Count; i++)
+				if (((Contact)lstWorkers.Items[i]).coID == co.coID)
+					iWorker = i;
+			Assert.True(iWorker >= 0, "the contact is no worker");
+			lstWorkers.SetItemChecked(iWorker, true);
+			frame.Close();
+			Assert.NotNull(AppointDAO.GetAppointToWorker(ap.apID, co.coID));
+
+			// its group taken away in the edit dialog: no worker any more
+			belvitor.gui.contacts.EditContactDialog dlgEdit = new belvitor.gui.contacts.EditContactDialog((Contact)BaseDAO.GetDataByID(typeof(Contact), co.coID));
+			dlgEdit.Show();
+			Application.DoEvents();
+			Assert.True(FC<CheckedListBox>(dlgEdit, "lstGroups").GetItemChecked(0));
+			FC<CheckedListBox>(dlgEdit, "lstGroups").SetItemChecked(0, false);
+			FC<Button>(dlgEdit, "btnOK").PerformClick();
+			dlgEdit.Dispose();
+			Assert.DoesNotContain(co.coID, IDsOfContacts(CacheDAO.GetUserVisibleContacts(Globals.loggedUserID)));
+		}
+
+		private static List<long> IDsOfContacts(ArrayList list)
+		{
+			List<long> ids = new List<long>();
+			foreach (Contact co in list)
+				ids.Add(co.coID);
+			return ids;
+		}
+		#endregion
 	}
 }

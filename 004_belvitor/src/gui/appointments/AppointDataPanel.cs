@@ -739,6 +739,12 @@ namespace belvitor.gui.appointments
 		{
 			try
 			{
+				if (appoint.recurrence == null)
+				{
+					// A new series takes the typed times
+					appoint.apStartTime = this.dtpStartDate.Value.Date.Add(this.dtpStartTime.Checked ? this.dtpStartTime.Value.TimeOfDay : TimeSpan.Zero);
+					appoint.apEndTime = this.dtpEndDate.Value.Date.Add(this.dtpEndTime.Checked ? this.dtpEndTime.Value.TimeOfDay : TimeSpan.Zero);
+				}
 				AppointRecurrenceDialog arDialog = new AppointRecurrenceDialog(appoint.recurrence, appoint);
 
 				arDialog.ShowDialog(this);

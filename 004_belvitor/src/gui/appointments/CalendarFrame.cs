@@ -276,8 +276,8 @@ namespace belvitor.gui.appointments
 							DateTime oldEndTime = appoint.apEndTime;
 							foreach (DateTime date in dates)
 							{
-								appoint.apStartTime = date.Date.Add(appoint.apStartTime.TimeOfDay);
-								appoint.apEndTime = date.Date.Add(appoint.apEndTime.TimeOfDay);
+								appoint.apStartTime = AppointUtils.GetAppointStartTimeAfterDate(appoint, date.Date);
+								appoint.apEndTime = AppointUtils.GetAppointEndTimeAfterStart(appoint, appoint.apStartTime);
 								AddAppointToCalendar(appoint);
 							}
 							appoint.apStartTime = oldStartTime;
@@ -414,6 +414,8 @@ namespace belvitor.gui.appointments
 				{
 					appoint.apStartTime = e.Appointment.StartDate;
 					appoint.apEndTime = e.Appointment.EndDate;
+					appoint.apReminderTime = null;
+					AppointUtils.SetAppointReminderTime(appoint);
 					BaseDAO.SaveData(appoint);
 					AppointUtils.SetMonthBusyDates(calAppoints);
 				}

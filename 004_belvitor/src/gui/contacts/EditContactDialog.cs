@@ -6,6 +6,7 @@ using System.Windows.Forms;
 
 using belvitor.db.dao;
 using belvitor.db.model;
+using belvitor.db.sql;
 using belvitor.gui.ds;
 using belvitor.gui.security;
 using belvitor.gui.tools;
@@ -25,6 +26,8 @@ namespace belvitor.gui.contacts
 		private GroupBox gboxContact;
 		private GroupBox gboxBusiness;
 		private GroupBox gboxHome;
+		private GroupBox gboxGroups;
+		private CheckedListBox lstGroups;
 		private ComboBox cmbType;
 		private ComboBox cmbCategory;
 		private ComboBox cmbParent;
@@ -77,6 +80,7 @@ namespace belvitor.gui.contacts
 				cbPrivate.Enabled = bControl;
 				cbSensData.Enabled = bControl;
 				cbQuickArch.Enabled = bControl;
+				lstGroups.Enabled = bControl;
 				btnOK.Enabled = bEdit || bControl;
 			}
 			catch (Exception exc)
@@ -160,6 +164,37 @@ namespace belvitor.gui.contacts
 			cbPrivate.Checked = contact.coPrivate;
 			cbSensData.Checked = contact.coSensData;
 			cbQuickArch.Checked = contact.coQuickArch;
+
+			// groups whose users see the contact (as a worker)
+			ArrayList alContactGroups = contact.coID == 0 ? new ArrayList() : BaseDAO.GetDataList(DmsDataSQL.sqlGetValidContactGroups, contact.coID, null);
+			foreach (Group group in CacheDAO.GetUserGroups(Globals.loggedUserID))
+				lstGroups.Items.Add(group, alContactGroups.Contains(group.grID));
+		}
+
+		///////////////////////////////////////////////////////////////////////
+		/// <summary>
+		/// Writes the checked groups of the contact (ContactToGroup)
+		/// </summary>
+		private void SaveGroupData()
+		{
+			ArrayList alContactGroups = BaseDAO.GetDataList(DmsDataSQL.sqlGetValidContactGroups, contact.coID, null);
+			for (int i = 0; i < lstGroups.Items.Count; i++)
+			{
+				Group group = (Group)lstGroups.Items[i];
+				if (lstGroups.GetItemChecked(i) && !alContactGroups.Contains(group.grID))
+				{
+					ContactToGroup cg = new ContactToGroup();
+					cg.cgCoID = contact.coID;
+					cg.cgGrID = group.grID;
+					cg.cgValid = true;
+					TableUtils.SetUserTimestamp(cg, "cgAdded", "cgAddedBy", Globals.loggedUserID);
+					BaseDAO.SaveData(cg);
+				}
+				else if (!lstGroups.GetItemChecked(i) && alContactGroups.Contains(group.grID))
+				{
+					DeleteDS.DeleteRelData(BaseDAO.GetSingleData(DmsDataSQL.sqlGetContactToGroup, contact.coID, group.grID), "cg");
+				}
+			}
 		}
 
 		///////////////////////////////////////////////////////////////////////
@@ -233,6 +268,7 @@ namespace belvitor.gui.contacts
 				if (bPrivacyChanged)
 					PrivacyDS.SetPrivacyForContact(contact, PrivacyOp.FLAG_ALL, cbPrivate.Checked, cbSensData.Checked, cbQuickArch.Checked);
 			}
+			SaveGroupData();
 			bSaved = true;
 			return true;
 		}
@@ -288,6 +324,8 @@ namespace belvitor.gui.contacts
 			this.gboxContact = new GroupBox();
 			this.gboxBusiness = new GroupBox();
 			this.gboxHome = new GroupBox();
+			this.gboxGroups = new GroupBox();
+			this.lstGroups = new CheckedListBox();
 			this.cbPrivate = new CheckBox();
 			this.cbSensData = new CheckBox();
 			this.cbQuickArch = new CheckBox();
@@ -347,6 +385,17 @@ namespace belvitor.gui.contacts
 			this.txtHomeFax = AddField<TextBox>(gboxHome, "HomeFax", "Fax:", 6);
 			this.txtHomeEmail = AddField<TextBox>(gboxHome, "HomeEmail", "E-mail:", 7);
 			// 
+			// gboxGroups
+			// 
+			this.gboxGroups.Location = new Point(932, 8);
+			this.gboxGroups.Name = "gboxGroups";
+			this.gboxGroups.Size = new Size(200, 300);
+			this.gboxGroups.Text = "Groups";
+			this.gboxGroups.Controls.Add(this.lstGroups);
+			this.lstGroups.CheckOnClick = true;
+			this.lstGroups.Dock = DockStyle.Fill;
+			this.lstGroups.Name = "lstGroups";
+			// 
 			// cbPrivate
 			// 
 			this.cbPrivate.AutoSize = true;
@@ -393,10 +442,11 @@ namespace belvitor.gui.contacts
 			// 
 			this.AcceptButton = this.btnOK;
 			this.CancelButton = this.btnCancel;
-			this.ClientSize = new Size(932, 348);
+			this.ClientSize = new Size(1140, 348);
 			this.Controls.Add(this.gboxContact);
 			this.Controls.Add(this.gboxBusiness);
 			this.Controls.Add(this.gboxHome);
+			this.Controls.Add(this.gboxGroups);
 			this.Controls.Add(this.cbPrivate);
 			this.Controls.Add(this.cbSensData);
 			this.Controls.Add(this.cbQuickArch);

@@ -300,6 +300,8 @@ namespace belvitor.gui.ds
 			Appointment apNew = appoint.CloneData();
 			apNew.apStartTime = dtStart;
 			apNew.apEndTime = dtEnd;
+			apNew.apReminderTime = null;
+			AppointUtils.SetAppointReminderTime(apNew);
 			if (apNew.recurrence != null)
 				BaseDAO.SaveData(apNew.recurrence);
 			BaseDAO.SaveData(apNew);

@@ -101,12 +101,16 @@ namespace belvitor.gui.ds
 		{
 			appoint.apStartTime=dtNewDate.Add(appoint.apStartTime.TimeOfDay);
 			appoint.apEndTime=dtNewDate.Add(appoint.apEndTime.TimeOfDay);
+			appoint.apReminderTime=null;
+			AppointUtils.SetAppointReminderTime(appoint);
 			BaseDAO.SaveData(appoint);
 		}
 		internal static void MoveAppointment(Appointment appoint,DateRangeData dtNewDateRange)
 		{
 			appoint.apStartTime=dtNewDateRange.DateFrom;
 			appoint.apEndTime=dtNewDateRange.DateTill;
+			appoint.apReminderTime=null;
+			AppointUtils.SetAppointReminderTime(appoint);
 			BaseDAO.SaveData(appoint);
 		}
 		private static void MoveRelation(Type typeRelData,string sRelPrefix,string sPar1Prop,object oPar1Data,string sPar2Prop,object oPar2Data)

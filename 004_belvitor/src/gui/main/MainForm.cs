@@ -376,7 +376,7 @@ namespace belvitor.gui.main
 		{
 			tracker = new TrackerController(this);
 			tracker.newMessagesAvailableHandler = delegate(object sender, ListEventArgs e) { ConversationFrame.ShowNewMessages(e.DataList); };
-			tracker.newRemindersAvailableHandler = delegate { ObjectFrames.OpenObjectFrame(ObjTypes.UPCOMING_PROCS); };
+			tracker.newRemindersAvailableHandler = delegate(object sender, ListEventArgs e) { belvitor.gui.appointments.AppointRemindersDialog.ShowReminders(e.DataList); };
 			tracker.newUpdatesAvailableHandler = delegate(object sender, ListEventArgs e) { Globals.LogMessage("Updates available"); };
 			tracker.trackerFinishedHandler = delegate { Globals.LogMessage("Tracker finished"); };
 			tracker.updateOnlineUsersHandler = delegate(object sender, ListEventArgs e)

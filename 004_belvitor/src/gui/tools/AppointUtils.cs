@@ -725,7 +725,7 @@ namespace belvitor.gui.tools {
 
 			if (appoint.recurrence != null && appoint.recurrence.arValid) {	// recurrent appointment
 				if (appoint.recurrence.arEndTime != null)
-					return dtStartTime.Add(appoint.recurrence.arEndTime.Value.TimeOfDay);
+					return dtStartTime.Date.Add(appoint.recurrence.arEndTime.Value.TimeOfDay);
 				return dtStartTime;
 			} else {
 				return appoint.apEndTime;

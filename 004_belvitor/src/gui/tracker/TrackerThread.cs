@@ -104,9 +104,10 @@ namespace belvitor.gui.tracker
 			}
 			foreach (Appointment appoint in AppointDAO.GetValidAppointsInDateRange(DateTime.Today.AddDays(-AppointUtils.MaxReminderDays), DateTime.Today.AddDays(AppointUtils.MaxReminderDays)))
 			{
-				if (AppointUtils.IsToRemindAppointment(appoint) && !htReported.ContainsKey("ap" + appoint.apID))
+				// once per reminder time: a dismissed or snoozed reminder comes again at its next time
+				if (AppointUtils.IsToRemindAppointment(appoint) && !htReported.ContainsKey("ap" + appoint.apID + "@" + appoint.apReminderTime))
 				{
-					htReported["ap" + appoint.apID] = true;
+					htReported["ap" + appoint.apID + "@" + appoint.apReminderTime] = true;
 					alReminders.Add(appoint);
 				}
 			}
