@@ -120,6 +120,8 @@ namespace belvitor.gui.appointments
 			{
 				if (!dlgReminders.Visible)
 					dlgReminders.Show(Globals.mainForm);
+				if (dlgReminders.lstReminders.SelectedItems.Count == 0)
+					dlgReminders.lstReminders.Items[0].Selected = true;
 				dlgReminders.Activate();
 			}
 		}
@@ -138,7 +140,6 @@ namespace belvitor.gui.appointments
 			ListViewItem lvi = AppointUtils.RemindAppointToListItem(appoint);
 			appoint.apStartTime = dtStart;
 			this.lstReminders.Items.Add(lvi);
-			lvi.Selected = true;
 		}
 
 		private Appointment SelectedAppointment

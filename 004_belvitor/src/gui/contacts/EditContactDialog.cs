@@ -394,6 +394,7 @@ namespace belvitor.gui.contacts
 			this.gboxGroups.Controls.Add(this.lstGroups);
 			this.lstGroups.CheckOnClick = true;
 			this.lstGroups.Dock = DockStyle.Fill;
+			this.lstGroups.IntegralHeight = false;
 			this.lstGroups.Name = "lstGroups";
 			// 
 			// cbPrivate
