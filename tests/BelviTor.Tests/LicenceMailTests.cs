@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
@@ -15,6 +16,7 @@ using belvitor.gui.licmgr.chk;
 using belvitor.gui.licmgr.com;
 using belvitor.gui.settings;
 using belvitor.gui.tools;
+using belvitor.gui.tracker;
 using belvitor.gui.webupdater;
 using belvitor.gui.webupdater.manuals;
 
@@ -368,25 +370,126 @@ namespace belvitor.tests
 			}
 		}
 
+		/// <summary>Runs one pass of the tracker (its first pass asks the updates server); the version data it reports, or null.</summary>
+		private static IList RunTrackerPass(HttpSink server)
+		{
+			IList alData = null;
+			bool bFinished = false;
+			Form frmHost = new Form();
+			frmHost.Show();
+			TrackerController tracker = new TrackerController(frmHost);
+			tracker.newUpdatesAvailableHandler = delegate(object s, ListEventArgs e) { alData = e.DataList; };
+			tracker.trackerFinishedHandler = delegate { bFinished = true; };
+			int iAsked = server.Paths.Count;
+			tracker.StartTracker();
+			DateTime dtEnd = DateTime.Now.AddSeconds(30);
+			while (server.Paths.Count == iAsked && DateTime.Now < dtEnd)
+				Application.DoEvents();
+			tracker.StopTracker();
+			while ((tracker.IsTrackerAlive() || !bFinished) && DateTime.Now < dtEnd)
+				Application.DoEvents();
+			frmHost.Dispose();
+			Assert.True(bFinished);
+			return alData;
+		}
+
 		[Fact]
-		public void ManualsListComesFromTheUpdateServerOfTheSettings()
+		public void TrackerReportsANewerVersionAndItsDialogDownloadsIt()
 		{
 			TestEnv.StartDb();
-			string sXml = "<manuals><manual descr=\"User manual\" version=\"1.8.3\" versionDate=\"2010-05-01\" download=\"http://127.0.0.1/m.pdf\"/></manuals>";
-			HttpSink server = new HttpSink(new Dictionary<string, byte[]> { { "/ws/manuals_4.dat", Encoding.UTF8.GetBytes(sXml) } });
+			Version v = typeof(FileDownloader).Assembly.GetName().Version;
+			string sNew = v.Major + "." + v.Minor + "." + (v.Build + 1);
+			byte[] btSetup = Encoding.ASCII.GetBytes("setup of the new version");
+			Dictionary<string, byte[]> files = new Dictionary<string, byte[]> { { "/files/BelviTor-" + sNew + ".exe", btSetup } };
+			HttpSink server = new HttpSink(files);
 			string sOld = ClientSettings.GetClientSetting("updatesUri", string.Empty);
 			try
 			{
 				ClientSettings.SetClientSetting("updatesUri", "http://127.0.0.1:" + server.Port + "/ws/");
-				string sContent = FileDownloader.GetServiceContent("manuals", true);
-				Assert.Equal("/ws/manuals_4.dat", server.Paths[0]);
-				List<MelremexManualData> lstManuals = MelremexManualUtils.GetManualsList(sContent);
-				Assert.Single(lstManuals);
-				Assert.Equal("User manual", lstManuals[0].Description);
-				Assert.Equal("1.8.3", lstManuals[0].Version);
+				// the running version: nothing is reported
+				files["/ws/version_4.dat"] = Encoding.ASCII.GetBytes(v.Major + "." + v.Minor + "." + v.Build + "\r\n");
+				Assert.Null(RunTrackerPass(server));
+				Assert.Equal("/ws/version_4.dat", server.Paths[0]);
+
+				files["/ws/version_4.dat"] = Encoding.ASCII.GetBytes(sNew + "\r\nhttp://127.0.0.1:" + server.Port + "/files/BelviTor-" + sNew + ".exe\r\n");
+				IList alData = RunTrackerPass(server);
+				Assert.Equal(sNew, alData[0]);
+				using (UpdateDialog dlg = new UpdateDialog(alData))
+				{
+					dlg.Show();
+					Label lblInfo = dlg.Controls.OfType<Label>().Single();
+					Assert.Contains(sNew, lblInfo.Text);
+					dlg.Controls.OfType<Button>().Single(b => b.Text == "Download").PerformClick();
+					string sPath = Path.Combine(Globals.GetPersonalUserDir(), "BelviTor-" + sNew + ".exe");
+					Assert.Equal(btSetup, File.ReadAllBytes(sPath));
+					Assert.Equal("Saved to " + sPath, lblInfo.Text);
+				}
+
+				// version data without a link
+				using (UpdateDialog dlg = new UpdateDialog(new string[] { sNew }))
+				{
+					dlg.Show();
+					dlg.Controls.OfType<Button>().Single(b => b.Text == "Download").PerformClick();
+				}
+				Assert.True(TestEnv.WasShown(LangUtils.GetResString("updaterNoDownloadLink")));
 			}
 			finally
 			{
+				ClientSettings.SetClientSetting("updatesUri", sOld);
+				server.Stop();
+			}
+		}
+
+		[Fact]
+		public void HelpManualsDownloadsTheChosenManualOnceAndOpensIt()
+		{
+			TestEnv.StartDb();
+			byte[] btManual = Encoding.ASCII.GetBytes("%PDF-1.4 user manual");
+			Dictionary<string, byte[]> files = new Dictionary<string, byte[]> { { "/files/User%20Manual.pdf", btManual } };
+			HttpSink server = new HttpSink(files);
+			string sBase = "http://127.0.0.1:" + server.Port;
+			files["/ws/manuals_4.dat"] = Encoding.UTF8.GetBytes("<manuals><manual descr=\"User manual\" version=\"1.8.3\" versionDate=\"2010-05-01\" download=\"" + sBase +
+				"/files/User%20Manual.pdf\"/><manual descr=\"Administrator manual\" version=\"1.8.3\" versionDate=\"2010-05-01\" download=\"" + sBase + "/files/admin.pdf\"/></manuals>");
+
+			// the desktop's opener is a stand-in that notes the file it gets
+			string sBin = TestEnv.NewTempDir("bin");
+			string sOpened = Path.Combine(sBin, "opened.txt");
+			File.WriteAllText(Path.Combine(sBin, "xdg-open"), "#!/bin/sh\necho \"$1\" >> " + sOpened + "\n");
+			System.Diagnostics.Process.Start("chmod", "+x " + Path.Combine(sBin, "xdg-open")).WaitForExit();
+			string sEnvPath = Environment.GetEnvironmentVariable("PATH");
+			Environment.SetEnvironmentVariable("PATH", sBin + Path.PathSeparator + sEnvPath);
+			string sOld = ClientSettings.GetClientSetting("updatesUri", string.Empty);
+			try
+			{
+				ClientSettings.SetClientSetting("updatesUri", sBase + "/ws/");
+				using (ManualsDialog dlg = new ManualsDialog())
+				{
+					dlg.Show();
+					ListBox lstManuals = dlg.Controls.OfType<ListBox>().Single();
+					Assert.Equal(new[] { "Administrator manual", "User manual" }, lstManuals.Items.Cast<object>().Select(o => o.ToString()).ToArray());
+					Button btnOpen = dlg.Controls.OfType<Button>().Single(b => b.Text == "Open");
+
+					lstManuals.SelectedIndex = 1;
+					btnOpen.PerformClick();
+					string sPath = Path.Combine(Globals.GetAppManualsDir(), "User Manual.pdf");
+					Assert.Equal(btManual, File.ReadAllBytes(sPath));
+					Assert.True(WaitFor(() => File.Exists(sOpened) && File.ReadAllText(sOpened).Contains(sPath)), "the manual was not opened");
+
+					// already in the manuals folder: opened again without a download
+					int iRequests = server.Paths.Count;
+					btnOpen.PerformClick();
+					Assert.Equal(iRequests, server.Paths.Count);
+					Assert.True(WaitFor(() => File.ReadAllLines(sOpened).Length == 2), "the manual was not opened again");
+
+					// a manual the server does not have: nothing opens
+					lstManuals.SelectedIndex = 0;
+					btnOpen.PerformClick();
+					Assert.True(TestEnv.WasShown(LangUtils.GetResString("docOpenFailed")));
+				}
+			}
+			finally
+			{
+				Environment.SetEnvironmentVariable("PATH", sEnvPath);
 				ClientSettings.SetClientSetting("updatesUri", sOld);
 				server.Stop();
 			}

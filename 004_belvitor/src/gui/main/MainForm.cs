@@ -12,6 +12,7 @@ using belvitor.db.updater;
 using belvitor.gui.backuprestore;
 using belvitor.gui.db.config;
 using belvitor.gui.doctracker;
+using belvitor.gui.documents.impex;
 using belvitor.gui.licmgr.chk;
 using belvitor.gui.licmgr.com;
 using belvitor.gui.messages;
@@ -19,6 +20,8 @@ using belvitor.gui.security;
 using belvitor.gui.settings;
 using belvitor.gui.tools;
 using belvitor.gui.tracker;
+using belvitor.gui.webupdater;
+using belvitor.gui.webupdater.manuals;
 
 namespace belvitor.gui.main
 {
@@ -86,7 +89,8 @@ namespace belvitor.gui.main
 			this.mnuDocuments.DropDownItems.AddRange(new ToolStripItem[] {
 				FrameItem("Document &templates", ObjTypes.DOC_TEMPLATES),
 				FrameItem("&Marked documents", ObjTypes.MARKED_DOCS),
-				FrameItem("&Search", ObjTypes.SEARCH) });
+				FrameItem("&Search", ObjTypes.SEARCH),
+				new ToolStripMenuItem("&Import mail...", null, delegate { OpenDialog(new ImportMailDialog()); }) });
 
 			// Objects screens
 			this.mnuObjects = new ToolStripMenuItem("&View");
@@ -126,6 +130,7 @@ namespace belvitor.gui.main
 			this.mnuHelp = new ToolStripMenuItem("&Help");
 			this.mnuHelp.DropDownItems.Add(new ToolStripMenuItem("Send &feedback...", null,
 				delegate { OpenDialog(new SendFeedbackDialog(AppSettings.FeedbackEmail, string.Empty, null)); }));
+			this.mnuHelp.DropDownItems.Add(new ToolStripMenuItem("&Manuals...", null, delegate { OpenDialog(new ManualsDialog()); }));
 
 			this.menuMain.Items.AddRange(new ToolStripItem[] {
 				this.mnuFile, this.mnuDocuments, this.mnuObjects, this.mnuMessages, this.mnuEdit, this.mnuWindow, this.mnuHelp });
@@ -377,7 +382,7 @@ namespace belvitor.gui.main
 			tracker = new TrackerController(this);
 			tracker.newMessagesAvailableHandler = delegate(object sender, ListEventArgs e) { ConversationFrame.ShowNewMessages(e.DataList); };
 			tracker.newRemindersAvailableHandler = delegate { ObjectFrames.OpenObjectFrame(ObjTypes.UPCOMING_PROCS); };
-			tracker.newUpdatesAvailableHandler = delegate(object sender, ListEventArgs e) { Globals.LogMessage("Updates available"); };
+			tracker.newUpdatesAvailableHandler = delegate(object sender, ListEventArgs e) { BeginInvoke((MethodInvoker)delegate { OpenDialog(new UpdateDialog(e.DataList)); }); };
 			tracker.trackerFinishedHandler = delegate { Globals.LogMessage("Tracker finished"); };
 			tracker.updateOnlineUsersHandler = delegate(object sender, ListEventArgs e)
 			{

@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 
@@ -7,11 +8,12 @@ using belvitor.db;
 using belvitor.db.dao;
 using belvitor.db.model;
 using belvitor.gui.tools;
+using belvitor.gui.webupdater;
 
 namespace belvitor.gui.tracker
 {
 	/// <summary>
-	/// The services thread: user host heartbeat, new messages, online users and reminders.
+	/// The services thread: user host heartbeat, new messages, online users, reminders and a new version of the program.
 	/// </summary>
 	internal class TrackerThread
 	{
@@ -26,6 +28,8 @@ namespace belvitor.gui.tracker
 
 		// messages and reminders already reported (reported once)
 		private Hashtable htReported = new Hashtable();
+		// the vendor's server is asked for a new version once a run
+		private bool bUpdatesChecked = false;
 		#endregion
 
 		internal TrackerThread(ManualResetEvent stop, ManualResetEvent stopped, TrackerController owner, Control control)
@@ -112,6 +116,16 @@ namespace belvitor.gui.tracker
 			}
 			if (alReminders.Count > 0)
 				Raise(owner.newRemindersAvailableHandler, new ListEventArgs(alReminders));
+
+			// new version: the version data (version, download link) of the updates server
+			if (!bUpdatesChecked && owner.newUpdatesAvailableHandler != null)
+			{
+				bUpdatesChecked = true;
+				string[] asData = FileDownloader.GetServiceContent("version", true).Split(new char[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries);
+				Version v = Assembly.GetExecutingAssembly().GetName().Version;
+				if (asData.Length > 0 && Globals.CompareVersions(asData[0].Trim(), v.Major + "." + v.Minor + "." + v.Build) > 0)
+					Raise(owner.newUpdatesAvailableHandler, new ListEventArgs(asData));
+			}
 		}
 		#endregion
 
