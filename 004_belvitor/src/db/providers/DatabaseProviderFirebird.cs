@@ -388,6 +388,8 @@ namespace belvitor.db.providers
 		{
 			String sDbFilePath = DbAdminUtils.GetDatabaseDir(sDbName, bInSharedDir) + Path.DirectorySeparatorChar + sDbName + ".fdb";
 			String sDbBackupPath = DbAdminUtils.GetDatabaseDir(sDbName, bInSharedDir) + Path.DirectorySeparatorChar + sDbName + ".fbk";
+			if (!File.Exists(sDbBackupPath))
+				throw new Exception(LangUtils.GetResString("dbBackupNotFound"));
 
 			FbConnectionStringBuilder cs = new FbConnectionStringBuilder();
 			cs.UserID = dbInfo.dbUser;

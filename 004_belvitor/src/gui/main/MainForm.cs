@@ -45,6 +45,8 @@ namespace belvitor.gui.main
 		private ToolStripMenuItem mnuWindow;
 		private ToolStripMenuItem mnuHelp;
 		private ToolStripMenuItem mnuArchive;
+		private ToolStripMenuItem mnuTools;
+		private ToolStripMenuItem mnuAdministration;
 		private StatusStrip statusMain;
 		private ToolStripStatusLabel lblStatus;
 		private ToolStripStatusLabel lblLoggedInAs;
@@ -129,6 +131,17 @@ namespace belvitor.gui.main
 
 			this.menuMain.Items.AddRange(new ToolStripItem[] {
 				this.mnuFile, this.mnuDocuments, this.mnuObjects, this.mnuMessages, this.mnuEdit, this.mnuWindow, this.mnuHelp });
+
+			// Tools: options and, for the administrator, deleted items, database administration and lookup lists
+			this.mnuAdministration = new ToolStripMenuItem("&Administration");
+			this.mnuAdministration.DropDownItems.AddRange(new ToolStripItem[] {
+				new ToolStripMenuItem("&Deleted items...", null, delegate { OpenDialog(new DeletedItemsDialog()); }),
+				new ToolStripMenuItem("Database &administration...", null, delegate { OpenDialog(new DbAdminDialog()); }),
+				new ToolStripMenuItem("&Lookup lists...", null, delegate { OpenDialog(new SettingListsDialog()); }) });
+			this.mnuTools = new ToolStripMenuItem("&Tools");
+			this.mnuTools.DropDownItems.AddRange(new ToolStripItem[] {
+				new ToolStripMenuItem("&Options...", null, delegate { OpenDialog(new OptionsDialog()); }), this.mnuAdministration });
+			this.menuMain.Items.Insert(this.menuMain.Items.IndexOf(this.mnuWindow), this.mnuTools);
 			this.menuMain.MdiWindowListItem = this.mnuWindow;
 
 			// Status bar
@@ -342,6 +355,7 @@ namespace belvitor.gui.main
 
 			this.lblLoggedInAs.Text = String.Format(LangUtils.GetResString("loggedInAs"), CacheDAO.GetUserName(Globals.loggedUserID));
 			this.mnuArchive.Visible = Permissions.IsControlArchivationUser();
+			this.mnuAdministration.Visible = Permissions.IsControlPermissionsUser();
 			return true;
 		}
 
