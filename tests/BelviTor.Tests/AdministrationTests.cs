@@ -173,6 +173,7 @@ namespace belvitor.tests
 			{
 				SharedSettings.SetSharedSettingBool("showDocumentParents", false);
 				AppSettings.HttpProxyUri = string.Empty;
+				AppSettings.StartupScreen = StartupType.STUP_PROCESSES;
 			}
 		}
 
