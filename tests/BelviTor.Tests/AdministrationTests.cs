@@ -146,9 +146,21 @@ namespace belvitor.tests
 		}
 
 		[Fact]
-		public void OptionsSetTheStartScreenTheProxyAndTheCompanyWideSettings()
+		public void OptionsSetTheStartScreenTheProxyAndForAnAdministratorTheCompanyWideSettings()
 		{
 			TestEnv.StartDb();
+			long lAdminID = Globals.loggedUserID;
+			Globals.loggedUserID = -1;	// a user without rights
+			using (OptionsDialog dlg = new OptionsDialog())
+			{
+				dlg.Show();
+				Assert.False(F<GroupBox>(dlg, "grpShared").Enabled);
+				F<CheckBox>(dlg, "chkShowDocumentParents").Checked = true;
+				F<Button>(dlg, "btnOK").PerformClick();
+			}
+			Globals.loggedUserID = lAdminID;
+			Assert.False(SharedSettings.GetSharedSettingBool("showDocumentParents", false));
+
 			using (OptionsDialog dlg = new OptionsDialog())
 			{
 				dlg.Show();
