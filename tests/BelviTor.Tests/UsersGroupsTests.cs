@@ -21,13 +21,12 @@ namespace belvitor.tests
 			return (T)found[0];
 		}
 
-		// opens the window as the File menu does (the item is there for the administrator)
+		// opens the window as the Tools > Administration menu does (the menu is there for the administrator)
 		private static UsersGroupsDialog OpenDialog()
 		{
 			TestEnv.StartDb();
 			Assert.Null(LoginDialog.Login(TestEnv.AdminUser, TestEnv.AdminPassword));
-			ToolStripMenuItem mnuFile = (ToolStripMenuItem)Globals.mainForm.MainMenuStrip.Items[0];
-			Assert.True(mnuFile.DropDownItems["mnuUsersGroups"].Available);
+			Assert.True(Globals.mainForm.MainMenuStrip.Items.Find("mnuAdministration", true)[0].Available);
 			UsersGroupsDialog dlg = new UsersGroupsDialog();
 			dlg.Show();
 			return dlg;
