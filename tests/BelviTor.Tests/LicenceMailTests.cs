@@ -17,6 +17,7 @@ using belvitor.gui.settings;
 using belvitor.gui.tools;
 using belvitor.gui.webupdater;
 using belvitor.gui.webupdater.manuals;
+using LicManagerDialog = belvitor.gui.licmgr.LicManagerDialog;
 
 namespace belvitor.tests
 {
@@ -145,6 +146,96 @@ namespace belvitor.tests
 			Assert.Equal(Constants.LIC_ID_REQUEST, LicUtils.LoadLicenseFile(sReq, Constants.LIC_ID_REQUEST, out btLoaded, out btRnd));
 			Assert.Equal(btData, btLoaded);
 			Assert.Equal(btEncS, btRnd);
+		}
+
+		/// <summary>
+		/// Runs the start-up's licence check; the licence manager it opens is handed to act and then closed
+		/// </summary>
+		internal static bool CheckLicenceWithManager(Action<LicManagerDialog> act)
+		{
+			Exception exAct = null;
+			System.Windows.Forms.Timer tmr = new System.Windows.Forms.Timer { Interval = 100 };
+			tmr.Tick += delegate
+			{
+				LicManagerDialog dlg = null;
+				foreach (Form frm in Application.OpenForms)
+					dlg = dlg ?? frm as LicManagerDialog;
+				if (dlg == null)
+					return;
+				tmr.Stop();
+				try { act(dlg); }
+				catch (Exception ex) { exAct = ex; }
+				finally { dlg.Close(); }
+			};
+			tmr.Start();
+			bool bResult = Globals.mainForm.CheckLicence();
+			tmr.Stop();
+			if (exAct != null)
+				throw exAct;
+			return bResult;
+		}
+
+		[Fact]
+		public void LicenceManagerWritesRequestFileThatIsNoLicenceAndOnlineIsRefused()
+		{
+			TestEnv.StartDb();
+			ResetLicence(string.Empty);
+			string sDir = TestEnv.NewTempDir("licreq");
+			try
+			{
+				using (LicManagerDialog dlg = new LicManagerDialog())
+				{
+					dlg.Show();
+					dlg.Controls.Find("txtOrderNo", true)[0].Text = "";
+					dlg.Controls.Find("txtRegName", true)[0].Text = "Test Company";
+					dlg.Controls.Find("txtRegEmail", true)[0].Text = "office@test.example";
+					((Button)dlg.Controls.Find("btnRequestFile", true)[0]).PerformClick();
+					Assert.True(TestEnv.WasShown(LangUtils.GetResString("lmAllFieldsMandatory")));
+
+					dlg.Controls.Find("txtOrderNo", true)[0].Text = "T-19";
+					dlg.SaveRequest(sDir);
+					Assert.True(TestEnv.WasShown(LangUtils.GetResString("lmRequestSucceeded")));
+					((Button)dlg.Controls.Find("btnRequestOnline", true)[0]).PerformClick();
+					Assert.True(TestEnv.WasShown(LangUtils.GetResString("lmWebUnavailable")));
+				}
+				Assert.Equal("T-19", AppSettings.ProOrderNo);
+				byte[] btData, btRnd;
+				string sReq = Path.Combine(sDir, Constants.LIC_FILE_REQUEST);
+				Assert.Equal(Constants.LIC_ID_REQUEST, LicUtils.LoadLicenseFile(sReq, Constants.LIC_ID_REQUEST, out btData, out btRnd));
+				Assert.Equal(Constants.LIC_ID_INVALID, LicUtils.LoadLicenseFile(sReq, Constants.LIC_ID_LICENSE, out btData, out btRnd));
+				Assert.False(LicUtils.IsLicenseExists());
+				Assert.False(new LicChecker().Check());
+			}
+			finally
+			{
+				AppSettings.ProOrderNo = string.Empty;
+				AppSettings.ProKeyHash = string.Empty;
+				ResetLicence(string.Empty);
+			}
+		}
+
+		[Fact]
+		public void LicenceManagerRejectsInstalledMadeUpFileAndStartEnds()
+		{
+			TestEnv.StartDb();
+			ResetLicence(string.Empty);
+			string sFile = Path.Combine(TestEnv.NewTempDir("licfile"), "License.dat");
+			File.WriteAllText(sFile, "made-up licence");
+			try
+			{
+				Assert.False(CheckLicenceWithManager(delegate(LicManagerDialog dlg)
+				{
+					dlg.InstallLicence(sFile + ".missing");
+					dlg.InstallLicence(sFile);
+				}));
+				Assert.True(TestEnv.WasShown(LangUtils.GetResString("lmFileNotFound")));
+				Assert.True(TestEnv.WasShown(LangUtils.GetResString("lmLicRejected")));
+				Assert.Equal("made-up licence", File.ReadAllText(PersonalLicPath));
+			}
+			finally
+			{
+				ResetLicence(string.Empty);
+			}
 		}
 		#endregion
 

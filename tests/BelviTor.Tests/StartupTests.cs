@@ -65,7 +65,9 @@ namespace belvitor.tests
 		public void LicenceCheckRefusesWithoutLicenceFile()
 		{
 			TestEnv.StartDb();
-			Assert.False(Globals.mainForm.CheckLicence());
+			bool bManager = false;
+			Assert.False(LicenceMailTests.CheckLicenceWithManager(delegate { bManager = true; }));
+			Assert.True(bManager, "the licence manager did not open");
 			for (int i = 0; i < 20 && !TestEnv.WasShown(LangUtils.GetResString("lmFirstUse")); i++)
 				Application.DoEvents();
 			Assert.True(TestEnv.WasShown(LangUtils.GetResString("lmFirstUse")));

@@ -354,7 +354,9 @@ namespace belvitor.gui.main
 			if (!Globals.licChecker.Check())
 			{
 				Globals.ShowMessage(LangUtils.GetResString(LicUtils.IsLicenseExists() ? "lmLicRejected" : "lmFirstUse"));
-				return false;
+				// the licence manager requests or installs a licence and runs the check again
+				if (new licmgr.LicManagerDialog().ShowDialog(this) != DialogResult.OK)
+					return false;
 			}
 
 			Globals.licChecker.LicenseExpired += new LicenseExpiredHandler(licChecker_LicenseExpired);
