@@ -203,7 +203,7 @@ namespace belvitor.tests
 				string sReq = Path.Combine(sDir, Constants.LIC_FILE_REQUEST);
 				Assert.Equal(Constants.LIC_ID_REQUEST, LicUtils.LoadLicenseFile(sReq, Constants.LIC_ID_REQUEST, out btData, out btRnd));
 				Assert.Equal(Constants.LIC_ID_INVALID, LicUtils.LoadLicenseFile(sReq, Constants.LIC_ID_LICENSE, out btData, out btRnd));
-				Assert.False(LicUtils.IsLicenseExists());
+				File.Copy(sReq, PersonalLicPath);
 				Assert.False(new LicChecker().Check());
 			}
 			finally

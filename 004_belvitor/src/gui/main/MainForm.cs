@@ -355,8 +355,11 @@ namespace belvitor.gui.main
 			{
 				Globals.ShowMessage(LangUtils.GetResString(LicUtils.IsLicenseExists() ? "lmLicRejected" : "lmFirstUse"));
 				// the licence manager requests or installs a licence and runs the check again
-				if (new licmgr.LicManagerDialog().ShowDialog(this) != DialogResult.OK)
-					return false;
+				using (licmgr.LicManagerDialog dlg = new licmgr.LicManagerDialog())
+				{
+					if (dlg.ShowDialog(this) != DialogResult.OK)
+						return false;
+				}
 			}
 
 			Globals.licChecker.LicenseExpired += new LicenseExpiredHandler(licChecker_LicenseExpired);
