@@ -26,7 +26,10 @@ namespace belvitor.tests
 		{
 			TestEnv.StartDb();
 			Assert.Null(LoginDialog.Login(TestEnv.AdminUser, TestEnv.AdminPassword));
-			Assert.True(Globals.mainForm.MainMenuStrip.Items.Find("mnuAdministration", true)[0].Available);
+			ToolStripItem mnuAdmin = null;
+			foreach (ToolStripItem top in Globals.mainForm.MainMenuStrip.Items)
+				mnuAdmin = mnuAdmin ?? ((ToolStripMenuItem)top).DropDownItems["mnuAdministration"];
+			Assert.True(mnuAdmin.Available);
 			UsersGroupsDialog dlg = new UsersGroupsDialog();
 			dlg.Show();
 			return dlg;
