@@ -97,7 +97,8 @@ namespace belvitor.gui.main
 				FrameItem("&Workflows", ObjTypes.WORKFLOWS),
 				FrameItem("C&ontacts", ObjTypes.CONTACTS),
 				FrameItem("&Appointments", ObjTypes.APPOINTMENTS),
-				FrameItem("Ca&lendar", ObjTypes.CALENDAR) });
+				FrameItem("Ca&lendar", ObjTypes.CALENDAR),
+				new ToolStripMenuItem("&Reports...", null, delegate { OpenDialog(new belvitor.gui.reports.ReportsForm()); }) });
 
 			// Messages
 			this.mnuMessages = new ToolStripMenuItem("&Messages");

@@ -1,0 +1,27 @@
+using System;
+using System.Collections;
+
+using belvitor.db.dao;
+using belvitor.gui.db.dao;
+
+namespace belvitor.gui.reports.providers.processes
+{
+	/// <summary>
+	/// Report "What is finished": the finished processes of the chosen workers, added or modified within the dates;
+	/// with a process chosen, its finished steps and the upcoming ones
+	/// </summary>
+	internal class WhatsFinishedProvider : ProcessReportProvider
+	{
+		internal WhatsFinishedProvider()
+			: base("reportWhatsFinishedName", "What is finished", ReportParams.PROCESS | ReportParams.WORKERS | ReportParams.DATES)
+		{
+		}
+
+		protected override ArrayList GetData()
+		{
+			if (process != null)
+				return ReportsDAO.GetFinishedAndUpcomingStepsData(process.prID, alWorkersID, SearchDAO.GetObjectFilters("pr", dtFrom, dtTo));
+			return ReportsDAO.GetFinishedProcessesData(alWorkersID, SearchDAO.GetObjectFilters("pr", dtFrom, dtTo));
+		}
+	}
+}
