@@ -4,7 +4,7 @@
 set -e
 export DEBIAN_FRONTEND=noninteractive
 apt-get update -qq
-apt-get install -y -qq mono-complete xvfb xauth firebird3.0-server firebird3.0-utils imagemagick > /dev/null
+apt-get install -y -qq mono-complete xvfb xauth firebird3.0-server firebird3.0-utils imagemagick xdg-utils > /dev/null
 if ! dotnet --version > /dev/null 2>&1; then
 	echo "the .NET SDK (dotnet) is needed to build" >&2; exit 1
 fi

@@ -416,5 +416,132 @@ namespace belvitor.tests
 			Assert.Empty(frm.Results);
 			frm.Dispose();
 		}
+
+		#region grids, deletes and marks of the processes and workflows screens
+		// the next question box is answered Yes (the message watchdog waits meanwhile)
+		private static void AnswerYes(Action act)
+		{
+			System.Windows.Forms.Timer tmrWatchdog = (System.Windows.Forms.Timer)typeof(TestEnv).GetField("tmrWatchdog", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null);
+			System.Windows.Forms.Timer tmrYes = new System.Windows.Forms.Timer();
+			tmrYes.Interval = 50;
+			tmrYes.Tick += delegate
+			{
+				foreach (Form frm in Application.OpenForms.Cast<Form>().ToList())
+					if (frm.GetType().Name.Contains("MessageBox"))
+						frm.DialogResult = DialogResult.Yes;
+			};
+			tmrWatchdog.Stop();
+			tmrYes.Start();
+			try { act(); }
+			finally { tmrYes.Dispose(); tmrWatchdog.Start(); }
+		}
+
+		// a control of a screen, by its field
+		private static T Field<T>(object frm, string sName)
+		{
+			for (Type type = frm.GetType(); ; type = type.BaseType)
+			{
+				System.Reflection.FieldInfo fi = type.GetField(sName, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+				if (fi != null)
+					return (T)fi.GetValue(frm);
+			}
+		}
+
+		private static object[] Column(DataGridView grid, string sColumn)
+		{
+			return grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[sColumn].FormattedValue).ToArray();
+		}
+
+		[Fact]
+		public void ProcessesGridShowsItsValuesAndDeletesIntoTheDatabase()
+		{
+			Start();
+			Category cat = CategoriesDS.CreateCategory(RootCategory(), "Invoices " + DateTime.Now.Ticks, true);
+			Process pr1 = ProcessesDS.CreateProcess(cat, "Invoice 1", true);
+			pr1.prDueDate = new DateTime(2030, 1, 31);
+			BaseDAO.SaveData(pr1);
+			Process pr2 = ProcessesDS.CreateProcess(cat, "Invoice 2", true);
+			SingleProcessForm frmPr = new SingleProcessForm(pr1);
+			frmPr.RefreshForm();
+			Process step = frmPr.AddStep("Check invoice");
+			frmPr.Dispose();
+
+			int iMessages = TestEnv.Messages.Count;
+			ProcessesForm frm = new ProcessesForm();
+			frm.Show();
+			frm.SelectCategory(cat);
+			DataGridView grid = Field<DataGridView>(frm, "gridProcesses");
+			Assert.Equal(new object[] { "Invoice 1", "Invoice 2" }, Column(grid, "prProcessDesc"));
+			Assert.Equal(new object[] { pr1.status.ToString(), pr2.status.ToString() }, Column(grid, "status"));
+			Assert.Equal(new object[] { "1. Check invoice", "" }, Column(grid, "curOrNextStep"));
+			Assert.Equal(new DateTime(2030, 1, 31), grid["prDueDate", 0].Value);
+
+			grid.Rows[0].Selected = true;
+			grid.Rows[1].Selected = true;
+			AnswerYes(() => frm.ProcessSysAction(belvitor.gui.main.SysAction.DELETE_ITEM));
+			Assert.All(new[] { pr1, pr2, step }, p => Assert.False(ProcessesDAO.GetProcessByID(p.prID).prValid));
+			frm.RefreshForm();
+			Assert.Equal(0, grid.Rows.Count);
+			Assert.Equal(iMessages, TestEnv.Messages.Count);
+			frm.Dispose();
+		}
+
+		[Fact]
+		public void WorkflowsGridShowsItsValuesOpensItsMenuAndDeletesIntoTheDatabase()
+		{
+			Start();
+			Category cat = CategoriesDS.CreateCategory(RootCategory(), "Orders " + DateTime.Now.Ticks, true);
+			Workflow wf1 = WorkflowsDS.CreateWorkflow(cat, "Order", true);
+			Workflow wf2 = WorkflowsDS.CreateWorkflow(cat, "Return", true);
+			SingleWorkflowForm frmWf = new SingleWorkflowForm(wf1);
+			frmWf.RefreshForm();
+			Workflow step = frmWf.AddStep("Check stock");
+			frmWf.Dispose();
+
+			int iMessages = TestEnv.Messages.Count;
+			WorkflowsForm frm = new WorkflowsForm();
+			frm.Show();
+			TreeView tvCats = Field<TreeView>(frm, "treeCategories");
+			tvCats.SelectedNode = TreeUtils.FindTreeNode(tvCats.Nodes, cat);
+			DataGridView grid = Field<DataGridView>(frm, "gridProcesses");
+			Assert.Equal(new object[] { "Order", "Return" }, Column(grid, "wfWorkflowDesc"));
+			Assert.Equal(false, grid["wfPrivate", 0].Value);
+
+			grid.CurrentCell = grid["wfWorkflowDesc", 0];
+			ContextMenuStrip menu = Field<ContextMenuStrip>(frm, "menuProcesses");
+			menu.Show(grid, new System.Drawing.Point(20, 30));
+			Application.DoEvents();
+			menu.Close();
+
+			grid.Rows[0].Selected = true;
+			grid.Rows[1].Selected = true;
+			AnswerYes(() => Field<Button>(frm, "btnDelete").PerformClick());
+			Assert.All(new[] { wf1, wf2, step }, w => Assert.False(((Workflow)BaseDAO.GetDataByID(typeof(Workflow), w.wfID)).wfValid));
+			Assert.Equal(iMessages, TestEnv.Messages.Count);
+			frm.Dispose();
+		}
+
+		[Fact]
+		public void MarkingAProcessChangesOnlyItsMarkAndStepsShowTheirNumberOnce()
+		{
+			Start();
+			Process pr = ProcessesDS.CreateProcess(RootCategory(), "Invoice 3", true);
+			SingleProcessForm frm = new SingleProcessForm(pr);
+			frm.RefreshForm();
+			Process step = frm.AddStep("Check invoice");
+			frm.SetProcessStatus(Status(ProcStatusState.FINISHED), false);
+			DateTime? dtFinished = ProcessesDAO.GetProcessByID(step.prID).prFinishedOn;
+			Assert.Equal("1. Check invoice", Field<TreeView>(frm, "treeSteps").Nodes[0].Nodes[0].Text);
+
+			frm.SelectedProcStep = ProcessesDAO.GetProcessByID(pr.prID);
+			frm.SetProcessStatus(ProcessesDAO.GetProcessByID(pr.prID).status, true);
+			Process stepNow = ProcessesDAO.GetProcessByID(step.prID);
+			Assert.Equal((int)ProcStatusState.FINISHED, stepNow.status.psState);
+			Assert.Equal(dtFinished, stepNow.prFinishedOn);
+			Assert.True(stepNow.IsChecked);
+			Assert.True(ProcessesDAO.GetProcessByID(pr.prID).IsChecked);
+			frm.Dispose();
+		}
+		#endregion
 	}
 }

@@ -41,6 +41,7 @@ namespace belvitor.gui.contacts
 		private TreeNode nodeClicked;
 
 		private bool bCancelled = true;
+		private Contact contactChosen = null;
 		private string sCurTooltip = string.Empty;
 
 		///////////////////////////////////////////////////////////////////////
@@ -99,6 +100,8 @@ namespace belvitor.gui.contacts
 		{
 			get
 			{
+				if ((!bCancelled) && (contactChosen != null))
+					return contactChosen;
 				if ((!bCancelled) && (treeContacts.SelectedNode != null) && (treeContacts.SelectedNode.Tag != null) &&
 					(treeContacts.SelectedNode.Tag is Contact))
 				{
@@ -123,6 +126,7 @@ namespace belvitor.gui.contacts
 					Globals.ShowError(LangUtils.GetResString("contactSelectionMandatory"));
 					return;
 				}
+				contactChosen = SelectedContact;	// Mono clears the tree's selection as the dialog closes
 				Close();
 			}
 			catch (Exception exc)

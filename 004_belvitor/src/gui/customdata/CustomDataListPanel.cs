@@ -234,12 +234,17 @@ namespace belvitor.gui.customdata
 				if (cd != null)
 				{
 					txtNewDescr.Text = string.Empty;
+					bOwnAction = true;	// Mono raises CellValueChanged while the row is added
 					gridData.CurrentCell = AddDataRow(cd).Cells["cdValue"];
 				}
 			}
 			catch (Exception ex)
 			{
 				Globals.ShowError(ex);
+			}
+			finally
+			{
+				bOwnAction = false;
 			}
 		}
 

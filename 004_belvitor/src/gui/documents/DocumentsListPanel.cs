@@ -41,6 +41,7 @@ namespace belvitor.gui.documents
 		private Button btnMark;
 		private Button btnCopy;
 		private Button btnPaste;
+		private Button btnMoveHere;
 
 		public DocumentsListPanel()
 		{
@@ -128,6 +129,7 @@ namespace belvitor.gui.documents
 			btnMark.Enabled = bSelected;
 			btnCopy.Enabled = bSelected;
 			btnPaste.Enabled = bEditable;
+			btnMoveHere.Enabled = bEditable;
 			lvDocs.AllowDrop = bEditable;
 		}
 
@@ -455,6 +457,22 @@ namespace belvitor.gui.documents
 			}
 		}
 
+		private void btnMoveHere_Click(object sender, EventArgs e)
+		{
+			try
+			{
+				object oClip = CopyPasteUtils.GetClipObject(CopyPasteUtils.GetFormatName(new Document()));
+				if (oClip == null || dataSrc == null)
+					return;
+				ClipMoveDS.MoveObject(oClip, dataSrc.GetParent());
+				populateGrid(dataSrc);
+			}
+			catch (Exception ex)
+			{
+				Globals.ShowError(ex);
+			}
+		}
+
 		private void lvDocs_SelectedIndexChanged(object sender, EventArgs e)
 		{
 			EnableControls();
@@ -523,6 +541,7 @@ namespace belvitor.gui.documents
 			this.btnMark = new System.Windows.Forms.Button();
 			this.btnCopy = new System.Windows.Forms.Button();
 			this.btnPaste = new System.Windows.Forms.Button();
+			this.btnMoveHere = new System.Windows.Forms.Button();
 			this.pnlButtons.SuspendLayout();
 			this.SuspendLayout();
 			// 
@@ -563,6 +582,7 @@ namespace belvitor.gui.documents
 			this.pnlButtons.Controls.Add(this.btnMark);
 			this.pnlButtons.Controls.Add(this.btnCopy);
 			this.pnlButtons.Controls.Add(this.btnPaste);
+			this.pnlButtons.Controls.Add(this.btnMoveHere);
 			this.pnlButtons.Dock = System.Windows.Forms.DockStyle.Bottom;
 			this.pnlButtons.Name = "pnlButtons";
 			this.pnlButtons.Size = new System.Drawing.Size(560, 32);
@@ -595,6 +615,10 @@ namespace belvitor.gui.documents
 			this.btnPaste.Size = new System.Drawing.Size(75, 23);
 			this.btnPaste.Text = "Paste";
 			this.btnPaste.Click += new System.EventHandler(this.btnPaste_Click);
+			this.btnMoveHere.Location = new System.Drawing.Point(549, 4);
+			this.btnMoveHere.Size = new System.Drawing.Size(75, 23);
+			this.btnMoveHere.Text = "Move here";
+			this.btnMoveHere.Click += new System.EventHandler(this.btnMoveHere_Click);
 			// 
 			// DocumentsListPanel
 			// 

@@ -75,6 +75,8 @@ namespace belvitor.gui.processes
 			Load += new EventHandler(ProcessesForm_Load);
 			gridProcesses.AutoGenerateColumns = false;
 			gridProcesses.DataSource = bsDataSrc;
+			// Mono binds the grid's columns only when its DataSource is set: set it again for each new list
+			bsDataSrc.DataSourceChanged += delegate { gridProcesses.DataSource = null; gridProcesses.DataSource = bsDataSrc; };
 			worker.DoWork += new System.ComponentModel.DoWorkEventHandler(worker_DoWork);
 			worker.ProgressChanged += new System.ComponentModel.ProgressChangedEventHandler(worker_ProgressChanged);
 			worker.RunWorkerCompleted += new System.ComponentModel.RunWorkerCompletedEventHandler(worker_RunWorkerCompleted);
@@ -337,8 +339,14 @@ namespace belvitor.gui.processes
 			{
 				Cursor = Cursors.WaitCursor;
 				DataView dv = (DataView)bsDataSrc.DataSource;
+				ArrayList alRows = new ArrayList();
 				foreach (DataGridViewRow dgRow in gridProcesses.SelectedRows)
-					dv[dgRow.Index].Delete();
+					alRows.Add(dv[dgRow.Index]);
+				foreach (DataRowView row in alRows)
+				{
+					dataSrc.DeleteData(ProcessesDAO.GetProcessByID((long)row["prID"]));
+					row.Delete();
+				}
 				dv.Table.AcceptChanges();
 				Cursor = Cursors.Default;
 			}

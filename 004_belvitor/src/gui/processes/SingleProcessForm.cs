@@ -260,6 +260,9 @@ namespace belvitor.gui.processes
 			if (nodeProc == null || status == null)
 				return;
 
+			// marking only (status unchanged) leaves the statuses and stamps of the steps as they are
+			ProcessStatus statusSel = ((Process)nodeProc.Tag).status;
+			bool bStatusChanged = statusSel == null || statusSel.psID != status.psID;
 			ArrayList alProcs = new ArrayList();
 			CollectProcs(nodeProc, alProcs);
 			Hashtable htOldStatus = new Hashtable();
@@ -268,6 +271,8 @@ namespace belvitor.gui.processes
 			{
 				htOldStatus[proc.prID] = proc.status;
 				htOldMarked[proc.prID] = proc.IsChecked;
+				if (!bStatusChanged)
+					continue;
 				if (status.psState == (int)ProcStatusState.STARTED && proc.prStartedOn == null)
 				{
 					proc.prStartedOn = DateTime.Now;
@@ -288,12 +293,12 @@ namespace belvitor.gui.processes
 				}
 			}
 
-			ProcessStateDS.SetProcessState(nodeProc, status, bMarked);
+			ProcessStateDS.SetProcessState(nodeProc, (bStatusChanged ? status : null), bMarked);
 
 			foreach (Process proc in alProcs)
 			{
 				ProcessStatus statusOld = (ProcessStatus)htOldStatus[proc.prID];
-				if (statusOld == null || statusOld.psID != status.psID)
+				if (bStatusChanged && (statusOld == null || statusOld.psID != status.psID))
 				{
 					ProcHistoryUtils.SaveProcStatusChange(proc, statusOld);
 					MessageUtils.CreateProcessStatusAlert(proc);

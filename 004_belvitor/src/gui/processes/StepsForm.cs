@@ -92,7 +92,7 @@ namespace belvitor.gui.processes
 					TreeNode nodeParent = (TreeNode)htNodes[GetParent(step) != null ? GetID(GetParent(step)) : GetID(root)];
 					if (nodeParent == null)
 						continue;
-					TreeNode node = new TreeNode(GetStepNo(step) + ". " + step.ToString());
+					TreeNode node = new TreeNode(step.ToString());
 					node.Tag = step;
 					htNodes[GetID(step)] = node;
 					nodeParent.Nodes.Add(node);

@@ -48,6 +48,12 @@ namespace belvitor.gui.tools
 			if (sArgs != null)
 				psi.Arguments = sArgs;
 			psi.UseShellExecute = true;
+			if (!IsWindows())
+			{
+				// Mono: the desktop's opener (xdg-open) gets the file or link, as the document open does
+				psi = new ProcessStartInfo("xdg-open", "\"" + sFile + "\"");
+				psi.UseShellExecute = false;
+			}
 			Process.Start(psi);
 		}
 

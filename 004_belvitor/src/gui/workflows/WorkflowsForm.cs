@@ -815,6 +815,8 @@ namespace belvitor.gui.workflows
 
             gridProcesses.AutoGenerateColumns = false;
             gridProcesses.DataSource = bsDataSrc;
+            // Mono binds the grid's columns only when its DataSource is set: set it again for each new list
+            bsDataSrc.DataSourceChanged += delegate { gridProcesses.DataSource = null; gridProcesses.DataSource = bsDataSrc; };
 
             treeCategories.NodeMouseClick += new TreeNodeMouseClickEventHandler(this.treeCategories_NodeMouseClick);
             treeCategories.DoubleClick += new EventHandler(this.treeCategories_DoubleClick);
@@ -1134,9 +1136,12 @@ namespace belvitor.gui.workflows
                 this.Cursor = Cursors.WaitCursor;
 
                 DataView dv = (DataView)bsDataSrc.DataSource;
+                ArrayList alRows = new ArrayList();
                 foreach (DataGridViewRow dgRow in gridProcesses.SelectedRows)
+                    alRows.Add(dv[dgRow.Index]);
+                foreach (DataRowView row in alRows)
                 {
-                    DataRowView row = dv[dgRow.Index];
+                    dataSrc.DeleteData(BaseDAO.GetDataByID(typeof(Workflow), (long)row["wfID"]));
                     row.Delete(); // does a remove from DataTable
                 }
 

@@ -86,10 +86,7 @@ namespace belvitor.gui.emailproviders.providers
 
             mail.From = new MailAddress( (string) hmSettings[ "mailFrom" ] );
 
-            if (emailData.bodyText != null && emailData.bodyText.Length > 0)
-            {
-                mail.Body = emailData.bodyText;
-            }
+            mail.Body = (emailData.bodyText != null ? emailData.bodyText : string.Empty);
 
 			// attach the files
 			if( alFileNames != null )
