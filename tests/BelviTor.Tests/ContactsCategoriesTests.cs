@@ -345,5 +345,57 @@ namespace belvitor.tests
 			Assert.Contains(OutlookContactUtils.GetAllBelviTorContacts(), d => d.ContactID == contact.coID.ToString() && !d.IsCompany);
 			Assert.Same(company, alData[0]);
 		}
+
+		[Fact]
+		public void CustomDataFieldAddedOnTheScreenIsShownWithoutErrors()
+		{
+			Category cat = CategoriesDS.CreateCategory(GetRootCategory(), "Fields " + DateTime.Now.Ticks, true);
+			CustomDataListPanel pnl = new CustomDataListPanel();
+			Form host = Keep(new Form());
+			host.Controls.Add(pnl);
+			host.Show();
+			pnl.populateGrid(new CategoryCustomDataDS(cat));
+			foreach (string sDescr in new[] { "Contract no", "Signed by" })
+			{
+				Find<TextBox>(pnl, "txtNewDescr").Text = sDescr;
+				Find<ComboBox>(pnl, "cmbNewType").SelectedItem = GetDataType('t');
+				Find<Button>(pnl, "btnAdd").PerformClick();
+				Application.DoEvents();
+			}
+			DataGridView grid = Find<DataGridView>(pnl, "gridData");
+			Assert.Equal(new object[] { "Contract no", "Signed by" }, grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells["cdDescr"].Value).ToArray());
+			Assert.Equal(new[] { "Contract no", "Signed by" }, new CategoryCustomDataDS(cat).GetDataList(false).Cast<CustomData>().Select(cd => cd.cdDescr).OrderBy(d => d).ToArray());
+		}
+
+		[Fact]
+		public void ExistingContactChosenInTheDialogIsLinked()
+		{
+			Contact contact = NewPerson("Olga", "Chosen");
+			Category cat = CategoriesDS.CreateCategory(GetRootCategory(), "Partners " + DateTime.Now.Ticks, true);
+			ContactsTreePanel pnl = new ContactsTreePanel();
+			Form host = Keep(new Form());
+			host.Controls.Add(pnl);
+			host.Show();
+			IBaseDS ds = new CategoryContactsDS(cat);
+			pnl.populateTree(ds);
+
+			// the user picks the contact in the dialog and presses OK
+			Timer tmr = Keep(new Timer());
+			tmr.Interval = 100;
+			tmr.Tick += delegate
+			{
+				SelectContactDialog dlg = Application.OpenForms.OfType<SelectContactDialog>().FirstOrDefault();
+				if (dlg == null)
+					return;
+				tmr.Stop();
+				TreeView tree = Find<TreeView>(dlg, "treeContacts");
+				tree.SelectedNode = TreeUtils.FindTreeNode(tree.Nodes, contact);
+				Find<Button>(dlg, "btnOK").PerformClick();
+			};
+			tmr.Start();
+			((ToolStripMenuItem)typeof(ContactsTreePanel).GetField("menuContactAdd", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(pnl)).PerformClick();
+			Assert.Equal(new[] { contact.coID }, ds.GetDataList(false).Cast<Contact>().Select(co => co.coID).ToArray());
+			Assert.NotNull(TreeUtils.FindTreeNode(Find<TreeView>(pnl, "treeContacts").Nodes, contact));
+		}
 	}
 }

@@ -445,5 +445,111 @@ namespace belvitor.tests
 			Assert.Equal(belvitor.gui.main.ObjTypes.DOCUMENT, ((belvitor.gui.main.IChildForm)forms[1]).GetObjType());
 			Assert.Equal(iMessages, TestEnv.Messages.Count);
 		}
+
+		#region new document dialog, links, mail and move
+		// a control of a screen, by its field
+		private static T Field<T>(object obj, string sName)
+		{
+			return (T)obj.GetType().GetField(sName, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(obj);
+		}
+
+		private static DocumentsListPanel ShowPane(IBaseDS ds, Form host)
+		{
+			DocumentsListPanel pnl = new DocumentsListPanel();
+			pnl.Dock = DockStyle.Fill;
+			host.Controls.Add(pnl);
+			host.Show();
+			pnl.populateGrid(ds);
+			return pnl;
+		}
+
+		[Fact]
+		public void NewDocumentDialogTakesAnImportAsItOpens()
+		{
+			Process proc = NewProcess("newdlg");
+			NewDocumentDialog dlg = new NewDocumentDialog(new ProcessDocumentsDS(proc));
+			dlg.Show();
+			Application.DoEvents();
+			dlg.SetAction(NEWDOC_ACTION.IMPORT_DOC);
+			Assert.False(Field<TextBox>(dlg, "txtHyperlink").Enabled);
+			Field<TextBox>(dlg, "txtDocSubject").Text = "Offer";
+			Field<ComboBox>(dlg, "cmbDocCategory").SelectedIndex = 0;
+			int iMessages = TestEnv.Messages.Count;
+			Field<Button>(dlg, "btnNext").PerformClick();
+			Assert.False(dlg.IsCancelled);
+			Assert.Equal(iMessages, TestEnv.Messages.Count);
+			dlg.Dispose();
+		}
+
+		[Fact]
+		public void HyperlinkDocumentOpensInTheDesktopOpener()
+		{
+			Process proc = NewProcess("link");
+			DocumentsListPanel.ImportDocument(proc, "http://www.melremex.example/price-list", DocCat(), true, "Price list");
+			// the desktop's opener is a stand-in that writes down what it gets
+			string sBin = TestEnv.NewTempDir("bin");
+			string sOpened = Path.Combine(sBin, "opened.txt");
+			File.WriteAllText(Path.Combine(sBin, "xdg-open"), "#!/bin/sh\necho \"$1\" > " + sOpened + "\n");
+			System.Diagnostics.Process.Start("chmod", "+x " + Path.Combine(sBin, "xdg-open")).WaitForExit();
+			string sPath = Environment.GetEnvironmentVariable("PATH");
+			Environment.SetEnvironmentVariable("PATH", sBin + Path.PathSeparator + sPath);
+			int iMessages = TestEnv.Messages.Count;
+			using (Form host = new Form())
+			{
+				DocumentsListPanel pnl = ShowPane(new ProcessDocumentsDS(proc), host);
+				Field<ListView>(pnl, "lvDocs").Items[0].Selected = true;
+				try { Field<Button>(pnl, "btnOpen").PerformClick(); }
+				finally { Environment.SetEnvironmentVariable("PATH", sPath); }
+			}
+			for (int i = 0; i < 50 && !File.Exists(sOpened); i++)
+				System.Threading.Thread.Sleep(100);
+			Assert.Equal(iMessages, TestEnv.Messages.Count);
+			Assert.Equal("http://www.melremex.example/price-list", File.ReadAllText(sOpened).Trim());
+		}
+
+		[Fact]
+		public void DocumentsAreSentByMailWithAnEmptyBody()
+		{
+			Process proc = NewProcess("mail");
+			Document doc = DocumentsListPanel.ImportDocument(proc, NewFile("invoice.txt", "invoice text"), DocCat(), false, null);
+			LicenceMailTests.SmtpSink sink = new LicenceMailTests.SmtpSink();
+			IEmailProvider provider = EmailProviderFactory.GetEmailProvider("SMTP Server");
+			Hashtable hmSettings = new Hashtable();
+			provider.SetDefaultSettings(hmSettings);
+			hmSettings["mailFrom"] = "sender@test.example";
+			hmSettings["smtpHost"] = "127.0.0.1";
+			hmSettings["smtpPort"] = sink.Port.ToString();
+			hmSettings["useSSL"] = "f";
+			EmailData mail = new EmailData();
+			Contact to = new Contact();
+			to.coEmail = "anna@test.example";
+			mail.listSendTo.Add(to);
+			mail.subject = "Invoice";
+			mail.sendDirectly = true;
+
+			Assert.True(SendDocsDialog.SendDocuments(provider, hmSettings, mail, new ArrayList(new[] { doc }), null));
+			Assert.Contains("invoice.txt", sink.Data);
+		}
+
+		[Fact]
+		public void DocumentIsMovedFromOneDocumentsPaneToAnother()
+		{
+			Process proc1 = NewProcess("from");
+			Process proc2 = NewProcess("to");
+			Document doc = DocumentsListPanel.ImportDocument(proc1, NewFile("m.txt", "move me"), DocCat(), false, "Moved one");
+			using (Form host1 = new Form())
+			using (Form host2 = new Form())
+			{
+				DocumentsListPanel pnl1 = ShowPane(new ProcessDocumentsDS(proc1), host1);
+				DocumentsListPanel pnl2 = ShowPane(new ProcessDocumentsDS(proc2), host2);
+				Field<ListView>(pnl1, "lvDocs").Items[0].Selected = true;
+				Field<Button>(pnl1, "btnCopy").PerformClick();
+				Field<Button>(pnl2, "btnMoveHere").PerformClick();
+				Assert.Equal(new[] { "Moved one" }, Field<ListView>(pnl2, "lvDocs").Items.Cast<ListViewItem>().Select(i => i.Text).ToArray());
+			}
+			Assert.Empty(DocIDs(new ProcessDocumentsDS(proc1)));
+			Assert.Equal(new[] { doc.docID }, DocIDs(new ProcessDocumentsDS(proc2)));
+		}
+		#endregion
 	}
 }

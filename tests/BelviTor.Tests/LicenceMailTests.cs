@@ -150,7 +150,7 @@ namespace belvitor.tests
 
 		#region SMTP
 		/// <summary>A tiny SMTP server on 127.0.0.1 that keeps one message.</summary>
-		private class SmtpSink
+		internal class SmtpSink
 		{
 			internal readonly TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
 			internal readonly List<string> Recipients = new List<string>();
