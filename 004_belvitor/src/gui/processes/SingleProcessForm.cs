@@ -78,11 +78,6 @@ namespace belvitor.gui.processes
 			return proc.parent;
 		}
 
-		protected override int GetStepNo(Process proc)
-		{
-			return proc.prStepNo;
-		}
-
 		protected override ArrayList GetGroupIDs(Process proc)
 		{
 			return proc.prGrID;

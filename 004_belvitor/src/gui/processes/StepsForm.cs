@@ -30,7 +30,6 @@ namespace belvitor.gui.processes
 		protected abstract ArrayList GetSteps(long lRootID);
 		protected abstract long GetID(T step);
 		protected abstract T GetParent(T step);
-		protected abstract int GetStepNo(T step);
 		protected abstract ArrayList GetGroupIDs(T step);
 		protected abstract void SetGroup(T step, long lGrID, bool bAdd);
 		protected abstract void ShowStep(T step);

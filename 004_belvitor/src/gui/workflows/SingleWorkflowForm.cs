@@ -73,11 +73,6 @@ namespace belvitor.gui.workflows
 			return wf.parent;
 		}
 
-		protected override int GetStepNo(Workflow wf)
-		{
-			return wf.wfStepNo;
-		}
-
 		protected override ArrayList GetGroupIDs(Workflow wf)
 		{
 			return wf.wfGrID;
