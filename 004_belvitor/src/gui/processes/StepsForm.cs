@@ -30,7 +30,6 @@ namespace belvitor.gui.processes
 		protected abstract ArrayList GetSteps(long lRootID);
 		protected abstract long GetID(T step);
 		protected abstract T GetParent(T step);
-		protected abstract int GetStepNo(T step);
 		protected abstract ArrayList GetGroupIDs(T step);
 		protected abstract void SetGroup(T step, long lGrID, bool bAdd);
 		protected abstract void ShowStep(T step);
@@ -92,7 +91,7 @@ namespace belvitor.gui.processes
 					TreeNode nodeParent = (TreeNode)htNodes[GetParent(step) != null ? GetID(GetParent(step)) : GetID(root)];
 					if (nodeParent == null)
 						continue;
-					TreeNode node = new TreeNode(GetStepNo(step) + ". " + step.ToString());
+					TreeNode node = new TreeNode(step.ToString());
 					node.Tag = step;
 					htNodes[GetID(step)] = node;
 					nodeParent.Nodes.Add(node);
