@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
@@ -98,18 +97,10 @@ namespace belvitor.gui.webupdater.manuals
 					};
 					sPath = downloader.StartDownload();
 				}
-				string sOpener = DocUtils.GetDocShellOpenerApp(sPath);
 				if (sPath.Length == 0)
 					Globals.ShowMessage(LangUtils.GetResString("docOpenFailed"));
-				else if (WinUtils.IsWindows() || sOpener == null)
-					WinUtils.RunShellProcess(sPath, null);
 				else
-				{
-					// Mono: the desktop's opener (xdg-open) gets the file
-					ProcessStartInfo psi = new ProcessStartInfo(sOpener, "\"" + sPath + "\"");
-					psi.UseShellExecute = false;
-					Process.Start(psi);
-				}
+					WinUtils.RunShellProcess(sPath, null);
 			}
 			catch (Exception ex)
 			{
