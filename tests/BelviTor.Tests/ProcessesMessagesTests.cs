@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 
@@ -347,8 +348,10 @@ namespace belvitor.tests
 				Hashtable ht = ClientSettings.GetProviderSettingsAsHashtable(msg.msgSettings);
 				SendFileInfo file = new SendFileInfo(ClientSettings.GetHashSetting(ht, "0_FILE_NAME", ""), Path.Combine(sDir, "direct.bin"));
 				file.FileSize = ClientSettings.GetHashSettingLong(ht, "0_FILE_SIZE", 0);
-				ConversationFrame.ReceiveDirectFiles(MessageFileUtils.GetUserHostIP(userA),
+				Thread thread = ConversationFrame.ReceiveDirectFiles(msg, MessageFileUtils.GetUserHostIP(userA),
 					ClientSettings.GetHashSettingInt(ht, "PORT_CONNECT", 0), new List<SendFileInfo> { file });
+				while (thread.IsAlive)
+					Application.DoEvents();
 				Assert.Equal(btData, File.ReadAllBytes(file.FilePath));
 
 				// through the database
@@ -415,6 +418,45 @@ namespace belvitor.tests
 			frm.Search();
 			Assert.Empty(frm.Results);
 			frm.Dispose();
+		}
+	
+		[Fact]
+		public void DirectFileThatCannotBeFetchedIsReportedFailedToTheSender()
+		{
+			Start();
+			User userA = CacheDAO.GetUserByID(lAdminID);
+			User userB = NewUser("Gina");
+			UserHost hostA = NetUtils.CreateUserHost();
+			string sDir = TestEnv.NewTempDir("files");
+			string sSrc = Path.Combine(sDir, "cut.bin");
+			File.WriteAllBytes(sSrc, new byte[5000]);
+			try
+			{
+				// the offer names a port where nothing listens (the sender's server is gone)
+				int iPort = AsyncServer.GetAvailablePort(11000, 11100);
+				UserMessage msgAsk = MessageFileUtils.SendFileDirectAskMessage("conv-cut", userB.usID, new[] { sSrc }, iPort);
+				Globals.loggedUserID = userB.usID;
+				SendFileInfo file = new SendFileInfo("cut.bin", Path.Combine(sDir, "got.bin"));
+				file.FileSize = 5000;
+				Thread thread = ConversationFrame.ReceiveDirectFiles(msgAsk, MessageFileUtils.GetUserHostIP(userA), iPort, new List<SendFileInfo> { file });
+				while (thread.IsAlive)
+					Application.DoEvents();
+				Assert.False(File.Exists(file.FilePath) && new FileInfo(file.FilePath).Length == 5000);
+
+				// the sender's conversation shows the failure
+				Globals.loggedUserID = lAdminID;
+				UserMessage msgFailed = Active(lAdminID, MessageType.MSG_FILE_FAILED).Single(m => m.msgPar1ID == msgAsk.msgID);
+				using (ConversationFrame frmA = new ConversationFrame(userB))
+				{
+					frmA.ReceiveMessage(msgFailed, false);
+					Assert.Contains(LangUtils.GetResString("msgSendFileFailed").Split('{')[0], frmA.HistoryText);
+				}
+			}
+			finally
+			{
+				NetUtils.DeleteUserHost(hostA);
+				Globals.loggedUserID = lAdminID;
+			}
 		}
 	}
 }

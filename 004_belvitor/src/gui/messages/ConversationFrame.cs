@@ -121,9 +121,7 @@ namespace belvitor.gui.messages
 						int iPort;
 						List<SendFileInfo> files = MessageFileUtils.GetDirectFilesInfo(msg, out iPort);
 						string sHost = MessageFileUtils.GetUserHostIP(CacheDAO.GetUserByID(msg.msgSentBy));
-						Thread thread = new Thread(delegate () { ReceiveDirectFiles(sHost, iPort, files); });
-						thread.IsBackground = true;
-						thread.Start();
+						ReceiveDirectFiles(msg, sHost, iPort, files);
 					}
 					else
 						MessageFileUtils.RejectFileTransfer(msg);
@@ -143,23 +141,38 @@ namespace belvitor.gui.messages
 				case MessageType.MSG_FILE_FAILED:
 					// the peer will not fetch the offered files: stop serving them
 					UserMessage msgAsk = (msg.msgPar1ID.HasValue ? (UserMessage)BaseDAO.GetDataByID(typeof(UserMessage), msg.msgPar1ID.Value) : null);
-					if (msgAsk != null && msgAsk.msgType == (int)MessageType.MSG_FILE_DIRECT_ASK)
+					string sPeerHost = MessageFileUtils.GetUserHostIP(partner);
+					if (msgAsk != null && msgAsk.msgType == (int)MessageType.MSG_FILE_DIRECT_ASK && !String.IsNullOrEmpty(sPeerHost))	// an offline peer has no host
 					{
 						Hashtable ht = ClientSettings.GetProviderSettingsAsHashtable(msgAsk.msgSettings);
 						for (int i = 0; ht != null && i < ClientSettings.GetHashSettingInt(ht, "NUM_FILES", 0); i++)
-							AsyncServer.DelHostFile(MessageFileUtils.GetUserHostIP(partner), ClientSettings.GetHashSetting(ht, i + "_FILE_NAME", string.Empty));
+							AsyncServer.DelHostFile(sPeerHost, ClientSettings.GetHashSetting(ht, i + "_FILE_NAME", string.Empty));
 					}
 					break;
 			}
 		}
 
 		/// <summary>
-		/// Gets the files offered directly by a peer, one at a time (the client's events are static).
+		/// Gets the files offered directly by a peer on a background thread, one at a time (the client's events are static);
+		/// the progress window shows them, cancels them and reports a failure to the peer.
 		/// </summary>
-		internal static void ReceiveDirectFiles(string sHost, int iPort, List<SendFileInfo> files)
+		internal static Thread ReceiveDirectFiles(UserMessage msg, string sHost, int iPort, List<SendFileInfo> files)
 		{
-			foreach (SendFileInfo file in files)
-				AsyncClient.StartClient(sHost, iPort, AsyncClient.CreateFileState(file.FileSize, file.FileName, file.FilePath));
+			FileProgressForm frmProgress = FileProgressForm.GetForm(false);
+			Thread thread = new Thread(delegate ()
+			{
+				foreach (SendFileInfo file in files)
+				{
+					StateObject state = AsyncClient.CreateFileState(file.FileSize, file.FileName, file.FilePath);
+					frmProgress.SetCurrent(state, msg);
+					AsyncClient.StartClient(sHost, iPort, state);
+					if (state.bCancelled)
+						break;
+				}
+			});
+			thread.IsBackground = true;
+			thread.Start();
+			return thread;
 		}
 
 		private bool AskYesNo(string sText)
@@ -231,7 +244,11 @@ namespace belvitor.gui.messages
 			int iPort = StartFileServer();
 			foreach (string sPath in sFilePaths)
 				AsyncServer.AddHostFile(sHost, sPath);
-			return MessageFileUtils.SendFileDirectAskMessage(sConvID, partner.usID, sFilePaths, iPort);
+			UserMessage msgAsk = MessageFileUtils.SendFileDirectAskMessage(sConvID, partner.usID, sFilePaths, iPort);
+			FileProgressForm frmProgress = FileProgressForm.GetForm(true);
+			foreach (string sPath in sFilePaths)
+				frmProgress.AddFile(AsyncServer.GetHostFile(sHost, sPath), msgAsk);
+			return msgAsk;
 		}
 
 		private static int iServerPort = 0;

@@ -245,7 +245,7 @@ namespace belvitor.gui.sockets
                 int bytesRead = client.EndReceive(ar);
                 Globals.LogDebugMessage("  received " + bytesRead + " bytes of file data on socket");
 
-                if (bytesRead > 0)
+                if (bytesRead > 0 && !state.bCancelled)
                 {
                     // There might be more data, so store the data received so far.
                     state.file.Write(state.buffer, 0, bytesRead);
