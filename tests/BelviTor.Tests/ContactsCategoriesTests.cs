@@ -17,6 +17,8 @@ using belvitor.gui.ds.contacts;
 using belvitor.gui.security;
 using belvitor.gui.tools;
 
+using belvitor.gui.ds.processes;
+
 namespace belvitor.tests
 {
 	[Collection("BelviTor")]
@@ -344,6 +346,28 @@ namespace belvitor.tests
 			Contact contact = NewPerson("Olga", "Outlook");
 			Assert.Contains(OutlookContactUtils.GetAllBelviTorContacts(), d => d.ContactID == contact.coID.ToString() && !d.IsCompany);
 			Assert.Same(company, alData[0]);
+		}
+
+		[Fact]
+		public void ContactLinkedToAProcessIsNotDeleted()
+		{
+			Contact contact = NewPerson("Lena", "Linked");
+			TreeView tv = new TreeView();
+			TreeUtils.BuildCategoriesTree(tv, null, null);
+			Process proc = ProcessesDS.CreateProcess((Category)tv.Nodes[0].Tag, "Linked contact", true);
+			ContactsTreePanel pnl = Keep(new ContactsTreePanel());
+			pnl.populateTree(new ProcessContactsDS(proc));
+			pnl.AddContact(contact);
+
+			ContactsFrame frm = Keep(new ContactsFrame(contact));
+			frm.MdiParent = Globals.mainForm;
+			frm.Show();
+			Application.DoEvents();
+			frm.DeleteContact(Find<TreeView>(frm, "treeContacts").SelectedNode);
+			Assert.True(((Contact)BaseDAO.GetDataByID(typeof(Contact), contact.coID)).coValid);
+			Assert.True(TestEnv.WasShown(LangUtils.GetResString("contactInUsage")));
+			lock (TestEnv.Messages)		// the refusal is the expected message
+				TestEnv.Messages.RemoveAll(m => m.Contains(LangUtils.GetResString("contactInUsage")));
 		}
 	}
 }

@@ -445,5 +445,44 @@ namespace belvitor.tests
 			Assert.Equal(belvitor.gui.main.ObjTypes.DOCUMENT, ((belvitor.gui.main.IChildForm)forms[1]).GetObjType());
 			Assert.Equal(iMessages, TestEnv.Messages.Count);
 		}
+
+		[Fact]
+		public void DroppedFileOfTheSameSubjectBecomesItsNewVersionOnYes()
+		{
+			Process proc = NewProcess("drop");
+			DocumentsListPanel pnl = new DocumentsListPanel();
+			pnl.populateGrid(new ProcessDocumentsDS(proc));
+			System.Reflection.MethodInfo drop = typeof(DocumentsListPanel).GetMethod("lvDocs_DragDrop", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+			drop.Invoke(pnl, new object[] { null, new DragEventArgs(new DataObject(DataFormats.FileDrop, new[] { NewFile("offer.txt", "first") }), 0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy) });
+			Document doc = new ProcessDocumentsDS(proc).GetDataList(false).Cast<Document>().Single();
+
+			// the question is answered Yes (the watchdog would close it: No)
+			Timer tmrWatchdog = (Timer)typeof(TestEnv).GetField("tmrWatchdog", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null);
+			Timer tmrYes = new Timer { Interval = 50 };
+			tmrYes.Tick += delegate
+			{
+				foreach (Form frm in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name.Contains("MessageBox")).ToList())
+				{
+					tmrYes.Stop();
+					tmrWatchdog.Start();
+					frm.Controls.OfType<Button>().First(b => b.Text == "Yes").PerformClick();
+				}
+			};
+			tmrWatchdog.Stop();
+			tmrYes.Start();
+			try
+			{
+				drop.Invoke(pnl, new object[] { null, new DragEventArgs(new DataObject(DataFormats.FileDrop, new[] { NewFile("offer.txt", "second") }), 0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy) });
+			}
+			finally
+			{
+				tmrYes.Dispose();
+				tmrWatchdog.Start();
+			}
+			Assert.Equal(doc.docID, new ProcessDocumentsDS(proc).GetDataList(false).Cast<Document>().Single().docID);
+			Assert.Equal(2, Reload(doc).docVersion);
+			Assert.Equal("second", Encoding.UTF8.GetString(PageData(doc)));
+			pnl.Dispose();
+		}
 	}
 }

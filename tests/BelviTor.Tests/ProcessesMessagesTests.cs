@@ -15,6 +15,7 @@ using belvitor.gui.ds.docs;
 using belvitor.gui.ds.processes;
 using belvitor.gui.ds.workflows;
 using belvitor.gui.messages;
+using belvitor.gui.notes;
 using belvitor.gui.processes;
 using belvitor.gui.search;
 using belvitor.gui.settings;
@@ -419,7 +420,7 @@ namespace belvitor.tests
 			Assert.Empty(frm.Results);
 			frm.Dispose();
 		}
-	
+
 		[Fact]
 		public void DirectFileThatCannotBeFetchedIsReportedFailedToTheSender()
 		{
@@ -457,6 +458,26 @@ namespace belvitor.tests
 				NetUtils.DeleteUserHost(hostA);
 				Globals.loggedUserID = lAdminID;
 			}
+		}
+
+		[Fact]
+		public void WorkerOfAProcessGetsTheAlertOfANewNote()
+		{
+			Start();
+			User worker = NewUser("Nora");
+			Process pr = ProcessesDS.CreateProcess(RootCategory(), "Check contract", true);
+			using (SingleProcessForm frm = new SingleProcessForm(pr))
+			{
+				frm.RefreshForm();
+				frm.SetWorker((long)worker.usCoID, true);
+			}
+			using (NotesListPanel pnl = new NotesListPanel())
+			{
+				pnl.populateGrid(new ProcessNotesDS(pr));
+				typeof(NotesListPanel).GetMethod("btnNew_Click", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+					.Invoke(pnl, new object[] { null, EventArgs.Empty });
+			}
+			Assert.Single(Active(worker.usID, MessageType.MSG_NOTIFY_NOTE).Where(m => m.msgPar1ID == pr.prID));
 		}
 	}
 }

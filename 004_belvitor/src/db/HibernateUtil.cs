@@ -52,6 +52,7 @@ namespace belvitor.db
 
             configDmsData = null;
             configDmsRepo = null;
+            DatabaseProviderFactory.TermProviderFactory();
         }
 
         internal static bool IsDataInited()

@@ -336,6 +336,11 @@ namespace belvitor.gui.contacts
 		/// </summary>
 		internal void DeleteContact(TreeNode node)
 		{
+			if (DataHelperDAO.IsContactReferenced(((Contact)node.Tag).coID, true, false))
+			{
+				Globals.ShowMessage(LangUtils.GetResString("contactInUsage"));
+				return;
+			}
 			DeleteDS.DeleteContact((Contact)node.Tag);
 			node.Remove();
 			nodeClicked = null;
@@ -380,16 +385,12 @@ namespace belvitor.gui.contacts
 		{
 			try
 			{
-				Cursor = Cursors.WaitCursor;
-				List<ContactImpexData> alData = OutlookContactUtils.GetAllOutlookContacts();
-				List<Contact> alImported = OutlookContactUtils.ImportOutlookContacts(alData, null, showCategories);
-				buildContactsTree(true);
-				Cursor = Cursors.Default;
-				Globals.ShowMessage(string.Format(LangUtils.GetResString("contactsImportedMsg"), alImported.Count));
+				OutlookContactsDialog dlg = new OutlookContactsDialog(true, showCategories);
+				if (dlg.ShowDialog(this) == DialogResult.OK)
+					buildContactsTree(true);
 			}
 			catch (Exception ex)
 			{
-				Cursor = Cursors.Default;
 				Globals.ShowError(ex);
 			}
 		}
@@ -399,15 +400,10 @@ namespace belvitor.gui.contacts
 		{
 			try
 			{
-				Cursor = Cursors.WaitCursor;
-				List<ContactImpexData> alData = OutlookContactUtils.GetAllBelviTorContacts();
-				List<Contact> alExported = OutlookContactUtils.ExportOutlookContacts(alData, null);
-				Cursor = Cursors.Default;
-				Globals.ShowMessage(string.Format(LangUtils.GetResString("contactsExportedMsg"), alExported.Count));
+				new OutlookContactsDialog(false, showCategories).ShowDialog(this);
 			}
 			catch (Exception ex)
 			{
-				Cursor = Cursors.Default;
 				Globals.ShowError(ex);
 			}
 		}

@@ -129,7 +129,17 @@ namespace belvitor.gui.contacts
 		{
 			if (contact == null || dataSrc == null)
 				return;
-			dataSrc.DeleteData(contact);
+			object oParent = dataSrc.GetParent();
+			if (oParent is Process)
+				DeleteDS.DisconProcessContact((Process)oParent, contact, true, true);
+			else if (oParent is Appointment)
+				DeleteDS.DisconAppointContact((Appointment)oParent, contact, true, true);
+			else if (oParent is Category)
+				DeleteDS.DisconCategoryContact((Category)oParent, contact);
+			else if (oParent is Workflow)
+				DeleteDS.DisconWorkflowContact((Workflow)oParent, contact);
+			else
+				dataSrc.DeleteData(contact);
 			populateTree(dataSrc);
 		}
 

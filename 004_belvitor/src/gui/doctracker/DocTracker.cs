@@ -49,13 +49,15 @@ namespace belvitor.gui.doctracker
 			timer.Stop();
 			timer.Dispose();
 			timer = null;
+			TrackedDocList.ClearTrackerList();
 		}
 
 		private static void timer_Tick(object sender, EventArgs e)
 		{
 			try
 			{
-				CheckDocFiles();
+				if (!TrackedDocList.IsTrackedListEmpty())
+					CheckDocFiles();
 			}
 			catch (AlreadyRunningException)
 			{

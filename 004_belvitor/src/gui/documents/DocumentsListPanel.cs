@@ -99,6 +99,8 @@ namespace belvitor.gui.documents
 			{
 				string sFileName = doc.docScanned || doc.docHyperlink ? null : DocumentDAO.GetDocFilename(doc.docID);
 				Icon icon = DocUtils.GetDocumentIcon(sFileName, false, doc.docScanned, doc.docHyperlink);
+				if (icon == null)
+					icon = DocUtils.GetDocumentDefaultIcon(false);
 				if (icon != null)
 				{
 					imgIcons.Images.Add(icon);
@@ -407,7 +409,7 @@ namespace belvitor.gui.documents
 				object oParent = dataSrc.GetParent();
 				dataSrc.DeleteData(doc);
 				if (oParent is Process)
-					MessageUtils.CreateProcessDocDeletedAlert((Process)oParent, doc);
+					MessageUtils.DeleteProcessDocumentAlert((Process)oParent, doc);
 				populateGrid(dataSrc);
 			}
 			catch (Exception ex)
@@ -480,6 +482,23 @@ namespace belvitor.gui.documents
 				{
 					if (!File.Exists(sFile))
 						continue;
+					// a document of the same subject in this parent: on Yes the file is its new version
+					ArrayList alDocIDs = new ArrayList();
+					foreach (Document docListed in dataSrc.GetDataList(false))
+						alDocIDs.Add(docListed.docID);
+					Document docSame = DocumentDAO.FindDocumentBySubject(FileUtils.GetFileNameForDocs(sFile), alDocIDs);
+					if (docSame != null && Globals.ShowQuestion(LangUtils.GetResString("docReplaceOrNot")))
+					{
+						ArrayList alPages = new ArrayList();
+						alPages.Add(DocumentDAO.GetDocPageData(docSame.docID, 0));
+						docSame.docVersion++;
+						TableUtils.SetUserTimestamp(docSame, "docModified", "docModifiedBy", Globals.loggedUserID);
+						DocHistoryDS.CreateDocHistory(docSame, alPages);
+						DocUtils.ModifyDocumentData(docSame, null, sFile, null, DocProviderFactory.GetDocProviderForFile(sFile) != null);
+						if (oParent is Process)
+							MessageUtils.CreateProcessDocModifiedAlert((Process)oParent, docSame);
+						continue;
+					}
 					Document doc = ImportDocument(oParent, sFile, CacheDAO.GetDocCategory(ClientSettings.GetClientSetting("docCategory", "")), false, null);
 					if (oParent is Process)
 						MessageUtils.CreateProcessDocAddedAlert((Process)oParent, doc);

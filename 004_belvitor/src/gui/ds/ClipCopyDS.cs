@@ -168,14 +168,7 @@ namespace belvitor.gui.ds
 		{
 			ArrayList alRels = DataHelperDAO.GetProcessProcessChildRels(process.prID, true, false);
 			foreach (ProcessToProcess pp in alRels)
-			{
-				ProcessToProcess ppNew = new ProcessToProcess();
-				ppNew.ppPr1ID = procTo.prID;
-				ppNew.ppPr2ID = pp.ppPr2ID;
-				ppNew.ppValid = true;
-				TableUtils.SetUserTimestamp(ppNew, "ppAdded", "ppAddedBy", Globals.loggedUserID);
-				BaseDAO.SaveData(ppNew);
-			}
+				ProcessesDAO.CreateProcessToProcessRelation(procTo.prID, pp.ppPr2ID);
 		}
 
 		internal static void CopyWorkflowContacts(Workflow workflow, object oTo)

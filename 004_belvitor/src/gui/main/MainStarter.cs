@@ -77,6 +77,7 @@ namespace belvitor.gui.main
 				Globals.LogMessage(">> MELREMEX BelviTor running on OS: " + WinUtils.GetOSName() + 
                             ", Is64bit: " + WinUtils.IsProcessWin64() + 
                             ", IsLaunched: " + Globals.IsProgramLaunched);
+				Globals.LogMessage(">> " + LangUtils.GetCultureLogMessage());
 				
 
                 ClientSettings.LoadSettings();

@@ -279,6 +279,7 @@ namespace belvitor.gui.messages
 			AsyncServer.allDone.Set();
 			threadListener.Join(5000);
 			threadListener = null;
+			AsyncServer.DelAllFiles();
 		}
 
 		private void btnSendFile_Click(object sender, EventArgs e)

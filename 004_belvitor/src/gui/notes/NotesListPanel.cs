@@ -160,6 +160,11 @@ namespace belvitor.gui.notes
 			SetNoteData(curNote, rtbNote.Text, rtbNote.Rtf);
 			TableUtils.SetUserTimestamp(curNote, "ntModified", "ntModifiedBy", Globals.loggedUserID);
 			dataSrc.SaveData(curNote);
+			if (dataSrc.GetParent() is Process)
+			{
+				MessageUtils.DeleteProcessNoteAlert(((Process)dataSrc.GetParent()).prID, curNote.ntID);
+				MessageUtils.CreateProcessNoteAlert((Process)dataSrc.GetParent(), curNote);
+			}
 			foreach (ListViewItem item in lvNotes.Items)
 				if (item.Tag == curNote)
 					item.Text = curNote.ToString();
@@ -191,6 +196,8 @@ namespace belvitor.gui.notes
 				note.ntValid = true;
 				TableUtils.SetUserTimestamp(note, "ntAdded", "ntAddedBy", Globals.loggedUserID);
 				dataSrc.SaveData(note);
+				if (dataSrc.GetParent() is Process)
+					MessageUtils.CreateProcessNoteAlert((Process)dataSrc.GetParent(), note);
 				ListViewItem item = AddNoteItem(note);
 				item.Selected = true;
 				rtbNote.Focus();
@@ -222,6 +229,8 @@ namespace belvitor.gui.notes
 			try
 			{
 				dataSrc.DeleteData(curNote);
+				if (dataSrc.GetParent() is Process)
+					MessageUtils.DeleteProcessNoteAlert(((Process)dataSrc.GetParent()).prID, curNote.ntID);
 				bModified = false;
 				populateGrid(dataSrc);
 			}

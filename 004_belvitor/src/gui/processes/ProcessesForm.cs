@@ -208,7 +208,9 @@ namespace belvitor.gui.processes
 				string sColumn = gridProcesses.Columns[e.ColumnIndex].Name;
 				if (sColumn == "prImportance")
 				{
-					e.Value = ImportanceUtils.GetImpTextByID((int)e.Value);
+					DataRowView row = gridProcesses.Rows[e.RowIndex].DataBoundItem as DataRowView;
+					Process process = (row != null ? (Process)TableUtils.ToDataObject(typeof(Process), row.Row) : null);
+					e.Value = ImportanceUtils.GetImpImageByImportanceAndPriority(process != null ? process.procPriority : (int)e.Value * 100, gridProcesses);
 					e.FormattingApplied = true;
 				}
 				else if (sColumn == "prProcessDesc")
@@ -563,8 +565,12 @@ namespace belvitor.gui.processes
 			gridProcesses.ContextMenuStrip = menuProcesses;
 			DataGridViewTextBoxColumn colID = NewColumn("prID", "ID", 50);
 			colID.Visible = false;
+			DataGridViewImageColumn colImp = new DataGridViewImageColumn();
+			colImp.Name = colImp.DataPropertyName = "prImportance";
+			colImp.HeaderText = "Importance";
+			colImp.Width = 70;
 			gridProcesses.Columns.AddRange(new DataGridViewColumn[] { colID,
-				NewColumn("prImportance", "Importance", 70), NewColumn("procCategoryShortName", "Folder", 100),
+				colImp, NewColumn("procCategoryShortName", "Folder", 100),
 				NewColumn("prProcessDesc", "Process", 220), NewColumn("status", "Status", 90),
 				NewColumn("curOrNextStep", "Current step", 150), NewColumn("prDueDate", "Due date", 80),
 				NewColumn("procEstTime", "Estimated", 80) });
