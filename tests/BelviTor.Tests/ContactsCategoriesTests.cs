@@ -17,6 +17,8 @@ using belvitor.gui.ds.contacts;
 using belvitor.gui.security;
 using belvitor.gui.tools;
 
+using belvitor.gui.ds.processes;
+
 namespace belvitor.tests
 {
 	[Collection("BelviTor")]
@@ -404,6 +406,27 @@ namespace belvitor.tests
 			((ToolStripMenuItem)typeof(ContactsTreePanel).GetField("menuContactAdd", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(pnl)).PerformClick();
 			Assert.Equal(new[] { contact.coID }, ds.GetDataList(false).Cast<Contact>().Select(co => co.coID).ToArray());
 			Assert.NotNull(TreeUtils.FindTreeNode(Find<TreeView>(pnl, "treeContacts").Nodes, contact));
+		}
+
+		[Fact]
+		public void ContactLinkedToAProcessIsNotDeleted()
+		{
+			Contact contact = NewPerson("Lena", "Linked");
+			TreeView tv = new TreeView();
+			TreeUtils.BuildCategoriesTree(tv, null, null);
+			Process proc = ProcessesDS.CreateProcess((Category)tv.Nodes[0].Tag, "Linked contact", true);
+			ContactsTreePanel pnl = Keep(new ContactsTreePanel());
+			pnl.populateTree(new ProcessContactsDS(proc));
+			pnl.AddContact(contact);
+
+			ContactsFrame frm = Keep(new ContactsFrame(contact));
+			frm.MdiParent = Globals.mainForm;
+			frm.Show();
+			Application.DoEvents();
+			frm.DeleteContact(Find<TreeView>(frm, "treeContacts").SelectedNode);
+			Assert.True(((Contact)BaseDAO.GetDataByID(typeof(Contact), contact.coID)).coValid);
+			Assert.True(TestEnv.WasShown(LangUtils.GetResString("contactInUsage")));
+			iMessages++;	// the refusal is the expected message
 		}
 	}
 }

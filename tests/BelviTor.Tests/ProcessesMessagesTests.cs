@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 
@@ -14,6 +15,7 @@ using belvitor.gui.ds.docs;
 using belvitor.gui.ds.processes;
 using belvitor.gui.ds.workflows;
 using belvitor.gui.messages;
+using belvitor.gui.notes;
 using belvitor.gui.processes;
 using belvitor.gui.search;
 using belvitor.gui.settings;
@@ -347,8 +349,10 @@ namespace belvitor.tests
 				Hashtable ht = ClientSettings.GetProviderSettingsAsHashtable(msg.msgSettings);
 				SendFileInfo file = new SendFileInfo(ClientSettings.GetHashSetting(ht, "0_FILE_NAME", ""), Path.Combine(sDir, "direct.bin"));
 				file.FileSize = ClientSettings.GetHashSettingLong(ht, "0_FILE_SIZE", 0);
-				ConversationFrame.ReceiveDirectFiles(MessageFileUtils.GetUserHostIP(userA),
+				Thread thread = ConversationFrame.ReceiveDirectFiles(msg, MessageFileUtils.GetUserHostIP(userA),
 					ClientSettings.GetHashSettingInt(ht, "PORT_CONNECT", 0), new List<SendFileInfo> { file });
+				while (thread.IsAlive)
+					Application.DoEvents();
 				Assert.Equal(btData, File.ReadAllBytes(file.FilePath));
 
 				// through the database
@@ -543,5 +547,64 @@ namespace belvitor.tests
 			frm.Dispose();
 		}
 		#endregion
+
+		[Fact]
+		public void DirectFileThatCannotBeFetchedIsReportedFailedToTheSender()
+		{
+			Start();
+			User userA = CacheDAO.GetUserByID(lAdminID);
+			User userB = NewUser("Gina");
+			UserHost hostA = NetUtils.CreateUserHost();
+			string sDir = TestEnv.NewTempDir("files");
+			string sSrc = Path.Combine(sDir, "cut.bin");
+			File.WriteAllBytes(sSrc, new byte[5000]);
+			try
+			{
+				// the offer names a port where nothing listens (the sender's server is gone)
+				int iPort = AsyncServer.GetAvailablePort(11000, 11100);
+				UserMessage msgAsk = MessageFileUtils.SendFileDirectAskMessage("conv-cut", userB.usID, new[] { sSrc }, iPort);
+				Globals.loggedUserID = userB.usID;
+				SendFileInfo file = new SendFileInfo("cut.bin", Path.Combine(sDir, "got.bin"));
+				file.FileSize = 5000;
+				Thread thread = ConversationFrame.ReceiveDirectFiles(msgAsk, MessageFileUtils.GetUserHostIP(userA), iPort, new List<SendFileInfo> { file });
+				while (thread.IsAlive)
+					Application.DoEvents();
+				Assert.False(File.Exists(file.FilePath) && new FileInfo(file.FilePath).Length == 5000);
+
+				// the sender's conversation shows the failure
+				Globals.loggedUserID = lAdminID;
+				UserMessage msgFailed = Active(lAdminID, MessageType.MSG_FILE_FAILED).Single(m => m.msgPar1ID == msgAsk.msgID);
+				using (ConversationFrame frmA = new ConversationFrame(userB))
+				{
+					frmA.ReceiveMessage(msgFailed, false);
+					Assert.Contains(LangUtils.GetResString("msgSendFileFailed").Split('{')[0], frmA.HistoryText);
+				}
+			}
+			finally
+			{
+				NetUtils.DeleteUserHost(hostA);
+				Globals.loggedUserID = lAdminID;
+			}
+		}
+
+		[Fact]
+		public void WorkerOfAProcessGetsTheAlertOfANewNote()
+		{
+			Start();
+			User worker = NewUser("Nora");
+			Process pr = ProcessesDS.CreateProcess(RootCategory(), "Check contract", true);
+			using (SingleProcessForm frm = new SingleProcessForm(pr))
+			{
+				frm.RefreshForm();
+				frm.SetWorker((long)worker.usCoID, true);
+			}
+			using (NotesListPanel pnl = new NotesListPanel())
+			{
+				pnl.populateGrid(new ProcessNotesDS(pr));
+				typeof(NotesListPanel).GetMethod("btnNew_Click", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+					.Invoke(pnl, new object[] { null, EventArgs.Empty });
+			}
+			Assert.Single(Active(worker.usID, MessageType.MSG_NOTIFY_NOTE).Where(m => m.msgPar1ID == pr.prID));
+		}
 	}
 }
