@@ -174,7 +174,7 @@ namespace belvitor.gui.importexport
 
 			try
 			{
-				IImpexProvider exportProvider = ImpexProviderFactory.GetProviderByShortName(ImpexProviderFactory.GetProviderShortName((string)cmbExportType.SelectedItem));
+				IImpexProvider exportProvider = ImpexProviderFactory.GetProviderByName((string)cmbExportType.SelectedItem);
 				if (exportProvider == null)
 				{
 					return;
