@@ -100,7 +100,7 @@ namespace belvitor.gui.documents
 			this.bEditable = dataSrc != null && dataSrc.IsDataEditable();
 			InitializeComponent();
 			Icon = ResUtils.GetApplicationIcon();
-			Text = LangUtils.GetResString("docDescrScanned") + ": " + document.docSubject;
+			Text = DocUtils.GetDocumentTypeDescription(null, true, false) + ": " + document.docSubject;
 			Load += delegate { RefreshForm(); };
 		}
 
