@@ -490,7 +490,7 @@ namespace belvitor.gui.ds.docs
 		  object objParent = dataSrc.GetParent();
 		  while (objParent != null)
 		  {
-			dsParentType = objParent is Group ? ObjTypes.DOC_TEMPLATE : ParentUtils.GetParentObjType(objParent);
+			dsParentType = Globals.GetDataSecurityType(document, objParent);
 			if (objParent is Contact)
 			{
 			  GetContactData((Contact)objParent, htDataHash);
