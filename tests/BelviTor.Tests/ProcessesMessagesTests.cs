@@ -322,6 +322,30 @@ namespace belvitor.tests
 		}
 
 		[Fact]
+		public void TalkFoundBySearchOpensItsConversationEvenWhenOlderThanTheHistory()
+		{
+			Start();
+			User userB = NewUser("Olga");
+			UserMessage msg;
+			using (ConversationFrame frmToB = new ConversationFrame(userB))
+				msg = frmToB.SendMessage("{\\rtf1 Old talk}", "Old talk " + userB.usUsername, null);
+			msg.msgSent = msg.msgSent.AddDays(-(ConversationFrame.iHistoryDays + 5));
+			BaseDAO.SaveData(msg);
+
+			SearchMsgsFrame frmSearch = (SearchMsgsFrame)belvitor.gui.main.ObjectFrames.OpenObjectFrame(belvitor.gui.main.ObjTypes.SEARCH_MSGS);
+			frmSearch.SearchText = msg.msgText;
+			frmSearch.Search();
+			ListView lstMessages = Field<ListView>(frmSearch, "lstMessages");
+			lstMessages.Items[0].Selected = true;
+			typeof(SearchMsgsFrame).GetMethod("lstMessages_DoubleClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+				.Invoke(frmSearch, new object[] { null, EventArgs.Empty });
+			ConversationFrame frmConv = (ConversationFrame)Globals.mainForm.GetChildForm(belvitor.gui.main.ObjTypes.MSG_CONVERSATION, userB.usID);
+			Assert.Contains(msg.msgText, frmConv.HistoryText);
+			frmConv.Dispose();
+			frmSearch.Dispose();
+		}
+
+		[Fact]
 		public void FileSentToAUserArrivesOverTcpAndThroughTheDatabase()
 		{
 			Start();

@@ -190,6 +190,17 @@ namespace belvitor.gui.messages
 			rtbHistory.ScrollToCaret();
 		}
 
+		/// <summary>
+		/// Shows the messages of one conversation (a talk opened from the search) and goes on with it.
+		/// </summary>
+		internal void ShowConversation(string sMsgConvID)
+		{
+			sConvID = sMsgConvID;
+			rtbHistory.Clear();
+			foreach (UserMessage msg in MessagesDAO.GetConversationMessages(sMsgConvID))
+				AppendMessage(msg);
+		}
+
 		internal string HistoryText
 		{
 			get { return rtbHistory.Text; }

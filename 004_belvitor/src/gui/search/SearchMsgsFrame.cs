@@ -72,7 +72,7 @@ namespace belvitor.gui.search
 				else if (msg.msgType == (int)MessageType.MSG_USER_TALK)
 				{
 					long lPartner = (msg.msgSentBy == Globals.loggedUserID ? msg.msgUsID : msg.msgSentBy);
-					ObjectFrames.OpenObjectFrame(ObjTypes.MSG_CONVERSATION, CacheDAO.GetUserByID(lPartner));
+					((ConversationFrame)ObjectFrames.OpenObjectFrame(ObjTypes.MSG_CONVERSATION, CacheDAO.GetUserByID(lPartner))).ShowConversation(msg.msgConvID);
 				}
 			}
 			catch (Exception ex)
