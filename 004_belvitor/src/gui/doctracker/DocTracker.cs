@@ -161,15 +161,26 @@ namespace belvitor.gui.doctracker
 		}
 
 		/// <summary>
+		/// Stores the file as the new version of the document (the old pages kept in its history); a process parent
+		/// gets the "modified" alert. bGetDocText: the file's text is read for the search.
+		/// </summary>
+		internal static void SaveNewVersion(Document doc, ArrayList alOldPages, string sFile, bool bGetDocText, object oParent)
+		{
+			doc.docVersion++;
+			TableUtils.SetUserTimestamp(doc, "docModified", "docModifiedBy", Globals.loggedUserID);
+			DocHistoryDS.CreateDocHistory(doc, alOldPages);
+			DocUtils.ModifyDocumentData(doc, null, sFile, null, bGetDocText);
+			if (oParent is Process)
+				MessageUtils.CreateProcessDocModifiedAlert((Process)oParent, doc);
+		}
+
+		/// <summary>
 		/// Stores the edited file as the new version of its document (history of the old one kept).
 		/// </summary>
 		private static void SaveDocFile(DocFileData data)
 		{
 			Document doc = data.document;
-			doc.docVersion++;
-			TableUtils.SetUserTimestamp(doc, "docModified", "docModifiedBy", Globals.loggedUserID);
-			DocHistoryDS.CreateDocHistory(doc, data.docPages);
-			DocUtils.ModifyDocumentData(doc, null, data.fileName, null, true);
+			SaveNewVersion(doc, data.docPages, data.fileName, true, data.dataSrc != null ? data.dataSrc.GetParent() : null);
 			data.bChanged = false;
 			if (doc.docHasPagesHistory)
 			{
@@ -178,10 +189,6 @@ namespace belvitor.gui.doctracker
 				data.docPages.Add(belvitor.db.dao.DocumentDAO.GetDocPageData(doc.docID, 0));
 			}
 			Globals.LogMessage("Document saved as version " + doc.docVersion + ": " + doc.docSubject);
-
-			object oParent = data.dataSrc != null ? data.dataSrc.GetParent() : null;
-			if (oParent is Process)
-				MessageUtils.CreateProcessDocModifiedAlert((Process)oParent, doc);
 			if (DocFileChanged != null)
 				DocFileChanged(null, new DocFileChangedEventArgs(data));
 		}

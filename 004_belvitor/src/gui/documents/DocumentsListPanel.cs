@@ -509,12 +509,7 @@ namespace belvitor.gui.documents
 					{
 						ArrayList alPages = new ArrayList();
 						alPages.Add(DocumentDAO.GetDocPageData(docSame.docID, 0));
-						docSame.docVersion++;
-						TableUtils.SetUserTimestamp(docSame, "docModified", "docModifiedBy", Globals.loggedUserID);
-						DocHistoryDS.CreateDocHistory(docSame, alPages);
-						DocUtils.ModifyDocumentData(docSame, null, sFile, null, DocProviderFactory.GetDocProviderForFile(sFile) != null);
-						if (oParent is Process)
-							MessageUtils.CreateProcessDocModifiedAlert((Process)oParent, docSame);
+						DocTracker.SaveNewVersion(docSame, alPages, sFile, DocProviderFactory.GetDocProviderForFile(sFile) != null, oParent);
 						continue;
 					}
 					Document doc = ImportDocument(oParent, sFile, CacheDAO.GetDocCategory(ClientSettings.GetClientSetting("docCategory", "")), false, null);
