@@ -59,6 +59,20 @@ namespace belvitor.gui.webupdater
 		}
 		#endregion
 
+		/// <summary>
+		/// Downloads the file through the proxy of the settings, with its progress on the bar; returns its path ("" when it failed)
+		/// </summary>
+		internal static string Download(FileDownloader downloader, ProgressBar pbarDownload)
+		{
+			downloader.ProxyUri = AppSettings.HttpProxyUri;
+			downloader.DownloadProgressChanged += delegate(FileDownloader d, int iPercent, long lSize, long lFileSize)
+			{
+				pbarDownload.Value = Math.Min(iPercent, 100);
+				Application.DoEvents();
+			};
+			return downloader.StartDownload();
+		}
+
 		private void btnDownload_Click(object sender, EventArgs e)
 		{
 			try
@@ -69,14 +83,7 @@ namespace belvitor.gui.webupdater
 					return;
 				}
 				this.btnDownload.Enabled = false;
-				FileDownloader downloader = new FileDownloader(((string)alData[1]).Trim(), Globals.GetPersonalUserDir());
-				downloader.ProxyUri = ClientSettings.GetClientSetting("httpProxyUri", string.Empty);
-				downloader.DownloadProgressChanged += delegate(FileDownloader d, int iPercent, long lSize, long lFileSize)
-				{
-					this.pbarDownload.Value = Math.Min(iPercent, 100);
-					Application.DoEvents();
-				};
-				string sPath = downloader.StartDownload();
+				string sPath = Download(new FileDownloader(((string)alData[1]).Trim(), Globals.GetPersonalUserDir()), this.pbarDownload);
 				this.lblInfo.Text = sPath.Length > 0 ? "Saved to " + sPath : "The download failed.";
 				this.btnDownload.Enabled = sPath.Length == 0;
 			}

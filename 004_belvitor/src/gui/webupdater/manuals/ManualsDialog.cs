@@ -4,7 +4,6 @@ using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
 
-using belvitor.gui.settings;
 using belvitor.gui.tools;
 
 namespace belvitor.gui.webupdater.manuals
@@ -88,15 +87,7 @@ namespace belvitor.gui.webupdater.manuals
 				FileDownloader downloader = new FileDownloader(manual.DownloadLink, Globals.GetAppManualsDir());
 				string sPath = Globals.GetAppManualsDir() + Path.DirectorySeparatorChar + downloader.FileName.Replace("%20", " ");
 				if (!File.Exists(sPath))
-				{
-					downloader.ProxyUri = ClientSettings.GetClientSetting("httpProxyUri", string.Empty);
-					downloader.DownloadProgressChanged += delegate(FileDownloader d, int iPercent, long lSize, long lFileSize)
-					{
-						this.pbarDownload.Value = Math.Min(iPercent, 100);
-						Application.DoEvents();
-					};
-					sPath = downloader.StartDownload();
-				}
+					sPath = UpdateDialog.Download(downloader, this.pbarDownload);
 				if (sPath.Length == 0)
 					Globals.ShowMessage(LangUtils.GetResString("docOpenFailed"));
 				else
