@@ -46,11 +46,9 @@ namespace belvitor.gui.appointments
 			this.btnDismiss = new Button();
 			this.btnSnooze = new Button();
 
-			// importance images by apImportance (IDs from 1: high, normal, low)
-			this.imgListImp.Images.Add(ResUtils.GetResourceImage("belvitor.gui.images.icons.warning.gif"));
-			this.imgListImp.Images.Add(ResUtils.GetResourceImage("belvitor.gui.images.icons.imphigh.gif"));
-			this.imgListImp.Images.Add(ResUtils.GetResourceImage("belvitor.gui.images.icons.impnormal.gif"));
-			this.imgListImp.Images.Add(ResUtils.GetResourceImage("belvitor.gui.images.icons.implow.gif"));
+			// importance images by apImportance (IDs from 1: high, normal, low; index 0 the unknown one)
+			for (int iID = 0; iID <= 3; iID++)
+				this.imgListImp.Images.Add(ImportanceUtils.GetImpImageByID(iID));
 
 			colSubject.Text = "Subject";
 			colSubject.Width = 250;
