@@ -429,10 +429,14 @@ namespace belvitor.tests
 			Assert.Equal(ap.apID, ((Appointment)F<ListView>(frame, "lstAppoints").SelectedItems[0].Tag).apID);
 			frame.Close();
 
+			// changed since the reminder showed: dismissing keeps the change
+			ap.apLocation = "Room 2";
+			BaseDAO.SaveData(ap);
 			F<Button>(dlg, "btnDismiss").PerformClick();
 			Assert.Null(dlg.IsDisposed ? null : FindItem(F<ListView>(dlg, "lstReminders"), sSubject));
 			Appointment apDb = (Appointment)BaseDAO.GetDataByID(typeof(Appointment), ap.apID);
 			Assert.Equal(dtReminder.AddDays(1), apDb.apReminderTime);
+			Assert.Equal("Room 2", apDb.apLocation);
 			Assert.False(AppointUtils.IsToRemindAppointment(apDb));
 			if (!dlg.IsDisposed)
 				dlg.Close();

@@ -505,30 +505,9 @@ namespace belvitor.tests
 				System.Threading.Thread.Sleep(100);
 			Assert.Equal(iMessages, TestEnv.Messages.Count);
 			Assert.Equal("http://www.melremex.example/price-list", File.ReadAllText(sOpened).Trim());
-		}
-
-		[Fact]
-		public void DocumentsAreSentByMailWithAnEmptyBody()
-		{
-			Process proc = NewProcess("mail");
-			Document doc = DocumentsListPanel.ImportDocument(proc, NewFile("invoice.txt", "invoice text"), DocCat(), false, null);
-			LicenceMailTests.SmtpSink sink = new LicenceMailTests.SmtpSink();
-			IEmailProvider provider = EmailProviderFactory.GetEmailProvider("SMTP Server");
-			Hashtable hmSettings = new Hashtable();
-			provider.SetDefaultSettings(hmSettings);
-			hmSettings["mailFrom"] = "sender@test.example";
-			hmSettings["smtpHost"] = "127.0.0.1";
-			hmSettings["smtpPort"] = sink.Port.ToString();
-			hmSettings["useSSL"] = "f";
-			EmailData mail = new EmailData();
-			Contact to = new Contact();
-			to.coEmail = "anna@test.example";
-			mail.listSendTo.Add(to);
-			mail.subject = "Invoice";
-			mail.sendDirectly = true;
-
-			Assert.True(SendDocsDialog.SendDocuments(provider, hmSettings, mail, new ArrayList(new[] { doc }), null));
-			Assert.Contains("invoice.txt", sink.Data);
+			// hyperlink and scanned documents have icons of their own
+			Assert.NotNull(DocUtils.GetDocumentIcon(null, false, false, true));
+			Assert.NotNull(DocUtils.GetDocumentIcon(null, false, true, false));
 		}
 
 		[Fact]

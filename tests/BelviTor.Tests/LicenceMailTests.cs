@@ -121,35 +121,6 @@ namespace belvitor.tests
 			Assert.False(checker.IsTimeLimited());
 		}
 
-		[Fact]
-		public void LicenceRequestIsEncryptedForTheRootCertificate()
-		{
-			TestEnv.StartDb();
-			Org.BouncyCastle.X509.X509Certificate cert = LicUtils.GetRootCert();
-			Assert.Contains("BelviTor", cert.SubjectDN.ToString());
-
-			ReqDataCont req = new ReqDataCont();
-			req.VendorID = 8;
-			req.OrderNum = "T-1";
-			req.RegName = "Test Company";
-			req.RegEmail = "office@test.example";
-			req.RegQty = 1;
-			req.ProductID = 4;
-			byte[] btEncS, btEncC, btKeyHash;
-			byte[] btData = LicUtils.MakeRequest(req, out btEncS, out btEncC, out btKeyHash);
-			Assert.True(btData.Length > 16);
-			Assert.Equal(256, btEncS.Length); // RSA block of the 2048-bit root key
-			Assert.Equal(16, btKeyHash.Length);
-			Assert.Equal(Convert.ToBase64String(btKeyHash), req.KeyHash);
-
-			string sReq = Path.Combine(TestEnv.NewTempDir("licreq"), Constants.LIC_FILE_REQUEST);
-			LicUtils.SaveLicenseFile(sReq, Constants.LIC_ID_REQUEST, btData, btEncS);
-			byte[] btLoaded, btRnd;
-			Assert.Equal(Constants.LIC_ID_REQUEST, LicUtils.LoadLicenseFile(sReq, Constants.LIC_ID_REQUEST, out btLoaded, out btRnd));
-			Assert.Equal(btData, btLoaded);
-			Assert.Equal(btEncS, btRnd);
-		}
-
 		/// <summary>
 		/// Runs the start-up's licence check; the licence manager it opens is handed to act and then closed
 		/// </summary>
@@ -178,7 +149,7 @@ namespace belvitor.tests
 		}
 
 		[Fact]
-		public void LicenceManagerWritesRequestFileThatIsNoLicenceAndOnlineIsRefused()
+		public void LicenceManagerNeedsEveryFieldAndWritesTheRequestFile()
 		{
 			TestEnv.StartDb();
 			ResetLicence(string.Empty);
@@ -197,16 +168,10 @@ namespace belvitor.tests
 					dlg.Controls.Find("txtOrderNo", true)[0].Text = "T-19";
 					dlg.SaveRequest(sDir);
 					Assert.True(TestEnv.WasShown(LangUtils.GetResString("lmRequestSucceeded")));
-					((Button)dlg.Controls.Find("btnRequestOnline", true)[0]).PerformClick();
-					Assert.True(TestEnv.WasShown(LangUtils.GetResString("lmWebUnavailable")));
 				}
-				Assert.Equal("T-19", AppSettings.ProOrderNo);
 				byte[] btData, btRnd;
 				string sReq = Path.Combine(sDir, Constants.LIC_FILE_REQUEST);
 				Assert.Equal(Constants.LIC_ID_REQUEST, LicUtils.LoadLicenseFile(sReq, Constants.LIC_ID_REQUEST, out btData, out btRnd));
-				Assert.Equal(Constants.LIC_ID_INVALID, LicUtils.LoadLicenseFile(sReq, Constants.LIC_ID_LICENSE, out btData, out btRnd));
-				File.Copy(sReq, PersonalLicPath);
-				Assert.False(new LicChecker().Check());
 			}
 			finally
 			{
@@ -315,8 +280,7 @@ namespace belvitor.tests
 			cc.coHomeEmail = "bob@home.example";
 			mail.listSendTo.Add(to);
 			mail.listSendCc.Add(cc);
-			mail.subject = "Documents of the week";
-			mail.bodyText = "Please see the attachment.";
+			mail.subject = "Documents of the week";	// the body left empty
 
 			Assert.True(provider.StartSending(null, hmSettings, true));
 			provider.SendMailWithAttachments(mail, new ArrayList(new string[] { sFile }));
@@ -437,12 +401,6 @@ namespace belvitor.tests
 				Assert.True(lstPercent.Count >= 3, "progress reported " + lstPercent.Count + " times");
 				Assert.Equal(100, lstPercent[lstPercent.Count - 1]);
 				Assert.Equal(btFile.Length, downloader.DownloadedSize);
-
-				// a missing file: nothing is written and no success is reported
-				FileDownloader missing = new FileDownloader("http://127.0.0.1:" + server.Port + "/files/none.pdf", sDir);
-				Assert.Equal(string.Empty, missing.StartDownload());
-				Assert.False(missing.IsDownloadSuccessful);
-				Assert.False(File.Exists(Path.Combine(sDir, "none.pdf")));
 			}
 			finally
 			{

@@ -572,8 +572,17 @@ namespace belvitor.tests
 		}
 		#endregion
 
+		private static void AssertEndedOnce(FileProgressForm frm, string sFile, string sEnd)
+		{
+			Assert.True(frm.Visible);
+			Assert.Equal(sFile, Field<Label>(frm, "lblFile").Text);
+			string[] asParts = Field<Label>(frm, "lblBytes").Text.Split(new[] { " - " }, StringSplitOptions.None);
+			Assert.Equal(2, asParts.Length);
+			Assert.StartsWith(sEnd, asParts[1]);
+		}
+
 		[Fact]
-		public void DirectFileThatCannotBeFetchedIsReportedFailedToTheSender()
+		public void DirectFileThatCannotBeSavedIsReportedFailedOnceByEachSide()
 		{
 			Start();
 			User userA = CacheDAO.GetUserByID(lAdminID);
@@ -581,23 +590,36 @@ namespace belvitor.tests
 			UserHost hostA = NetUtils.CreateUserHost();
 			string sDir = TestEnv.NewTempDir("files");
 			string sSrc = Path.Combine(sDir, "cut.bin");
-			File.WriteAllBytes(sSrc, new byte[5000]);
+			File.WriteAllBytes(sSrc, new byte[50000000]);
+			Globals.loggedUserID = userB.usID;
+			UserHost hostB = NetUtils.CreateUserHost();
+			Globals.loggedUserID = lAdminID;
 			try
 			{
-				// the offer names a port where nothing listens (the sender's server is gone)
-				int iPort = AsyncServer.GetAvailablePort(11000, 11100);
+				// offered to a receiver whose target folder does not exist
+				int iPort = ConversationFrame.StartFileServer();
+				AsyncServer.AddHostFile(MessageFileUtils.GetUserHostIP(userB), sSrc);
 				UserMessage msgAsk = MessageFileUtils.SendFileDirectAskMessage("conv-cut", userB.usID, new[] { sSrc }, iPort);
+				FileProgressForm frmSend = FileProgressForm.GetForm(true);
+				frmSend.AddFile(AsyncServer.GetHostFile(MessageFileUtils.GetUserHostIP(userB), sSrc), msgAsk);
 				Globals.loggedUserID = userB.usID;
-				SendFileInfo file = new SendFileInfo("cut.bin", Path.Combine(sDir, "got.bin"));
-				file.FileSize = 5000;
+				SendFileInfo file = new SendFileInfo("cut.bin", Path.Combine(sDir, "none", "got.bin"));
+				file.FileSize = 50000000;
 				Thread thread = ConversationFrame.ReceiveDirectFiles(msgAsk, MessageFileUtils.GetUserHostIP(userA), iPort, new List<SendFileInfo> { file });
-				while (thread.IsAlive)
+				DateTime dtEnd = DateTime.Now.AddSeconds(40);
+				while ((thread.IsAlive || !Field<Label>(frmSend, "lblBytes").Text.Contains(" - ")) && DateTime.Now < dtEnd)
 					Application.DoEvents();
-				Assert.False(File.Exists(file.FilePath) && new FileInfo(file.FilePath).Length == 5000);
+				for (DateTime dtMore = DateTime.Now.AddSeconds(2); DateTime.Now < dtMore; )
+					Application.DoEvents();
+
+				// each side's window shows its file and its end once; each side reports its failure once
+				AssertEndedOnce(FileProgressForm.GetForm(false), "got.bin", "Failed: ");
+				AssertEndedOnce(frmSend, "cut.bin", "Failed: ");
+				Assert.Single(Active(userB.usID, MessageType.MSG_FILE_FAILED), m => m.msgPar1ID == msgAsk.msgID);
+				UserMessage msgFailed = Active(lAdminID, MessageType.MSG_FILE_FAILED).Single(m => m.msgPar1ID == msgAsk.msgID);
 
 				// the sender's conversation shows the failure
 				Globals.loggedUserID = lAdminID;
-				UserMessage msgFailed = Active(lAdminID, MessageType.MSG_FILE_FAILED).Single(m => m.msgPar1ID == msgAsk.msgID);
 				using (ConversationFrame frmA = new ConversationFrame(userB))
 				{
 					frmA.ReceiveMessage(msgFailed, false);
@@ -606,6 +628,57 @@ namespace belvitor.tests
 			}
 			finally
 			{
+				ConversationFrame.StopFileServer();
+				NetUtils.DeleteUserHost(hostB);
+				NetUtils.DeleteUserHost(hostA);
+				Globals.loggedUserID = lAdminID;
+			}
+		}
+
+		[Fact]
+		public void DirectFileCancelledByTheSenderEndsCancelledAtTheReceiver()
+		{
+			Start();
+			User userA = CacheDAO.GetUserByID(lAdminID);
+			User userB = NewUser("Hugo");
+			UserHost hostA = NetUtils.CreateUserHost();
+			string sDir = TestEnv.NewTempDir("files");
+			string sSrc = Path.Combine(sDir, "big.bin");
+			File.WriteAllBytes(sSrc, new byte[50000000]);
+			Globals.loggedUserID = userB.usID;
+			UserHost hostB = NetUtils.CreateUserHost();
+			Globals.loggedUserID = lAdminID;
+			try
+			{
+				// the sender offers the file, as the conversation's Send file does
+				int iPort = ConversationFrame.StartFileServer();
+				AsyncServer.AddHostFile(MessageFileUtils.GetUserHostIP(userB), sSrc);
+				UserMessage msgAsk = MessageFileUtils.SendFileDirectAskMessage("conv-cancel", userB.usID, new[] { sSrc }, iPort);
+				FileProgressForm frmSend = FileProgressForm.GetForm(true);
+				frmSend.AddFile(AsyncServer.GetHostFile(MessageFileUtils.GetUserHostIP(userB), sSrc), msgAsk);
+				SendFileInfo file = new SendFileInfo("big.bin", Path.Combine(sDir, "got.bin"));
+				file.FileSize = 50000000;
+				Thread thread = ConversationFrame.ReceiveDirectFiles(msgAsk, MessageFileUtils.GetUserHostIP(userA), iPort, new List<SendFileInfo> { file });
+				while (thread.IsAlive && Field<ProgressBar>(frmSend, "pbProgress").Value == 0)
+					Application.DoEvents();
+				Field<Button>(frmSend, "btnCancel").PerformClick();
+
+				// the receiver's conversation gets the cancel message
+				Globals.loggedUserID = userB.usID;
+				UserMessage msgCancel = Active(userB.usID, MessageType.MSG_FILE_CANCEL).Single(m => m.msgPar1ID == msgAsk.msgID);
+				using (ConversationFrame frmB = new ConversationFrame(userA))
+					frmB.ReceiveMessage(msgCancel, false);
+				DateTime dtEnd = DateTime.Now.AddSeconds(40);	// past the receiver's 30-second time-out
+				while (thread.IsAlive && DateTime.Now < dtEnd)
+					Application.DoEvents();
+				AssertEndedOnce(FileProgressForm.GetForm(false), "got.bin", "Cancelled");
+				Assert.False(File.Exists(file.FilePath));
+				Assert.Empty(Active(lAdminID, MessageType.MSG_FILE_FAILED).Where(m => m.msgPar1ID == msgAsk.msgID));
+			}
+			finally
+			{
+				ConversationFrame.StopFileServer();
+				NetUtils.DeleteUserHost(hostB);
 				NetUtils.DeleteUserHost(hostA);
 				Globals.loggedUserID = lAdminID;
 			}

@@ -64,7 +64,7 @@ namespace belvitor.tests
 		}
 
 		[Fact]
-		public void ContactsByCategoryAndProcessHistoryShowTheirRowsInOrder()
+		public void ContactsByCategoryProcessHistoryWhatIsFinishedAndProcessesByCategoryShowTheirRows()
 		{
 			TestEnv.StartDb();
 			Globals.loggedUserID = UsersGroupsDAO.GetUserID(TestEnv.AdminUser);
@@ -88,6 +88,8 @@ namespace belvitor.tests
 			}
 			SingleProcessForm frmProc = new SingleProcessForm(pr);
 			frmProc.RefreshForm();
+			long lCoID = CacheDAO.GetUserByID(Globals.loggedUserID).usCoID.Value;
+			frmProc.SetWorker(lCoID, true);
 			ProcessStatus psFinished = (ProcessStatus)CacheDAO.GetProcStatusesList(ProcStatusState.FINISHED)[0];
 			foreach (string sStep in new[] { "Count", "Compare", "Book" })
 			{
@@ -103,6 +105,18 @@ namespace belvitor.tests
 			((ComboBox)frm.Controls.Find("cmbProcess", true)[0]).SelectedItem = pr;
 			Check(frm, "lstStatuses", psFinished);
 			Assert.Equal(new[] { "1. Count", "3. Book" }, Run(frm, "Process"));
+			frm.Dispose();
+
+			// what is finished, no process chosen: the process of the finished steps, with its workers
+			frm = OpenReport("What is finished");
+			int iRow = Array.IndexOf(Run(frm, "Process"), pr.ToString());
+			Assert.Equal(ContactsDAO.GetContactBaseInfo(lCoID), Run(frm, "Workers")[iRow]);
+			frm.Dispose();
+
+			// processes by category: the last finished step
+			frm = OpenReport("Processes by category");
+			iRow = Array.IndexOf(Run(frm, "Process"), pr.ToString());
+			Assert.Equal("3. Book", Run(frm, "Last finished step")[iRow]);
 			frm.Dispose();
 		}
 	}

@@ -65,6 +65,8 @@ namespace belvitor.tests
 			StartWatchdog();
 
 			ClientSettings.LoadSettings();
+			// the vendor's updates server is not asked: the tracker's version check goes to this machine (nothing listens there)
+			ClientSettings.SetClientSetting("updatesUri", "http://127.0.0.1:9/ws/");
 			HibernateUtil.InitHibernate();
 
 			DbInfo = new DatabaseInfo();

@@ -59,6 +59,7 @@ namespace belvitor.tests
 		[Fact]
 		public void NewUserWithContactAndGroupLogsIn()
 		{
+			long lCoID;
 			UsersGroupsDialog dlg = OpenDialog();
 			try
 			{
@@ -67,11 +68,15 @@ namespace belvitor.tests
 
 				SaveUser(dlg, "jane", "secret");
 				Find<TextBox>(dlg, "txtFirstName").Text = "Jane";
-				Find<TextBox>(dlg, "txtLastName").Text = "Doe";
+				Find<TextBox>(dlg, "txtLastName").Text = "Dow";
 				Check(Find<CheckedListBox>(dlg, "lstPermissions"), "PROCESS_VIEW");
 				Check(Find<CheckedListBox>(dlg, "lstUserGroups"), "Sales");
 				Find<Button>(dlg, "btnSaveUser").PerformClick();
 				Assert.Equal("jane", Find<ListBox>(dlg, "lstUsers").SelectedItem.ToString());
+				lCoID = CacheDAO.GetUserByID(UsersGroupsDAO.GetUserID("jane")).usCoID.Value;
+				// renamed: she keeps her contact, under the new name
+				Find<TextBox>(dlg, "txtLastName").Text = "Doe";
+				Find<Button>(dlg, "btnSaveUser").PerformClick();
 			}
 			finally
 			{
@@ -81,6 +86,7 @@ namespace belvitor.tests
 			// the user, its contact (a person of the own company) and its group, as the workers list and the login see them
 			User us = CacheDAO.GetUserByID(UsersGroupsDAO.GetUserID("jane"));
 			Assert.Equal((long)PermissionTypes.PROCESS_VIEW, us.usPermissions);
+			Assert.Equal(lCoID, us.usCoID);
 			Contact co = (Contact)BaseDAO.GetDataByID(typeof(Contact), us.usCoID.Value);
 			Assert.Equal("Jane Doe", co.ToString());
 			Assert.Equal("Own company", co.parentContact.coCompanyName);
@@ -90,6 +96,36 @@ namespace belvitor.tests
 			{
 				Assert.Null(LoginDialog.Login("Jane", "secret"));
 				Assert.Equal(us.usID, Globals.loggedUserID);
+			}
+			finally
+			{
+				Assert.Null(LoginDialog.Login(TestEnv.AdminUser, TestEnv.AdminPassword));
+			}
+		}
+
+		[Fact]
+		public void OwnPasswordIsChangedAndAMismatchRefused()
+		{
+			UsersGroupsDialog dlg = OpenDialog();
+			SaveUser(dlg, "max", "old");
+			Find<Button>(dlg, "btnSaveUser").PerformClick();
+			dlg.Dispose();
+			try
+			{
+				Assert.Null(LoginDialog.Login("max", "old"));
+				using (ChangePasswordDialog dlgPassword = new ChangePasswordDialog())
+				{
+					dlgPassword.Show();
+					Find<TextBox>(dlgPassword, "txtPassword").Text = "new";
+					Find<TextBox>(dlgPassword, "txtConfirm").Text = "neu";
+					dlgPassword.AcceptButton.PerformClick();
+					Assert.True(TestEnv.WasShown(LangUtils.GetResString("passwordNotMatching")));
+					Find<TextBox>(dlgPassword, "txtConfirm").Text = "new";
+					dlgPassword.AcceptButton.PerformClick();
+					Assert.Equal(DialogResult.OK, dlgPassword.DialogResult);
+				}
+				Assert.NotNull(LoginDialog.Login("max", "old"));
+				Assert.Null(LoginDialog.Login("max", "new"));
 			}
 			finally
 			{

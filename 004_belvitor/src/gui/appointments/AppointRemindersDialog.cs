@@ -174,9 +174,15 @@ namespace belvitor.gui.appointments
 		{
 			try
 			{
-				Appointment appoint = this.SelectedAppointment;
-				if (appoint == null)
+				if (this.SelectedAppointment == null)
 					return;
+				// the appointment as it is now: one deleted since only leaves the list
+				Appointment appoint = (Appointment)BaseDAO.GetDataByID(typeof(Appointment), this.SelectedAppointment.apID);
+				if (appoint == null || !appoint.apValid)
+				{
+					RemoveReminder();
+					return;
+				}
 				// a recurring appointment reminds of its next occurrence, a single one not again
 				if (appoint.recurrence != null && appoint.recurrence.arValid)
 					AppointUtils.SetAppointReminderTime(appoint);

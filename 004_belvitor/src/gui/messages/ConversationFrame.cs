@@ -139,6 +139,9 @@ namespace belvitor.gui.messages
 				case MessageType.MSG_FILE_REJECT:
 				case MessageType.MSG_FILE_CANCEL:
 				case MessageType.MSG_FILE_FAILED:
+					// the peer cancelled its offer: stop receiving its file
+					if (msg.msgType == (int)MessageType.MSG_FILE_CANCEL)
+						FileProgressForm.CancelByPeer(msg.msgPar1ID);
 					// the peer will not fetch the offered files: stop serving them
 					UserMessage msgAsk = (msg.msgPar1ID.HasValue ? (UserMessage)BaseDAO.GetDataByID(typeof(UserMessage), msg.msgPar1ID.Value) : null);
 					string sPeerHost = MessageFileUtils.GetUserHostIP(partner);

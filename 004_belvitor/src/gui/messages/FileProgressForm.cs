@@ -24,6 +24,7 @@ namespace belvitor.gui.messages
 		private Hashtable htMsgs = new Hashtable();		// sent file path -> offer message
 		private object oCur;							// current transfer: SendFileInfo or StateObject
 		private UserMessage msgCur;						// offer message of the current transfer
+		private bool bStarted;							// the current file's transfer has started
 		#endregion
 
 		/// <summary>
@@ -80,6 +81,16 @@ namespace belvitor.gui.messages
 			msgCur = msg;
 		}
 
+		/// <summary>
+		/// The peer cancelled its offer: the file being received from it now stops (receiving side).
+		/// </summary>
+		internal static void CancelByPeer(long? lMsgAskID)
+		{
+			FileProgressForm frm = frmReceive;
+			if (frm != null && frm.msgCur != null && frm.msgCur.msgID == lMsgAskID && frm.oCur is StateObject)
+				((StateObject)frm.oCur).bCancelled = true;
+		}
+
 		private void SelectFile(string sFilePath)
 		{
 			if (bSendMode && sFilePath != null && htFiles.Contains(sFilePath))
@@ -93,6 +104,7 @@ namespace belvitor.gui.messages
 		private void OnStarted(object sender, FileEventArgs e)
 		{
 			SelectFile(e.FileName);
+			bStarted = true;
 			lblFile.Text = Path.GetFileName(e.FileName);
 			ShowProgress(e);
 			btnCancel.Text = "Cancel";
@@ -120,6 +132,18 @@ namespace belvitor.gui.messages
 		private void OnFailed(object sender, FileEventArgs e)
 		{
 			SelectFile(e.FileName);
+			// the failure of a transfer that has ended already (the server's socket closed after it) is not reported again
+			if (oCur == null)
+				return;
+			if (!bStarted)
+			{
+				// failed before it started: the window shows this file
+				StateObject state = oCur as StateObject;
+				FileEventArgs eFile = (state != null ? new FileEventArgs(state.sFilePath, state.lFileLen) : e);
+				lblFile.Text = Path.GetFileName(eFile.FileName);
+				ShowProgress(eFile);
+				Show();
+			}
 			string sError = (e.FileSendException != null ? e.FileSendException.Message : null);
 			try
 			{
@@ -151,6 +175,13 @@ namespace belvitor.gui.messages
 		{
 			lblBytes.Text += " - " + sState;
 			btnCancel.Text = "Close";
+			btnCancel.Enabled = true;
+			if (oCur is SendFileInfo)
+			{
+				htFiles.Remove(((SendFileInfo)oCur).FilePath);
+				htMsgs.Remove(((SendFileInfo)oCur).FilePath);
+			}
+			bStarted = false;
 			oCur = null;
 			msgCur = null;
 		}

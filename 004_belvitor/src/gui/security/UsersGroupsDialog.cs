@@ -109,19 +109,29 @@ namespace belvitor.gui.security
 		/// </summary>
 		private static Contact GetUserContact(User us)
 		{
-			Contact contact = new Contact();
-			contact.parentContact = (Contact)BaseDAO.GetSingleData(DmsDataSQL.sqlGetOwnCompanyContact, null);
-			contact.contactType = CacheDAO.GetPersonalContactType();
-			contact.contactCategory = contact.parentContact.contactCategory;
-			contact.coCompanyName = contact.parentContact.coCompanyName;
+			// a user who has his contact keeps it, with his new names
+			Contact contact = us.usCoID != null ? (Contact)BaseDAO.GetDataByID(typeof(Contact), us.usCoID.Value) : null;
+			bool bOwn = contact != null && contact.coValid;
+			if (!bOwn)
+			{
+				contact = new Contact();
+				contact.parentContact = (Contact)BaseDAO.GetSingleData(DmsDataSQL.sqlGetOwnCompanyContact, null);
+				contact.contactType = CacheDAO.GetPersonalContactType();
+				contact.contactCategory = contact.parentContact.contactCategory;
+				contact.coCompanyName = contact.parentContact.coCompanyName;
+			}
 			contact.coFirstName = us.usFirstName;
 			contact.coLastName = (us.usFirstName + us.usLastName).Length > 0 ? us.usLastName : us.usUsername;
-
-			Contact coFound = UsersGroupsDAO.GetValidContactForUser(contact);
-			if (coFound != null)
-				return coFound;
-			contact.coValid = true;
-			TableUtils.SetUserTimestamp(contact, "coAdded", "coAddedBy", Globals.loggedUserID);
+			if (bOwn)
+				TableUtils.SetUserTimestamp(contact, "coModified", "coModifiedBy", Globals.loggedUserID);
+			else
+			{
+				Contact coFound = UsersGroupsDAO.GetValidContactForUser(contact);
+				if (coFound != null)
+					return coFound;
+				contact.coValid = true;
+				TableUtils.SetUserTimestamp(contact, "coAdded", "coAddedBy", Globals.loggedUserID);
+			}
 			BaseDAO.SaveData(contact);
 			return contact;
 		}

@@ -28,6 +28,11 @@ namespace belvitor.gui.reports.providers.processes
 			{
 				ArrayList alProcs = ProcessesDAO.FilterProcesses(DataHelperDAO.GetCategoryProcesses(cat.catID, true, false), null);
 				alProcs.Sort();
+				foreach (Process proc in alProcs)
+				{
+					proc.prevStep = ProcessesDAO.GetLastFinishedStep(proc);
+					proc.curOrNextStep = ProcessesDAO.GetCurrentOrNextStep(proc, proc.prevStep);
+				}
 				alData.AddRange(alProcs);
 			}
 			return alData;

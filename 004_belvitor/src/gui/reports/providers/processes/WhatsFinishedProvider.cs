@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 
 using belvitor.db.dao;
+using belvitor.db.model;
 using belvitor.gui.db.dao;
 
 namespace belvitor.gui.reports.providers.processes
@@ -21,7 +22,14 @@ namespace belvitor.gui.reports.providers.processes
 		{
 			if (process != null)
 				return ReportsDAO.GetFinishedAndUpcomingStepsData(process.prID, alWorkersID, SearchDAO.GetObjectFilters("pr", dtFrom, dtTo));
-			return ReportsDAO.GetFinishedProcessesData(alWorkersID, SearchDAO.GetObjectFilters("pr", dtFrom, dtTo));
+			ArrayList alData = ReportsDAO.GetFinishedProcessesData(alWorkersID, SearchDAO.GetObjectFilters("pr", dtFrom, dtTo));
+			// a process listed for its finished step is the step's root, whose workers are not loaded
+			foreach (Process proc in alData)
+			{
+				if (proc.prWrID.Count == 0)
+					proc.prWrID = ProcessesDAO.GetValidProcessWorkers(proc.prID);
+			}
+			return alData;
 		}
 	}
 }
