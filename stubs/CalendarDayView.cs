@@ -16,7 +16,12 @@ namespace Calendar
 {
 	public class Appointment
 	{
-		public Appointment() { Color = Color.White; TextColor = Color.Black; BorderColor = Color.Blue; }
+		public Appointment()
+		{
+			Color = Color.White;
+			TextColor = Color.Black;
+			BorderColor = Color.Blue;
+		}
 		public object Tag { get; set; }
 		public DateTime StartDate { get; set; }
 		public DateTime EndDate { get; set; }
@@ -40,7 +45,12 @@ namespace Calendar
 
 	public class ResolveAppointmentsEventArgs : EventArgs
 	{
-		public ResolveAppointmentsEventArgs(DateTime start, DateTime end) { StartDate = start; EndDate = end; Appointments = new List<Appointment>(); }
+		public ResolveAppointmentsEventArgs(DateTime start, DateTime end)
+		{
+			StartDate = start;
+			EndDate = end;
+			Appointments = new List<Appointment>();
+		}
 		public DateTime StartDate { get; private set; }
 		public DateTime EndDate { get; private set; }
 		public List<Appointment> Appointments { get; set; }
@@ -49,7 +59,12 @@ namespace Calendar
 
 	public class NewAppointmentEventArgs : EventArgs
 	{
-		public NewAppointmentEventArgs(string title, DateTime start, DateTime end) { Title = title; StartDate = start; EndDate = end; }
+		public NewAppointmentEventArgs(string title, DateTime start, DateTime end)
+		{
+			Title = title;
+			StartDate = start;
+			EndDate = end;
+		}
 		public string Title { get; private set; }
 		public DateTime StartDate { get; private set; }
 		public DateTime EndDate { get; private set; }
@@ -102,13 +117,21 @@ namespace Calendar
 		public DateTime StartDate
 		{
 			get { return dtStart; }
-			set { dtStart = value.Date; Invalidate(); }
+			set
+			{
+				dtStart = value.Date;
+				Invalidate();
+			}
 		}
 
 		public int DaysToShow
 		{
 			get { return iDays; }
-			set { iDays = Math.Max(1, value); Invalidate(); }
+			set
+			{
+				iDays = Math.Max(1, value);
+				Invalidate();
+			}
 		}
 		#endregion
 
@@ -183,7 +206,11 @@ namespace Calendar
 				for (int i = 0; i < lstDay.Count; i++)
 				{
 					int iLane = lstLaneEnd.FindIndex(t => t <= lstDay[i].StartDate);
-					if (iLane < 0) { iLane = lstLaneEnd.Count; lstLaneEnd.Add(lstDay[i].EndDate); }
+					if (iLane < 0)
+					{
+						iLane = lstLaneEnd.Count;
+						lstLaneEnd.Add(lstDay[i].EndDate);
+					}
 					else lstLaneEnd[iLane] = lstDay[i].EndDate;
 					aiLane[i] = iLane;
 				}
@@ -231,7 +258,12 @@ namespace Calendar
 				SelectedAppointment = ap;
 				if (ap != null)
 				{
-					if (e.Button == MouseButtons.Left && !ap.Locked) { apDrag = ap; ptDrag = e.Location; bMoved = false; }
+					if (e.Button == MouseButtons.Left && !ap.Locked)
+					{
+						apDrag = ap;
+						ptDrag = e.Location;
+						bMoved = false;
+					}
 				}
 				else if (e.Button == MouseButtons.Left)
 				{
@@ -314,8 +346,16 @@ namespace Calendar
 
 		private void txtEdit_KeyDown(object sender, KeyEventArgs e)
 		{
-			if (e.KeyCode == Keys.Enter) { FinishEdit(true); e.SuppressKeyPress = true; }
-			else if (e.KeyCode == Keys.Escape) { FinishEdit(false); e.SuppressKeyPress = true; }
+			if (e.KeyCode == Keys.Enter)
+			{
+				FinishEdit(true);
+				e.SuppressKeyPress = true;
+			}
+			else if (e.KeyCode == Keys.Escape)
+			{
+				FinishEdit(false);
+				e.SuppressKeyPress = true;
+			}
 		}
 
 		private void FinishEdit(bool bAccept)

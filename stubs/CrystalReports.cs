@@ -23,7 +23,11 @@ namespace CrystalDecisions.CrystalReports.Engine
 
 		public void SetDataSource(DataTable dataTable) { Data = dataTable; }
 
-		public void Close() { Data = null; FileName = null; }
+		public void Close()
+		{
+			Data = null;
+			FileName = null;
+		}
 	}
 }
 

@@ -72,7 +72,11 @@ namespace Microsoft.Office.Interop.Excel
 		private readonly int iRow0, iCol0, iRows, iCols;
 		internal Range(ISheet sheet, int iRow0, int iCol0, int iRows, int iCols)
 		{
-			this.sheet = sheet; this.iRow0 = iRow0; this.iCol0 = iCol0; this.iRows = iRows; this.iCols = iCols;
+			this.sheet = sheet;
+			this.iRow0 = iRow0;
+			this.iCol0 = iCol0;
+			this.iRows = iRows;
+			this.iCols = iCols;
 		}
 
 		/// <summary>The block from A1 down to the first empty row; its width is that of the widest row.</summary>

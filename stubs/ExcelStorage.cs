@@ -63,7 +63,9 @@ namespace FileHelpers.DataLink
 					{
 						case ErrorMode.ThrowException: throw;
 						case ErrorMode.IgnoreAndContinue: break;
-						default: AddError(cRow, ex, sLine, RecordType.Name); break;
+						default:
+							AddError(cRow, ex, sLine, RecordType.Name);
+							break;
 					}
 				}
 			}
@@ -114,7 +116,11 @@ namespace FileHelpers.DataLink
 						object v = values[i];
 						if (v == null) continue;
 						ICell cell = row.CreateCell(StartColumn - 1 + i);
-						if (v is DateTime) { cell.SetCellValue((DateTime)v); cell.CellStyle = dateStyle; }
+						if (v is DateTime)
+						{
+							cell.SetCellValue((DateTime)v);
+							cell.CellStyle = dateStyle;
+						}
 						else if (v is bool) cell.SetCellValue((bool)v);
 						else if (v is string) cell.SetCellValue((string)v);
 						else if (v is IConvertible && IsNumber(v)) cell.SetCellValue(Convert.ToDouble(v));

@@ -26,7 +26,11 @@ namespace MAPIEx
 		public bool GetContents() { return false; }
 		public int RowCount { get { return 0; } }
 		public void SortContents(bool bAscending) { }
-		public bool GetNextMessage(out MAPIMessage message, bool bUnreadOnly) { message = null; return false; }
+		public bool GetNextMessage(out MAPIMessage message, bool bUnreadOnly)
+		{
+			message = null;
+			return false;
+		}
 	}
 
 	public class MAPIMessage : IDisposable
@@ -42,8 +46,16 @@ namespace MAPIEx
 		/// <summary>Shows the mail client's form: 0, no form can be shown.</summary>
 		public int ShowForm(NetMAPI mapi) { return 0; }
 		public bool Send() { return false; }
-		public bool GetReceivedTime(out DateTime dt) { dt = DateTime.MinValue; return false; }
-		public bool GetSubmitTime(out DateTime dt) { dt = DateTime.MinValue; return false; }
+		public bool GetReceivedTime(out DateTime dt)
+		{
+			dt = DateTime.MinValue;
+			return false;
+		}
+		public bool GetSubmitTime(out DateTime dt)
+		{
+			dt = DateTime.MinValue;
+			return false;
+		}
 		public void GetSenderName(StringBuilder sb) { }
 		public void GetSenderEmail(StringBuilder sb) { }
 		public void GetTo(StringBuilder sb) { }

@@ -30,7 +30,11 @@ namespace Pabo.Calendar
 
 	public class DayClickEventArgs : EventArgs
 	{
-		public DayClickEventArgs(string date, MouseButtons button) { Date = date; Button = button; }
+		public DayClickEventArgs(string date, MouseButtons button)
+		{
+			Date = date;
+			Button = button;
+		}
 		/// <summary>The day, as DateTime.ToShortDateString() of the current culture.</summary>
 		public string Date { get; private set; }
 		public MouseButtons Button { get; private set; }
@@ -46,9 +50,30 @@ namespace Pabo.Calendar
 			private readonly MonthCalendar owner;
 			private int iMonth = DateTime.Today.Month, iYear = DateTime.Today.Year;
 			internal ActiveMonthPart(MonthCalendar owner) { this.owner = owner; }
-			public int Month { get { return iMonth; } set { iMonth = Math.Max(1, Math.Min(12, value)); owner.OnActiveMonthChanged(); } }
-			public int Year { get { return iYear; } set { iYear = Math.Max(1, Math.Min(9998, value)); owner.OnActiveMonthChanged(); } }
-			internal void Set(int year, int month) { iYear = year; iMonth = month; owner.OnActiveMonthChanged(); }
+			public int Month
+			{
+				get { return iMonth; }
+				set
+				{
+					iMonth = Math.Max(1, Math.Min(12, value));
+					owner.OnActiveMonthChanged();
+				}
+			}
+			public int Year
+			{
+				get { return iYear; }
+				set
+				{
+					iYear = Math.Max(1, Math.Min(9998, value));
+					owner.OnActiveMonthChanged();
+				}
+			}
+			internal void Set(int year, int month)
+			{
+				iYear = year;
+				iMonth = month;
+				owner.OnActiveMonthChanged();
+			}
 		}
 
 		/// <summary>Fonts and colours of one part (header, footer, days, weekdays, week numbers).</summary>
@@ -58,10 +83,42 @@ namespace Pabo.Calendar
 			private Font font, dateFont, textFont;
 			private Color textColor = Color.Empty;
 			internal CalendarPart(Control owner) { this.owner = owner; }
-			public Font Font { get { return font ?? owner.Font; } set { font = value; owner.Invalidate(); } }
-			public Font DateFont { get { return dateFont ?? owner.Font; } set { dateFont = value; owner.Invalidate(); } }
-			public Font TextFont { get { return textFont ?? owner.Font; } set { textFont = value; owner.Invalidate(); } }
-			public Color TextColor { get { return textColor; } set { textColor = value; owner.Invalidate(); } }
+			public Font Font
+			{
+				get { return font ?? owner.Font; }
+				set
+				{
+					font = value;
+					owner.Invalidate();
+				}
+			}
+			public Font DateFont
+			{
+				get { return dateFont ?? owner.Font; }
+				set
+				{
+					dateFont = value;
+					owner.Invalidate();
+				}
+			}
+			public Font TextFont
+			{
+				get { return textFont ?? owner.Font; }
+				set
+				{
+					textFont = value;
+					owner.Invalidate();
+				}
+			}
+			public Color TextColor
+			{
+				get { return textColor; }
+				set
+				{
+					textColor = value;
+					owner.Invalidate();
+				}
+			}
 			public Image BackgroundImage { get; set; }
 		}
 		#endregion
@@ -81,8 +138,11 @@ namespace Pabo.Calendar
 		{
 			activeMonth = new ActiveMonthPart(this);
 			selectedDates = new ReadOnlyCollection<DateTime>(lstSelected);
-			Header = new CalendarPart(this); Footer = new CalendarPart(this); Month = new CalendarPart(this);
-			Weekdays = new CalendarPart(this); Weeknumbers = new CalendarPart(this);
+			Header = new CalendarPart(this);
+			Footer = new CalendarPart(this);
+			Month = new CalendarPart(this);
+			Weekdays = new CalendarPart(this);
+			Weeknumbers = new CalendarPart(this);
 			SelectionMode = mcSelectionMode.MultiExtended;
 			BorderStyle = ButtonBorderStyle.Solid;
 			MinDate = new DateTime(1900, 1, 1);
@@ -111,7 +171,15 @@ namespace Pabo.Calendar
 		public DateTime MaxDate { get; set; }
 		public mcSelectionMode SelectionMode { get; set; }
 		public bool ShowWeeknumbers { get; set; }
-		public CultureInfo Culture { get { return culture; } set { culture = value ?? CultureInfo.CurrentCulture; Invalidate(); } }
+		public CultureInfo Culture
+		{
+			get { return culture; }
+			set
+			{
+				culture = value ?? CultureInfo.CurrentCulture;
+				Invalidate();
+			}
+		}
 		/// <summary>Selected days, ascending.</summary>
 		public ReadOnlyCollection<DateTime> SelectedDates { get { return selectedDates; } }
 		#endregion
@@ -130,7 +198,12 @@ namespace Pabo.Calendar
 
 		public void SelectArea(DateTime from, DateTime till)
 		{
-			if (till < from) { DateTime t = from; from = till; till = t; }
+			if (till < from)
+			{
+				DateTime t = from;
+				from = till;
+				till = t;
+			}
 			for (DateTime dt = from.Date; dt <= till.Date; dt = dt.AddDays(1))
 				if (!lstSelected.Contains(dt)) lstSelected.Add(dt);
 			lstSelected.Sort();
@@ -146,7 +219,11 @@ namespace Pabo.Calendar
 			RaiseSelected(false);
 		}
 
-		public void ResetDateInfo() { htDateInfo.Clear(); Invalidate(); }
+		public void ResetDateInfo()
+		{
+			htDateInfo.Clear();
+			Invalidate();
+		}
 
 		public void AddDateInfo(DateItem item)
 		{
@@ -304,7 +381,11 @@ namespace Pabo.Calendar
 				bool bMulti = SelectionMode == mcSelectionMode.MultiExtended || SelectionMode == mcSelectionMode.MultiSimple;
 				if (bMulti && (mods & Keys.Control) == Keys.Control)
 				{
-					if (lstSelected.Remove(dt)) { Invalidate(); RaiseSelected(false); }
+					if (lstSelected.Remove(dt))
+					{
+						Invalidate();
+						RaiseSelected(false);
+					}
 					else SelectDate(dt);
 				}
 				else if (bMulti && (mods & Keys.Shift) == Keys.Shift && dtAnchor != DateTime.MinValue)

@@ -17,8 +17,16 @@ namespace uno
 	{
 		private readonly object value;
 		private readonly System.Type type;
-		public Any(object value) { this.value = value; type = value != null ? value.GetType() : typeof(void); }
-		public Any(System.Type type, object value) { this.value = value; this.type = type; }
+		public Any(object value)
+		{
+			this.value = value;
+			type = value != null ? value.GetType() : typeof(void);
+		}
+		public Any(System.Type type, object value)
+		{
+			this.value = value;
+			this.type = type;
+		}
 		public object Value { get { return value; } }
 		public System.Type Type { get { return type; } }
 	}
@@ -365,7 +373,11 @@ namespace uno.util
 		private static List<XmlElement> Paragraphs(XmlElement root)
 		{
 			List<XmlElement> lst = new List<XmlElement>();
-			if (IsParagraph(root)) { lst.Add(root); return lst; }
+			if (IsParagraph(root))
+			{
+				lst.Add(root);
+				return lst;
+			}
 			foreach (XmlNode n in root.ChildNodes)
 				if (n is XmlElement) lst.AddRange(Paragraphs((XmlElement)n));
 			return lst;

@@ -22,18 +22,51 @@ namespace XPanderControl
 			Padding = new Padding(0, CaptionHeight, 0, 0);
 		}
 
-		public Color CaptionColor { get { return captionColor; } set { captionColor = value; Invalidate(); } }
-		public Color CaptionTextColor { get { return captionTextColor; } set { captionTextColor = value; Invalidate(); } }
-		public Color CaptionTextHighlightColor { get { return captionTextHighlightColor; } set { captionTextHighlightColor = value; Invalidate(); } }
+		public Color CaptionColor
+		{
+			get { return captionColor; }
+			set
+			{
+				captionColor = value;
+				Invalidate();
+			}
+		}
+		public Color CaptionTextColor
+		{
+			get { return captionTextColor; }
+			set
+			{
+				captionTextColor = value;
+				Invalidate();
+			}
+		}
+		public Color CaptionTextHighlightColor
+		{
+			get { return captionTextHighlightColor; }
+			set
+			{
+				captionTextHighlightColor = value;
+				Invalidate();
+			}
+		}
 		public Font CaptionFont
 		{
 			get { return captionFont ?? Font; }
-			set { captionFont = value; Padding = new Padding(0, CaptionHeight, 0, 0); Invalidate(); }
+			set
+			{
+				captionFont = value;
+				Padding = new Padding(0, CaptionHeight, 0, 0);
+				Invalidate();
+			}
 		}
 
 		private int CaptionHeight { get { return (captionFont ?? Font).Height + 8; } }
 
-		protected override void OnTextChanged(EventArgs e) { base.OnTextChanged(e); Invalidate(); }
+		protected override void OnTextChanged(EventArgs e)
+		{
+			base.OnTextChanged(e);
+			Invalidate();
+		}
 
 		protected override void OnPaint(PaintEventArgs e)
 		{
@@ -52,21 +85,38 @@ namespace XPanderControl
 		{
 			base.OnMouseMove(e);
 			bool bNow = e.Y < CaptionHeight;
-			if (bNow != bHot) { bHot = bNow; Invalidate(new Rectangle(0, 0, Width, CaptionHeight)); }
+			if (bNow != bHot)
+			{
+				bHot = bNow;
+				Invalidate(new Rectangle(0, 0, Width, CaptionHeight));
+			}
 		}
 
 		protected override void OnMouseLeave(EventArgs e)
 		{
 			base.OnMouseLeave(e);
-			if (bHot) { bHot = false; Invalidate(); }
+			if (bHot)
+			{
+				bHot = false;
+				Invalidate();
+			}
 		}
 
 		protected override void OnMouseClick(MouseEventArgs e)
 		{
 			base.OnMouseClick(e);
 			if (e.Y >= CaptionHeight || e.Button != MouseButtons.Left) return;
-			if (bCollapsed) { Height = iExpandedHeight; bCollapsed = false; }
-			else { iExpandedHeight = Height; bCollapsed = true; Height = CaptionHeight; }
+			if (bCollapsed)
+			{
+				Height = iExpandedHeight;
+				bCollapsed = false;
+			}
+			else
+			{
+				iExpandedHeight = Height;
+				bCollapsed = true;
+				Height = CaptionHeight;
+			}
 			foreach (Control c in Controls) c.Visible = !bCollapsed;
 			Invalidate();
 		}

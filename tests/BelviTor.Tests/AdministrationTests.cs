@@ -199,13 +199,34 @@ namespace belvitor.tests
 				ComboBox cmbList = F<ComboBox>(dlg, "cmbList");
 				ListBox lstEntries = F<ListBox>(dlg, "lstEntries");
 				cmbList.SelectedIndex = cmbList.FindStringExact(LangUtils.GetResString("settingDocCatTitle"));
-				foreach (string[] asCase in new[] { new[] { " ", "settingNameEmpty" }, new[] { "document", "settingNameDuplicate" } })
+				// Add asks the name in an InputBox: each name is typed into it and refused on OK, then the box is cancelled
+				string[][] aCases = new[] { new[] { " ", "settingNameEmpty" }, new[] { "document", "settingNameDuplicate" } };
+				bool[] abRefused = new bool[aCases.Length];
+				string[] asMessage = new string[aCases.Length];
+				Timer tmr = new Timer();
+				tmr.Interval = 100;
+				tmr.Tick += delegate
 				{
-					InputBoxValidatingArgs args = new InputBoxValidatingArgs();
-					args.Text = asCase[0];
-					dlg.inputBox_Validating(null, args);
-					Assert.True(args.Cancel);
-					Assert.Equal(LangUtils.GetResString(asCase[1]), args.Message);
+					InputBox box = Application.OpenForms.OfType<InputBox>().FirstOrDefault();
+					if (box == null)
+						return;
+					tmr.Stop();
+					for (int i = 0; i < aCases.Length; i++)
+					{
+						F<TextBox>(box, "txtInput").Text = aCases[i][0];
+						F<Button>(box, "btnOK").PerformClick();
+						abRefused[i] = box.DialogResult == DialogResult.None;
+						asMessage[i] = F<Label>(box, "lblError").Text;
+					}
+					box.DialogResult = DialogResult.Cancel;
+				};
+				tmr.Start();
+				F<Button>(dlg, "btnAdd").PerformClick();
+				tmr.Dispose();
+				for (int i = 0; i < aCases.Length; i++)
+				{
+					Assert.True(abRefused[i]);
+					Assert.Equal(LangUtils.GetResString(aCases[i][1]), asMessage[i]);
 				}
 
 				string sName = "Offer" + DateTime.Now.Ticks;

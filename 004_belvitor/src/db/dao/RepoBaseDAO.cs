@@ -50,7 +50,8 @@ namespace belvitor.db.dao {
 						}
 					}
 				}
-				ArrayList list = new ArrayList(); q.List(list);
+				ArrayList list = new ArrayList();
+				q.List(list);
 				HibernateUtil.EvictRepoList(session, list);
 				return list;
 			} catch (Exception e) {
@@ -88,7 +89,8 @@ namespace belvitor.db.dao {
 				if (parent2 != null) {
 					q.SetParameter(1, parent2);
 				}
-				ArrayList list = new ArrayList(); q.SetMaxResults(1).List(list);
+				ArrayList list = new ArrayList();
+				q.SetMaxResults(1).List(list);
 				HibernateUtil.EvictRepoList(session, list);
 				return HibernateUtil.GetFirstResult(list);
 			} catch (Exception e) {
@@ -112,7 +114,8 @@ namespace belvitor.db.dao {
 				if (oParent != null) {
 					q.SetParameter(0, oParent);
 				}
-				ArrayList list = new ArrayList(); q.List(list);
+				ArrayList list = new ArrayList();
+				q.List(list);
 				HibernateUtil.EvictRepoList(session, list);
 				return list;
 			} catch (Exception e) {

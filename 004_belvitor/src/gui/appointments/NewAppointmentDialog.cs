@@ -83,16 +83,27 @@ namespace belvitor.gui.appointments
 
 		private void InitializeComponent()
 		{
-			pnlData = new AppointDataPanel(); pnlButtons = new Panel(); btnOk = new Button(); btnCancel = new Button();
+			pnlData = new AppointDataPanel();
+			pnlButtons = new Panel();
+			btnOk = new Button();
+			btnCancel = new Button();
 			pnlButtons.SuspendLayout();
 			SuspendLayout();
 
-			pnlData.Dock = DockStyle.Fill; pnlData.Name = "pnlData";
-			pnlButtons.Dock = DockStyle.Bottom; pnlButtons.Size = new Size(560, 38);
-			btnOk.Location = new Point(392, 7); btnOk.Size = new Size(75, 25); btnOk.Text = "OK"; btnOk.Name = "btnOk";
+			pnlData.Dock = DockStyle.Fill;
+			pnlData.Name = "pnlData";
+			pnlButtons.Dock = DockStyle.Bottom;
+			pnlButtons.Size = new Size(560, 38);
+			btnOk.Location = new Point(392, 7);
+			btnOk.Size = new Size(75, 25);
+			btnOk.Text = "OK";
+			btnOk.Name = "btnOk";
 			btnOk.Anchor = AnchorStyles.Top | AnchorStyles.Right;
 			btnOk.Click += new EventHandler(btnOk_Click);
-			btnCancel.Location = new Point(475, 7); btnCancel.Size = new Size(75, 25); btnCancel.Text = "Cancel"; btnCancel.Name = "btnCancel";
+			btnCancel.Location = new Point(475, 7);
+			btnCancel.Size = new Size(75, 25);
+			btnCancel.Text = "Cancel";
+			btnCancel.Name = "btnCancel";
 			btnCancel.Anchor = AnchorStyles.Top | AnchorStyles.Right;
 			btnCancel.Click += new EventHandler(btnCancel_Click);
 			pnlButtons.Controls.AddRange(new Control[] { btnOk, btnCancel });

@@ -116,7 +116,10 @@ namespace belvitor.gui.main
 					{
 						ArrayList alParents = DeletedDAO.GetRelDataList(typeof(CategoryDocument), "cd", "category", "document", oData);
 						alParents.AddRange(DeletedDAO.GetRelDataList(typeof(ProcessDocument), "pd", "process", "document", oData));
-						item.SubItems.Add(String.Join(", ", Array.ConvertAll(alParents.ToArray(), o => Convert.ToString(o))));
+						ArrayList alNames = new ArrayList();
+						foreach (object oParent in alParents)
+							alNames.Add(Convert.ToString(oParent));
+						item.SubItems.Add(String.Join(", ", (string[])alNames.ToArray(typeof(string))));
 					}
 					item.Tag = oData;
 					this.lvItems.Items.Add(item);

@@ -120,7 +120,11 @@ namespace belvitor.gui.main
 				new ToolStripMenuItem("&New", null, delegate { ProcessChildAction(SysAction.NEW_ITEM); }),
 				new ToolStripMenuItem("&Delete", null, delegate { ProcessChildAction(SysAction.DELETE_ITEM); }),
 				new ToolStripMenuItem("&Print", null, delegate { ProcessChildAction(SysAction.PRINT); }),
-				new ToolStripMenuItem("&Refresh", null, delegate { IChildForm child = this.ActiveMdiChild as IChildForm; if (child != null) child.RefreshForm(); }) });
+				new ToolStripMenuItem("&Refresh", null, delegate
+				{
+					IChildForm child = this.ActiveMdiChild as IChildForm;
+					if (child != null) child.RefreshForm();
+				}) });
 
 			// Window
 			this.mnuWindow = new ToolStripMenuItem("&Window");
@@ -402,12 +406,24 @@ namespace belvitor.gui.main
 		{
 			switch (AppSettings.StartupScreen)
 			{
-				case StartupType.STUP_PROCESSES: ObjectFrames.OpenObjectFrame(ObjTypes.PROCESSES); break;
-				case StartupType.STUP_CATEGORIES: ObjectFrames.OpenObjectFrame(ObjTypes.CATEGORIES); break;
-				case StartupType.STUP_APPOINTMENTS: ObjectFrames.OpenObjectFrame(ObjTypes.APPOINTMENTS); break;
-				case StartupType.STUP_CONTACTS: ObjectFrames.OpenObjectFrame(ObjTypes.CONTACTS); break;
-				case StartupType.STUP_NEW_DOCUMENTS: ObjectFrames.OpenObjectFrame(ObjTypes.SEARCH); break;
-				case StartupType.STUP_UPCOMING_PROCS: ObjectFrames.OpenObjectFrame(ObjTypes.UPCOMING_PROCS); break;
+				case StartupType.STUP_PROCESSES:
+					ObjectFrames.OpenObjectFrame(ObjTypes.PROCESSES);
+					break;
+				case StartupType.STUP_CATEGORIES:
+					ObjectFrames.OpenObjectFrame(ObjTypes.CATEGORIES);
+					break;
+				case StartupType.STUP_APPOINTMENTS:
+					ObjectFrames.OpenObjectFrame(ObjTypes.APPOINTMENTS);
+					break;
+				case StartupType.STUP_CONTACTS:
+					ObjectFrames.OpenObjectFrame(ObjTypes.CONTACTS);
+					break;
+				case StartupType.STUP_NEW_DOCUMENTS:
+					ObjectFrames.OpenObjectFrame(ObjTypes.SEARCH);
+					break;
+				case StartupType.STUP_UPCOMING_PROCS:
+					ObjectFrames.OpenObjectFrame(ObjTypes.UPCOMING_PROCS);
+					break;
 			}
 		}
 		#endregion

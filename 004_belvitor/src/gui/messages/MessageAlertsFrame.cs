@@ -123,8 +123,13 @@ namespace belvitor.gui.messages
 
 		private void InitializeComponent()
 		{
-			lstAlerts = new ListView(); pnlButtons = new Panel(); btnOpen = new Button(); btnAccept = new Button();
-			btnAcceptAll = new Button(); btnRefresh = new Button(); btnHistory = new Button();
+			lstAlerts = new ListView();
+			pnlButtons = new Panel();
+			btnOpen = new Button();
+			btnAccept = new Button();
+			btnAcceptAll = new Button();
+			btnRefresh = new Button();
+			btnHistory = new Button();
 			SuspendLayout();
 			lstAlerts.Dock = DockStyle.Fill;
 			lstAlerts.View = View.Details;
@@ -134,16 +139,27 @@ namespace belvitor.gui.messages
 			lstAlerts.Columns.Add("Message", 380);
 			lstAlerts.Columns.Add("From", 100);
 			lstAlerts.DoubleClick += new EventHandler(btnOpen_Click);
-			pnlButtons.Dock = DockStyle.Bottom; pnlButtons.Height = 36;
-			btnOpen.Location = new Point(6, 6); btnOpen.Size = new Size(90, 23); btnOpen.Text = "Open";
+			pnlButtons.Dock = DockStyle.Bottom;
+			pnlButtons.Height = 36;
+			btnOpen.Location = new Point(6, 6);
+			btnOpen.Size = new Size(90, 23);
+			btnOpen.Text = "Open";
 			btnOpen.Click += new EventHandler(btnOpen_Click);
-			btnAccept.Location = new Point(102, 6); btnAccept.Size = new Size(90, 23); btnAccept.Text = "Accept";
+			btnAccept.Location = new Point(102, 6);
+			btnAccept.Size = new Size(90, 23);
+			btnAccept.Text = "Accept";
 			btnAccept.Click += new EventHandler(btnAccept_Click);
-			btnAcceptAll.Location = new Point(198, 6); btnAcceptAll.Size = new Size(90, 23); btnAcceptAll.Text = "Accept all";
+			btnAcceptAll.Location = new Point(198, 6);
+			btnAcceptAll.Size = new Size(90, 23);
+			btnAcceptAll.Text = "Accept all";
 			btnAcceptAll.Click += new EventHandler(btnAccept_Click);
-			btnRefresh.Location = new Point(294, 6); btnRefresh.Size = new Size(90, 23); btnRefresh.Text = "Refresh";
+			btnRefresh.Location = new Point(294, 6);
+			btnRefresh.Size = new Size(90, 23);
+			btnRefresh.Text = "Refresh";
 			btnRefresh.Click += delegate { RefreshForm(); };
-			btnHistory.Location = new Point(390, 6); btnHistory.Size = new Size(90, 23); btnHistory.Text = "History";
+			btnHistory.Location = new Point(390, 6);
+			btnHistory.Size = new Size(90, 23);
+			btnHistory.Text = "History";
 			btnHistory.Click += new EventHandler(btnHistory_Click);
 			pnlButtons.Controls.AddRange(new Control[] { btnOpen, btnAccept, btnAcceptAll, btnRefresh, btnHistory });
 			ClientSize = new Size(760, 400);

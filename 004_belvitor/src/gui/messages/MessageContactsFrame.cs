@@ -93,7 +93,8 @@ namespace belvitor.gui.messages
 
 		private void InitializeComponent()
 		{
-			lstUsers = new ListView(); imgUsers = new ImageList();
+			lstUsers = new ListView();
+			imgUsers = new ImageList();
 			SuspendLayout();
 			imgUsers.ImageSize = new Size(16, 16);
 			imgUsers.Images.Add("user", NewDot(Color.Green));

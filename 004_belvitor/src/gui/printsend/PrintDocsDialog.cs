@@ -45,7 +45,11 @@ namespace belvitor.gui.printsend
 			dlg.AllowSomePages = false;
 			if (dlg.ShowDialog(this) != DialogResult.OK)
 				return;
-			RunAndClose(delegate { PrintDocuments(alDocs, dlg.PrinterSettings); return true; }, "docsPrintCompleted");
+			RunAndClose(delegate
+			{
+				PrintDocuments(alDocs, dlg.PrinterSettings);
+				return true;
+			}, "docsPrintCompleted");
 		}
 
 		/// <summary>

@@ -61,8 +61,12 @@ namespace belvitor.gui.processes
 		{
 			switch (action)
 			{
-				case SysAction.NEW_ITEM: btnNewProcess_Click(this, EventArgs.Empty); return true;
-				case SysAction.DELETE_ITEM: btnDelete_Click(this, EventArgs.Empty); return true;
+				case SysAction.NEW_ITEM:
+					btnNewProcess_Click(this, EventArgs.Empty);
+					return true;
+				case SysAction.DELETE_ITEM:
+					btnDelete_Click(this, EventArgs.Empty);
+					return true;
 			}
 			return false;
 		}
@@ -76,7 +80,11 @@ namespace belvitor.gui.processes
 			gridProcesses.AutoGenerateColumns = false;
 			gridProcesses.DataSource = bsDataSrc;
 			// Mono binds the grid's columns only when its DataSource is set: set it again for each new list
-			bsDataSrc.DataSourceChanged += delegate { gridProcesses.DataSource = null; gridProcesses.DataSource = bsDataSrc; };
+			bsDataSrc.DataSourceChanged += delegate
+			{
+				gridProcesses.DataSource = null;
+				gridProcesses.DataSource = bsDataSrc;
+			};
 			worker.DoWork += new System.ComponentModel.DoWorkEventHandler(worker_DoWork);
 			worker.ProgressChanged += new System.ComponentModel.ProgressChangedEventHandler(worker_ProgressChanged);
 			worker.RunWorkerCompleted += new System.ComponentModel.RunWorkerCompletedEventHandler(worker_RunWorkerCompleted);
@@ -503,11 +511,20 @@ namespace belvitor.gui.processes
 
 		private void InitializeComponent()
 		{
-			splPane1 = new SplitContainer(); treeCategories = new TreeView(); cbIncludeSubcats = new CheckBox();
-			pnlTop = new Panel(); lblProcessDesc = new Label(); txtProcessDesc = new TextBox();
-			btnFilterProcesses = new Button(); btnShowAll = new Button(); btnNewProcess = new Button();
-			btnNewFromWorkflow = new Button(); btnDelete = new Button(); cbActiveOnly = new CheckBox();
-			gridProcesses = new DataGridView(); menuProcesses = new ContextMenuStrip();
+			splPane1 = new SplitContainer();
+			treeCategories = new TreeView();
+			cbIncludeSubcats = new CheckBox();
+			pnlTop = new Panel();
+			lblProcessDesc = new Label();
+			txtProcessDesc = new TextBox();
+			btnFilterProcesses = new Button();
+			btnShowAll = new Button();
+			btnNewProcess = new Button();
+			btnNewFromWorkflow = new Button();
+			btnDelete = new Button();
+			cbActiveOnly = new CheckBox();
+			gridProcesses = new DataGridView();
+			menuProcesses = new ContextMenuStrip();
 			worker = new System.ComponentModel.BackgroundWorker();
 			SuspendLayout();
 
@@ -524,20 +541,36 @@ namespace belvitor.gui.processes
 			splPane1.Panel1.Controls.Add(treeCategories);
 			splPane1.Panel1.Controls.Add(cbIncludeSubcats);
 
-			pnlTop.Dock = DockStyle.Top; pnlTop.Height = 64;
-			lblProcessDesc.Location = new Point(6, 9); lblProcessDesc.Size = new Size(80, 20); lblProcessDesc.Text = "Description:";
-			txtProcessDesc.Location = new Point(90, 6); txtProcessDesc.Size = new Size(180, 20);
-			btnFilterProcesses.Location = new Point(276, 4); btnFilterProcesses.Size = new Size(75, 23); btnFilterProcesses.Text = "Filter";
+			pnlTop.Dock = DockStyle.Top;
+			pnlTop.Height = 64;
+			lblProcessDesc.Location = new Point(6, 9);
+			lblProcessDesc.Size = new Size(80, 20);
+			lblProcessDesc.Text = "Description:";
+			txtProcessDesc.Location = new Point(90, 6);
+			txtProcessDesc.Size = new Size(180, 20);
+			btnFilterProcesses.Location = new Point(276, 4);
+			btnFilterProcesses.Size = new Size(75, 23);
+			btnFilterProcesses.Text = "Filter";
 			btnFilterProcesses.Click += new EventHandler(btnFilterProcesses_Click);
-			btnShowAll.Location = new Point(356, 4); btnShowAll.Size = new Size(75, 23); btnShowAll.Text = "Show all";
+			btnShowAll.Location = new Point(356, 4);
+			btnShowAll.Size = new Size(75, 23);
+			btnShowAll.Text = "Show all";
 			btnShowAll.Click += new EventHandler(btnShowAll_Click);
-			cbActiveOnly.Location = new Point(440, 6); cbActiveOnly.Size = new Size(120, 20); cbActiveOnly.Text = "Unfinished only";
+			cbActiveOnly.Location = new Point(440, 6);
+			cbActiveOnly.Size = new Size(120, 20);
+			cbActiveOnly.Text = "Unfinished only";
 			cbActiveOnly.CheckedChanged += delegate { treeCategories_AfterSelect(this, null); };
-			btnNewProcess.Location = new Point(6, 34); btnNewProcess.Size = new Size(100, 23); btnNewProcess.Text = "New";
+			btnNewProcess.Location = new Point(6, 34);
+			btnNewProcess.Size = new Size(100, 23);
+			btnNewProcess.Text = "New";
 			btnNewProcess.Click += new EventHandler(btnNewProcess_Click);
-			btnNewFromWorkflow.Location = new Point(112, 34); btnNewFromWorkflow.Size = new Size(130, 23); btnNewFromWorkflow.Text = "New from workflow";
+			btnNewFromWorkflow.Location = new Point(112, 34);
+			btnNewFromWorkflow.Size = new Size(130, 23);
+			btnNewFromWorkflow.Text = "New from workflow";
 			btnNewFromWorkflow.Click += new EventHandler(btnNewFromWorkflow_Click);
-			btnDelete.Location = new Point(248, 34); btnDelete.Size = new Size(100, 23); btnDelete.Text = "Delete";
+			btnDelete.Location = new Point(248, 34);
+			btnDelete.Size = new Size(100, 23);
+			btnDelete.Text = "Delete";
 			btnDelete.Click += new EventHandler(btnDelete_Click);
 			pnlTop.Controls.AddRange(new Control[] { lblProcessDesc, txtProcessDesc, btnFilterProcesses, btnShowAll,
 				cbActiveOnly, btnNewProcess, btnNewFromWorkflow, btnDelete });

@@ -153,17 +153,24 @@ namespace belvitor.gui.processes
 
 		private void InitializeComponent()
 		{
-			treeProcesses = new TreeView(); pnlButtons = new Panel(); btnOk = new Button(); btnCancel = new Button();
+			treeProcesses = new TreeView();
+			pnlButtons = new Panel();
+			btnOk = new Button();
+			btnCancel = new Button();
 			SuspendLayout();
 			treeProcesses.Dock = DockStyle.Fill;
 			treeProcesses.HideSelection = false;
 			treeProcesses.DoubleClick += new EventHandler(treeProcesses_DoubleClick);
 			pnlButtons.Dock = DockStyle.Bottom;
 			pnlButtons.Height = 40;
-			btnOk.Location = new Point(230, 8); btnOk.Size = new Size(75, 23); btnOk.Text = "OK";
+			btnOk.Location = new Point(230, 8);
+			btnOk.Size = new Size(75, 23);
+			btnOk.Text = "OK";
 			btnOk.Anchor = AnchorStyles.Top | AnchorStyles.Right;
 			btnOk.Click += new EventHandler(btnOk_Click);
-			btnCancel.Location = new Point(311, 8); btnCancel.Size = new Size(75, 23); btnCancel.Text = "Cancel";
+			btnCancel.Location = new Point(311, 8);
+			btnCancel.Size = new Size(75, 23);
+			btnCancel.Text = "Cancel";
 			btnCancel.Anchor = AnchorStyles.Top | AnchorStyles.Right;
 			btnCancel.Click += new EventHandler(btnCancel_Click);
 			pnlButtons.Controls.Add(btnOk);

@@ -393,59 +393,105 @@ namespace belvitor.gui.processes
 
 		private void InitializeComponent()
 		{
-			btnMakeWorkflow = new Button(); tabWorkers = new TabPage("Workers and groups"); tabHistory = new TabPage("History");
-			cmbStatus = new ComboBox(); cbDueDate = new CheckBox(); cbMarked = new CheckBox(); dtDueDate = new DateTimePicker();
-			numEstDays = new NumericUpDown(); btnSetStatus = new Button(); lstWorkers = new CheckedListBox();
-			lstHistory = new ListView(); lstRelated = new ListView(); lstAppoints = new ListView();
+			btnMakeWorkflow = new Button();
+			tabWorkers = new TabPage("Workers and groups");
+			tabHistory = new TabPage("History");
+			cmbStatus = new ComboBox();
+			cbDueDate = new CheckBox();
+			cbMarked = new CheckBox();
+			dtDueDate = new DateTimePicker();
+			numEstDays = new NumericUpDown();
+			btnSetStatus = new Button();
+			lstWorkers = new CheckedListBox();
+			lstHistory = new ListView();
+			lstRelated = new ListView();
+			lstAppoints = new ListView();
 			SuspendLayout();
 			InitStepsComponent();
 
-			btnMakeWorkflow.Location = new Point(4, 32); btnMakeWorkflow.Size = new Size(226, 23); btnMakeWorkflow.Text = "Make workflow";
+			btnMakeWorkflow.Location = new Point(4, 32);
+			btnMakeWorkflow.Size = new Size(226, 23);
+			btnMakeWorkflow.Text = "Make workflow";
 			btnMakeWorkflow.Click += new EventHandler(btnMakeWorkflow_Click);
 			pnlStepButtons.Controls.Add(btnMakeWorkflow);
 
 			// data and status
-			cbDueDate.Location = new Point(8, 68); cbDueDate.Size = new Size(100, 20); cbDueDate.Text = "Due date:";
-			dtDueDate.Location = new Point(110, 66); dtDueDate.Size = new Size(150, 20); dtDueDate.Format = DateTimePickerFormat.Short;
+			cbDueDate.Location = new Point(8, 68);
+			cbDueDate.Size = new Size(100, 20);
+			cbDueDate.Text = "Due date:";
+			dtDueDate.Location = new Point(110, 66);
+			dtDueDate.Size = new Size(150, 20);
+			dtDueDate.Format = DateTimePickerFormat.Short;
 			lblEstDays = NewLabel("Estimated days:", 8, 96);
-			numEstDays.Location = new Point(110, 94); numEstDays.Size = new Size(80, 20); numEstDays.Maximum = 9999; numEstDays.DecimalPlaces = 1;
-			cbPrivate.Location = new Point(110, 122); cbPrivate.Size = new Size(100, 20); cbPrivate.Text = "Private";
-			cbSensData.Location = new Point(210, 122); cbSensData.Size = new Size(100, 20); cbSensData.Text = "Sensitive";
-			cbQuickArch.Location = new Point(310, 122); cbQuickArch.Size = new Size(110, 20); cbQuickArch.Text = "Quick archive";
-			btnSave.Location = new Point(110, 150); btnSave.Size = new Size(100, 23); btnSave.Text = "Save";
+			numEstDays.Location = new Point(110, 94);
+			numEstDays.Size = new Size(80, 20);
+			numEstDays.Maximum = 9999;
+			numEstDays.DecimalPlaces = 1;
+			cbPrivate.Location = new Point(110, 122);
+			cbPrivate.Size = new Size(100, 20);
+			cbPrivate.Text = "Private";
+			cbSensData.Location = new Point(210, 122);
+			cbSensData.Size = new Size(100, 20);
+			cbSensData.Text = "Sensitive";
+			cbQuickArch.Location = new Point(310, 122);
+			cbQuickArch.Size = new Size(110, 20);
+			cbQuickArch.Text = "Quick archive";
+			btnSave.Location = new Point(110, 150);
+			btnSave.Size = new Size(100, 23);
+			btnSave.Text = "Save";
 			btnSave.Click += new EventHandler(btnSave_Click);
 			lblStatus = NewLabel("Status:", 8, 196);
-			cmbStatus.Location = new Point(110, 194); cmbStatus.Size = new Size(150, 21); cmbStatus.DropDownStyle = ComboBoxStyle.DropDownList;
-			cbMarked.Location = new Point(270, 194); cbMarked.Size = new Size(90, 20); cbMarked.Text = "Marked";
-			btnSetStatus.Location = new Point(370, 193); btnSetStatus.Size = new Size(120, 23); btnSetStatus.Text = "Set status";
+			cmbStatus.Location = new Point(110, 194);
+			cmbStatus.Size = new Size(150, 21);
+			cmbStatus.DropDownStyle = ComboBoxStyle.DropDownList;
+			cbMarked.Location = new Point(270, 194);
+			cbMarked.Size = new Size(90, 20);
+			cbMarked.Text = "Marked";
+			btnSetStatus.Location = new Point(370, 193);
+			btnSetStatus.Size = new Size(120, 23);
+			btnSetStatus.Text = "Set status";
 			btnSetStatus.Click += new EventHandler(btnSetStatus_Click);
 			lblStartedCap = NewLabel("Started:", 8, 224);
-			lblStarted = NewLabel(string.Empty, 110, 224); lblStarted.Size = new Size(380, 20);
+			lblStarted = NewLabel(string.Empty, 110, 224);
+			lblStarted.Size = new Size(380, 20);
 			lblFinishedCap = NewLabel("Finished:", 8, 248);
-			lblFinished = NewLabel(string.Empty, 110, 248); lblFinished.Size = new Size(380, 20);
+			lblFinished = NewLabel(string.Empty, 110, 248);
+			lblFinished.Size = new Size(380, 20);
 			tabData.Controls.AddRange(new Control[] { lblDesc, txtDesc, lblImportance, cmbImportance, cbDueDate, dtDueDate,
 				lblEstDays, numEstDays, cbPrivate, cbSensData, cbQuickArch, btnSave, lblStatus, cmbStatus, cbMarked,
 				btnSetStatus, lblStartedCap, lblStarted, lblFinishedCap, lblFinished });
 
 			// workers, groups and related processes
 			lblWorkers = NewLabel("Workers:", 8, 8);
-			lstWorkers.Location = new Point(8, 30); lstWorkers.Size = new Size(240, 200); lstWorkers.CheckOnClick = true;
+			lstWorkers.Location = new Point(8, 30);
+			lstWorkers.Size = new Size(240, 200);
+			lstWorkers.CheckOnClick = true;
 			lstWorkers.ItemCheck += new ItemCheckEventHandler(lstWorkers_ItemCheck);
 			lblGroups = NewLabel("Groups:", 260, 8);
-			lstGroups.Location = new Point(260, 30); lstGroups.Size = new Size(240, 200);
-			lstRelated.Location = new Point(8, 240); lstRelated.Size = new Size(240, 120);
-			lstRelated.View = View.Details; lstRelated.FullRowSelect = true;
+			lstGroups.Location = new Point(260, 30);
+			lstGroups.Size = new Size(240, 200);
+			lstRelated.Location = new Point(8, 240);
+			lstRelated.Size = new Size(240, 120);
+			lstRelated.View = View.Details;
+			lstRelated.FullRowSelect = true;
 			lstRelated.Columns.Add("Related processes", 230);
 			lstRelated.DoubleClick += new EventHandler(lstRelated_DoubleClick);
-			lstAppoints.Location = new Point(260, 240); lstAppoints.Size = new Size(240, 120);
-			lstAppoints.View = View.Details; lstAppoints.FullRowSelect = true;
-			lstAppoints.Columns.Add("Appointments", 110); lstAppoints.Columns.Add(string.Empty, 120);
+			lstAppoints.Location = new Point(260, 240);
+			lstAppoints.Size = new Size(240, 120);
+			lstAppoints.View = View.Details;
+			lstAppoints.FullRowSelect = true;
+			lstAppoints.Columns.Add("Appointments", 110);
+			lstAppoints.Columns.Add(string.Empty, 120);
 			lstAppoints.DoubleClick += new EventHandler(lstRelated_DoubleClick);
 			tabWorkers.Controls.AddRange(new Control[] { lblWorkers, lstWorkers, lblGroups, lstGroups, lstRelated, lstAppoints });
 
-			lstHistory.Dock = DockStyle.Fill; lstHistory.View = View.Details; lstHistory.FullRowSelect = true;
-			lstHistory.Columns.Add("Changed", 130); lstHistory.Columns.Add("Change", 100);
-			lstHistory.Columns.Add("Description", 250); lstHistory.Columns.Add("By", 100);
+			lstHistory.Dock = DockStyle.Fill;
+			lstHistory.View = View.Details;
+			lstHistory.FullRowSelect = true;
+			lstHistory.Columns.Add("Changed", 130);
+			lstHistory.Columns.Add("Change", 100);
+			lstHistory.Columns.Add("Description", 250);
+			lstHistory.Columns.Add("By", 100);
 			tabHistory.Controls.Add(lstHistory);
 
 			tabs.TabPages.AddRange(new TabPage[] { tabData, tabWorkers, tabCustomData, tabNotes, tabDocuments, tabContacts, tabHistory });

@@ -272,13 +272,27 @@ namespace belvitor.gui.processes
 		/// </summary>
 		protected void InitStepsComponent()
 		{
-			splMain = new SplitContainer(); treeSteps = new TreeView(); pnlStepButtons = new Panel();
-			btnAddStep = new Button(); btnDeleteStep = new Button(); btnSave = new Button();
-			tabs = new TabControl(); tabData = new TabPage("Data"); tabCustomData = new TabPage("Custom data");
-			tabNotes = new TabPage("Notes"); tabDocuments = new TabPage("Documents"); tabContacts = new TabPage("Contacts");
-			txtDesc = new TextBox(); cmbImportance = new ComboBox();
-			cbPrivate = new CheckBox(); cbSensData = new CheckBox(); cbQuickArch = new CheckBox(); lstGroups = new CheckedListBox();
-			pnlCustomData = new CustomDataListPanel(); pnlNotes = new NotesListPanel(); pnlDocuments = new DocumentsListPanel();
+			splMain = new SplitContainer();
+			treeSteps = new TreeView();
+			pnlStepButtons = new Panel();
+			btnAddStep = new Button();
+			btnDeleteStep = new Button();
+			btnSave = new Button();
+			tabs = new TabControl();
+			tabData = new TabPage("Data");
+			tabCustomData = new TabPage("Custom data");
+			tabNotes = new TabPage("Notes");
+			tabDocuments = new TabPage("Documents");
+			tabContacts = new TabPage("Contacts");
+			txtDesc = new TextBox();
+			cmbImportance = new ComboBox();
+			cbPrivate = new CheckBox();
+			cbSensData = new CheckBox();
+			cbQuickArch = new CheckBox();
+			lstGroups = new CheckedListBox();
+			pnlCustomData = new CustomDataListPanel();
+			pnlNotes = new NotesListPanel();
+			pnlDocuments = new DocumentsListPanel();
 			pnlContacts = new ContactsTreePanel();
 
 			splMain.Dock = DockStyle.Fill;
@@ -288,26 +302,39 @@ namespace belvitor.gui.processes
 			treeSteps.Dock = DockStyle.Fill;
 			treeSteps.HideSelection = false;
 			treeSteps.AfterSelect += new TreeViewEventHandler(treeSteps_AfterSelect);
-			pnlStepButtons.Dock = DockStyle.Bottom; pnlStepButtons.Height = 62;
-			btnAddStep.Location = new Point(4, 4); btnAddStep.Size = new Size(110, 23); btnAddStep.Text = "Add step";
+			pnlStepButtons.Dock = DockStyle.Bottom;
+			pnlStepButtons.Height = 62;
+			btnAddStep.Location = new Point(4, 4);
+			btnAddStep.Size = new Size(110, 23);
+			btnAddStep.Text = "Add step";
 			btnAddStep.Click += new EventHandler(btnAddStep_Click);
-			btnDeleteStep.Location = new Point(120, 4); btnDeleteStep.Size = new Size(110, 23); btnDeleteStep.Text = "Delete step";
+			btnDeleteStep.Location = new Point(120, 4);
+			btnDeleteStep.Size = new Size(110, 23);
+			btnDeleteStep.Text = "Delete step";
 			btnDeleteStep.Click += new EventHandler(btnDeleteStep_Click);
 			pnlStepButtons.Controls.AddRange(new Control[] { btnAddStep, btnDeleteStep });
 			splMain.Panel1.Controls.Add(treeSteps);
 			splMain.Panel1.Controls.Add(pnlStepButtons);
 
 			lblDesc = NewLabel("Description:", 8, 12);
-			txtDesc.Location = new Point(110, 10); txtDesc.Size = new Size(380, 20); txtDesc.MaxLength = 250;
+			txtDesc.Location = new Point(110, 10);
+			txtDesc.Size = new Size(380, 20);
+			txtDesc.MaxLength = 250;
 			lblImportance = NewLabel("Importance:", 8, 40);
-			cmbImportance.Location = new Point(110, 38); cmbImportance.Size = new Size(150, 21); cmbImportance.DropDownStyle = ComboBoxStyle.DropDownList;
+			cmbImportance.Location = new Point(110, 38);
+			cmbImportance.Size = new Size(150, 21);
+			cmbImportance.DropDownStyle = ComboBoxStyle.DropDownList;
 			lstGroups.CheckOnClick = true;
 			lstGroups.ItemCheck += new ItemCheckEventHandler(lstGroups_ItemCheck);
 
-			pnlCustomData.Dock = DockStyle.Fill; tabCustomData.Controls.Add(pnlCustomData);
-			pnlNotes.Dock = DockStyle.Fill; tabNotes.Controls.Add(pnlNotes);
-			pnlDocuments.Dock = DockStyle.Fill; tabDocuments.Controls.Add(pnlDocuments);
-			pnlContacts.Dock = DockStyle.Fill; tabContacts.Controls.Add(pnlContacts);
+			pnlCustomData.Dock = DockStyle.Fill;
+			tabCustomData.Controls.Add(pnlCustomData);
+			pnlNotes.Dock = DockStyle.Fill;
+			tabNotes.Controls.Add(pnlNotes);
+			pnlDocuments.Dock = DockStyle.Fill;
+			tabDocuments.Controls.Add(pnlDocuments);
+			pnlContacts.Dock = DockStyle.Fill;
+			tabContacts.Controls.Add(pnlContacts);
 			tabs.Dock = DockStyle.Fill;
 			splMain.Panel2.Controls.Add(tabs);
 

@@ -87,13 +87,24 @@ namespace belvitor.gui.processes
 
 		private void InitializeComponent()
 		{
-			lstProcesses = new ListView(); pnlTop = new Panel(); lblDays = new Label();
-			numDays = new NumericUpDown(); btnRefresh = new Button();
+			lstProcesses = new ListView();
+			pnlTop = new Panel();
+			lblDays = new Label();
+			numDays = new NumericUpDown();
+			btnRefresh = new Button();
 			SuspendLayout();
-			pnlTop.Dock = DockStyle.Top; pnlTop.Height = 36;
-			lblDays.Location = new Point(8, 10); lblDays.Size = new Size(120, 20); lblDays.Text = "Due within days:";
-			numDays.Location = new Point(130, 8); numDays.Size = new Size(60, 20); numDays.Maximum = 365; numDays.Value = 7;
-			btnRefresh.Location = new Point(200, 6); btnRefresh.Size = new Size(75, 23); btnRefresh.Text = "Refresh";
+			pnlTop.Dock = DockStyle.Top;
+			pnlTop.Height = 36;
+			lblDays.Location = new Point(8, 10);
+			lblDays.Size = new Size(120, 20);
+			lblDays.Text = "Due within days:";
+			numDays.Location = new Point(130, 8);
+			numDays.Size = new Size(60, 20);
+			numDays.Maximum = 365;
+			numDays.Value = 7;
+			btnRefresh.Location = new Point(200, 6);
+			btnRefresh.Size = new Size(75, 23);
+			btnRefresh.Text = "Refresh";
 			btnRefresh.Click += delegate { RefreshForm(); };
 			pnlTop.Controls.AddRange(new Control[] { lblDays, numDays, btnRefresh });
 			lstProcesses.Dock = DockStyle.Fill;

@@ -120,7 +120,11 @@ namespace belvitor.gui.reports
 			frmReport.Size = new Size(800, 500);
 			frmReport.StartPosition = FormStartPosition.CenterParent;
 			frmReport.Controls.Add(viewer);
-			frmReport.Disposed += delegate { report.Close(); File.Delete(sRptFile); };
+			frmReport.Disposed += delegate
+			{
+				report.Close();
+				File.Delete(sRptFile);
+			};
 			return frmReport;
 		}
 

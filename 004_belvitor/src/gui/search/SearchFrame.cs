@@ -213,19 +213,37 @@ namespace belvitor.gui.search
 
 		private void InitializeComponent()
 		{
-			pnlTop = new Panel(); lblSearch = new Label(); txtSearch = new TextBox(); btnSearch = new Button();
-			dtpFrom = new DateTimePicker(); dtpTo = new DateTimePicker(); cmbDocCategory = new ComboBox(); lstResults = new ListView();
+			pnlTop = new Panel();
+			lblSearch = new Label();
+			txtSearch = new TextBox();
+			btnSearch = new Button();
+			dtpFrom = new DateTimePicker();
+			dtpTo = new DateTimePicker();
+			cmbDocCategory = new ComboBox();
+			lstResults = new ListView();
 			SuspendLayout();
-			pnlTop.Dock = DockStyle.Top; pnlTop.Height = 116;
-			lblSearch.Location = new Point(6, 9); lblSearch.Size = new Size(60, 20); lblSearch.Text = "Text:";
-			txtSearch.Location = new Point(70, 6); txtSearch.Size = new Size(300, 20);
-			btnSearch.Location = new Point(380, 4); btnSearch.Size = new Size(90, 23); btnSearch.Text = "Search";
+			pnlTop.Dock = DockStyle.Top;
+			pnlTop.Height = 116;
+			lblSearch.Location = new Point(6, 9);
+			lblSearch.Size = new Size(60, 20);
+			lblSearch.Text = "Text:";
+			txtSearch.Location = new Point(70, 6);
+			txtSearch.Size = new Size(300, 20);
+			btnSearch.Location = new Point(380, 4);
+			btnSearch.Size = new Size(90, 23);
+			btnSearch.Text = "Search";
 			btnSearch.Click += new EventHandler(btnSearch_Click);
 			cbFrom = NewCheck("From:", 6, 34, 60, false);
-			dtpFrom.Location = new Point(70, 32); dtpFrom.Size = new Size(110, 20); dtpFrom.Format = DateTimePickerFormat.Short;
+			dtpFrom.Location = new Point(70, 32);
+			dtpFrom.Size = new Size(110, 20);
+			dtpFrom.Format = DateTimePickerFormat.Short;
 			cbTo = NewCheck("To:", 190, 34, 45, false);
-			dtpTo.Location = new Point(240, 32); dtpTo.Size = new Size(110, 20); dtpTo.Format = DateTimePickerFormat.Short;
-			cmbDocCategory.Location = new Point(360, 32); cmbDocCategory.Size = new Size(150, 21); cmbDocCategory.DropDownStyle = ComboBoxStyle.DropDownList;
+			dtpTo.Location = new Point(240, 32);
+			dtpTo.Size = new Size(110, 20);
+			dtpTo.Format = DateTimePickerFormat.Short;
+			cmbDocCategory.Location = new Point(360, 32);
+			cmbDocCategory.Size = new Size(150, 21);
+			cmbDocCategory.DropDownStyle = ComboBoxStyle.DropDownList;
 			cbMarkedOnly = NewCheck("Marked only", 520, 34, 110, false);
 			cbDocuments = NewCheck("Documents", 6, 60, 100, true);
 			cbCustomData = NewCheck("Custom data", 110, 60, 100, true);

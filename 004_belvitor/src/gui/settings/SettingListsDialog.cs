@@ -145,7 +145,7 @@ namespace belvitor.gui.settings
 		/// <summary>
 		/// Refuses an empty name and a name that another entry of the list has
 		/// </summary>
-		internal void inputBox_Validating(object sender, InputBoxValidatingArgs e)
+		private void inputBox_Validating(object sender, InputBoxValidatingArgs e)
 		{
 			string sName = e.Text.Trim();
 			if (sName.Length == 0)

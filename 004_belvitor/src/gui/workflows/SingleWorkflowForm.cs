@@ -196,23 +196,37 @@ namespace belvitor.gui.workflows
 
 		private void InitializeComponent()
 		{
-			btnCreateProcess = new Button(); numDueDays = new NumericUpDown();
+			btnCreateProcess = new Button();
+			numDueDays = new NumericUpDown();
 			SuspendLayout();
 			InitStepsComponent();
 
-			btnCreateProcess.Location = new Point(4, 32); btnCreateProcess.Size = new Size(226, 23); btnCreateProcess.Text = "Create process";
+			btnCreateProcess.Location = new Point(4, 32);
+			btnCreateProcess.Size = new Size(226, 23);
+			btnCreateProcess.Text = "Create process";
 			btnCreateProcess.Click += new EventHandler(btnCreateProcess_Click);
 			pnlStepButtons.Controls.Add(btnCreateProcess);
 
 			lblDueDays = NewLabel("Due in days:", 8, 68);
-			numDueDays.Location = new Point(110, 66); numDueDays.Size = new Size(80, 20); numDueDays.Maximum = 9999;
-			cbPrivate.Location = new Point(110, 94); cbPrivate.Size = new Size(100, 20); cbPrivate.Text = "Private";
-			cbSensData.Location = new Point(210, 94); cbSensData.Size = new Size(100, 20); cbSensData.Text = "Sensitive";
-			cbQuickArch.Location = new Point(310, 94); cbQuickArch.Size = new Size(110, 20); cbQuickArch.Text = "Quick archive";
-			btnSave.Location = new Point(110, 122); btnSave.Size = new Size(100, 23); btnSave.Text = "Save";
+			numDueDays.Location = new Point(110, 66);
+			numDueDays.Size = new Size(80, 20);
+			numDueDays.Maximum = 9999;
+			cbPrivate.Location = new Point(110, 94);
+			cbPrivate.Size = new Size(100, 20);
+			cbPrivate.Text = "Private";
+			cbSensData.Location = new Point(210, 94);
+			cbSensData.Size = new Size(100, 20);
+			cbSensData.Text = "Sensitive";
+			cbQuickArch.Location = new Point(310, 94);
+			cbQuickArch.Size = new Size(110, 20);
+			cbQuickArch.Text = "Quick archive";
+			btnSave.Location = new Point(110, 122);
+			btnSave.Size = new Size(100, 23);
+			btnSave.Text = "Save";
 			btnSave.Click += new EventHandler(btnSave_Click);
 			lblGroups = NewLabel("Groups:", 8, 156);
-			lstGroups.Location = new Point(110, 156); lstGroups.Size = new Size(300, 150);
+			lstGroups.Location = new Point(110, 156);
+			lstGroups.Size = new Size(300, 150);
 			tabData.Controls.AddRange(new Control[] { lblDesc, txtDesc, lblImportance, cmbImportance, lblDueDays, numDueDays,
 				cbPrivate, cbSensData, cbQuickArch, btnSave, lblGroups, lstGroups });
 

@@ -816,7 +816,11 @@ namespace belvitor.gui.workflows
             gridProcesses.AutoGenerateColumns = false;
             gridProcesses.DataSource = bsDataSrc;
             // Mono binds the grid's columns only when its DataSource is set: set it again for each new list
-            bsDataSrc.DataSourceChanged += delegate { gridProcesses.DataSource = null; gridProcesses.DataSource = bsDataSrc; };
+            bsDataSrc.DataSourceChanged += delegate
+            {
+                gridProcesses.DataSource = null;
+                gridProcesses.DataSource = bsDataSrc;
+            };
 
             treeCategories.NodeMouseClick += new TreeNodeMouseClickEventHandler(this.treeCategories_NodeMouseClick);
             treeCategories.DoubleClick += new EventHandler(this.treeCategories_DoubleClick);

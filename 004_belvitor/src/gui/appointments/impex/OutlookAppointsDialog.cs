@@ -159,22 +159,40 @@ namespace belvitor.gui.appointments.impex
 
 		private void InitializeComponent(string sAction)
 		{
-			lstAppoints = new CheckedListBox(); pnlButtons = new Panel(); cbSelectAll = new CheckBox();
-			pbProgress = new ProgressBar(); btnAction = new Button(); btnClose = new Button();
+			lstAppoints = new CheckedListBox();
+			pnlButtons = new Panel();
+			cbSelectAll = new CheckBox();
+			pbProgress = new ProgressBar();
+			btnAction = new Button();
+			btnClose = new Button();
 			pnlButtons.SuspendLayout();
 			SuspendLayout();
 
-			lstAppoints.Dock = DockStyle.Fill; lstAppoints.CheckOnClick = true; lstAppoints.Name = "lstAppoints";
-			pnlButtons.Dock = DockStyle.Bottom; pnlButtons.Size = new Size(480, 66);
-			cbSelectAll.Location = new Point(8, 6); cbSelectAll.Size = new Size(200, 20); cbSelectAll.Text = "Select all";
-			cbSelectAll.Checked = true; cbSelectAll.Name = "cbSelectAll";
+			lstAppoints.Dock = DockStyle.Fill;
+			lstAppoints.CheckOnClick = true;
+			lstAppoints.Name = "lstAppoints";
+			pnlButtons.Dock = DockStyle.Bottom;
+			pnlButtons.Size = new Size(480, 66);
+			cbSelectAll.Location = new Point(8, 6);
+			cbSelectAll.Size = new Size(200, 20);
+			cbSelectAll.Text = "Select all";
+			cbSelectAll.Checked = true;
+			cbSelectAll.Name = "cbSelectAll";
 			cbSelectAll.CheckedChanged += new EventHandler(cbSelectAll_CheckedChanged);
-			pbProgress.Location = new Point(8, 34); pbProgress.Size = new Size(290, 23); pbProgress.Name = "pbProgress";
+			pbProgress.Location = new Point(8, 34);
+			pbProgress.Size = new Size(290, 23);
+			pbProgress.Name = "pbProgress";
 			pbProgress.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
-			btnAction.Location = new Point(312, 33); btnAction.Size = new Size(75, 25); btnAction.Text = sAction; btnAction.Name = "btn" + sAction;
+			btnAction.Location = new Point(312, 33);
+			btnAction.Size = new Size(75, 25);
+			btnAction.Text = sAction;
+			btnAction.Name = "btn" + sAction;
 			btnAction.Anchor = AnchorStyles.Top | AnchorStyles.Right;
 			btnAction.Click += new EventHandler(btnAction_Click);
-			btnClose.Location = new Point(395, 33); btnClose.Size = new Size(75, 25); btnClose.Text = "Close"; btnClose.Name = "btnClose";
+			btnClose.Location = new Point(395, 33);
+			btnClose.Size = new Size(75, 25);
+			btnClose.Text = "Close";
+			btnClose.Name = "btnClose";
 			btnClose.Anchor = AnchorStyles.Top | AnchorStyles.Right;
 			btnClose.Click += new EventHandler(btnClose_Click);
 			pnlButtons.Controls.AddRange(new Control[] { cbSelectAll, pbProgress, btnAction, btnClose });

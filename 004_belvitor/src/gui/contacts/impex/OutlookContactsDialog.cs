@@ -88,25 +88,44 @@ namespace belvitor.gui.contacts.impex
 
 		private void InitializeComponent()
 		{
-			lvContacts = new ListView(); pnlButtons = new Panel(); cbSelectAll = new CheckBox();
-			pbProgress = new ProgressBar(); btnAction = new Button(); btnClose = new Button();
+			lvContacts = new ListView();
+			pnlButtons = new Panel();
+			cbSelectAll = new CheckBox();
+			pbProgress = new ProgressBar();
+			btnAction = new Button();
+			btnClose = new Button();
 			pnlButtons.SuspendLayout();
 			SuspendLayout();
 
-			lvContacts.Dock = DockStyle.Fill; lvContacts.View = View.Details; lvContacts.CheckBoxes = true;
-			lvContacts.FullRowSelect = true; lvContacts.Name = "lvContacts";
-			lvContacts.Columns.Add("First name", 100); lvContacts.Columns.Add("Last name", 110);
-			lvContacts.Columns.Add("Company", 120); lvContacts.Columns.Add("ID", 50); lvContacts.Columns.Add("Category", 90);
-			pnlButtons.Dock = DockStyle.Bottom; pnlButtons.Size = new Size(480, 66);
-			cbSelectAll.Location = new Point(8, 6); cbSelectAll.Size = new Size(200, 20); cbSelectAll.Text = "Select all";
-			cbSelectAll.Checked = true; cbSelectAll.Name = "cbSelectAll";
+			lvContacts.Dock = DockStyle.Fill;
+			lvContacts.View = View.Details;
+			lvContacts.CheckBoxes = true;
+			lvContacts.FullRowSelect = true;
+			lvContacts.Name = "lvContacts";
+			lvContacts.Columns.Add("First name", 100);
+			lvContacts.Columns.Add("Last name", 110);
+			lvContacts.Columns.Add("Company", 120);
+			lvContacts.Columns.Add("ID", 50);
+			lvContacts.Columns.Add("Category", 90);
+			pnlButtons.Dock = DockStyle.Bottom;
+			pnlButtons.Size = new Size(480, 66);
+			cbSelectAll.Location = new Point(8, 6);
+			cbSelectAll.Size = new Size(200, 20);
+			cbSelectAll.Text = "Select all";
+			cbSelectAll.Checked = true;
+			cbSelectAll.Name = "cbSelectAll";
 			cbSelectAll.CheckedChanged += new EventHandler(cbSelectAll_CheckedChanged);
-			pbProgress.Location = new Point(8, 34); pbProgress.Size = new Size(290, 23);
+			pbProgress.Location = new Point(8, 34);
+			pbProgress.Size = new Size(290, 23);
 			pbProgress.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
-			btnAction.Location = new Point(312, 33); btnAction.Size = new Size(75, 25); btnAction.Text = (bImport ? "Import" : "Export");
+			btnAction.Location = new Point(312, 33);
+			btnAction.Size = new Size(75, 25);
+			btnAction.Text = (bImport ? "Import" : "Export");
 			btnAction.Anchor = AnchorStyles.Top | AnchorStyles.Right;
 			btnAction.Click += new EventHandler(btnAction_Click);
-			btnClose.Location = new Point(395, 33); btnClose.Size = new Size(75, 25); btnClose.Text = "Close";
+			btnClose.Location = new Point(395, 33);
+			btnClose.Size = new Size(75, 25);
+			btnClose.Text = "Close";
 			btnClose.Anchor = AnchorStyles.Top | AnchorStyles.Right;
 			btnClose.DialogResult = DialogResult.Cancel;
 			pnlButtons.Controls.AddRange(new Control[] { cbSelectAll, pbProgress, btnAction, btnClose });

@@ -121,30 +121,62 @@ namespace belvitor.gui.emailproviders.providers
 			((System.ComponentModel.ISupportInitialize)(this.numPort)).BeginInit();
 			this.SuspendLayout();
 			// labels
-			this.lblFrom.Location = new Point(12, 15); this.lblFrom.Size = new Size(110, 20); this.lblFrom.Text = "From (e-mail):";
-			this.lblHost.Location = new Point(12, 45); this.lblHost.Size = new Size(110, 20); this.lblHost.Text = "SMTP server:";
-			this.lblPort.Location = new Point(12, 75); this.lblPort.Size = new Size(110, 20); this.lblPort.Text = "Port:";
-			this.lblUser.Location = new Point(12, 165); this.lblUser.Size = new Size(110, 20); this.lblUser.Text = "User name:";
-			this.lblPass.Location = new Point(12, 195); this.lblPass.Size = new Size(110, 20); this.lblPass.Text = "Password:";
+			this.lblFrom.Location = new Point(12, 15);
+			this.lblFrom.Size = new Size(110, 20);
+			this.lblFrom.Text = "From (e-mail):";
+			this.lblHost.Location = new Point(12, 45);
+			this.lblHost.Size = new Size(110, 20);
+			this.lblHost.Text = "SMTP server:";
+			this.lblPort.Location = new Point(12, 75);
+			this.lblPort.Size = new Size(110, 20);
+			this.lblPort.Text = "Port:";
+			this.lblUser.Location = new Point(12, 165);
+			this.lblUser.Size = new Size(110, 20);
+			this.lblUser.Text = "User name:";
+			this.lblPass.Location = new Point(12, 195);
+			this.lblPass.Size = new Size(110, 20);
+			this.lblPass.Text = "Password:";
 			// txtFrom, txtHost, numPort
-			this.txtFrom.Location = new Point(128, 12); this.txtFrom.Size = new Size(240, 20); this.txtFrom.Name = "txtFrom";
-			this.txtHost.Location = new Point(128, 42); this.txtHost.Size = new Size(240, 20); this.txtHost.Name = "txtHost";
-			this.numPort.Location = new Point(128, 72); this.numPort.Size = new Size(80, 20); this.numPort.Name = "numPort";
-			this.numPort.Minimum = 1; this.numPort.Maximum = 65535; this.numPort.Value = 25;
+			this.txtFrom.Location = new Point(128, 12);
+			this.txtFrom.Size = new Size(240, 20);
+			this.txtFrom.Name = "txtFrom";
+			this.txtHost.Location = new Point(128, 42);
+			this.txtHost.Size = new Size(240, 20);
+			this.txtHost.Name = "txtHost";
+			this.numPort.Location = new Point(128, 72);
+			this.numPort.Size = new Size(80, 20);
+			this.numPort.Name = "numPort";
+			this.numPort.Minimum = 1;
+			this.numPort.Maximum = 65535;
+			this.numPort.Value = 25;
 			// cbUseSSL, cbAuthRequired
-			this.cbUseSSL.Location = new Point(128, 100); this.cbUseSSL.Size = new Size(240, 22); this.cbUseSSL.Name = "cbUseSSL";
+			this.cbUseSSL.Location = new Point(128, 100);
+			this.cbUseSSL.Size = new Size(240, 22);
+			this.cbUseSSL.Name = "cbUseSSL";
 			this.cbUseSSL.Text = "Use SSL (STARTTLS)";
-			this.cbAuthRequired.Location = new Point(128, 130); this.cbAuthRequired.Size = new Size(240, 22); this.cbAuthRequired.Name = "cbAuthRequired";
+			this.cbAuthRequired.Location = new Point(128, 130);
+			this.cbAuthRequired.Size = new Size(240, 22);
+			this.cbAuthRequired.Name = "cbAuthRequired";
 			this.cbAuthRequired.Text = "Server requires authentication";
 			this.cbAuthRequired.CheckedChanged += new EventHandler(this.cbAuthRequired_CheckedChanged);
 			// txtUser, txtPass
-			this.txtUser.Location = new Point(128, 162); this.txtUser.Size = new Size(240, 20); this.txtUser.Name = "txtUser";
-			this.txtPass.Location = new Point(128, 192); this.txtPass.Size = new Size(240, 20); this.txtPass.Name = "txtPass";
+			this.txtUser.Location = new Point(128, 162);
+			this.txtUser.Size = new Size(240, 20);
+			this.txtUser.Name = "txtUser";
+			this.txtPass.Location = new Point(128, 192);
+			this.txtPass.Size = new Size(240, 20);
+			this.txtPass.Name = "txtPass";
 			this.txtPass.UseSystemPasswordChar = true;
 			// btnOK, btnCancel
-			this.btnOK.Location = new Point(212, 230); this.btnOK.Size = new Size(75, 25); this.btnOK.Name = "btnOK"; this.btnOK.Text = "OK";
+			this.btnOK.Location = new Point(212, 230);
+			this.btnOK.Size = new Size(75, 25);
+			this.btnOK.Name = "btnOK";
+			this.btnOK.Text = "OK";
 			this.btnOK.Click += new EventHandler(this.btnOK_Click);
-			this.btnCancel.Location = new Point(293, 230); this.btnCancel.Size = new Size(75, 25); this.btnCancel.Name = "btnCancel"; this.btnCancel.Text = "Cancel";
+			this.btnCancel.Location = new Point(293, 230);
+			this.btnCancel.Size = new Size(75, 25);
+			this.btnCancel.Name = "btnCancel";
+			this.btnCancel.Text = "Cancel";
 			this.btnCancel.DialogResult = DialogResult.Cancel;
 			// SmtpSettingsDialog
 			this.AcceptButton = this.btnOK;

@@ -237,12 +237,24 @@ namespace belvitor.gui.custom.importexport.providers
 				string sFieldDelimiter = ClientSettings.GetHashSetting(hmSettings, "sFieldDelimiter", LangUtils.GetListSeparator());
 				switch (sFieldDelimiter)
 				{
-					case ",": rbComma.Checked = true; break;
-					case ";": rbSemicolon.Checked = true; break;
-					case "|": rbVertBar.Checked = true; break;
-					case "t": rbTab.Checked = true; break;
-					case "s": rbSpace.Checked = true; break;
-					default: rbOther.Checked = true; break;
+					case ",":
+						rbComma.Checked = true;
+						break;
+					case ";":
+						rbSemicolon.Checked = true;
+						break;
+					case "|":
+						rbVertBar.Checked = true;
+						break;
+					case "t":
+						rbTab.Checked = true;
+						break;
+					case "s":
+						rbSpace.Checked = true;
+						break;
+					default:
+						rbOther.Checked = true;
+						break;
 				}
 				txtOther.Text = sFieldDelimiter;
 				txtOther.Enabled = rbOther.Checked;
@@ -270,9 +282,15 @@ namespace belvitor.gui.custom.importexport.providers
 				iImportAs = (ImportAs)((data != null) ? data.idsImportAs : ClientSettings.GetHashSettingInt(hmSettings, "iImportAs", (int)ImportAs.SINGLE_DATA_TABLE));
 				switch (iImportAs)
 				{
-					case ImportAs.LISTOF_DATA_CELLS: rbDataListCells.Checked = true; break;
-					case ImportAs.LISTOF_DATA_ROWS: rbDataListRows.Checked = true; break;
-					default: rbDataTable.Checked = true; break;
+					case ImportAs.LISTOF_DATA_CELLS:
+						rbDataListCells.Checked = true;
+						break;
+					case ImportAs.LISTOF_DATA_ROWS:
+						rbDataListRows.Checked = true;
+						break;
+					default:
+						rbDataTable.Checked = true;
+						break;
 				}
 
 				int iFieldsNumber = (int)txtFieldsNumber.Value;
