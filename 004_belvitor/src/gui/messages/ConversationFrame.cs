@@ -346,8 +346,12 @@ namespace belvitor.gui.messages
 
 		private void InitializeComponent()
 		{
-			splMain = new SplitContainer(); rtbHistory = new RichTextBox(); rtbInput = new RichTextBox();
-			pnlButtons = new Panel(); btnSend = new Button(); btnSendFile = new Button();
+			splMain = new SplitContainer();
+			rtbHistory = new RichTextBox();
+			rtbInput = new RichTextBox();
+			pnlButtons = new Panel();
+			btnSend = new Button();
+			btnSendFile = new Button();
 			SuspendLayout();
 			splMain.Dock = DockStyle.Fill;
 			splMain.Orientation = Orientation.Horizontal;
@@ -360,10 +364,15 @@ namespace belvitor.gui.messages
 			rtbInput.AllowDrop = true;
 			rtbInput.DragEnter += new DragEventHandler(rtbInput_DragEnter);
 			rtbInput.DragDrop += new DragEventHandler(rtbInput_DragDrop);
-			pnlButtons.Dock = DockStyle.Right; pnlButtons.Width = 100;
-			btnSend.Location = new Point(8, 8); btnSend.Size = new Size(85, 23); btnSend.Text = "Send";
+			pnlButtons.Dock = DockStyle.Right;
+			pnlButtons.Width = 100;
+			btnSend.Location = new Point(8, 8);
+			btnSend.Size = new Size(85, 23);
+			btnSend.Text = "Send";
 			btnSend.Click += new EventHandler(btnSend_Click);
-			btnSendFile.Location = new Point(8, 38); btnSendFile.Size = new Size(85, 23); btnSendFile.Text = "Send file";
+			btnSendFile.Location = new Point(8, 38);
+			btnSendFile.Size = new Size(85, 23);
+			btnSendFile.Text = "Send file";
 			btnSendFile.Click += new EventHandler(btnSendFile_Click);
 			pnlButtons.Controls.AddRange(new Control[] { btnSend, btnSendFile });
 			splMain.Panel1.Controls.Add(rtbHistory);

@@ -227,18 +227,28 @@ namespace belvitor.gui.messages
 
 		private void InitializeComponent()
 		{
-			lblFile = new Label(); lblBytes = new Label(); pbProgress = new ProgressBar(); btnCancel = new Button();
+			lblFile = new Label();
+			lblBytes = new Label();
+			pbProgress = new ProgressBar();
+			btnCancel = new Button();
 			SuspendLayout();
-			lblFile.Location = new Point(12, 12); lblFile.Size = new Size(360, 20);
-			pbProgress.Location = new Point(12, 36); pbProgress.Size = new Size(360, 20);
-			pbProgress.Minimum = 0; pbProgress.Maximum = 100;
-			lblBytes.Location = new Point(12, 62); lblBytes.Size = new Size(360, 20);
-			btnCancel.Location = new Point(297, 88); btnCancel.Size = new Size(75, 23); btnCancel.Text = "Cancel";
+			lblFile.Location = new Point(12, 12);
+			lblFile.Size = new Size(360, 20);
+			pbProgress.Location = new Point(12, 36);
+			pbProgress.Size = new Size(360, 20);
+			pbProgress.Minimum = 0;
+			pbProgress.Maximum = 100;
+			lblBytes.Location = new Point(12, 62);
+			lblBytes.Size = new Size(360, 20);
+			btnCancel.Location = new Point(297, 88);
+			btnCancel.Size = new Size(75, 23);
+			btnCancel.Text = "Cancel";
 			btnCancel.Click += new EventHandler(btnCancel_Click);
 			ClientSize = new Size(384, 122);
 			Controls.AddRange(new Control[] { lblFile, pbProgress, lblBytes, btnCancel });
 			FormBorderStyle = FormBorderStyle.FixedDialog;
-			MaximizeBox = false; MinimizeBox = false;
+			MaximizeBox = false;
+			MinimizeBox = false;
 			ShowInTaskbar = false;
 			StartPosition = FormStartPosition.CenterScreen;
 			FormClosing += new FormClosingEventHandler(FileProgressForm_FormClosing);
