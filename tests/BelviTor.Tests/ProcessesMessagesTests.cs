@@ -572,6 +572,42 @@ namespace belvitor.tests
 		}
 		#endregion
 
+		/// <summary>
+		/// The administrator offers a 50 MB file (big.bin) to a new user, as the conversation's Send file does; the user's side
+		/// receives it into sTarget below the files' folder. act gets the offer, the sender's window, the received file and the receiving thread.
+		/// </summary>
+		private static void OfferBigFile(string sUser, string sTarget, Action<UserMessage, FileProgressForm, SendFileInfo, Thread> act)
+		{
+			Start();
+			User userA = CacheDAO.GetUserByID(lAdminID);
+			User userB = NewUser(sUser);
+			UserHost hostA = NetUtils.CreateUserHost();
+			string sDir = TestEnv.NewTempDir("files");
+			string sSrc = Path.Combine(sDir, "big.bin");
+			File.WriteAllBytes(sSrc, new byte[50000000]);
+			Globals.loggedUserID = userB.usID;
+			UserHost hostB = NetUtils.CreateUserHost();
+			Globals.loggedUserID = lAdminID;
+			try
+			{
+				int iPort = ConversationFrame.StartFileServer();
+				AsyncServer.AddHostFile(MessageFileUtils.GetUserHostIP(userB), sSrc);
+				UserMessage msgAsk = MessageFileUtils.SendFileDirectAskMessage("conv-big", userB.usID, new[] { sSrc }, iPort);
+				FileProgressForm frmSend = FileProgressForm.GetForm(true);
+				frmSend.AddFile(AsyncServer.GetHostFile(MessageFileUtils.GetUserHostIP(userB), sSrc), msgAsk);
+				SendFileInfo file = new SendFileInfo("big.bin", Path.Combine(sDir, sTarget));
+				file.FileSize = 50000000;
+				act(msgAsk, frmSend, file, ConversationFrame.ReceiveDirectFiles(msgAsk, MessageFileUtils.GetUserHostIP(userA), iPort, new List<SendFileInfo> { file }));
+			}
+			finally
+			{
+				ConversationFrame.StopFileServer();
+				NetUtils.DeleteUserHost(hostB);
+				NetUtils.DeleteUserHost(hostA);
+				Globals.loggedUserID = lAdminID;
+			}
+		}
+
 		private static void AssertEndedOnce(FileProgressForm frm, string sFile, string sEnd)
 		{
 			Assert.True(frm.Visible);
@@ -584,28 +620,9 @@ namespace belvitor.tests
 		[Fact]
 		public void DirectFileThatCannotBeSavedIsReportedFailedOnceByEachSide()
 		{
-			Start();
-			User userA = CacheDAO.GetUserByID(lAdminID);
-			User userB = NewUser("Gina");
-			UserHost hostA = NetUtils.CreateUserHost();
-			string sDir = TestEnv.NewTempDir("files");
-			string sSrc = Path.Combine(sDir, "cut.bin");
-			File.WriteAllBytes(sSrc, new byte[50000000]);
-			Globals.loggedUserID = userB.usID;
-			UserHost hostB = NetUtils.CreateUserHost();
-			Globals.loggedUserID = lAdminID;
-			try
+			// the receiver's target folder does not exist
+			OfferBigFile("Gina", Path.Combine("none", "got.bin"), delegate(UserMessage msgAsk, FileProgressForm frmSend, SendFileInfo file, Thread thread)
 			{
-				// offered to a receiver whose target folder does not exist
-				int iPort = ConversationFrame.StartFileServer();
-				AsyncServer.AddHostFile(MessageFileUtils.GetUserHostIP(userB), sSrc);
-				UserMessage msgAsk = MessageFileUtils.SendFileDirectAskMessage("conv-cut", userB.usID, new[] { sSrc }, iPort);
-				FileProgressForm frmSend = FileProgressForm.GetForm(true);
-				frmSend.AddFile(AsyncServer.GetHostFile(MessageFileUtils.GetUserHostIP(userB), sSrc), msgAsk);
-				Globals.loggedUserID = userB.usID;
-				SendFileInfo file = new SendFileInfo("cut.bin", Path.Combine(sDir, "none", "got.bin"));
-				file.FileSize = 50000000;
-				Thread thread = ConversationFrame.ReceiveDirectFiles(msgAsk, MessageFileUtils.GetUserHostIP(userA), iPort, new List<SendFileInfo> { file });
 				DateTime dtEnd = DateTime.Now.AddSeconds(40);
 				while ((thread.IsAlive || !Field<Label>(frmSend, "lblBytes").Text.Contains(" - ")) && DateTime.Now < dtEnd)
 					Application.DoEvents();
@@ -614,59 +631,32 @@ namespace belvitor.tests
 
 				// each side's window shows its file and its end once; each side reports its failure once
 				AssertEndedOnce(FileProgressForm.GetForm(false), "got.bin", "Failed: ");
-				AssertEndedOnce(frmSend, "cut.bin", "Failed: ");
-				Assert.Single(Active(userB.usID, MessageType.MSG_FILE_FAILED), m => m.msgPar1ID == msgAsk.msgID);
+				AssertEndedOnce(frmSend, "big.bin", "Failed: ");
+				Assert.Single(Active(msgAsk.msgUsID, MessageType.MSG_FILE_FAILED), m => m.msgPar1ID == msgAsk.msgID);
 				UserMessage msgFailed = Active(lAdminID, MessageType.MSG_FILE_FAILED).Single(m => m.msgPar1ID == msgAsk.msgID);
 
 				// the sender's conversation shows the failure
-				Globals.loggedUserID = lAdminID;
-				using (ConversationFrame frmA = new ConversationFrame(userB))
+				using (ConversationFrame frmA = new ConversationFrame(CacheDAO.GetUserByID(msgAsk.msgUsID)))
 				{
 					frmA.ReceiveMessage(msgFailed, false);
 					Assert.Contains(LangUtils.GetResString("msgSendFileFailed").Split('{')[0], frmA.HistoryText);
 				}
-			}
-			finally
-			{
-				ConversationFrame.StopFileServer();
-				NetUtils.DeleteUserHost(hostB);
-				NetUtils.DeleteUserHost(hostA);
-				Globals.loggedUserID = lAdminID;
-			}
+			});
 		}
 
 		[Fact]
 		public void DirectFileCancelledByTheSenderEndsCancelledAtTheReceiver()
 		{
-			Start();
-			User userA = CacheDAO.GetUserByID(lAdminID);
-			User userB = NewUser("Hugo");
-			UserHost hostA = NetUtils.CreateUserHost();
-			string sDir = TestEnv.NewTempDir("files");
-			string sSrc = Path.Combine(sDir, "big.bin");
-			File.WriteAllBytes(sSrc, new byte[50000000]);
-			Globals.loggedUserID = userB.usID;
-			UserHost hostB = NetUtils.CreateUserHost();
-			Globals.loggedUserID = lAdminID;
-			try
+			OfferBigFile("Hugo", "got.bin", delegate(UserMessage msgAsk, FileProgressForm frmSend, SendFileInfo file, Thread thread)
 			{
-				// the sender offers the file, as the conversation's Send file does
-				int iPort = ConversationFrame.StartFileServer();
-				AsyncServer.AddHostFile(MessageFileUtils.GetUserHostIP(userB), sSrc);
-				UserMessage msgAsk = MessageFileUtils.SendFileDirectAskMessage("conv-cancel", userB.usID, new[] { sSrc }, iPort);
-				FileProgressForm frmSend = FileProgressForm.GetForm(true);
-				frmSend.AddFile(AsyncServer.GetHostFile(MessageFileUtils.GetUserHostIP(userB), sSrc), msgAsk);
-				SendFileInfo file = new SendFileInfo("big.bin", Path.Combine(sDir, "got.bin"));
-				file.FileSize = 50000000;
-				Thread thread = ConversationFrame.ReceiveDirectFiles(msgAsk, MessageFileUtils.GetUserHostIP(userA), iPort, new List<SendFileInfo> { file });
 				while (thread.IsAlive && Field<ProgressBar>(frmSend, "pbProgress").Value == 0)
 					Application.DoEvents();
 				Field<Button>(frmSend, "btnCancel").PerformClick();
 
 				// the receiver's conversation gets the cancel message
-				Globals.loggedUserID = userB.usID;
-				UserMessage msgCancel = Active(userB.usID, MessageType.MSG_FILE_CANCEL).Single(m => m.msgPar1ID == msgAsk.msgID);
-				using (ConversationFrame frmB = new ConversationFrame(userA))
+				Globals.loggedUserID = msgAsk.msgUsID;
+				UserMessage msgCancel = Active(msgAsk.msgUsID, MessageType.MSG_FILE_CANCEL).Single(m => m.msgPar1ID == msgAsk.msgID);
+				using (ConversationFrame frmB = new ConversationFrame(CacheDAO.GetUserByID(lAdminID)))
 					frmB.ReceiveMessage(msgCancel, false);
 				DateTime dtEnd = DateTime.Now.AddSeconds(40);	// past the receiver's 30-second time-out
 				while (thread.IsAlive && DateTime.Now < dtEnd)
@@ -674,14 +664,7 @@ namespace belvitor.tests
 				AssertEndedOnce(FileProgressForm.GetForm(false), "got.bin", "Cancelled");
 				Assert.False(File.Exists(file.FilePath));
 				Assert.Empty(Active(lAdminID, MessageType.MSG_FILE_FAILED).Where(m => m.msgPar1ID == msgAsk.msgID));
-			}
-			finally
-			{
-				ConversationFrame.StopFileServer();
-				NetUtils.DeleteUserHost(hostB);
-				NetUtils.DeleteUserHost(hostA);
-				Globals.loggedUserID = lAdminID;
-			}
+			});
 		}
 
 		[Fact]
