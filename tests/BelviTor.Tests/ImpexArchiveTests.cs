@@ -156,7 +156,11 @@ namespace belvitor.tests
 					ICell cell = row.CreateCell(c);
 					object o = aRows[r][c];
 					if (o is double) cell.SetCellValue((double)o);
-					else if (o is DateTime) { cell.SetCellValue((DateTime)o); cell.CellStyle = stDate; }
+					else if (o is DateTime)
+					{
+						cell.SetCellValue((DateTime)o);
+						cell.CellStyle = stDate;
+					}
 					else cell.SetCellValue((string)o);
 				}
 			}

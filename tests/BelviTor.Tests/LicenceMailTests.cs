@@ -238,8 +238,16 @@ namespace belvitor.tests
 					{
 						string sCmd = sLine.ToUpperInvariant();
 						if (sCmd.StartsWith("EHLO") || sCmd.StartsWith("HELO")) writer.WriteLine("250 localhost");
-						else if (sCmd.StartsWith("MAIL FROM:")) { From = sLine.Substring(10).Trim(); writer.WriteLine("250 OK"); }
-						else if (sCmd.StartsWith("RCPT TO:")) { Recipients.Add(sLine.Substring(8).Trim().Trim('<', '>')); writer.WriteLine("250 OK"); }
+						else if (sCmd.StartsWith("MAIL FROM:"))
+						{
+							From = sLine.Substring(10).Trim();
+							writer.WriteLine("250 OK");
+						}
+						else if (sCmd.StartsWith("RCPT TO:"))
+						{
+							Recipients.Add(sLine.Substring(8).Trim().Trim('<', '>'));
+							writer.WriteLine("250 OK");
+						}
 						else if (sCmd == "DATA")
 						{
 							writer.WriteLine("354 end with .");
@@ -248,7 +256,11 @@ namespace belvitor.tests
 							Data = sb.ToString();
 							writer.WriteLine("250 queued");
 						}
-						else if (sCmd == "QUIT") { writer.WriteLine("221 bye"); break; }
+						else if (sCmd == "QUIT")
+						{
+							writer.WriteLine("221 bye");
+							break;
+						}
 						else writer.WriteLine("250 OK");
 					}
 				}

@@ -461,7 +461,11 @@ namespace belvitor.tests
 			tmrWatchdog.Stop();
 			tmrYes.Start();
 			try { act(); }
-			finally { tmrYes.Dispose(); tmrWatchdog.Start(); }
+			finally
+			{
+				tmrYes.Dispose();
+				tmrWatchdog.Start();
+			}
 		}
 
 		// a control of a screen, by its field
