@@ -203,6 +203,7 @@ namespace belvitor.tests
 				string[][] aCases = new[] { new[] { " ", "settingNameEmpty" }, new[] { "document", "settingNameDuplicate" } };
 				bool[] abRefused = new bool[aCases.Length];
 				string[] asMessage = new string[aCases.Length];
+				Exception exTick = null;
 				Timer tmr = new Timer();
 				tmr.Interval = 100;
 				tmr.Tick += delegate
@@ -211,18 +212,30 @@ namespace belvitor.tests
 					if (box == null)
 						return;
 					tmr.Stop();
-					for (int i = 0; i < aCases.Length; i++)
+					try
 					{
-						F<TextBox>(box, "txtInput").Text = aCases[i][0];
-						F<Button>(box, "btnOK").PerformClick();
-						abRefused[i] = box.DialogResult == DialogResult.None;
-						asMessage[i] = F<Label>(box, "lblError").Text;
+						for (int i = 0; i < aCases.Length; i++)
+						{
+							F<TextBox>(box, "txtInput").Text = aCases[i][0];
+							F<Button>(box, "btnOK").PerformClick();
+							abRefused[i] = box.DialogResult == DialogResult.None;
+							asMessage[i] = F<Label>(box, "lblError").Text;
+						}
 					}
-					box.DialogResult = DialogResult.Cancel;
+					catch (Exception ex)
+					{
+						exTick = ex;
+					}
+					finally
+					{
+						box.DialogResult = DialogResult.Cancel;
+					}
 				};
 				tmr.Start();
 				F<Button>(dlg, "btnAdd").PerformClick();
 				tmr.Dispose();
+				if (exTick != null)
+					throw exTick;
 				for (int i = 0; i < aCases.Length; i++)
 				{
 					Assert.True(abRefused[i]);

@@ -505,9 +505,17 @@ namespace belvitor.tests
 				System.Threading.Thread.Sleep(100);
 			Assert.Equal(iMessages, TestEnv.Messages.Count);
 			Assert.Equal("http://www.melremex.example/price-list", File.ReadAllText(sOpened).Trim());
-			// hyperlink and scanned documents have icons of their own
-			Assert.NotNull(DocUtils.GetDocumentIcon(null, false, false, true));
-			Assert.NotNull(DocUtils.GetDocumentIcon(null, false, true, false));
+			// hyperlink and scanned documents have icons of their own, drawn as the documents list draws them
+			using (ImageList imgIcons = new ImageList())
+			using (Bitmap bmp = new Bitmap(16, 16))
+			using (Graphics g = Graphics.FromImage(bmp))
+			{
+				imgIcons.ColorDepth = ColorDepth.Depth32Bit;
+				imgIcons.Images.Add(DocUtils.GetDocumentIcon(null, false, false, true));
+				imgIcons.Images.Add(DocUtils.GetDocumentIcon(null, false, true, false));
+				imgIcons.Draw(g, 0, 0, 0);
+				imgIcons.Draw(g, 0, 0, 1);
+			}
 		}
 
 		[Fact]

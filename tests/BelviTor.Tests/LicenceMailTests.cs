@@ -175,7 +175,6 @@ namespace belvitor.tests
 			}
 			finally
 			{
-				AppSettings.ProOrderNo = string.Empty;
 				AppSettings.ProKeyHash = string.Empty;
 				ResetLicence(string.Empty);
 			}

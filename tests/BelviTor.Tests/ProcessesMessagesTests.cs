@@ -628,7 +628,7 @@ namespace belvitor.tests
 			OfferBigFile("Gina", Path.Combine("none", "got.bin"), delegate(UserMessage msgAsk, FileProgressForm frmSend, SendFileInfo file, Thread thread)
 			{
 				DateTime dtEnd = DateTime.Now.AddSeconds(40);
-				while ((thread.IsAlive || !Field<Label>(frmSend, "lblBytes").Text.Contains(" - ")) && DateTime.Now < dtEnd)
+				while ((thread.IsAlive || !Active(msgAsk.msgUsID, MessageType.MSG_FILE_FAILED).Any(m => m.msgPar1ID == msgAsk.msgID)) && DateTime.Now < dtEnd)
 					Application.DoEvents();
 				for (DateTime dtMore = DateTime.Now.AddSeconds(2); DateTime.Now < dtMore; )
 					Application.DoEvents();
@@ -653,7 +653,7 @@ namespace belvitor.tests
 		{
 			OfferBigFile("Hugo", "got.bin", delegate(UserMessage msgAsk, FileProgressForm frmSend, SendFileInfo file, Thread thread)
 			{
-				while (thread.IsAlive && Field<ProgressBar>(frmSend, "pbProgress").Value == 0)
+				while (thread.IsAlive && Field<UserMessage>(frmSend, "msgCur") != msgAsk)
 					Application.DoEvents();
 				Field<Button>(frmSend, "btnCancel").PerformClick();
 

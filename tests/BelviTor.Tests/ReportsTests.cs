@@ -90,6 +90,13 @@ namespace belvitor.tests
 			frmProc.RefreshForm();
 			long lCoID = CacheDAO.GetUserByID(Globals.loggedUserID).usCoID.Value;
 			frmProc.SetWorker(lCoID, true);
+			Contact coOther = new Contact();
+			coOther.coValid = true;
+			coOther.coFirstName = "Other";
+			coOther.coLastName = "Worker";
+			coOther.contactType = CacheDAO.GetPersonalContactType();
+			BaseDAO.SaveData(coOther);
+			frmProc.SetWorker(coOther.coID, true);
 			ProcessStatus psFinished = (ProcessStatus)CacheDAO.GetProcStatusesList(ProcStatusState.FINISHED)[0];
 			foreach (string sStep in new[] { "Count", "Compare", "Book" })
 			{
@@ -107,8 +114,9 @@ namespace belvitor.tests
 			Assert.Equal(new[] { "1. Count", "3. Book" }, Run(frm, "Process"));
 			frm.Dispose();
 
-			// what is finished, no process chosen: the process of the finished steps, with its workers
+			// what is finished, no process chosen, a worker chosen: the process of the finished steps, with the chosen worker only
 			frm = OpenReport("What is finished");
+			Check(frm, "lstWorkers", CacheDAO.GetUserByID(Globals.loggedUserID));
 			int iRow = Array.IndexOf(Run(frm, "Process"), pr.ToString());
 			Assert.Equal(ContactsDAO.GetContactBaseInfo(lCoID), Run(frm, "Workers")[iRow]);
 			frm.Dispose();

@@ -120,6 +120,7 @@ namespace belvitor.tests
 					Find<TextBox>(dlgPassword, "txtConfirm").Text = "neu";
 					dlgPassword.AcceptButton.PerformClick();
 					Assert.True(TestEnv.WasShown(LangUtils.GetResString("passwordNotMatching")));
+					Assert.Equal(DialogResult.None, dlgPassword.DialogResult);
 					Find<TextBox>(dlgPassword, "txtConfirm").Text = "new";
 					dlgPassword.AcceptButton.PerformClick();
 					Assert.Equal(DialogResult.OK, dlgPassword.DialogResult);

@@ -148,6 +148,11 @@ namespace belvitor.gui.messages
 			try
 			{
 				// a transfer that the peer cancelled is not reported back as failed
+				if (oCur is StateObject && ((StateObject)oCur).bCancelled)
+				{
+					EndTransfer("Cancelled");
+					return;
+				}
 				foreach (UserMessage msg in MessagesDAO.GetActiveUserMessages(Globals.loggedUserID))
 					if (msgCur != null && msg.msgType == (int)MessageType.MSG_FILE_CANCEL && msg.msgPar1ID == msgCur.msgID)
 					{

@@ -110,7 +110,7 @@ namespace belvitor.gui.tools
           return null;
         }
 
-        Bitmap objBitmap = ( Bitmap )Image.FromStream( st );
+        Bitmap objBitmap = new Bitmap( Image.FromStream( st ) );
         objIcon = Icon.FromHandle( objBitmap.GetHicon() );
 
       }

@@ -26,8 +26,15 @@ namespace belvitor.gui.reports.providers.processes
 			// a process listed for its finished step is the step's root, whose workers are not loaded
 			foreach (Process proc in alData)
 			{
-				if (proc.prWrID.Count == 0)
-					proc.prWrID = ProcessesDAO.GetValidProcessWorkers(proc.prID);
+				if (proc.prWrID.Count > 0)
+					continue;
+				proc.prWrID = ProcessesDAO.GetValidProcessWorkers(proc.prID);
+				// only the chosen workers, as ProcessesDAO.FilterListByWorkers leaves them
+				for (int i = proc.prWrID.Count - 1; i >= 0; --i)
+				{
+					if (alWorkersID.Count > 0 && !alWorkersID.Contains(proc.prWrID[i]))
+						proc.prWrID.RemoveAt(i);
+				}
 			}
 			return alData;
 		}
