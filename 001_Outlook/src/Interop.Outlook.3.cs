@@ -198,7 +198,8 @@ namespace Outlook
         void ClearRecurrencePattern();
         [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
         [DispId(61604)]
-        void GetRecurrencePattern();
+        [return: MarshalAs(UnmanagedType.IDispatch)]
+        object GetRecurrencePattern();
         [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
         [DispId(62989)]
         void MarkComplete();

@@ -35,7 +35,8 @@ namespace Outlook
         [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall), DispId(0xf0a5)]
         public virtual extern void ClearRecurrencePattern();
         [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall), DispId(0xf0a4)]
-        public virtual extern void GetRecurrencePattern();
+        [return: MarshalAs(UnmanagedType.IDispatch)]
+        public virtual extern object GetRecurrencePattern();
         [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall), DispId(0xf60d)]
         public virtual extern void MarkComplete();
         [return: MarshalAs(UnmanagedType.Interface)]

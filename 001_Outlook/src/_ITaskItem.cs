@@ -140,7 +140,8 @@ namespace Outlook
 
         void ClearRecurrencePattern();
 
-        void GetRecurrencePattern();
+        [return: MarshalAs(UnmanagedType.IDispatch)]
+        object GetRecurrencePattern();
 
         void MarkComplete();
 
