@@ -563,7 +563,8 @@ namespace Outlook
         UserProperty Add([In(), MarshalAs(UnmanagedType.BStr)] string Name, [In()] OlUserPropertyType Type, [In(), Optional(), MarshalAs(UnmanagedType.Struct)] object AddToFolderFields, [In(), Optional(), MarshalAs(UnmanagedType.Struct)] object DisplayFormat);
         
         [MethodImpl(MethodImplOptions.InternalCall)]
-        void Find([In(), MarshalAs(UnmanagedType.BStr)] string Name, [In(), Optional(), MarshalAs(UnmanagedType.Struct)] object Custom);
+        [return: MarshalAs(UnmanagedType.Interface)]
+        UserProperty Find([In(), MarshalAs(UnmanagedType.BStr)] string Name, [In(), Optional(), MarshalAs(UnmanagedType.Struct)] object Custom);
         
         [MethodImpl(MethodImplOptions.InternalCall)]
         [return: MarshalAs(UnmanagedType.Interface)]
