@@ -85,8 +85,9 @@ namespace Outlook
         [DispId(0x66), MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
         [return: MarshalAs(UnmanagedType.Interface)]
         UserProperty Add([In, MarshalAs(UnmanagedType.BStr)] string Name, [In] OlUserPropertyType Type, [MarshalAs(UnmanagedType.Struct), Optional, In] object AddToFolderFields, [MarshalAs(UnmanagedType.Struct), Optional, In] object DisplayFormat);
+        [return: MarshalAs(UnmanagedType.Interface)]
         [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall), DispId(0x67)]
-        void Find([In, MarshalAs(UnmanagedType.BStr)] string Name, [Optional, In, MarshalAs(UnmanagedType.Struct)] object Custom);
+        UserProperty Find([In, MarshalAs(UnmanagedType.BStr)] string Name, [Optional, In, MarshalAs(UnmanagedType.Struct)] object Custom);
         [return: MarshalAs(UnmanagedType.Interface)]
         [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall), DispId(0x51)]
         UserProperty Item([MarshalAs(UnmanagedType.Struct), In] object Index);
