@@ -150,7 +150,6 @@ namespace Outlook
 
         void Send();
 
-        [PreserveSig]
         bool SkipRecurrence();
 
         [return: MarshalAs(UnmanagedType.IDispatch)]
