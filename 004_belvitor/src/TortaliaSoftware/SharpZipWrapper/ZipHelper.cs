@@ -69,6 +69,7 @@ namespace TortaliaSoftware.SharpZipWrapper
 		public bool ExtractFilesFromZip(string zipFilename, string destFolder, string password)
 		{
 			Directory.CreateDirectory(destFolder);
+			string sRoot = Path.GetFullPath(destFolder).TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar;
 			using (ZipInputStream zis = new ZipInputStream(File.OpenRead(zipFilename)))
 			{
 				if (password != null && password.Length > 0)
@@ -79,7 +80,8 @@ namespace TortaliaSoftware.SharpZipWrapper
 				ZipEntry entry;
 				while ((entry = zis.GetNextEntry()) != null)
 				{
-					string sPath = Path.Combine(destFolder, entry.Name.Replace('/', Path.DirectorySeparatorChar));
+					string sPath = Path.GetFullPath(Path.Combine(sRoot, entry.Name.Replace('/', Path.DirectorySeparatorChar)));
+					if (!sPath.StartsWith(sRoot, StringComparison.Ordinal)) continue;
 					if (entry.IsDirectory)
 					{
 						Directory.CreateDirectory(sPath);
