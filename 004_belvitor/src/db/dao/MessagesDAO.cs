@@ -328,6 +328,7 @@ namespace belvitor.db.dao {
 		{
 			string sqlSel=(" from UserMessage " +
 				" where msgValid<>0 and msgSent>=? " +
+				(iLimitMsgID!=-1 ? "   and msgID<" + iLimitMsgID.ToString() + " " : "") +
 				"   and ((msgUsID=@usID and msgSentBy=@loggedUsID) "+
 				"         or (msgSentBy=@usID and msgUsID=@loggedUsID and msgAccepted is not null)) "+
 				"   and msgType=0 " + // only regular messages interests
