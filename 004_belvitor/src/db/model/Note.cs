@@ -276,7 +276,7 @@ namespace belvitor.db.model
 
         public int CompareTo(object other)
         {
-            return this.ToString().CompareTo(((Note)other).ToString());
+            return string.Compare(this.ToString(), ((Note)other).ToString());
         }
 
         #endregion
