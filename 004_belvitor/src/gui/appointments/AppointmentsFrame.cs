@@ -614,10 +614,14 @@ namespace belvitor.gui.appointments {
 		}
 
 		private void btnNewAppoint_Click(object sender, EventArgs e) {
+			if(!Permissions.IsControlContactUser())
+				return;
 			menuCalendarNewAppointment_Click(sender, e);
 		}
 
 		private void btnDeleteAppoint_Click(object sender, EventArgs e) {
+			if(!Permissions.IsControlContactUser())
+				return;
 			menuCalendarDeleteAppointments_Click(sender, e);
 		}
 
@@ -1441,7 +1445,7 @@ namespace belvitor.gui.appointments {
 			this.calAppoints.Header.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Bold);
 			this.calAppoints.Header.TextColor = System.Drawing.Color.White;
 			this.calAppoints.ImageList = null;
-			this.calAppoints.MaxDate = new System.DateTime(2018, 8, 29, 16, 52, 2, 656);
+			this.calAppoints.MaxDate = System.DateTime.Today.AddYears(10);
 			this.calAppoints.MinDate = new System.DateTime(1998, 8, 29, 16, 52, 2, 656);
 			this.calAppoints.Month.BackgroundImage = null;
 			this.calAppoints.Month.DateFont = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
