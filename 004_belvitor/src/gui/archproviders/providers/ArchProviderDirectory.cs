@@ -328,7 +328,8 @@ namespace belvitor.gui.archproviders.providers
 
         private void decryptPasswordIfNeeded(Hashtable tmpSettings)
         {
-            if (((String)tmpSettings[ArchProviderDirectoryConstants.SAVE_PASS]).Equals(bool.TrueString))
+            if (((String)tmpSettings[ArchProviderDirectoryConstants.SAVE_PASS]).Equals(bool.TrueString)
+                && ((String)tmpSettings[ArchProviderDirectoryConstants.ENCRYPTED]).Equals(bool.TrueString))
             {
                 String password = (String)tmpSettings[ArchProviderDirectoryConstants.PASSWORD];
                 if (password == null || password.Length <= 0)
