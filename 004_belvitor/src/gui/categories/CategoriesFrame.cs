@@ -81,10 +81,12 @@ namespace belvitor.gui.categories
 			switch (action)
 			{
 				case SysAction.NEW_ITEM:
-					menuCategoryAddNew_Click(this, EventArgs.Empty);
+					if (Permissions.IsControlCategoryUser())
+						menuCategoryAddNew_Click(this, EventArgs.Empty);
 					return true;
 				case SysAction.DELETE_ITEM:
-					menuCategoryDelete_Click(this, EventArgs.Empty);
+					if (Permissions.IsControlCategoryUser())
+						menuCategoryDelete_Click(this, EventArgs.Empty);
 					return true;
 			}
 			return false;
