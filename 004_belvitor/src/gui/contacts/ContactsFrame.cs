@@ -182,6 +182,7 @@ namespace belvitor.gui.contacts
 		///////////////////////////////////////////////////////////////////////
 		private void treeContacts_AfterSelect(object sender, TreeViewEventArgs e)
 		{
+			nodeClicked = e.Node;
 			try
 			{
 				Cursor = Cursors.WaitCursor;
