@@ -15,6 +15,7 @@ namespace belvitor.gui.contacts.impex
         internal static List<ContactImpexData> GetAllOutlookContacts()
         {
             List<ContactImpexData> alData = new List<ContactImpexData>();
+            bool bWasRunning = System.Diagnostics.Process.GetProcessesByName("OUTLOOK").Length > 0;
             
             Outlook.Application oApp = null;
             try
@@ -34,7 +35,11 @@ namespace belvitor.gui.contacts.impex
                 MAPIFolder oContacts = oNS.GetDefaultFolder(OlDefaultFolders.olFolderContacts);
                 for (int i = 1; i <= oContacts.Items.Count; i++)
                 {
-                    ContactItem itemI = (ContactItem)oContacts.Items.Item(i);
+                    ContactItem itemI = oContacts.Items.Item(i) as ContactItem;
+                    if (itemI == null)
+                    {
+                        continue;
+                    }
 
                     ContactImpexData custData = new ContactImpexData();
                     custData.ContactID = itemI.EntryID;
@@ -55,7 +60,10 @@ namespace belvitor.gui.contacts.impex
             finally
             {
                 oNS.Logoff();
-                oApp.Quit();
+                if (!bWasRunning)
+                {
+                    oApp.Quit();
+                }
             }
             return alData;
         }
@@ -229,6 +237,7 @@ namespace belvitor.gui.contacts.impex
         internal static List<belvitor.db.model.Contact> ImportOutlookContacts(List<ContactImpexData> alImpexContacts, ProgressBar pBar, bool bUseCategory)
         {
             List<belvitor.db.model.Contact> alRetVal = new List<belvitor.db.model.Contact>();
+            bool bWasRunning = System.Diagnostics.Process.GetProcessesByName("OUTLOOK").Length > 0;
 
             if (alImpexContacts == null || alImpexContacts.Count == 0)
             {
@@ -292,7 +301,10 @@ namespace belvitor.gui.contacts.impex
             finally
             {
                 oNS.Logoff();
-                oApp.Quit();
+                if (!bWasRunning)
+                {
+                    oApp.Quit();
+                }
             }
             return alRetVal;
         }
@@ -334,17 +346,19 @@ namespace belvitor.gui.contacts.impex
             coItem.Email1Address = GetNonNullValue(contact.coEmail);
             if (bNewItem || (coItem.BusinessAddress != null && coItem.BusinessAddress.Length > 0))
             {
-                coItem.BusinessAddressStreet = GetNonNullValue(contact.coAddress1);
+                coItem.BusinessAddressStreet = GetNonNullValue(contact.coAddress1) +
+                    (GetNonNullValue(contact.coAddress2).Length > 0 ? "\r\n" + contact.coAddress2 : string.Empty);
                 coItem.BusinessAddressCity = GetNonNullValue(contact.coCity);
                 coItem.BusinessAddressState = GetNonNullValue(contact.coState);
                 coItem.BusinessAddressPostalCode = GetNonNullValue(contact.coZIP);
             }
-            else if (coItem.HomeAddress != null && coItem.HomeAddress.Length > 0)
+            if (bNewItem || (coItem.HomeAddress != null && coItem.HomeAddress.Length > 0))
             {
-                coItem.HomeAddressStreet = GetNonNullValue(contact.coAddress1);
-                coItem.HomeAddressCity = GetNonNullValue(contact.coCity);
-                coItem.HomeAddressState = GetNonNullValue(contact.coState);
-                coItem.HomeAddressPostalCode = GetNonNullValue(contact.coZIP);
+                coItem.HomeAddressStreet = GetNonNullValue(contact.coHomeAddress1) +
+                    (GetNonNullValue(contact.coHomeAddress2).Length > 0 ? "\r\n" + contact.coHomeAddress2 : string.Empty);
+                coItem.HomeAddressCity = GetNonNullValue(contact.coHomeCity);
+                coItem.HomeAddressState = GetNonNullValue(contact.coHomeState);
+                coItem.HomeAddressPostalCode = GetNonNullValue(contact.coHomeZIP);
             }
             if (bNewItem)
             {
@@ -371,6 +385,7 @@ namespace belvitor.gui.contacts.impex
         internal static List<belvitor.db.model.Contact> ExportOutlookContacts(List<ContactImpexData> alImpexContacts, ProgressBar pBar)
         {
             List<belvitor.db.model.Contact> alRetVal = new List<belvitor.db.model.Contact>();
+            bool bWasRunning = System.Diagnostics.Process.GetProcessesByName("OUTLOOK").Length > 0;
 
             if (alImpexContacts == null || alImpexContacts.Count == 0)
             {
@@ -463,7 +478,10 @@ namespace belvitor.gui.contacts.impex
             finally
             {
                 oNS.Logoff();
-                oApp.Quit();
+                if (!bWasRunning)
+                {
+                    oApp.Quit();
+                }
             }
             return alRetVal;
         }
