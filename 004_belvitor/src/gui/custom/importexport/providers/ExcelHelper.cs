@@ -108,6 +108,8 @@ namespace belvitor.gui.custom.importexport.providers {
 			objApp.DisplayAlerts = false;
 			// Open workbook
 			object missing = System.Type.Missing;
+			try
+			{
 			mBook = objApp.Workbooks.Open(sFileName, missing, missing, missing, 
 				missing, missing, missing, missing, missing, missing, missing, 
 				missing, missing);
@@ -133,8 +135,12 @@ namespace belvitor.gui.custom.importexport.providers {
 				d[row] = arrColValues;
 			}
 
-			// finalize
-			TermExcelApp();
+			}
+			finally
+			{
+				// finalize
+				TermExcelApp();
+			}
 			return d;
 		}
 
