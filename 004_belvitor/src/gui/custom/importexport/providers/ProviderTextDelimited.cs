@@ -266,7 +266,20 @@ namespace belvitor.gui.custom.importexport.providers
 
 			int fieldsNumber = ClientSettings.GetHashSettingInt(hmSettings, "iFieldsNumber", 0);
 
-			while(bAnyValue)
+			int iMaxRowNo = 0;
+
+			foreach(CustomData cd in lstData)
+			{
+				int iSep = cd.cdDescr.IndexOf('_');
+				int iNo;
+
+				if(iSep > 0 && Int32.TryParse(cd.cdDescr.Substring(0, iSep), out iNo) && iNo > iMaxRowNo)
+				{
+					iMaxRowNo = iNo;
+				}
+			}
+
+			while(iRowNo <= iMaxRowNo)
 			{
 				object objRecord = classRecord.GetConstructor(new Type[] {}).Invoke(null);
 
