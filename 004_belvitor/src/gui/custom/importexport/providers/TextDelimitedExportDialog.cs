@@ -794,7 +794,7 @@ namespace belvitor.gui.custom.importexport.providers {
 				return;
 			try {
 				string sDateSeparator = (string)cmbDateSeparator.SelectedItem;
-				string sCurDateSeparator = ClientSettings.GetHashSetting(hmSettings, "sDateSeparator", sDateSeparator);
+				string sCurDateSeparator = ClientSettings.GetHashSetting(hmSettings, "sDateSeparator", Thread.CurrentThread.CurrentCulture.DateTimeFormat.DateSeparator);
 				if(sCurDateSeparator != null && sCurDateSeparator.Length > 0) {
 					txtDateFormat.Text = txtDateFormat.Text.Replace(sCurDateSeparator, sDateSeparator);
 					txtDateTimeFormat.Text = txtDateFormat.Text + " " + txtTimeFormat.Text;
@@ -814,7 +814,7 @@ namespace belvitor.gui.custom.importexport.providers {
 				return;
 			try {
 				string sTimeSeparator = (string)cmbTimeSeparator.SelectedItem;
-				string sCurTimeSeparator = ClientSettings.GetHashSetting(hmSettings, "sTimeSeparator", sTimeSeparator);
+				string sCurTimeSeparator = ClientSettings.GetHashSetting(hmSettings, "sTimeSeparator", Thread.CurrentThread.CurrentCulture.DateTimeFormat.TimeSeparator);
 				if(sCurTimeSeparator != null && sCurTimeSeparator.Length > 0) {
                     txtTimeFormat.Text = txtTimeFormat.Text.Replace(sCurTimeSeparator, sTimeSeparator);
 					txtDateTimeFormat.Text = txtDateFormat.Text + " " + txtTimeFormat.Text;
