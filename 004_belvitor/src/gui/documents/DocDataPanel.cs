@@ -402,6 +402,20 @@ namespace belvitor.gui.documents
                 throw;
             }
         }
+        private bool trySaveDocument()
+        {
+            try
+            {
+                saveDocument();
+                return true;
+            }
+            catch (Exception)
+            {
+                // Error has already been shown by saveDocument.
+                return false;
+            }
+        }
+
         private void txtDocSubject_TextChanged(object sender, EventArgs e)
         {
             bDataChanged = true;
@@ -410,7 +424,7 @@ namespace belvitor.gui.documents
         private void txtDocSubject_Leave(object sender, EventArgs e)
         {
             if (bDataChanged)
-                saveDocument();
+                trySaveDocument();
         }
 
         private void cmbDocCategory_SelectedIndexChanged(object sender, EventArgs e)
@@ -418,24 +432,25 @@ namespace belvitor.gui.documents
             if (document == null || bOwnAction)
                 return;
 
-            saveDocument();
+            if (!trySaveDocument())
+                return;
 
             settings.ClientSettings.SetClientSetting("docCategory", cmbDocCategory.SelectedItem.ToString());
         }
 
         private void cbOutgoing_CheckedChanged(object sender, EventArgs e)
         {
-            saveDocument();
+            trySaveDocument();
         }
 
         private void cbTemplate_CheckedChanged(object sender, EventArgs e)
         {
-            saveDocument();
+            trySaveDocument();
         }
 
         private void cbBookmark_CheckedChanged(object sender, EventArgs e)
         {
-            saveDocument();
+            trySaveDocument();
         }
 
         private void cbPrivate_CheckedChanged(object sender, EventArgs e)
