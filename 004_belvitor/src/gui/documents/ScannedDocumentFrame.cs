@@ -113,7 +113,7 @@ namespace belvitor.gui.documents
 			ArrayList alData = DocumentDAO.GetDocPages(lDocID);
 			SortedList slPages = new SortedList();
 			foreach (DocPage page in alData)
-				slPages[page.dpgPageNo * 1000000L + page.dpgID] = page;
+				slPages[(decimal)page.dpgPageNo * 10000000000000000000m + page.dpgID] = page;
 			return new ArrayList(slPages.Values);
 		}
 
