@@ -178,6 +178,7 @@ namespace belvitor.gui.documents {
 			this.lstTemplates.AccessibleName = null;
 			resources.ApplyResources(this.lstTemplates, "lstTemplates");
 			this.lstTemplates.BackgroundImage = null;
+			this.lstTemplates.ContextMenuStrip = this.menuDocuments;
 			this.lstTemplates.Columns.AddRange(new System.Windows.Forms.ColumnHeader[] {
             this.docSubject,
             this.docCategory,
