@@ -285,7 +285,7 @@ namespace belvitor.gui.documents.impex
 							string sAttFileName = sbTemp.ToString();
 
 							bool bSaveAtt = hmSaveAttachment != null && hmSaveAttachment.ContainsKey(sAttFileName) ? hmSaveAttachment[sAttFileName] : false;
-							string sAttPath = bSaveAtt ? appTempDir + Path.DirectorySeparatorChar + sAttFileName : String.Empty;
+							string sAttPath = bSaveAtt ? appTempDir + Path.DirectorySeparatorChar + Path.GetFileName(sAttFileName) : String.Empty;
 
 							// save attachment to temporary directory
 							if (bSaveAtt)
