@@ -356,7 +356,7 @@ namespace belvitor.gui.ds
 				if (oCopyTo is DateTime)
 				{
 					DateTime dtNewDate = (DateTime)oCopyTo;
-					CopyAppointment(appoint, dtNewDate.Date.Add(appoint.apStartTime.TimeOfDay), dtNewDate.Date.Add(appoint.apEndTime.TimeOfDay));
+					CopyAppointment(appoint, dtNewDate.Date.Add(appoint.apStartTime.TimeOfDay), dtNewDate.Date.Add(appoint.apStartTime.TimeOfDay).Add(appoint.apEndTime - appoint.apStartTime));
 				}
 				else if (oCopyTo is DateRangeData)
 					CopyAppointment(appoint, ((DateRangeData)oCopyTo).DateFrom, ((DateRangeData)oCopyTo).DateTill);
