@@ -13,6 +13,7 @@ namespace belvitor.gui.emailproviders.providers
 		private Outlook.Application oApp = null;
 		private Outlook.NameSpace oNameSpace = null;
 		private Outlook.MAPIFolder oOutboxFolder = null;
+		private bool bStartedApp = false;
 		
 		public OutlookEmailProvider()
 		{
@@ -47,6 +48,7 @@ namespace belvitor.gui.emailproviders.providers
 
 			this.hmSettings = hmSettings;
 			
+			bStartedApp = System.Diagnostics.Process.GetProcessesByName( "OUTLOOK" ).Length == 0;
 			oApp = new Outlook.ApplicationClass();
 			oNameSpace = oApp.GetNamespace( "MAPI" );
 			oNameSpace.Logon( null, null, true, true );
@@ -64,8 +66,9 @@ namespace belvitor.gui.emailproviders.providers
 				hmSettings.Clear();
 			hmSettings = null;
 			
-			if( oApp != null )
+			if( oApp != null && bStartedApp )
 				oApp.Quit();
+			bStartedApp = false;
 
 			oOutboxFolder = null;
 			oNameSpace = null;
