@@ -76,7 +76,8 @@ namespace belvitor.gui.emailproviders.providers
 
         public void SendMailWithAttachments(EmailData emailData, ArrayList alFileNames)
 		{
-            MailMessage mail = new MailMessage();
+            using (MailMessage mail = new MailMessage())
+            {
 
             setMailAddresses(mail.To, emailData.listSendTo);
             setMailAddresses(mail.CC, emailData.listSendCc);
@@ -118,7 +119,8 @@ namespace belvitor.gui.emailproviders.providers
                 authPass = authPass.Length > 0 ? CryptoUtils.Decrypt(authPass, appDir) : "";
             }
 
-            SmtpClient smtp = new SmtpClient(smtpHost, port);
+            using (SmtpClient smtp = new SmtpClient(smtpHost, port))
+            {
 
             smtp.EnableSsl = StringUtils.StringToBool((string)hmSettings["useSSL"]);
 
@@ -128,6 +130,8 @@ namespace belvitor.gui.emailproviders.providers
             }
 
             smtp.Send(mail);
+            }
+            }
 		}
 	}
 }
