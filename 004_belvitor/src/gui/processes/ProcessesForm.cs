@@ -247,7 +247,7 @@ namespace belvitor.gui.processes
 		private void btnNewProcess_Click(object sender, EventArgs e)
 		{
 			Category category = SelectedCategory;
-			if (category == null)
+			if (category == null || !Permissions.IsControlProcessUser())
 				return;
 			try
 			{
@@ -292,7 +292,7 @@ namespace belvitor.gui.processes
 		private void btnNewFromWorkflow_Click(object sender, EventArgs e)
 		{
 			Category category = SelectedCategory;
-			if (category == null)
+			if (category == null || !Permissions.IsControlProcessUser())
 				return;
 			try
 			{
@@ -343,7 +343,7 @@ namespace belvitor.gui.processes
 
 		private void btnDelete_Click(object sender, EventArgs e)
 		{
-			if (gridProcesses.SelectedRows.Count == 0 || !Globals.AskAreYouSure())
+			if (!Permissions.IsControlProcessUser() || gridProcesses.SelectedRows.Count == 0 || !Globals.AskAreYouSure())
 				return;
 			try
 			{
