@@ -339,6 +339,11 @@ namespace belvitor.gui.processes
 		{
 			if (bFilling || SelectedProcStep == null)
 				return;
+			if (!Permissions.IsEditProcessUser())
+			{
+				e.NewValue = e.CurrentValue;
+				return;
+			}
 			try
 			{
 				SetWorker((long)((User)lstWorkers.Items[e.Index]).usCoID, e.NewValue == CheckState.Checked);
