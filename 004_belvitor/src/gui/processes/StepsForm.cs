@@ -83,7 +83,8 @@ namespace belvitor.gui.processes
 			htNodes[GetID(root)] = nodeRoot;
 			treeSteps.Nodes.Add(nodeRoot);
 			ArrayList alSteps = GetSteps(GetID(root));
-			for (int iPass = 0; iPass < alSteps.Count && alSteps.Count > 0; iPass++)
+			int iPasses = alSteps.Count;
+			for (int iPass = 0; iPass < iPasses && alSteps.Count > 0; iPass++)
 			{
 				for (int i = 0; i < alSteps.Count; i++)
 				{
