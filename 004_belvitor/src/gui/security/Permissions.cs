@@ -79,7 +79,11 @@ namespace belvitor.gui.security
             {
                 return IsAccessibleGroupData(data, "wf");
             }
-            return ((data is belvitor.db.model.Category) && IsAccessibleGroupData(data, "cat"));
+            if (data is belvitor.db.model.Category)
+            {
+                return IsAccessibleGroupData(data, "cat");
+            }
+            return ((data is belvitor.db.model.Contact) || (data is belvitor.db.model.Document) || (data is belvitor.db.model.Note) || (data is belvitor.db.model.CustomData) || (data is belvitor.db.model.Appointment));
         }
 
         internal static bool IsAccessibleGroups(ArrayList alGroupID)
