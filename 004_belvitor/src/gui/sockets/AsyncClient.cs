@@ -175,7 +175,13 @@ namespace belvitor.gui.sockets
                         new AsyncCallback(ReceiveFileCallback), state);
 
                     // Wait for the response, and then return the received data back to the caller.
-                    receiveDone.WaitOne();
+                    while (!receiveDone.WaitOne(TimeSpan.FromSeconds(30)))
+                    {
+                        if (state.lFilePos == lFilePos)
+                            throw new Exception("Receive time out");
+                        lFilePos = state.lFilePos;
+                        timeStamp = DateTime.Now;
+                    }
                     if (state.lFilePos != lFilePos)
                     {
                         lFilePos = state.lFilePos;
@@ -264,8 +270,11 @@ namespace belvitor.gui.sockets
                     // Get the rest of the data.
                     Globals.LogDebugMessage("  internal waiting for file data on socket " +
                         client.RemoteEndPoint.ToString() + " ...");
-                    client.BeginReceive(state.buffer, 0, 1024, 0,
-                        new AsyncCallback(ReceiveFileCallback), state);
+                    if (state.lFilePos < state.lFileLen)
+                        client.BeginReceive(state.buffer, 0, 1024, 0,
+                            new AsyncCallback(ReceiveFileCallback), state);
+                    else
+                        receiveDone.Set();
                 }
                 else
                 {
