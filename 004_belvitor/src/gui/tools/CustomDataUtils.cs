@@ -167,7 +167,7 @@ namespace belvitor.gui.tools
 						{
 							sFormattedObj = "0"; // zero if string is empty
 						}
-						flt = (float)double.Parse(sFormattedObj, System.Globalization.NumberStyles.Any);
+						flt = (float)double.Parse(sFormattedObj.EndsWith("%") ? sFormattedObj.Substring(0, sFormattedObj.Length - 1) : sFormattedObj, System.Globalization.NumberStyles.Any);
 
 						// process again percentage value with being saved in raw format
 						if (sFormattedObj != null && sFormattedObj.Length > 0 && sFormattedObj.EndsWith("%"))
