@@ -183,7 +183,7 @@ namespace belvitor.gui.tools
                     }
                     currentRange = new DateRangeData();
                     currentRange.DateFrom = dt;
-                    expectedDate = dt;
+                    expectedDate = dt.Date;
                 }
                 expectedDate = expectedDate.AddDays(1);
             }
