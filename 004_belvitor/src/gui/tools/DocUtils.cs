@@ -349,7 +349,10 @@ namespace belvitor.gui.tools
                 }
                 if (document.docScanned)
                 {
-                    ClearDocumentCheckOut(document);
+                    if (!flag)
+                    {
+                        ClearDocumentCheckOut(document);
+                    }
                     if (bOpenDoc)
                     {
                         Form childForm = Globals.mainForm.GetChildForm(ObjTypes.DOC_SCANNED, document.docID);
@@ -374,6 +377,7 @@ namespace belvitor.gui.tools
                             throw new Exception(LangUtils.GetResString("docNoPages"));
                         }
                         string sIntFileName = StringUtils.BytesToStringUtf8(page.dpgPageData);
+                        bool bCheckedOutHere = !flag;
                         flag = (flag || !FileUtils.IsLocalLink(sIntFileName)) || !System.IO.File.Exists(sIntFileName);
                         if (!flag)
                         {
@@ -381,7 +385,10 @@ namespace belvitor.gui.tools
                         }
                         if (flag)
                         {
-                            ClearDocumentCheckOut(document);
+                            if (bCheckedOutHere)
+                            {
+                                ClearDocumentCheckOut(document);
+                            }
                             WinUtils.RunShellProcess(sIntFileName, null);
                         }
                         else
@@ -456,6 +463,7 @@ namespace belvitor.gui.tools
                     {
                         ClearDocumentCheckOut(document);
                     }
+                    File.SetAttributes(sDocFilename, File.GetAttributes(sDocFilename) & (~FileAttributes.ReadOnly));
                     File.Delete(sDocFilename);
                 }
             }
