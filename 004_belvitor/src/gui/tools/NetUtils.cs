@@ -224,9 +224,10 @@ namespace belvitor.gui.tools
 			if (sHostName == null || sHostName.Length == 0)
 				throw new Exception("Empty host name not allowed!");
 
-			if(sHostName[0] >= '1' && sHostName[0] <= '9')
+			IPAddress parsedIp;
+			if(IPAddress.TryParse(sHostName, out parsedIp))
 			{
-				return IPAddress.Parse(sHostName);
+				return parsedIp;
 			}
 
 			IPHostEntry he = Dns.GetHostEntry(sHostName);
@@ -311,7 +312,7 @@ namespace belvitor.gui.tools
 			List<IP_ADAPTER_INFO> hexMac = null;
 			bool bres = GetMyAdaptersInfo(out hexMac);
 			e = bres && hexMac.Count>0? hexMac[hexMac.Count-1]:null;
-			if(bres && e!=null && e.CurrentIpAddress.IpAddress.String.Length>0)
+			if(bres && e!=null && e.CurrentIpAddress.IpAddress!=null && e.CurrentIpAddress.IpAddress.String.Length>0)
 				result=true;
 
 			return result;
