@@ -682,7 +682,8 @@ namespace belvitor.gui.tools
 
 			int objType = (int) ParentUtils.GetParentObjType(oParent);
 			string parentPrefix = ParentUtils.GetParentPrefix(oParent);
-			long objID = (long) TableUtils.GetPropValue(oParent, parentPrefix + "ID");
+			long objID = (oParent is DocPage) ? ((DocPage) oParent).dpgDocID
+				: (long) TableUtils.GetPropValue(oParent, parentPrefix + "ID");
 			return objType.ToString() + "|" + objID.ToString();
 		}
 
