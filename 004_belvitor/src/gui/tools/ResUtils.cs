@@ -57,6 +57,8 @@ namespace belvitor.gui.tools
         }
 
         objImage = Image.FromStream( st );
+        // The image needs its stream for as long as it lives.
+        st = null;
 
       }
       catch ( Exception ) {
