@@ -1641,8 +1641,18 @@ namespace belvitor.gui.workflows
                 row.EndEdit();
 
                 // update this process single
-                Workflow process = (Workflow)TableUtils.ToDataObject(typeof(Workflow), row);
-                PrivacyDS.SetPrivacyForWorkflow(process, PrivacyOp.FLAG_QUICK_ARCH, process.wfPrivate, process.wfSensData, process.wfQuickArch);
+                try
+                {
+                    Workflow process = (Workflow)TableUtils.ToDataObject(typeof(Workflow), row);
+                    PrivacyDS.SetPrivacyForWorkflow(process, PrivacyOp.FLAG_QUICK_ARCH, process.wfPrivate, process.wfSensData, process.wfQuickArch);
+                }
+                catch (Exception ex)
+                {
+                    // toggle back
+                    row["wfQuickArch"] = !(bool)row["wfQuickArch"];
+                    Globals.ShowError(ex);
+                    return;
+                }
             }
         }
 
