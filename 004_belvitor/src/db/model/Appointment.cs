@@ -402,7 +402,7 @@ namespace belvitor.db.model
 		/// </returns>
         public int CompareTo(object other)
         {
-            return this.ToString().CompareTo(((Appointment)other).ToString());
+            return string.Compare(this.ToString(), ((Appointment)other).ToString());
         }
 
         public virtual ArrayList apWrID

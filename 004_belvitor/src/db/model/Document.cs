@@ -517,7 +517,7 @@ namespace belvitor.db.model
 		/// </returns>
         public int CompareTo(object other)
         {
-            return this.ToString().CompareTo(((Document)other).ToString());
+            return string.Compare(this.ToString(), ((Document)other).ToString());
         }
 
         public Document CloneData()
