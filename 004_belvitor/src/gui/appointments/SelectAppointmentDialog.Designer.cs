@@ -145,7 +145,7 @@ namespace belvitor.gui.appointments
             this.calAppoints.Header.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Bold);
             this.calAppoints.Header.TextColor = System.Drawing.Color.White;
             this.calAppoints.ImageList = null;
-            this.calAppoints.MaxDate = new System.DateTime(2018, 5, 25, 12, 12, 5, 31);
+            this.calAppoints.MaxDate = System.DateTime.Today.AddYears(10);
             this.calAppoints.MinDate = new System.DateTime(1998, 5, 25, 12, 12, 5, 31);
             this.calAppoints.Month.BackgroundImage = null;
             this.calAppoints.Month.DateFont = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
