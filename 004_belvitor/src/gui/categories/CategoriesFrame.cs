@@ -166,6 +166,7 @@ namespace belvitor.gui.categories
 
 		private void treeCategories_AfterSelect(object sender, TreeViewEventArgs e)
 		{
+			nodeClicked = e.Node;
 			try
 			{
 				Cursor = Cursors.WaitCursor;

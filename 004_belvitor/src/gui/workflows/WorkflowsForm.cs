@@ -879,6 +879,7 @@ namespace belvitor.gui.workflows
         {
             if (treeCategories.SelectedNode == null)
                 return;
+            nodeClicked = treeCategories.SelectedNode;
 
             try
             {
