@@ -87,10 +87,12 @@ namespace belvitor.gui.contacts
 			switch (action)
 			{
 				case SysAction.NEW_ITEM:
-					menuContactNew_Click(this, EventArgs.Empty);
+					if (Permissions.IsControlContactUser())
+						menuContactNew_Click(this, EventArgs.Empty);
 					return true;
 				case SysAction.DELETE_ITEM:
-					menuContactDelete_Click(this, EventArgs.Empty);
+					if (Permissions.IsControlContactUser())
+						menuContactDelete_Click(this, EventArgs.Empty);
 					return true;
 			}
 			return false;
