@@ -392,7 +392,7 @@ namespace belvitor.gui.custom.importexport.providers
 			try
 			{
 				string selSeparator = (string) cmbDateSeparator.SelectedItem;
-				string prevSeparator = ClientSettings.GetHashSetting(hmSettings, "sDateSeparator", selSeparator);
+				string prevSeparator = ClientSettings.GetHashSetting(hmSettings, "sDateSeparator", Thread.CurrentThread.CurrentCulture.DateTimeFormat.DateSeparator);
 				if (prevSeparator != null && prevSeparator.Length > 0)
 				{
 					txtDateFormat.Text = txtDateFormat.Text.Replace(prevSeparator, selSeparator);
@@ -414,7 +414,7 @@ namespace belvitor.gui.custom.importexport.providers
 			try
 			{
 				string selSeparator = (string) cmbTimeSeparator.SelectedItem;
-				string prevSeparator = ClientSettings.GetHashSetting(hmSettings, "sTimeSeparator", selSeparator);
+				string prevSeparator = ClientSettings.GetHashSetting(hmSettings, "sTimeSeparator", Thread.CurrentThread.CurrentCulture.DateTimeFormat.TimeSeparator);
 				if (prevSeparator != null && prevSeparator.Length > 0)
 				{
 					txtTimeFormat.Text = txtTimeFormat.Text.Replace(prevSeparator,selSeparator);

@@ -921,7 +921,7 @@ namespace belvitor.gui.custom.importexport.providers
 			try
 			{
 				string newSep	= this.cmbDateSeparator.SelectedItem as string;
-				string origSep	= ClientSettings.GetHashSetting(this.hmSettings, "sDateSeparator", newSep);
+				string origSep	= ClientSettings.GetHashSetting(this.hmSettings, "sDateSeparator", Thread.CurrentThread.CurrentCulture.DateTimeFormat.DateSeparator);
 				if(origSep != null && origSep.Length > 0)
 				{
 					this.txtDateFormat.Text		= this.txtDateFormat.Text.Replace(origSep, newSep);
@@ -945,7 +945,7 @@ namespace belvitor.gui.custom.importexport.providers
 			try
 			{
 				string newSep	= this.cmbTimeSeparator.SelectedItem as string;
-				string origSep	= ClientSettings.GetHashSetting(this.hmSettings, "sTimeSeparator", newSep);
+				string origSep	= ClientSettings.GetHashSetting(this.hmSettings, "sTimeSeparator", Thread.CurrentThread.CurrentCulture.DateTimeFormat.TimeSeparator);
 				if(origSep != null && origSep.Length > 0)
 				{
 					this.txtTimeFormat.Text		= this.txtTimeFormat.Text.Replace(origSep, newSep);

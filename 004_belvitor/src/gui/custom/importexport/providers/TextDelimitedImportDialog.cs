@@ -657,7 +657,7 @@ namespace belvitor.gui.custom.importexport.providers
 			if (bOwnAction) return;
 
 			string sNewSep = cmbDateSeparator.SelectedItem as string;
-			string sOrigSep = ClientSettings.GetHashSetting(hmSettings, "sDateSeparator", sNewSep);
+			string sOrigSep = ClientSettings.GetHashSetting(hmSettings, "sDateSeparator", Thread.CurrentThread.CurrentCulture.DateTimeFormat.DateSeparator);
 			if (sOrigSep != null && sOrigSep.Length > 0)
 			{
 				txtDateFormat.Text = txtDateFormat.Text.Replace(sOrigSep, sNewSep);
@@ -671,7 +671,7 @@ namespace belvitor.gui.custom.importexport.providers
 			if (bOwnAction) return;
 
 			string sNewSep = cmbTimeSeparator.SelectedItem as string;
-			string sOrigSep = ClientSettings.GetHashSetting(hmSettings, "sTimeSeparator", sNewSep);
+			string sOrigSep = ClientSettings.GetHashSetting(hmSettings, "sTimeSeparator", Thread.CurrentThread.CurrentCulture.DateTimeFormat.TimeSeparator);
 			if (sOrigSep != null && sOrigSep.Length > 0)
 			{
 				txtTimeFormat.Text = txtTimeFormat.Text.Replace(sOrigSep, sNewSep);
