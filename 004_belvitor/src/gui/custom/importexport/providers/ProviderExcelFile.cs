@@ -381,7 +381,17 @@ namespace belvitor.gui.custom.importexport.providers
 			int iSortOrder = 1;
 			bool bDataAdded = true;
 			int iFieldsNumber = ClientSettings.GetHashSettingInt(hmSettings, "iFieldsNumber", 0);
-			while(bDataAdded)
+			int iMaxSortOrder = 0;
+			foreach(belvitor.db.model.CustomData cdData in alCustomData)
+			{
+				int iSep = cdData.cdDescr.IndexOf('_');
+				int iNo;
+				if(iSep > 0 && Int32.TryParse(cdData.cdDescr.Substring(0, iSep), out iNo) && iNo > iMaxSortOrder)
+				{
+					iMaxSortOrder = iNo;
+				}
+			}
+			while(bDataAdded || iSortOrder <= iMaxSortOrder)
 			{
 				// create new data record
 				object objRecord = classRecord.GetConstructor(Type.EmptyTypes).Invoke(null);
