@@ -99,8 +99,9 @@ namespace belvitor.gui.ds
 		}
 		internal static void MoveAppointment(Appointment appoint,DateTime dtNewDate)
 		{
+			TimeSpan tsDuration=appoint.apEndTime-appoint.apStartTime;
 			appoint.apStartTime=dtNewDate.Add(appoint.apStartTime.TimeOfDay);
-			appoint.apEndTime=dtNewDate.Add(appoint.apEndTime.TimeOfDay);
+			appoint.apEndTime=appoint.apStartTime.Add(tsDuration);
 			appoint.apReminderTime=null;
 			AppointUtils.SetAppointReminderTime(appoint);
 			BaseDAO.SaveData(appoint);
