@@ -365,6 +365,7 @@ namespace belvitor.gui.workflows
             this.lstTemplates.AccessibleName = null;
             resources.ApplyResources(this.lstTemplates, "lstTemplates");
             this.lstTemplates.BackgroundImage = null;
+            this.lstTemplates.ContextMenuStrip = this.menuDocuments;
             this.lstTemplates.Columns.AddRange(new ColumnHeader[] {
                 this.wfWorkflowDesc,
                 this.wfCategory,
