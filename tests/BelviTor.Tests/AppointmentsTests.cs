@@ -285,6 +285,17 @@ namespace belvitor.tests
 			Assert.DoesNotContain(ap.apID, IDs(AppointDAO.GetValidAppointsInDateRange(d, d)));
 			Appointment apMoved = (Appointment)BaseDAO.GetDataByID(typeof(Appointment), ap.apID);
 			Assert.Equal(d.AddDays(3).AddHours(8), apMoved.apStartTime);
+
+			// one that ends after midnight keeps its length
+			Appointment apNight = NewAppoint("night shift", d.AddHours(22), d.AddDays(1).AddHours(1), null);
+			ClipCopyDS.CopyObject(apNight, d.AddDays(2));
+			Appointment apNightCopy = null;
+			foreach (Appointment apDay in AppointDAO.GetValidAppointsInDateRange(d.AddDays(2), d.AddDays(2)))
+				if (apDay.apSubject == "night shift")
+					apNightCopy = apDay;
+			Assert.Equal(d.AddDays(3).AddHours(1), apNightCopy.apEndTime);
+			ClipMoveDS.MoveObject(apNight, d.AddDays(4));
+			Assert.Equal(d.AddDays(5).AddHours(1), ((Appointment)BaseDAO.GetDataByID(typeof(Appointment), apNight.apID)).apEndTime);
 		}
 
 		[Fact]
