@@ -313,6 +313,10 @@ namespace belvitor.tests
 			editor.usValid = true;
 			BaseDAO.SaveData(editor);
 			CacheDAO.InitCaches(CacheLoadType.USERS);
+			CategoriesFrame frm = OpenCategoriesFrame();
+			TreeView tree = Find<TreeView>(frm, "treeCategories");
+			tree.SelectedNode = TreeUtils.FindTreeNode(tree.Nodes, sub);
+			Assert.Equal(sub.catID, frm.SelectedCategory.catID);
 			Globals.loggedUserID = editor.usID;
 			try
 			{
@@ -324,6 +328,11 @@ namespace belvitor.tests
 				Assert.False(Find<CheckBox>(pnlEditor, "cbPrivate").Enabled);
 				Assert.False(Find<CheckBox>(pnlEditor, "cbSensData").Enabled);
 				Assert.False(Find<CheckBox>(pnlEditor, "cbQuickArch").Enabled);
+
+				// nor may he delete the category from the Edit menu (no question is asked)
+				frm.ProcessSysAction(belvitor.gui.main.SysAction.DELETE_ITEM);
+				frm.Close();
+				Assert.True(((Category)BaseDAO.GetDataByID(typeof(Category), sub.catID)).catValid);
 			}
 			finally
 			{
