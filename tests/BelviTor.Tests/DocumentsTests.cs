@@ -209,6 +209,22 @@ namespace belvitor.tests
 				Environment.SetEnvironmentVariable("PATH", sPath);
 			}
 			Assert.Null(Reload(doc).docCheckedOut);
+
+			// a scanned document checked out by another user: opened read-only (the question answered No), his check-out stays
+			User other = new User();
+			other.usUsername = "other" + DateTime.Now.Ticks;
+			other.usPassword = "x";
+			other.usFirstName = "Other";
+			other.usLastName = "User";
+			other.usValid = true;
+			BaseDAO.SaveData(other);
+			CacheDAO.InitCaches(CacheLoadType.USERS);
+			Document scan = DocumentsListPanel.CreateScannedDocument(proc, DocCat(), "Checked out scan");
+			scan.docCheckedOut = DateTime.Now;
+			scan.docCheckedOutBy = other.usID;
+			BaseDAO.SaveData(scan);
+			DocUtils.OpenDocument(Reload(scan), new ProcessDocumentsDS(proc), null, false, false);
+			Assert.Equal(other.usID, Reload(scan).docCheckedOutBy);
 		}
 
 		[Fact]
