@@ -111,6 +111,16 @@ namespace belvitor.tests
 			Assert.Equal(2, provider.ExportData(ImportAs.SINGLE_DATA_TABLE, false).Count);
 			Assert.Null(provider.GetErrorsList());
 			provider.TermImportExport();
+
+			// the first row's fields deleted (as the custom data panel does): the second row is still exported
+			foreach (CustomData cd in ds.GetFullDataList())
+				if (cd.cdDescr.StartsWith("1_"))
+					ds.DeleteData(cd);
+			ht = FieldSettings(sShortName);
+			Assert.True(provider.InitImportExport(ds, ht));
+			ClientSettings.SetHashSetting(ht, "sFileName", Path.Combine(TestEnv.NewTempDir("impex-out"), "test" + sExt));
+			Assert.Single(provider.ExportData(ImportAs.SINGLE_DATA_TABLE, true));
+			provider.TermImportExport();
 			return sOut;
 		}
 
