@@ -510,6 +510,21 @@ namespace belvitor.tests
 
 			grid.Rows[0].Selected = true;
 			grid.Rows[1].Selected = true;
+			// a user who may only view processes deletes none
+			User viewer = NewUser("Viewer");
+			viewer.usPermissions = (long)belvitor.gui.security.PermissionTypes.PROCESS_VIEW;
+			BaseDAO.SaveData(viewer);
+			CacheDAO.InitCaches(CacheLoadType.USERS);
+			Globals.loggedUserID = viewer.usID;
+			try
+			{
+				AnswerYes(() => frm.ProcessSysAction(belvitor.gui.main.SysAction.DELETE_ITEM));
+			}
+			finally
+			{
+				Globals.loggedUserID = lAdminID;
+			}
+			Assert.True(ProcessesDAO.GetProcessByID(pr1.prID).prValid);
 			AnswerYes(() => frm.ProcessSysAction(belvitor.gui.main.SysAction.DELETE_ITEM));
 			Assert.All(new[] { pr1, pr2, step }, p => Assert.False(ProcessesDAO.GetProcessByID(p.prID).prValid));
 			frm.RefreshForm();
