@@ -140,7 +140,8 @@ namespace Outlook
 
         void ClearRecurrencePattern();
 
-        void GetRecurrencePattern();
+        [return: MarshalAs(UnmanagedType.IDispatch)]
+        object GetRecurrencePattern();
 
         void MarkComplete();
 
@@ -149,7 +150,6 @@ namespace Outlook
 
         void Send();
 
-        [PreserveSig]
         bool SkipRecurrence();
 
         [return: MarshalAs(UnmanagedType.IDispatch)]
