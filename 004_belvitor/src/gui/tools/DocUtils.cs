@@ -30,8 +30,7 @@ namespace belvitor.gui.tools
                 return "";
             }
             int index = sDocFileName.LastIndexOf('.');
-            string str = ((index >= 0) ? sDocFileName.Substring(0, index) : sDocFileName) + ".data";
-            return str;
+            return ((index >= 0) ? sDocFileName.Substring(0, index) : sDocFileName) + ".data";
         }
 
         internal static string GetTextFileName(string sDocFileName)
@@ -41,8 +40,7 @@ namespace belvitor.gui.tools
                 return "";
             }
             int index = sDocFileName.LastIndexOf('.');
-            string str = ((index >= 0) ? sDocFileName.Substring(0, index) : sDocFileName) + ".text";
-            return str;
+            return ((index >= 0) ? sDocFileName.Substring(0, index) : sDocFileName) + ".text";
         }
         [DllImport("User32.dll", CharSet=CharSet.Auto)]
         private static extern int DestroyIcon(IntPtr hIcon);
@@ -57,15 +55,14 @@ namespace belvitor.gui.tools
                 return null;
             }
             StringBuilder lpBuffer = new StringBuilder(0x100);
-            int num = GetSystemDirectory(lpBuffer, 0x100);
-            if (num == 0)
+            int iLength = GetSystemDirectory(lpBuffer, 0x100);
+            if (iLength == 0)
             {
                 return null;
             }
-            string sIconFilePath = lpBuffer.ToString().Substring(0, num) + Path.DirectorySeparatorChar + @"shell32.dll";
+            string sIconFilePath = lpBuffer.ToString().Substring(0, iLength) + Path.DirectorySeparatorChar + @"shell32.dll";
             int iIconNum = 0;
-            System.Drawing.Icon iconByFileAndNumber = GetIconByFileAndNumber(sIconFilePath, iIconNum, bLargeIcon);
-            return iconByFileAndNumber;
+            return GetIconByFileAndNumber(sIconFilePath, iIconNum, bLargeIcon);
         }
 
         /// <summary>
@@ -98,34 +95,34 @@ namespace belvitor.gui.tools
             {
                 return string.Empty;
             }
-            string str2 = (string)key.GetValue("");
+            string sFileType = (string)key.GetValue("");
             key.Close();
-            if (str2 == null)
+            if (sFileType == null)
             {
                 return string.Empty;
             }
-            key = Registry.ClassesRoot.OpenSubKey(str2);
+            key = Registry.ClassesRoot.OpenSubKey(sFileType);
             if (key == null)
             {
                 return string.Empty;
             }
-            string str3 = (string)key.GetValue("");
+            string sDescription = (string)key.GetValue("");
             key.Close();
-            if ((str3 == null) || (str3.Length == 0))
+            if ((sDescription == null) || (sDescription.Length == 0))
             {
                 return string.Empty;
             }
-            return str3;
+            return sDescription;
         }
 
         internal static void ModifyDocumentData(Document document, DocPage docPage, string sDocFileName, IDocProvider docProvider, bool bGetDocText)
         {
-            bool flag = false;
+            bool bOwnProvider = false;
             if (docProvider == null)
             {
                 if (bGetDocText)
                 {
-                    flag = true;
+                    bOwnProvider = true;
                     docProvider = DocProviderFactory.GetDocProviderForFile(sDocFileName);
                     if (docProvider == null)
                     {
@@ -133,15 +130,15 @@ namespace belvitor.gui.tools
                     }
                 }
             }
-            string str = CopyFileToDocsDir(sDocFileName);
-            Globals.LogMessage(FileUtils.GetFileName(sDocFileName) + " copied to temp file " + FileUtils.GetFileName(str));
+            string sTempFileName = CopyFileToDocsDir(sDocFileName);
+            Globals.LogMessage(FileUtils.GetFileName(sDocFileName) + " copied to temp file " + FileUtils.GetFileName(sTempFileName));
             byte[] buffer;
             if (docPage == null)
             {
                 docPage = DocumentDAO.GetDocPageData(document.docID, 0);
                 if (docPage == null)
                 {
-                    buffer = File.ReadAllBytes(str);
+                    buffer = File.ReadAllBytes(sTempFileName);
                     docPage = DocumentDS.CreateDocData(document.docID, 0, null, sDocFileName, sDocFileName, buffer, string.Empty);
                 }
             }
@@ -152,11 +149,11 @@ namespace belvitor.gui.tools
                 {
                     try
                     {
-                        if (flag)
+                        if (bOwnProvider)
                         {
-                            docProvider.InitApplication(str);
+                            docProvider.InitApplication(sTempFileName);
                         }
-                        docData = docProvider.GetDocumentText(str);
+                        docData = docProvider.GetDocumentText(sTempFileName);
                     }
                     catch (Exception exception)
                     {
@@ -165,7 +162,7 @@ namespace belvitor.gui.tools
                 }
                 finally
                 {
-                    if (flag)
+                    if (bOwnProvider)
                     {
                         docProvider.TermApplication();
                     }
@@ -173,13 +170,13 @@ namespace belvitor.gui.tools
             }
             if (!document.docHyperlink)
             {
-                DocumentDS.ModifyDocPage(docPage, str, document.docSubject + "." + FileUtils.GetFileExt(str), docData);
+                DocumentDS.ModifyDocPage(docPage, sTempFileName, document.docSubject + "." + FileUtils.GetFileExt(sTempFileName), docData);
             }
             else
             {
                 DocumentDS.ModifyDocPage(docPage, sDocFileName, StringUtils.StringToBytesUtf8(sDocFileName), docData);
             }
-            File.Delete(str);
+            File.Delete(sTempFileName);
             TableUtils.SetUserTimestamp(document, "docModified", "docModifiedBy", Globals.loggedUserID);
             BaseDAO.SaveData(document);
         }
@@ -192,12 +189,12 @@ namespace belvitor.gui.tools
             }
             string fileExt = FileUtils.GetFileExt(sFileName).ToLower();
             ArrayList validDocCategories = CacheDAO.GetValidDocCategories();
-            foreach (DocumentCategory category2 in validDocCategories)
+            foreach (DocumentCategory docCategory in validDocCategories)
             {
-                List<string> fileExtensions = category2.GetFileExtensions();
+                List<string> fileExtensions = docCategory.GetFileExtensions();
                 if (fileExtensions.Contains(fileExt))
                 {
-                    return category2;
+                    return docCategory;
                 }
             }
             return defDocCategory;
@@ -205,29 +202,28 @@ namespace belvitor.gui.tools
 
         internal static string CopyFileToDocsDir(string sFileName)
         {
-            string path = sFileName;
-            string str2 = DateTime.Now.Ticks.ToString() + "." + FileUtils.GetFileExt(sFileName);
-            string destFileName = Globals.GetAppDocsDir() + Path.DirectorySeparatorChar + str2;
+            string sTempName = DateTime.Now.Ticks.ToString() + "." + FileUtils.GetFileExt(sFileName);
+            string destFileName = Globals.GetAppDocsDir() + Path.DirectorySeparatorChar + sTempName;
             if (System.IO.File.Exists(destFileName))
             {
                 FileAttributes attributes = File.GetAttributes(destFileName);
                 File.SetAttributes(destFileName, attributes & (~FileAttributes.ReadOnly));
                 System.IO.File.Delete(destFileName);
             }
-            System.IO.File.Copy(path, destFileName, true);
+            System.IO.File.Copy(sFileName, destFileName, true);
             return destFileName;
         }
 
         internal static string CopyEmptyFileToDocsDir(string sIntFileName)
         {
-            string str = "belvitor.gui.emptydocs." + sIntFileName;
-            byte[] resourceBytes = ResUtils.GetResourceBytes(str);
+            string sResName = "belvitor.gui.emptydocs." + sIntFileName;
+            byte[] resourceBytes = ResUtils.GetResourceBytes(sResName);
             if (resourceBytes == null)
             {
                 return null;
             }
-            string str2 = DateTime.Now.Ticks.ToString() + "." + FileUtils.GetFileExt(sIntFileName);
-            string destFileName = Globals.GetAppDocsDir() + Path.DirectorySeparatorChar + str2;
+            string sTempName = DateTime.Now.Ticks.ToString() + "." + FileUtils.GetFileExt(sIntFileName);
+            string destFileName = Globals.GetAppDocsDir() + Path.DirectorySeparatorChar + sTempName;
             if (System.IO.File.Exists(destFileName))
             {
                 FileAttributes attributes = File.GetAttributes(destFileName);
@@ -276,47 +272,44 @@ namespace belvitor.gui.tools
             {
                 return;
             }
-            bool flag = (dataSrc != null) ? !dataSrc.IsDataEditable() : false;
-            long? docCheckedOutBy = document.docCheckedOutBy;
-            long num = docCheckedOutBy.HasValue ? document.docCheckedOutBy.Value : 0L;
-            if (!flag)
+            bool bReadOnly = (dataSrc != null) ? !dataSrc.IsDataEditable() : false;
+            long lCheckedOutBy = document.docCheckedOutBy.HasValue ? document.docCheckedOutBy.Value : 0L;
+            if (!bReadOnly)
             {
-                DateTime? docCheckedOut = document.docCheckedOut;
-                if (docCheckedOut.HasValue && num != Globals.loggedUserID)
+                if (document.docCheckedOut.HasValue && lCheckedOutBy != Globals.loggedUserID)
                 {
-                    string caption = LangUtils.GetResString("docCheckedOut");
-                    string userName = CacheDAO.GetUserName(document.docCheckedOutBy);
-                    caption = string.Format(caption, document.docSubject, userName, document.docCheckedOut);
-                    if (!Globals.ShowQuestion(caption))
+                    string sQuestion = LangUtils.GetResString("docCheckedOut");
+                    string sUserName = CacheDAO.GetUserName(document.docCheckedOutBy);
+                    sQuestion = string.Format(sQuestion, document.docSubject, sUserName, document.docCheckedOut);
+                    if (!Globals.ShowQuestion(sQuestion))
                     {
-                        flag = true;
+                        bReadOnly = true;
                     }
                 }
             }
-            DateTime? docArchived = document.docArchived;
-            if (docArchived.HasValue)
+            if (document.docArchived.HasValue)
             {
-                string str2 = LangUtils.GetResString("docArchived");
-                string str3 = CacheDAO.GetUserName(document.docArchivedBy);
-                str2 = string.Format(str2, document.docSubject, str3, document.docArchived);
-                if (!Globals.ShowQuestion(str2))
+                string sMessage = LangUtils.GetResString("docArchived");
+                string sArchivedBy = CacheDAO.GetUserName(document.docArchivedBy);
+                sMessage = string.Format(sMessage, document.docSubject, sArchivedBy, document.docArchived);
+                if (!Globals.ShowQuestion(sMessage))
                 {
                     return;
                 }
-                document.docRequested = new DateTime?(DateTime.Now);
-                document.docRequestedBy = new long?(Globals.loggedUserID);
+                document.docRequested = DateTime.Now;
+                document.docRequestedBy = Globals.loggedUserID;
                 TableUtils.SetUserTimestamp(document, "docModified", "docModifiedBy", Globals.loggedUserID);
                 BaseDAO.SaveData(document);
-                str2 = string.Empty;
+                sMessage = string.Empty;
                 if (Permissions.IsControlArchivationUser())
                 {
-                    str2 = LangUtils.GetResString("docRestoreAndTryAgain");
+                    sMessage = LangUtils.GetResString("docRestoreAndTryAgain");
                 }
                 else
                 {
-                    str2 = LangUtils.GetResString("docRestoreAskAdmin");
+                    sMessage = LangUtils.GetResString("docRestoreAskAdmin");
                 }
-                Globals.ShowMessage(str2);
+                Globals.ShowMessage(sMessage);
                 if (!Permissions.IsControlArchivationUser())
                 {
                     return;
@@ -333,7 +326,7 @@ namespace belvitor.gui.tools
             try
             {
                 Hashtable userData = null;
-                if (!flag && ((dataSrc != null) && bPopulate))
+                if (!bReadOnly && ((dataSrc != null) && bPopulate))
                 {
                     userData = DocumentDS.GetDocumentDataHash(document, dataSrc, true);
                 }
@@ -341,15 +334,15 @@ namespace belvitor.gui.tools
                 {
                     userData = new Hashtable();
                 }
-                if (!flag)
+                if (!bReadOnly)
                 {
-                    document.docCheckedOut = new DateTime?(DateTime.Now);
-                    document.docCheckedOutBy = new long?(Globals.loggedUserID);
+                    document.docCheckedOut = DateTime.Now;
+                    document.docCheckedOutBy = Globals.loggedUserID;
                     BaseDAO.SaveData(document);
                 }
                 if (document.docScanned)
                 {
-                    if (!flag)
+                    if (!bReadOnly)
                     {
                         ClearDocumentCheckOut(document);
                     }
@@ -377,13 +370,13 @@ namespace belvitor.gui.tools
                             throw new Exception(LangUtils.GetResString("docNoPages"));
                         }
                         string sIntFileName = StringUtils.BytesToStringUtf8(page.dpgPageData);
-                        bool bCheckedOutHere = !flag;
-                        flag = (flag || !FileUtils.IsLocalLink(sIntFileName)) || !System.IO.File.Exists(sIntFileName);
-                        if (!flag)
+                        bool bCheckedOutHere = !bReadOnly;
+                        bReadOnly = (bReadOnly || !FileUtils.IsLocalLink(sIntFileName)) || !System.IO.File.Exists(sIntFileName);
+                        if (!bReadOnly)
                         {
-                            flag = flag || (GetDocShellOpenerApp(sIntFileName) == null);
+                            bReadOnly = bReadOnly || (GetDocShellOpenerApp(sIntFileName) == null);
                         }
-                        if (flag)
+                        if (bReadOnly)
                         {
                             if (bCheckedOutHere)
                             {
@@ -409,40 +402,40 @@ namespace belvitor.gui.tools
                     throw new Exception(LangUtils.GetResString("docNoPages"));
                 }
                 string sDocFilename = CopyFileBytesToDocsDir(docPage.dpgPageData, !string.IsNullOrEmpty(docPage.dpgExternalName) ? docPage.dpgExternalName : docPage.dpgPageName);
-                if (flag)
+                if (bReadOnly)
                 {
                     FileAttributes attributes = File.GetAttributes(sDocFilename);
                     File.SetAttributes(sDocFilename, attributes | FileAttributes.ReadOnly);
                 }
-                IDocProvider provider2 = DocProviderFactory.GetDocProviderForFile(sDocFilename);
-                if (provider2 == null)
+                IDocProvider docProvider = DocProviderFactory.GetDocProviderForFile(sDocFilename);
+                if (docProvider == null)
                 {
                     throw new Exception(string.Format(LangUtils.GetResString("docNoProvider"), sDocFilename));
                 }
-                if (!(flag || !bPopulate))
+                if (!(bReadOnly || !bPopulate))
                 {
                     try
                     {
-                        provider2.InitApplication(sDocFilename);
-                        provider2.PopulateDocumentData(sDocFilename, userData);
-                        ModifyDocumentData(document, docPage, sDocFilename, provider2, true);
+                        docProvider.InitApplication(sDocFilename);
+                        docProvider.PopulateDocumentData(sDocFilename, userData);
+                        ModifyDocumentData(document, docPage, sDocFilename, docProvider, true);
                     }
                     finally
                     {
-                        provider2.TermApplication();
+                        docProvider.TermApplication();
                     }
                 }
                 if (bOpenDoc)
                 {
-                    if (!flag)
+                    if (!bReadOnly)
                     {
-                        flag = flag || (GetDocShellOpenerApp(sDocFilename) == null);
-                        if (flag)
+                        bReadOnly = bReadOnly || (GetDocShellOpenerApp(sDocFilename) == null);
+                        if (bReadOnly)
                         {
                             ClearDocumentCheckOut(document);
                         }
                     }
-                    if (flag)
+                    if (bReadOnly)
                     {
                         WinUtils.RunShellProcess(sDocFilename, null);
                     }
@@ -454,12 +447,12 @@ namespace belvitor.gui.tools
                             docPages = new ArrayList();
                             docPages.Add(docPage);
                         }
-                        provider2.OpenDocument(sDocFilename, document, docPages, dataSrc, thisObj);
+                        docProvider.OpenDocument(sDocFilename, document, docPages, dataSrc, thisObj);
                     }
                 }
                 else
                 {
-                    if (!flag)
+                    if (!bReadOnly)
                     {
                         ClearDocumentCheckOut(document);
                     }
@@ -469,7 +462,7 @@ namespace belvitor.gui.tools
             }
             catch (Exception)
             {
-                if (!flag)
+                if (!bReadOnly)
                 {
                     ClearDocumentCheckOut(document);
                 }
@@ -514,38 +507,37 @@ namespace belvitor.gui.tools
             {
                 return null;
             }
-            string str2 = (string) key.GetValue("");
+            string sFileType = (string) key.GetValue("");
             key.Close();
-            if (str2 == null)
+            if (sFileType == null)
             {
                 return null;
             }
-            key = Registry.ClassesRoot.OpenSubKey(str2);
+            key = Registry.ClassesRoot.OpenSubKey(sFileType);
             if (key == null)
             {
                 return null;
             }
-            RegistryKey key2 = key.OpenSubKey("DefaultIcon");
+            RegistryKey keyIcon = key.OpenSubKey("DefaultIcon");
             key.Close();
-            if (key2 == null)
+            if (keyIcon == null)
             {
                 return null;
             }
-            string str3 = (string) key2.GetValue("");
-            key2.Close();
-            if ((str3 == null) || (str3.Length == 0))
+            string sIconSpec = (string) keyIcon.GetValue("");
+            keyIcon.Close();
+            if ((sIconSpec == null) || (sIconSpec.Length == 0))
             {
                 return null;
             }
-            if (str3 == "\"%1\"")
+            if (sIconSpec == "\"%1\"")
             {
-                str3 = sDocFilename;
+                sIconSpec = sDocFilename;
             }
-            string[] strArray = str3.Split(",".ToCharArray());
-            string sIconFilePath = strArray[0];
-            int iIconNum = (strArray.Length > 1) ? int.Parse(strArray[1]) : 0;
-            System.Drawing.Icon iconByFileAndNumber = GetIconByFileAndNumber(sIconFilePath, iIconNum, bLargeIcon);
-            return iconByFileAndNumber;
+            string[] asIconSpec = sIconSpec.Split(",".ToCharArray());
+            string sIconFilePath = asIconSpec[0];
+            int iIconNum = (asIconSpec.Length > 1) ? int.Parse(asIconSpec[1]) : 0;
+            return GetIconByFileAndNumber(sIconFilePath, iIconNum, bLargeIcon);
         }
 
         /// <summary>
@@ -574,75 +566,75 @@ namespace belvitor.gui.tools
             {
                 return null;
             }
-            string str2 = (string) key.GetValue("");
+            string sFileType = (string) key.GetValue("");
             key.Close();
-            if (str2 == null)
+            if (sFileType == null)
             {
                 return null;
             }
-            key = Registry.ClassesRoot.OpenSubKey(str2);
+            key = Registry.ClassesRoot.OpenSubKey(sFileType);
             if (key == null)
             {
                 return null;
             }
-            RegistryKey key2 = key.OpenSubKey(@"Shell\Open\Command");
+            RegistryKey keyCommand = key.OpenSubKey(@"Shell\Open\Command");
             key.Close();
-            if (key2 == null)
+            if (keyCommand == null)
             {
                 return null;
             }
-            string str3 = (string) key2.GetValue("");
-            key2.Close();
-            if (str3 != null)
+            string sCommand = (string) keyCommand.GetValue("");
+            keyCommand.Close();
+            if (sCommand != null)
             {
-                int index = str3.IndexOf(" /");
+                int index = sCommand.IndexOf(" /");
                 if (index >= 0)
                 {
-                    str3 = str3.Substring(0, index);
+                    sCommand = sCommand.Substring(0, index);
                 }
-                index = str3.IndexOf(" -");
+                index = sCommand.IndexOf(" -");
                 if (index >= 0)
                 {
-                    str3 = str3.Substring(0, index);
+                    sCommand = sCommand.Substring(0, index);
                 }
-                index = str3.IndexOf(" \"%");
+                index = sCommand.IndexOf(" \"%");
                 if (index >= 0)
                 {
-                    str3 = str3.Substring(0, index);
+                    sCommand = sCommand.Substring(0, index);
                 }
-                if (str3.IndexOf('%') > 0)
+                if (sCommand.IndexOf('%') > 0)
                 {
-                    str3 = ExpandEnvironmentString(str3);
+                    sCommand = ExpandEnvironmentString(sCommand);
                 }
-                index = str3.IndexOf(" %");
+                index = sCommand.IndexOf(" %");
                 if (index >= 0)
                 {
-                    str3 = str3.Substring(0, index);
+                    sCommand = sCommand.Substring(0, index);
                 }
-                if (str3.Trim().ToLower().StartsWith("rundll32"))
+                if (sCommand.Trim().ToLower().StartsWith("rundll32"))
                 {
-                    index = str3.IndexOf(' ');
+                    index = sCommand.IndexOf(' ');
                     if (index >= 0)
                     {
-                        str3 = str3.Substring(index + 1);
+                        sCommand = sCommand.Substring(index + 1);
                     }
-                    index = str3.IndexOf(',');
+                    index = sCommand.IndexOf(',');
                     if (index >= 0)
                     {
-                        str3 = str3.Substring(0, index);
+                        sCommand = sCommand.Substring(0, index);
                     }
                 }
-                str3 = str3.Trim();
-                if ((str3.Length > 1) && (str3[0] == '"'))
+                sCommand = sCommand.Trim();
+                if ((sCommand.Length > 1) && (sCommand[0] == '"'))
                 {
-                    int num2 = str3.IndexOf('"', 1);
-                    if (num2 > 0)
+                    int iQuote = sCommand.IndexOf('"', 1);
+                    if (iQuote > 0)
                     {
-                        str3 = str3.Substring(1, num2 - 1);
+                        sCommand = sCommand.Substring(1, iQuote - 1);
                     }
                 }
             }
-            return str3;
+            return sCommand;
         }
 
         /// <summary>
@@ -658,24 +650,24 @@ namespace belvitor.gui.tools
             {
                 sIconFilePath = ExpandEnvironmentString(sIconFilePath);
             }
-            IntPtr[] numArray = new IntPtr[1];
+            IntPtr[] phIconLarge = new IntPtr[1];
             IntPtr[] phIconSmall = new IntPtr[1];
-            int num = ExtractIconEx(sIconFilePath, iIconNum, numArray, phIconSmall, numArray.Length);
-            if (num == 0)
+            int iIcons = ExtractIconEx(sIconFilePath, iIconNum, phIconLarge, phIconSmall, phIconLarge.Length);
+            if (iIcons == 0)
             {
                 return null;
             }
-            IntPtr hIcon = bLargeIcon ? numArray[0] : phIconSmall[0];
+            IntPtr hIcon = bLargeIcon ? phIconLarge[0] : phIconSmall[0];
             if (hIcon == IntPtr.Zero)
             {
                 return null;
             }
             System.Drawing.Icon icon = (System.Drawing.Icon) System.Drawing.Icon.FromHandle(hIcon).Clone();
-            for (int i = 0; i < numArray.Length; i++)
+            for (int i = 0; i < phIconLarge.Length; i++)
             {
-                if (numArray[i] != IntPtr.Zero)
+                if (phIconLarge[i] != IntPtr.Zero)
                 {
-                    DestroyIcon(numArray[i]);
+                    DestroyIcon(phIconLarge[i]);
                 }
                 if (phIconSmall[i] != IntPtr.Zero)
                 {
@@ -690,8 +682,7 @@ namespace belvitor.gui.tools
         /// </summary>
         private static string ExpandEnvironmentString(string path)
         {
-            string str = Environment.ExpandEnvironmentVariables(path);
-            return str;
+            return Environment.ExpandEnvironmentVariables(path);
         }
     }
 }
