@@ -78,59 +78,57 @@ namespace belvitor.gui.emailproviders.providers
 		{
             using (MailMessage mail = new MailMessage())
             {
+                setMailAddresses(mail.To, emailData.listSendTo);
+                setMailAddresses(mail.CC, emailData.listSendCc);
+                setMailAddresses(mail.Bcc, emailData.listSendBcc);
 
-            setMailAddresses(mail.To, emailData.listSendTo);
-            setMailAddresses(mail.CC, emailData.listSendCc);
-            setMailAddresses(mail.Bcc, emailData.listSendBcc);
+                mail.Subject = emailData.subject;
 
-            mail.Subject = emailData.subject;
+                mail.From = new MailAddress( (string) hmSettings[ "mailFrom" ] );
 
-            mail.From = new MailAddress( (string) hmSettings[ "mailFrom" ] );
+                mail.Body = (emailData.bodyText != null ? emailData.bodyText : string.Empty);
 
-            mail.Body = (emailData.bodyText != null ? emailData.bodyText : string.Empty);
+				// attach the files
+				if( alFileNames != null )
+				{
+                    for (int i = 0; i < alFileNames.Count; i++)
+                    {
+						String attachment = (String) alFileNames[i];
 
-			// attach the files
-			if( alFileNames != null )
-			{
-                for (int i = 0; i < alFileNames.Count; i++)
+                        Attachment attFile = new Attachment(attachment);
+
+                        mail.Attachments.Add(attFile);
+					}
+                }
+                string smtpHost = (string)hmSettings["smtpHost"];
+                string sPort = (string)hmSettings["smtpPort"];
+                int port = sPort != null && sPort.Length > 0 ? int.Parse(sPort) : 25;
+
+                bool authRequired = StringUtils.StringToBool( (string) hmSettings[ "authRequired" ] );
+                string authUser = "";
+                string authPass = "";
+
+                if (authRequired)
                 {
-					String attachment = (String) alFileNames[i];
+                    String appDir = ClientSettings.IsLoadedFromCommonDir ? Globals.GetCommonUserDir() : Globals.GetPersonalUserDir();
 
-                    Attachment attFile = new Attachment(attachment);
+                    authUser = hmSettings["authUser"] != null ? (string)hmSettings["authUser"] : string.Empty;
+                    authUser = authUser.Length > 0 ? CryptoUtils.Decrypt(authUser, appDir) : "";
+                    authPass = hmSettings["authPass"] != null ? (string)hmSettings["authPass"] : string.Empty;
+                    authPass = authPass.Length > 0 ? CryptoUtils.Decrypt(authPass, appDir) : "";
+                }
 
-                    mail.Attachments.Add(attFile);
-				}
-            }
-            string smtpHost = (string)hmSettings["smtpHost"];
-            string sPort = (string)hmSettings["smtpPort"];
-            int port = sPort != null && sPort.Length > 0 ? int.Parse(sPort) : 25;
+                using (SmtpClient smtp = new SmtpClient(smtpHost, port))
+                {
+                    smtp.EnableSsl = StringUtils.StringToBool((string)hmSettings["useSSL"]);
 
-            bool authRequired = StringUtils.StringToBool( (string) hmSettings[ "authRequired" ] );
-            string authUser = "";
-            string authPass = "";
+                    if (authRequired && authUser.Length > 0)
+                    {
+                        smtp.Credentials = new System.Net.NetworkCredential(authUser, authPass);
+                    }
 
-            if (authRequired)
-            {
-                String appDir = ClientSettings.IsLoadedFromCommonDir ? Globals.GetCommonUserDir() : Globals.GetPersonalUserDir();
-
-                authUser = hmSettings["authUser"] != null ? (string)hmSettings["authUser"] : string.Empty;
-                authUser = authUser.Length > 0 ? CryptoUtils.Decrypt(authUser, appDir) : "";
-                authPass = hmSettings["authPass"] != null ? (string)hmSettings["authPass"] : string.Empty;
-                authPass = authPass.Length > 0 ? CryptoUtils.Decrypt(authPass, appDir) : "";
-            }
-
-            using (SmtpClient smtp = new SmtpClient(smtpHost, port))
-            {
-
-            smtp.EnableSsl = StringUtils.StringToBool((string)hmSettings["useSSL"]);
-
-            if (authRequired && authUser.Length > 0)
-            {
-                smtp.Credentials = new System.Net.NetworkCredential(authUser, authPass);
-            }
-
-            smtp.Send(mail);
-            }
+                    smtp.Send(mail);
+                }
             }
 		}
 	}

@@ -110,31 +110,30 @@ namespace belvitor.gui.custom.importexport.providers {
 			object missing = System.Type.Missing;
 			try
 			{
-			mBook = objApp.Workbooks.Open(sFileName, missing, missing, missing, 
-				missing, missing, missing, missing, missing, missing, missing, 
-				missing, missing);
-			if (mBook==null)
-			{
-				throw new Exception("No workbooks found after Excel has opened the file!");
-			}
-			mBook.Activate();
-
-			// get the sheet as a worksheet
-			mSheet = (Excel.Worksheet)mBook.ActiveSheet;
-			Excel.Range xlRange = mSheet.Cells.CurrentRegion;
-			
-			// get sample rows
-			for (int row = 0; row < xlRange.Rows.Count && row < iMaxRows; row++)
-			{
-				string[] arrColValues = new string[xlRange.Columns.Count];
-				for (int col = 0; col < xlRange.Columns.Count; col++)
+				mBook = objApp.Workbooks.Open(sFileName, missing, missing, missing, 
+					missing, missing, missing, missing, missing, missing, missing, 
+					missing, missing);
+				if (mBook==null)
 				{
-					object obj = ((object[,])xlRange.Cells.Value)[row + 1, col + 1];
-					arrColValues[col] = (obj!=null)?obj.ToString():string.Empty;
+					throw new Exception("No workbooks found after Excel has opened the file!");
 				}
-				d[row] = arrColValues;
-			}
+				mBook.Activate();
 
+				// get the sheet as a worksheet
+				mSheet = (Excel.Worksheet)mBook.ActiveSheet;
+				Excel.Range xlRange = mSheet.Cells.CurrentRegion;
+			
+				// get sample rows
+				for (int row = 0; row < xlRange.Rows.Count && row < iMaxRows; row++)
+				{
+					string[] arrColValues = new string[xlRange.Columns.Count];
+					for (int col = 0; col < xlRange.Columns.Count; col++)
+					{
+						object obj = ((object[,])xlRange.Cells.Value)[row + 1, col + 1];
+						arrColValues[col] = (obj!=null)?obj.ToString():string.Empty;
+					}
+					d[row] = arrColValues;
+				}
 			}
 			finally
 			{
