@@ -302,7 +302,7 @@ namespace belvitor.db.model
 		/// <returns>true if value was incremented</returns>
 		public Boolean IncrementDataValue()
 		{
-			if (this.customDataType != null && this.customDataType.cdtGenType == 'n')
+			if (this.customDataType != null && this.customDataType.cdtGenType == CDGenTypes.DG_NUMBER)
 			{
 				Object actVal = CustomDataUtils.ParseObject(this.customDataType.cdtGenType, this.customDataType.cdtFormat, this.cdValue);
 				if (actVal == null || !(actVal is double))

@@ -46,13 +46,13 @@ namespace belvitor.gui.customdata
 		{
 			get
 			{
-				return CustomDataUtils.FormatObject('b', dataType.cdtFormat, Checked);
+				return CustomDataUtils.FormatObject(CDGenTypes.DG_YES_NO, dataType.cdtFormat, Checked);
 			}
 			set
 			{
 				if (value is String) {
 					if (value != null && ((string)value).Length > 0) {
-						Checked = (bool) CustomDataUtils.ParseObject('b', dataType.cdtFormat, (string)value);
+						Checked = (bool) CustomDataUtils.ParseObject(CDGenTypes.DG_YES_NO, dataType.cdtFormat, (string)value);
 					} else
 						Checked = false;
 				}

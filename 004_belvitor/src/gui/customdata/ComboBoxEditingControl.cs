@@ -46,13 +46,13 @@ namespace belvitor.gui.customdata
 		{
 			get
 			{
-				return CustomDataUtils.FormatObject('e', dataType.cdtFormat, Text);
+				return CustomDataUtils.FormatObject(CDGenTypes.DG_ENUM, dataType.cdtFormat, Text);
 			}
 			set
 			{
 				if (value is String) {
 					if (value != null && ((string)value).Length > 0) {
-						SelectedItem = (string) CustomDataUtils.ParseObject('e', dataType.cdtFormat, (string)value);
+						SelectedItem = (string) CustomDataUtils.ParseObject(CDGenTypes.DG_ENUM, dataType.cdtFormat, (string)value);
 					} else
 						SelectedItem = null;
 				}

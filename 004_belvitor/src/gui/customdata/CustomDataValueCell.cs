@@ -18,7 +18,7 @@ namespace belvitor.gui.customdata
 		{
 			CustomDataType dataType = GetCustomDataType();
 			// Mono's text box cell puts its own text box in place of the editing control: keep ours there
-			if (Type.GetType("Mono.Runtime") == null || dataType == null || (dataType.cdtGenType != 'd' && dataType.cdtGenType != 'b' && dataType.cdtGenType != 'e'))
+			if (Type.GetType("Mono.Runtime") == null || dataType == null || (dataType.cdtGenType != CDGenTypes.DG_DATE && dataType.cdtGenType != CDGenTypes.DG_YES_NO && dataType.cdtGenType != CDGenTypes.DG_ENUM))
 				base.InitializeEditingControl(rowIndex, initialFormattedValue, dataGridViewCellStyle);
 
 			try
@@ -26,7 +26,7 @@ namespace belvitor.gui.customdata
 				if (dataType == null) return;
 				string sValue = this.Value != null && this.Value != System.DBNull.Value ? this.Value.ToString() : string.Empty;
 				BaseDataType iDataType = CustomDataUtils.GetBaseTypeByGenTypeFormat(dataType.cdtGenType, dataType.cdtFormat);
-				if (dataType.cdtGenType == 'd') // Date and Time
+				if (dataType.cdtGenType == CDGenTypes.DG_DATE) // Date and Time
 				{
 					DateTimeEditingControl dateTimeControl = DataGridView.EditingControl as DateTimeEditingControl;
 					if (dateTimeControl == null) return;
@@ -55,21 +55,21 @@ namespace belvitor.gui.customdata
 							dateTimeControl.ShowUpDown = false;
 							break;
 					}
-				} else if (dataType.cdtGenType == 'b') {
+				} else if (dataType.cdtGenType == CDGenTypes.DG_YES_NO) {
 					CheckBoxEditingControl checkBoxControl = DataGridView.EditingControl as CheckBoxEditingControl;
 					if (checkBoxControl == null) return;
 					checkBoxControl.DataType = dataType;
 					checkBoxControl.InitialValue = true;
-					checkBoxControl.Checked = (bool) CustomDataUtils.ParseObject('b', dataType.cdtFormat, sValue);
+					checkBoxControl.Checked = (bool) CustomDataUtils.ParseObject(CDGenTypes.DG_YES_NO, dataType.cdtFormat, sValue);
 					checkBoxControl.InitialValue = false;
-				} else if (dataType.cdtGenType == 'e') {
+				} else if (dataType.cdtGenType == CDGenTypes.DG_ENUM) {
 					ComboBoxEditingControl comboBoxControl = DataGridView.EditingControl as ComboBoxEditingControl;
 					if (comboBoxControl == null) return;
 					comboBoxControl.DataType = dataType;
 					comboBoxControl.InitialValue = true;
 					comboBoxControl.Items.Clear();
 					comboBoxControl.Items.AddRange(CustomDataUtils.GetEnumChoices(dataType.cdtFormat));
-					comboBoxControl.Text = (string)CustomDataUtils.ParseObject('e', dataType.cdtFormat, sValue);
+					comboBoxControl.Text = (string)CustomDataUtils.ParseObject(CDGenTypes.DG_ENUM, dataType.cdtFormat, sValue);
 					comboBoxControl.InitialValue = false;
 				}
 			}
@@ -85,13 +85,13 @@ namespace belvitor.gui.customdata
 			{
 				CustomDataType dataType = GetCustomDataType();
 				if (dataType == null) return typeof(DataGridViewTextBoxEditingControl);
-				if (dataType.cdtGenType == 'd')
+				if (dataType.cdtGenType == CDGenTypes.DG_DATE)
 					return typeof(DateTimeEditingControl);
-				if (dataType.cdtGenType == 'b')
+				if (dataType.cdtGenType == CDGenTypes.DG_YES_NO)
 					return typeof(CheckBoxEditingControl);
-				if (dataType.cdtGenType == 'e')
+				if (dataType.cdtGenType == CDGenTypes.DG_ENUM)
 					return typeof(ComboBoxEditingControl);
-				if (dataType.cdtGenType == 'l' || dataType.cdtGenType == 'a')
+				if (dataType.cdtGenType == CDGenTypes.DG_LIST || dataType.cdtGenType == CDGenTypes.DG_TABLE)
 					return null;
 				return typeof(DataGridViewTextBoxEditingControl);
 			}

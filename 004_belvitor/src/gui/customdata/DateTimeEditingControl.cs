@@ -64,7 +64,7 @@ namespace belvitor.gui.customdata
 		{
 			get
 			{
-				return CustomDataUtils.FormatObject('d', dataType != null ? dataType.cdtFormat : null, Value);
+				return CustomDataUtils.FormatObject(CDGenTypes.DG_DATE, dataType != null ? dataType.cdtFormat : null, Value);
 			}
 			set
 			{

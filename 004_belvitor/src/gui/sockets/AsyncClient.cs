@@ -271,7 +271,7 @@ namespace belvitor.gui.sockets
                     Globals.LogDebugMessage("  internal waiting for file data on socket " +
                         client.RemoteEndPoint.ToString() + " ...");
                     if (state.lFilePos < state.lFileLen)
-                        client.BeginReceive(state.buffer, 0, 1024, 0,
+                        client.BeginReceive(state.buffer, 0, StateObject.BufferSize, 0,
                             new AsyncCallback(ReceiveFileCallback), state);
                     else
                         receiveDone.Set();
@@ -301,7 +301,7 @@ namespace belvitor.gui.sockets
             receiveDone.Reset();
 
             // Begin receiving the data from the remote device.
-            client.BeginReceive(state.buffer, 0, 1024, 0,
+            client.BeginReceive(state.buffer, 0, StateObject.BufferSize, 0,
                 new AsyncCallback(ReceiveCallback), state);
         }
 
@@ -328,7 +328,7 @@ namespace belvitor.gui.sockets
                         client.RemoteEndPoint.ToString() + " ...");
 
                     // Get the rest of the data.
-                    client.BeginReceive(state.buffer, 0, 1024, 0,
+                    client.BeginReceive(state.buffer, 0, StateObject.BufferSize, 0,
                         new AsyncCallback(ReceiveCallback), state);
                 }
                 else

@@ -204,7 +204,7 @@ namespace belvitor.gui.sockets
 				StateObject state = new StateObject();
 				state.workSocket = handler;
 				Globals.LogDebugMessage("  waiting for socket data... ");
-				handler.BeginReceive(state.buffer, 0, 1024, SocketFlags.None,
+				handler.BeginReceive(state.buffer, 0, StateObject.BufferSize, SocketFlags.None,
 					new AsyncCallback(ReadCallback), state);
 			}
 			catch (Exception ex)
@@ -290,7 +290,7 @@ namespace belvitor.gui.sockets
 					else
 					{//waiting while get more data from the remote client
 						Globals.LogDebugMessage("  waiting for socket data... ");
-						handler.BeginReceive(state.buffer, 0, 1024, SocketFlags.None,
+						handler.BeginReceive(state.buffer, 0, StateObject.BufferSize, SocketFlags.None,
 							new AsyncCallback(ReadCallback), state);
 					}
 				}

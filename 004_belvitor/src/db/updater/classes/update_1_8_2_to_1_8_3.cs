@@ -15,7 +15,7 @@ namespace belvitor.db.updater.classes
             // add paused processes
             model.ProcessStatus psPaused = new model.ProcessStatus();
             psPaused.psStatus = gui.tools.LangUtils.GetResString("procStatusPaused");
-            psPaused.psState = 4;
+            psPaused.psState = (int)dao.ProcStatusState.PAUSED;
             psPaused.psValid = true;
             psPaused.psAdded = DateTime.Now;
             psPaused.psAddedBy = gui.tools.Globals.loggedUserID;

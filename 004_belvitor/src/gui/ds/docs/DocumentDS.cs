@@ -252,12 +252,12 @@ namespace belvitor.gui.ds.docs
 		  foreach (CustomData cdVer in childrenList)
 		  {
 			CustomDataType cdtVer = cdVer.customDataType;
-			if (cdtVer.cdtGenType == 'l')
+			if (cdtVer.cdtGenType == CDGenTypes.DG_LIST)
 			{
 			  cdVer.cdDescr = dataParent.cdDescr + "_" + cdVer.cdDescr;
 			  GetCustomDataList(cdVer, htData);
 			}
-			else if (cdtVer.cdtGenType == 'a')
+			else if (cdtVer.cdtGenType == CDGenTypes.DG_TABLE)
 			{
 			  cdVer.cdDescr = dataParent.cdDescr + "_" + cdVer.cdDescr;
 			  GetCustomDataTable(cdVer, htData);
@@ -291,12 +291,12 @@ namespace belvitor.gui.ds.docs
 			foreach (CustomData cdRowVer in rowChildrenList)
 			{
 			  CustomDataType cdtVer = cdRowVer.customDataType;
-			  if (cdtVer.cdtGenType == 'l')
+			  if (cdtVer.cdtGenType == CDGenTypes.DG_LIST)
 			  {
 				cdRowVer.cdDescr = dataParent.cdDescr + "_row_" + iRowCnt + "_" + cdRowVer.cdDescr;
 				GetCustomDataList(cdRowVer, htData);
 			  }
-			  else if (cdtVer.cdtGenType == 'a')
+			  else if (cdtVer.cdtGenType == CDGenTypes.DG_TABLE)
 			  {
 				cdRowVer.cdDescr = dataParent.cdDescr + "_row_" + iRowCnt + "_" + cdRowVer.cdDescr;
 				GetCustomDataTable(cdRowVer, htData);
@@ -319,9 +319,9 @@ namespace belvitor.gui.ds.docs
 		  {
 			CustomData cData = (CustomData)cDataList[i];
 			CustomDataType cdType = cData.customDataType;
-			if (cdType.cdtGenType == 'l')
+			if (cdType.cdtGenType == CDGenTypes.DG_LIST)
 			  GetCustomDataList(cData, htData);
-			else if (cdType.cdtGenType == 'a')
+			else if (cdType.cdtGenType == CDGenTypes.DG_TABLE)
 			  GetCustomDataTable(cData, htData);
 			else if ((cData.cdValue != null) && (cData.cdValue.Length > 0))
 			{
@@ -354,9 +354,9 @@ namespace belvitor.gui.ds.docs
 		  {
 			CustomData cData = (CustomData)cDataList[i];
 			CustomDataType cdType = cData.customDataType;
-			if (cdType.cdtGenType == 'l')
+			if (cdType.cdtGenType == CDGenTypes.DG_LIST)
 			  GetCustomDataList(cData, htData);
-			else if (cdType.cdtGenType == 'a')
+			else if (cdType.cdtGenType == CDGenTypes.DG_TABLE)
 			  GetCustomDataTable(cData, htData);
 			else if ((cData.cdValue != null) && (cData.cdValue.Length > 0))
 			{

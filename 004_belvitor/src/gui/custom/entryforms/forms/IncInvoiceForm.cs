@@ -737,7 +737,7 @@ namespace belvitor.gui.custom.entryforms.forms
 
             data.customDataType = dataType;
 
-            object value = belvitor.gui.tools.CustomDataUtils.ParseObject(dataType.cdtGenType, dataType.cdtFormat, (string)sFormattedValue);
+            object value = belvitor.gui.tools.CustomDataUtils.ParseObject(dataType.cdtGenType, dataType.cdtFormat, sFormattedValue);
             string stringValue = (value != null ? value.ToString() : "");
 
             data.cdDescr = sDataName;
@@ -752,18 +752,18 @@ namespace belvitor.gui.custom.entryforms.forms
                 double dInvSum =
                     (txtInvSum.Text.Length > 0
                     ? (double)
-                        belvitor.gui.tools.CustomDataUtils.ParseObject('n', "C", txtInvSum.Text)
+                        belvitor.gui.tools.CustomDataUtils.ParseObject(belvitor.gui.tools.CDGenTypes.DG_NUMBER, "C", txtInvSum.Text)
                     : 0.0);
                 double dInvVat =
                     (txtInvVat.Text.Length > 0
                     ? (double)
-                        belvitor.gui.tools.CustomDataUtils.ParseObject('n', "C", txtInvVat.Text)
+                        belvitor.gui.tools.CustomDataUtils.ParseObject(belvitor.gui.tools.CDGenTypes.DG_NUMBER, "C", txtInvVat.Text)
                     : 0.0);
 
                 double dInvTotal = dInvSum + dInvVat;
 
                 txtInvTotal.Text =
-                    belvitor.gui.tools.CustomDataUtils.FormatObject('n', "C", dInvTotal);
+                    belvitor.gui.tools.CustomDataUtils.FormatObject(belvitor.gui.tools.CDGenTypes.DG_NUMBER, "C", dInvTotal);
             }
             catch (Exception ex) {
                 belvitor.gui.tools.Globals.ShowError(ex);
