@@ -1,5 +1,5 @@
 // Stand-in for RijndaelEnhanced (Obviex's freely published Rijndael helper class that the program bundled as
-// outside code; the original source is not in the first commit). Written anew with the same scheme: the key is
+// outside code; the original source is not part of this repository). Written anew with the same scheme: the key is
 // derived from the pass phrase (PasswordDeriveBytes, SHA1, 256 bits), Rijndael CBC with the given init vector,
 // and a random 4..8 byte salt in front of the plain text whose length is kept in the first 4 salt bytes.
 using System;

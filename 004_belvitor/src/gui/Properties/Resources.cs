@@ -4,7 +4,7 @@ using System.Drawing.Drawing2D;
 namespace belvitor.gui.Properties
 {
 	/// <summary>
-	/// The program's button images. The first commit holds no image files for them,
+	/// The program's button images. No image files ship for them,
 	/// so each one is drawn once as a small 16x16 glyph.
 	/// </summary>
 	internal class Resources
