@@ -562,8 +562,8 @@ namespace belvitor.gui.appointments {
 			try {
 				IList<DateRangeData> dateRanges = DateUtils.GetDateRanges(calAppoints.SelectedDates);
 				foreach(DateRangeData dateRange in dateRanges) {
-					DateTime dtStart = (DateTime)dateRange.DateFrom;
-					DateTime dtEnd = (DateTime)dateRange.DateTill;
+					DateTime dtStart = dateRange.DateFrom;
+					DateTime dtEnd = dateRange.DateTill;
 
 					if(dateRange.DateFrom.Date.Equals(DateTime.Today) && dateRange.DateTill.Date.Equals(DateTime.Today)) {
 						dtStart = new DateTime(dtStart.Year, dtStart.Month, dtStart.Day, DateTime.Now.Hour, 0, 0);
@@ -770,8 +770,7 @@ namespace belvitor.gui.appointments {
 					DateTime till = dateRange.DateTill.Date;
 
 					for(DateTime currDate = from; currDate <= till; currDate = currDate.AddDays(1)) {
-						object copyTo = (object)currDate;
-						ClipCopyDS.CopyObject(data, copyTo);
+						ClipCopyDS.CopyObject(data, currDate);
 					}
 				}
 
@@ -797,8 +796,7 @@ namespace belvitor.gui.appointments {
 					DateTime till = dateRange.DateTill.Date;
 
 					for(DateTime currDate = from; currDate <= till; currDate = currDate.AddDays(1)) {
-						object moveTo = (object)currDate;
-						ClipMoveDS.MoveObject(data, moveTo);
+						ClipMoveDS.MoveObject(data, currDate);
 					}
 				}
 

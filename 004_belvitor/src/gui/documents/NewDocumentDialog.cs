@@ -138,7 +138,7 @@ namespace belvitor.gui.documents
 
             if (this.txtHyperlink.Enabled)
             {
-                string sHyperlink = (string)this.txtHyperlink.Text.Trim();
+                string sHyperlink = this.txtHyperlink.Text.Trim();
                 if ( sHyperlink.Length == 0 || sHyperlink.Equals("http://") )
                 {
                     Globals.ShowMessage(LangUtils.GetResString("invalidHyperlink"));

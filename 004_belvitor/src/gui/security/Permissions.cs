@@ -31,7 +31,7 @@ namespace belvitor.gui.security
         internal static bool HasPermission(PermissionTypes permToCheck)
         {
             long userRights = GetLoggedUserRights();
-            return (((userRights & ((long) permToCheck)) == ((long) permToCheck)) ? true : false);
+            return ((userRights & ((long) permToCheck)) == ((long) permToCheck));
         }
 
         internal static bool IsAccessibleData(object data, belvitor.gui.main.ObjTypes parentType)

@@ -65,13 +65,11 @@ namespace belvitor.gui.tools
 				case MessageType.MSG_NOTIFY_NOTE:
 				case MessageType.MSG_NOTIFY_PROC_CHECK:
 				case MessageType.MSG_NOTIFY_PROC_STATE:
-					belvitor.db.model.Process proc = (belvitor.db.model.Process)BaseDAO.GetDataByID(typeof(belvitor.db.model.Process), lPar1);
-					return proc;
+					return BaseDAO.GetDataByID(typeof(belvitor.db.model.Process), lPar1);
 				case MessageType.MSG_NOTIFY_ADD_DOC:
 				case MessageType.MSG_NOTIFY_MOD_DOC:
 				case MessageType.MSG_NOTIFY_DEL_DOC:
-					belvitor.db.model.Document doc = (belvitor.db.model.Document)BaseDAO.GetDataByID(typeof(belvitor.db.model.Document), lPar2);
-					return doc;
+					return BaseDAO.GetDataByID(typeof(belvitor.db.model.Document), lPar2);
 				case MessageType.MSG_NOTIFY_LICENCE_DATE:
 				case MessageType.MSG_FILE_DIRECT_ASK:
 				case MessageType.MSG_FILE_SERVER_SEND:
@@ -515,17 +513,17 @@ namespace belvitor.gui.tools
 			if( process == null ) return;
 			long lPrID = process.prID;
 
-			ArrayList iTypes = new ArrayList();
-			iTypes.Add((int)MessageType.MSG_NOTIFY_TASK);
-			iTypes.Add((int)MessageType.MSG_NOTIFY_DUE_DATE);
-			iTypes.Add((int)MessageType.MSG_NOTIFY_NOTE);
-			iTypes.Add((int)MessageType.MSG_NOTIFY_ADD_DOC);
-			iTypes.Add((int)MessageType.MSG_NOTIFY_MOD_DOC);
-			iTypes.Add((int)MessageType.MSG_NOTIFY_DEL_DOC);
-			iTypes.Add((int)MessageType.MSG_NOTIFY_PROC_CHECK);
-			iTypes.Add((int)MessageType.MSG_NOTIFY_PROC_STATE);
+			ArrayList alTypes = new ArrayList();
+			alTypes.Add((int)MessageType.MSG_NOTIFY_TASK);
+			alTypes.Add((int)MessageType.MSG_NOTIFY_DUE_DATE);
+			alTypes.Add((int)MessageType.MSG_NOTIFY_NOTE);
+			alTypes.Add((int)MessageType.MSG_NOTIFY_ADD_DOC);
+			alTypes.Add((int)MessageType.MSG_NOTIFY_MOD_DOC);
+			alTypes.Add((int)MessageType.MSG_NOTIFY_DEL_DOC);
+			alTypes.Add((int)MessageType.MSG_NOTIFY_PROC_CHECK);
+			alTypes.Add((int)MessageType.MSG_NOTIFY_PROC_STATE);
 
-			ArrayList alValidMessagesOfTypes = MessagesDAO.GetValidMessagesOfTypes(iTypes, lPrID, null);
+			ArrayList alValidMessagesOfTypes = MessagesDAO.GetValidMessagesOfTypes(alTypes, lPrID, null);
 
 			foreach(UserMessage usMessage in alValidMessagesOfTypes)
 			{

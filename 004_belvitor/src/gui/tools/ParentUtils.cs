@@ -282,8 +282,7 @@ namespace belvitor.gui.tools
 		/// <returns>Some object that is to be set as parent to the specified Group.</returns>
 		internal static object GetGroupParent(Group group, bool bParentOfSameTypeAllowed)
 		{
-			object objRet = null;
-			return objRet;
+			return null;
 		}
 
 		/// <summary>

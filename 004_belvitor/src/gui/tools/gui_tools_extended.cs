@@ -108,9 +108,8 @@ namespace belvitor.gui.tools
 		internal static ProcessHistory SaveProcStatusChange(Process process, ProcessStatus statusOld)
 		{
 			ProcChangeType pctType = GetProcChangeTypeFromStatus(process.status, statusOld);
-			ProcessHistory processHistory = SaveProcChange(process, pctType, process.status != null ? (int)process.status.psID : 0,
+			return SaveProcChange(process, pctType, process.status != null ? (int)process.status.psID : 0,
 				process.ToString() + " - " + (process.status != null ? process.status.ToString() : string.Empty));
-			return processHistory;
 		}
 
 		internal static ProcessHistory SaveProcMarkedChange(Process process)
@@ -119,29 +118,25 @@ namespace belvitor.gui.tools
 			string sDesc = process.ToString() + " - " + (process.IsChecked
 				? LangUtils.GetResString("pctTypeMarked") : LangUtils.GetResString("pctTypeUnmarked"));
 
-			ProcessHistory processHistory = SaveProcChange(process, pctType, 0, sDesc);
-			return processHistory;
+			return SaveProcChange(process, pctType, 0, sDesc);
 		}
 
 		internal static ProcessHistory SaveProcCreated(Process process)
 		{
 			string sDesc = process.ToString() + " - " + LangUtils.GetResString("pctTypeCreated");
-			ProcessHistory processHistory = SaveProcChange(process, ProcChangeType.PCT_CREATED, 0, sDesc);
-			return processHistory;
+			return SaveProcChange(process, ProcChangeType.PCT_CREATED, 0, sDesc);
 		}
 
 		internal static ProcessHistory SaveProcDeleted(Process process)
 		{
 			string sDesc = process.ToString() + " - " + LangUtils.GetResString("pctTypeDeleted");
-			ProcessHistory processHistory = SaveProcChange(process, ProcChangeType.PCT_DELETED, 0, sDesc);
-			return processHistory;
+			return SaveProcChange(process, ProcChangeType.PCT_DELETED, 0, sDesc);
 		}
 
 		internal static ProcessHistory SaveProcUndeleted(Process process)
 		{
 			string sDesc = process.ToString() + " - " + LangUtils.GetResString("pctTypeUndeleted");
-			ProcessHistory processHistory = SaveProcChange(process, ProcChangeType.PCT_UNDELETED, 0, sDesc);
-			return processHistory;
+			return SaveProcChange(process, ProcChangeType.PCT_UNDELETED, 0, sDesc);
 		}
 	}
 

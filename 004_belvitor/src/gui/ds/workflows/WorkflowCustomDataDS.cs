@@ -12,7 +12,7 @@ namespace belvitor.gui.ds.workflows {
         /// </summary>
         /// <param name="workflow">Workflow kojem se učitavaju custom data.</param>
         internal WorkflowCustomDataDS(Workflow workflow)
-            : base(typeof(CustomData), "cd", "workflow", (object)workflow) {
+            : base(typeof(CustomData), "cd", "workflow", workflow) {
             this.SetRelData(typeof(WorkflowCustomData), "wcd", "customData");
         }//WorkflowCustomDataDS
 

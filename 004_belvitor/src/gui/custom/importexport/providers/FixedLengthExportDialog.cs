@@ -178,7 +178,7 @@ namespace belvitor.gui.custom.importexport.providers
 			{
 				SaveFileDialog dlg = new SaveFileDialog();
 
-				dlg.Title = (string) LangUtils.GetResString("chooseExportFileTitle");
+				dlg.Title = LangUtils.GetResString("chooseExportFileTitle");
 				dlg.FileName = txtImportFile.Text;
 				dlg.CheckPathExists = true;
 				dlg.Filter
