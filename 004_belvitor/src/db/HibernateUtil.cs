@@ -112,12 +112,12 @@ namespace belvitor.db
 
                 NHibernate.ISession sessionDmsData = GetDataSession();
 
-                IList l = sessionDmsData.CreateQuery(" from VersionData").List();
-                VersionData vd = (VersionData)GetFirstResult(l);
+                IList alVersions = sessionDmsData.CreateQuery(" from VersionData").List();
+                VersionData vd = (VersionData)GetFirstResult(alVersions);
                 sVersionData = (vd != null && vd.vVersion != null) ? vd.vVersion : String.Empty;
 
-                IList lll = sessionDmsData.CreateQuery(" from SharedSetting where ssValid<>0 and ssSetting=?").SetString(0, "dbLanguage").List();
-                SharedSetting ss = (SharedSetting)GetFirstResult(lll);
+                IList alSettings = sessionDmsData.CreateQuery(" from SharedSetting where ssValid<>0 and ssSetting=?").SetString(0, "dbLanguage").List();
+                SharedSetting ss = (SharedSetting)GetFirstResult(alSettings);
                 sDbLanguage = (ss != null && ss.ssValue != null) ? ss.ssValue : String.Empty;
 
                 CloseDataSession(sessionDmsData);

@@ -54,12 +54,12 @@ namespace belvitor.db.dao
             if (alAppoints == null || alAppoints.Count == 0)
                 return;
             string idList = StringUtils.ListToString(alAppoints, "apID");
-            ArrayList list2 = BaseDAO.GetDataList(DmsDataSQL.sqlGetValidAppointsToWorkers + "(" + idList + ")", null, null);
+            ArrayList alWorkerLinks = BaseDAO.GetDataList(DmsDataSQL.sqlGetValidAppointsToWorkers + "(" + idList + ")", null, null);
             foreach (Appointment appoint in alAppoints)
             {
                 appoint.apWrID.Clear();
             }
-            foreach (AppointmentToWorker aw in list2)
+            foreach (AppointmentToWorker aw in alWorkerLinks)
             {
                 foreach (Appointment appoint in alAppoints)
                 {

@@ -36,10 +36,10 @@ namespace belvitor.db.dao
             // Add groups and workers to each process
             // Just to be fast, we get all records from DB at one shot (single sql-select)
             // Then we map them to the processes
-            ArrayList list2 = GetValidProcessesGroups(idList);
+            ArrayList alGroupLinks = GetValidProcessesGroups(idList);
             list = belvitor.gui.security.Permissions
                 .FilterPrivSensData(list, "pr", belvitor.gui.main.ObjTypes.PROCESS);
-            foreach (ProcessToGroup pgrp in list2)
+            foreach (ProcessToGroup pgrp in alGroupLinks)
             {
                 foreach (Process proc in list)
                 {
@@ -55,8 +55,8 @@ namespace belvitor.db.dao
             }
             // filter all enclosed groups
             list = Permissions.FilterByGroupData(list, "pr");
-            list2 = GetValidProcessesWorkers(idList);
-            foreach (ProcessToWorker pworker in list2)
+            ArrayList alWorkerLinks = GetValidProcessesWorkers(idList);
+            foreach (ProcessToWorker pworker in alWorkerLinks)
             {
                 foreach (Process proc in list)
                 {
@@ -86,10 +86,10 @@ namespace belvitor.db.dao
             // Just to be fast, we get all records from DB at one shot (single sql-select)
             // Then we map them to the processes
             string idList = StringUtils.ListToString(list, "prID");
-            ArrayList list2 = GetValidProcessesGroups(idList);
+            ArrayList alGroupLinks = GetValidProcessesGroups(idList);
             list = belvitor.gui.security.Permissions
                 .FilterPrivSensData(list, "pr", belvitor.gui.main.ObjTypes.PROCESS);
-            foreach (ProcessToGroup pgrp in list2)
+            foreach (ProcessToGroup pgrp in alGroupLinks)
             {
                 foreach (Process proc in list)
                 {
@@ -105,8 +105,8 @@ namespace belvitor.db.dao
             }
             // filter all enclosed groups
             list = Permissions.FilterByGroupData(list, "pr");
-            list2 = GetValidProcessesWorkers(idList);
-            foreach (ProcessToWorker pworker in list2)
+            ArrayList alWorkerLinks = GetValidProcessesWorkers(idList);
+            foreach (ProcessToWorker pworker in alWorkerLinks)
             {
                 foreach (Process proc in list)
                 {
@@ -136,10 +136,10 @@ namespace belvitor.db.dao
             // Just to be fast, we get all records from DB at one shot (single sql-select)
             // Then we map them to the processes
             string idList = StringUtils.ListToString(list, "prID");
-            ArrayList list2 = GetValidProcessesGroups(idList);
+            ArrayList alGroupLinks = GetValidProcessesGroups(idList);
             list = belvitor.gui.security.Permissions
                 .FilterPrivSensData(list, "pr", belvitor.gui.main.ObjTypes.PROCESS);
-            foreach (ProcessToGroup pgrp in list2)
+            foreach (ProcessToGroup pgrp in alGroupLinks)
             {
                 foreach (Process proc in list)
                 {
@@ -155,8 +155,8 @@ namespace belvitor.db.dao
             }
             // filter all enclosed groups
             list = Permissions.FilterByGroupData(list, "pr");
-            list2 = GetValidProcessesWorkers(idList);
-            foreach (ProcessToWorker pworker in list2)
+            ArrayList alWorkerLinks = GetValidProcessesWorkers(idList);
+            foreach (ProcessToWorker pworker in alWorkerLinks)
             {
                 foreach (Process proc in list)
                 {
@@ -184,8 +184,8 @@ namespace belvitor.db.dao
             // Just to be fast, we get all records from DB at one shot (single sql-select)
             // Then we map them to the workers
             string idList = StringUtils.ListToString(alData, "prID");
-            ArrayList list2 = GetValidProcessesGroups(idList);
-            foreach (ProcessToGroup pgrp in list2)
+            ArrayList alGroupLinks = GetValidProcessesGroups(idList);
+            foreach (ProcessToGroup pgrp in alGroupLinks)
             {
                 foreach (Process proc in alData)
                 {
@@ -202,8 +202,8 @@ namespace belvitor.db.dao
             // filter all enclosed groups
             alData = Permissions.FilterByGroupData(alData, "pr");
 
-            list2 = GetValidProcessesWorkers(idList);
-            foreach (ProcessToWorker pworker in list2)
+            ArrayList alWorkerLinks = GetValidProcessesWorkers(idList);
+            foreach (ProcessToWorker pworker in alWorkerLinks)
             {
                 foreach (Process proc in alData)
                 {
@@ -436,8 +436,8 @@ namespace belvitor.db.dao
                 if (user.usCoID != null)
                     list.AddRange(GetActiveDueProcessesForWorker(
                         (long) user.usCoID, dueDate));
-                ArrayList list2 = GetActiveDueProcessesForCreator(user.usID, dueDate);
-                foreach (Process proc in list2)
+                ArrayList alCreatorProcs = GetActiveDueProcessesForCreator(user.usID, dueDate);
+                foreach (Process proc in alCreatorProcs)
                     if (!list.Contains(proc))
                         list.Add(proc);
             }

@@ -39,9 +39,9 @@ namespace belvitor.db.dao
             // Just to be fast, we get all records from DB at one shot (single sql-select)
             // Then we map them to the workflows
             string idList = StringUtils.ListToString(list, "wfID");
-            ArrayList list2 = GetValidWorkflowsGroups(idList);
+            ArrayList alGroupLinks = GetValidWorkflowsGroups(idList);
             list = Permissions.FilterPrivSensData(list, "wf", belvitor.gui.main.ObjTypes.WORKFLOW);
-            foreach (WorkflowToGroup wgrp in list2)
+            foreach (WorkflowToGroup wgrp in alGroupLinks)
             {
                 foreach (Workflow wf in list)
                 {

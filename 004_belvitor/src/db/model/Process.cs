@@ -642,41 +642,41 @@ namespace belvitor.db.model
 		
 		public int CompareTo(object other)
 		{
-			Process o1 = ((Process)(other));
+			Process otherProc = ((Process)(other));
 			if (((this.parent == null) 
-						&& (o1.parent == null)))
+						&& (otherProc.parent == null)))
 			{
-				return this.prProcessDesc.CompareTo(o1.prProcessDesc);
+				return this.prProcessDesc.CompareTo(otherProc.prProcessDesc);
 			}
 			if (((this.parent == null) 
-						&& (o1.parent != null)))
+						&& (otherProc.parent != null)))
 			{
-				if ((o1.parent == this))
+				if ((otherProc.parent == this))
 				{
-					return this.prStepNo.CompareTo(o1.prStepNo);
+					return this.prStepNo.CompareTo(otherProc.prStepNo);
 				}
 			}
 			if (((this.parent != null) 
-						&& (o1.parent == null)))
+						&& (otherProc.parent == null)))
 			{
-				if ((this.parent == o1))
+				if ((this.parent == otherProc))
 				{
-					return this.prStepNo.CompareTo(o1.prStepNo);
+					return this.prStepNo.CompareTo(otherProc.prStepNo);
 				}
 			}
 			if (((this.parent != null) 
-						&& (o1.parent != null)))
+						&& (otherProc.parent != null)))
 			{
-				if ((this.parent == o1.parent))
+				if ((this.parent == otherProc.parent))
 				{
-					return this.prStepNo.CompareTo(o1.prStepNo);
+					return this.prStepNo.CompareTo(otherProc.prStepNo);
 				}
 			}
-			if ((o1 == null))
+			if ((otherProc == null))
 			{
 				return 0;
 			}
-			return this.prID.CompareTo(o1.prID);
+			return this.prID.CompareTo(otherProc.prID);
 		}
 		
 		public virtual string StartedBy

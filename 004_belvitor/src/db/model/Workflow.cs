@@ -226,7 +226,7 @@ namespace belvitor.db.model
 		public String FullName()
 		{
 			String s = String.Empty;
-			for (Workflow p = this; p != null; p = (p.parent == null ? null : p.parent))
+			for (Workflow p = this; p != null; p = p.parent)
 				s = p.ToString() + (s.Length > 0 ? " / " + s : "");
 			return s;
 		}
@@ -249,8 +249,8 @@ namespace belvitor.db.model
 			// Due days
 			if (wfDueDays != null && wfDueDays > 0)
 			{
-				String num = this.wfDueDays.ToString();
-				sb.Append(LangUtils.GetResString("procTipEstDays")).Append(num).Append(' ').Append(LangUtils.GetResString("procTipEstLblDays")).Append("\r\n");
+				String sDueDays = this.wfDueDays.ToString();
+				sb.Append(LangUtils.GetResString("procTipEstDays")).Append(sDueDays).Append(' ').Append(LangUtils.GetResString("procTipEstLblDays")).Append("\r\n");
 			}
 			
 			// Record added, modified, deleted
@@ -278,8 +278,7 @@ namespace belvitor.db.model
 			}
 
 			// Prepare
-			String tipText = sb.ToString().Trim();
-			return tipText;
+			return sb.ToString().Trim();
 		}
 
 		/// <summary>

@@ -56,8 +56,8 @@ namespace belvitor.gui.appointments
 		{
 			try
 			{
-                ArrayList iContacts = CacheDAO.GetUserVisibleContacts(Globals.loggedUserID);
-				lstFilter.Items.AddRange(iContacts.ToArray());
+                ArrayList alContacts = CacheDAO.GetUserVisibleContacts(Globals.loggedUserID);
+				lstFilter.Items.AddRange(alContacts.ToArray());
 
 
 				dateRangeToSelect = new DateRangeData();
@@ -65,16 +65,16 @@ namespace belvitor.gui.appointments
 				dateRangeToSelect.DateFrom = DateUtils.GetPrevDayOfWeekDate(DateTime.Today.Date, iFirstDay);
 				dateRangeToSelect.DateTill = dateRangeToSelect.DateFrom.AddDays(6);
 
-				DateTime iShowDate = (dateRangeToSelect != null)? dateRangeToSelect.DateFrom.Date : DateTime.Today;
+				DateTime dtShowDate = (dateRangeToSelect != null)? dateRangeToSelect.DateFrom.Date : DateTime.Today;
 				bool MonthSelected = false;
-				if (calAppoints.ActiveMonth.Year != iShowDate.Year)
+				if (calAppoints.ActiveMonth.Year != dtShowDate.Year)
 				{
-					calAppoints.ActiveMonth.Year = iShowDate.Year;
+					calAppoints.ActiveMonth.Year = dtShowDate.Year;
 					MonthSelected = true;
 				}
-				if (calAppoints.ActiveMonth.Month != iShowDate.Month)
+				if (calAppoints.ActiveMonth.Month != dtShowDate.Month)
 				{
-					calAppoints.ActiveMonth.Month = iShowDate.Month;
+					calAppoints.ActiveMonth.Month = dtShowDate.Month;
 					MonthSelected = true;
 				}
 				if (!MonthSelected) 
@@ -118,9 +118,9 @@ namespace belvitor.gui.appointments
 				{
 					int iDay = Math.Min(DateTime.Today.Day,
 						DateTime.DaysInMonth(calAppoints.ActiveMonth.Year, calAppoints.ActiveMonth.Month));
-					DateTime iSelectDate = new DateTime(calAppoints.ActiveMonth.Year, 
+					DateTime dtSelectDate = new DateTime(calAppoints.ActiveMonth.Year, 
 						calAppoints.ActiveMonth.Month, iDay);
-					calAppoints.SelectDate(iSelectDate);
+					calAppoints.SelectDate(dtSelectDate);
 				}
 			}
 			catch (Exception Ex)
@@ -136,11 +136,11 @@ namespace belvitor.gui.appointments
 			{
 				if (e.Button == MouseButtons.Right)
 				{
-					DateTime iDayRect = DateTime.Parse(e.Date);
-					if(!calAppoints.SelectedDates.Contains(iDayRect))
+					DateTime dtDay = DateTime.Parse(e.Date);
+					if(!calAppoints.SelectedDates.Contains(dtDay))
 					{
 						calAppoints.ClearSelection();
-						calAppoints.SelectDate(iDayRect);
+						calAppoints.SelectDate(dtDay);
 					}
 				}
 			}
@@ -161,9 +161,9 @@ namespace belvitor.gui.appointments
 				IList iListIDs = new ArrayList();
 				foreach (DateRangeData iRange in iDateRanges)
 				{
-					ArrayList iAppoints = AppointDAO.GetValidAppointsInDateRange(iRange.DateFrom, iRange.DateTill);
-					AppointmentsDS.FilterAppointsByWorkers(iAppoints, lstFilter.CheckedItems, false);
-					foreach (Appointment iApp in iAppoints)
+					ArrayList alAppoints = AppointDAO.GetValidAppointsInDateRange(iRange.DateFrom, iRange.DateTill);
+					AppointmentsDS.FilterAppointsByWorkers(alAppoints, lstFilter.CheckedItems, false);
+					foreach (Appointment iApp in alAppoints)
 					{
 						if(!iListIDs.Contains(iApp.apID))
 						{

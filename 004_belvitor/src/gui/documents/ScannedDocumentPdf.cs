@@ -19,25 +19,25 @@ namespace belvitor.gui.documents
 			try
 			{
 				int iPagesNumber = DocumentDAO.GetDocPagesNumber(lDocID);
-				for (int num = 0; num < iPagesNumber; num++)
+				for (int iPageNo = 0; iPageNo < iPagesNumber; iPageNo++)
 				{
-					DocPage docPage = DocumentDAO.GetDocPageData(lDocID, num);
+					DocPage docPage = DocumentDAO.GetDocPageData(lDocID, iPageNo);
 					if (docPage.dpgPageData != null)
 					{
 						string pageFileName = DocUtils.CopyFileBytesToDocsDir(docPage.dpgPageData, docPage.dpgPageName);
 
 						string[] arrSettings = (docPage != null && docPage.dpgSettings != null) ? docPage.dpgSettings.Split(' ') : null;
 
-						int iLength = (arrSettings != null) ? int.Parse(arrSettings[1]) : 0;
-						int iWidth  = (arrSettings != null) ? int.Parse(arrSettings[2]) : 0;
-						int iHRedol = (arrSettings != null) ? int.Parse(arrSettings[3]) : 0;
-						int iVRedol = (arrSettings != null) ? int.Parse(arrSettings[4]) : 0;
+						int iWidth  = (arrSettings != null) ? int.Parse(arrSettings[1]) : 0;
+						int iHeight = (arrSettings != null) ? int.Parse(arrSettings[2]) : 0;
+						int iHResol = (arrSettings != null) ? int.Parse(arrSettings[3]) : 0;
+						int iVResol = (arrSettings != null) ? int.Parse(arrSettings[4]) : 0;
 
-						float fHRescale = (iHRedol != 0)  ? 7200f / iHRedol : 100f;
-						float fVRescale = (iVRedol != 0)  ? 7200f / iVRedol : 100f;
+						float fHRescale = (iHResol != 0)  ? 7200f / iHResol : 100f;
+						float fVRescale = (iVResol != 0)  ? 7200f / iVResol : 100f;
 
-						float fPageWidth  = (float)iLength * fHRescale / 100f;
-						float fPageHeight = (float)iWidth  * fVRescale / 100f;
+						float fPageWidth  = (float)iWidth  * fHRescale / 100f;
+						float fPageHeight = (float)iHeight * fVRescale / 100f;
 
 						Rectangle rPageSize = iTextSharp.text.PageSize.A4;
 						if (fPageWidth > fPageHeight)

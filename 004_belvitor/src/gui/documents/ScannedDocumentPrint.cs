@@ -42,7 +42,7 @@ namespace belvitor.gui.documents {
         private void printDoc_PrintPage(object sender, PrintPageEventArgs e) {
             try {
                 // load page data
-                DocPage doPage = DocumentDAO.GetDocPageData(lDocID, pageNumber);
+                DocPage docPage = DocumentDAO.GetDocPageData(lDocID, pageNumber);
 
                 // zero initial values
                 int pageX = 0; int pageY = 0;
@@ -54,7 +54,7 @@ namespace belvitor.gui.documents {
                 // 2 - page height (px)
                 // 3 - x dpi
                 // 4 - y dpi
-                String[] scanParams = doPage == null || doPage.dpgSettings == null ? null : doPage.dpgSettings.Split(' ');
+                String[] scanParams = docPage == null || docPage.dpgSettings == null ? null : docPage.dpgSettings.Split(' ');
                 int pageWidth = scanParams != null ? Int32.Parse(scanParams[1]) : 0;
                 int pageHeight = scanParams != null ? Int32.Parse(scanParams[2]) : 0;
                 int dpiX = scanParams != null ? Int32.Parse(scanParams[3]) : 100;
@@ -69,9 +69,9 @@ namespace belvitor.gui.documents {
                 pageY = (int)((e.PageSettings.PrintableArea.Height - imageHeight) / 2);
 
                 // load page
-                if (doPage != null && doPage.dpgPageData != null) {
+                if (docPage != null && docPage.dpgPageData != null) {
                     // load grs image
-                    Bitmap grsImage = (Bitmap)Bitmap.FromStream(new MemoryStream(doPage.dpgPageData));
+                    Bitmap grsImage = (Bitmap)Bitmap.FromStream(new MemoryStream(docPage.dpgPageData));
                     grsImage.SetResolution(dpiX, dpiY);
 
                     // create destination rectangle

@@ -16,10 +16,10 @@ namespace belvitor.gui.ds
 				return;
 			
 			string sPrefix = belvitor.gui.tools.ParentUtils.GetParentPrefix( oData );			
-			long iID = (long)belvitor.gui.tools.TableUtils.GetPropValue( oData, sPrefix + "ID" );
+			long lID = (long)belvitor.gui.tools.TableUtils.GetPropValue( oData, sPrefix + "ID" );
 			
 			string sMsg;
-			sMsg = "  Undeleting " + oData.GetType().Name + " ID: " + iID + ", Name: " + oData.ToString();
+			sMsg = "  Undeleting " + oData.GetType().Name + " ID: " + lID + ", Name: " + oData.ToString();
 			belvitor.gui.tools.Globals.LogMessage( sMsg );
 			
 			BaseDAO.UndeleteData( oData );

@@ -8,32 +8,32 @@ namespace belvitor.gui.tools
         internal static string GetAttribute(XmlNode node, string attrName)
         {
             XmlAttribute attr = node.Attributes[attrName];
-            string str = attr != null ? attr.Value : null;
-            if (str != null)
+            string sValue = attr != null ? attr.Value : null;
+            if (sValue != null)
             {
-                return str;
+                return sValue;
             }
             return string.Empty;
         }
 
         internal static int GetAttributeInt(XmlNode node, string attrName)
         {
-            string str = GetAttribute(node, attrName);
-            if (str == null || str.Length == 0)
+            string sValue = GetAttribute(node, attrName);
+            if (sValue == null || sValue.Length == 0)
             {
                 return 0;
             }
-            return int.Parse(str);
+            return int.Parse(sValue);
         }
 
         internal static DateTime GetAttributeDate(XmlNode node, string attrName)
         {
-            string str = GetAttribute(node, attrName);
-            if (str == null || str.Length == 0)
+            string sValue = GetAttribute(node, attrName);
+            if (sValue == null || sValue.Length == 0)
             {
                 return DateTime.MinValue;
             }
-            return DateTime.Parse(str);
+            return DateTime.Parse(sValue);
         }
     }
 }

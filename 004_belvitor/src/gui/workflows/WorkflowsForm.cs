@@ -956,7 +956,7 @@ namespace belvitor.gui.workflows
             return null;
         }
 
-        private Workflow GetSelectedProcess()
+        private Workflow GetSelectedWorkflow()
         {
             if (gridProcesses.CurrentRow == null)
                 return null;
@@ -965,9 +965,7 @@ namespace belvitor.gui.workflows
             if (row == null)
                 return null;
 
-            Workflow process = (Workflow)TableUtils.ToDataObject(typeof(Workflow), row);
-
-            return process;
+            return (Workflow)TableUtils.ToDataObject(typeof(Workflow), row);
         }
 
         private void gridProcesses_DoubleClick(object sender, System.EventArgs e)
@@ -979,11 +977,11 @@ namespace belvitor.gui.workflows
             {
                 this.Cursor = Cursors.WaitCursor;
 
-                Workflow process = GetSelectedProcess();
-                if (process == null)
+                Workflow workflow = GetSelectedWorkflow();
+                if (workflow == null)
                     return;
 
-                belvitor.gui.main.ObjectFrames.OpenObjectFrame(process);
+                belvitor.gui.main.ObjectFrames.OpenObjectFrame(workflow);
 
                 this.Cursor = Cursors.Default;
             }
@@ -1509,7 +1507,7 @@ namespace belvitor.gui.workflows
         {
             try
             {
-                bool fControlProcessWorkflowsUser = Permissions.IsControlWorkflowUser();
+                bool bControlWorkflowUser = Permissions.IsControlWorkflowUser();
                 bool fProcessWorkflowsUser = Permissions.IsEditWorkflowUser();
 
                 // disable all
@@ -1518,7 +1516,7 @@ namespace belvitor.gui.workflows
                 menuProcessSetPrivate.Enabled = false;
                 menuProcessSetSensData.Enabled = false;
                 menuProcessSetQuickArch.Enabled = false;
-                menuProcessAddNew.Enabled = fControlProcessWorkflowsUser;
+                menuProcessAddNew.Enabled = bControlWorkflowUser;
                 menuProcessDelete.Enabled = false;
 
                 // uncheck all
@@ -1533,9 +1531,9 @@ namespace belvitor.gui.workflows
                 menuProcessExportDocs.Enabled = false;
 
                 object obj = CopyPasteUtils.GetClipObjectProcessOrWorkflow();
-                menuProcessCopyFrom.Enabled = fControlProcessWorkflowsUser;
-                menuProcessCopyHere.Enabled = (fControlProcessWorkflowsUser == true && obj != null);
-                menuProcessMoveHere.Enabled = (fControlProcessWorkflowsUser == true && obj != null);
+                menuProcessCopyFrom.Enabled = bControlWorkflowUser;
+                menuProcessCopyHere.Enabled = (bControlWorkflowUser == true && obj != null);
+                menuProcessMoveHere.Enabled = (bControlWorkflowUser == true && obj != null);
                 menuProcessSearch.Enabled = (gridProcesses.SelectedRows.Count == 1);
 
                 // if only one has been selected
@@ -1544,10 +1542,10 @@ namespace belvitor.gui.workflows
 					menuProcessViewDetails.Enabled = true;
                     menuProcessCreate.Enabled = Permissions.IsControlProcessUser();
 
-                    menuProcessSetPrivate.Enabled = fControlProcessWorkflowsUser;
-					menuProcessSetSensData.Enabled = fControlProcessWorkflowsUser;
-					menuProcessSetQuickArch.Enabled = fControlProcessWorkflowsUser;
-					menuProcessDelete.Enabled = fControlProcessWorkflowsUser;
+                    menuProcessSetPrivate.Enabled = bControlWorkflowUser;
+					menuProcessSetSensData.Enabled = bControlWorkflowUser;
+					menuProcessSetQuickArch.Enabled = bControlWorkflowUser;
+					menuProcessDelete.Enabled = bControlWorkflowUser;
 
                     menuProcessImportData.Enabled = fProcessWorkflowsUser;
                     menuProcessExportData.Enabled = fProcessWorkflowsUser;
@@ -1590,8 +1588,8 @@ namespace belvitor.gui.workflows
                     row.EndEdit();
 
                     // update this process single
-                    Workflow process = (Workflow)TableUtils.ToDataObject(typeof(Workflow), row);
-                    PrivacyDS.SetPrivacyForWorkflow(process, PrivacyOp.FLAG_PRIVATE_AND_ARCH, process.wfPrivate, process.wfSensData, process.wfQuickArch);
+                    Workflow workflow = (Workflow)TableUtils.ToDataObject(typeof(Workflow), row);
+                    PrivacyDS.SetPrivacyForWorkflow(workflow, PrivacyOp.FLAG_PRIVATE_AND_ARCH, workflow.wfPrivate, workflow.wfSensData, workflow.wfQuickArch);
                 }
             }
             catch (Exception ex)
@@ -1618,8 +1616,8 @@ namespace belvitor.gui.workflows
                     row.EndEdit();
 
                     // update this process single
-                    Workflow process = (Workflow)TableUtils.ToDataObject(typeof(Workflow), row);
-                    PrivacyDS.SetPrivacyForWorkflow(process, PrivacyOp.FLAG_SENS_DATA_AND_ARCH, process.wfPrivate, process.wfSensData, process.wfQuickArch);
+                    Workflow workflow = (Workflow)TableUtils.ToDataObject(typeof(Workflow), row);
+                    PrivacyDS.SetPrivacyForWorkflow(workflow, PrivacyOp.FLAG_SENS_DATA_AND_ARCH, workflow.wfPrivate, workflow.wfSensData, workflow.wfQuickArch);
                 }
             }
             catch (Exception ex)
@@ -1644,8 +1642,8 @@ namespace belvitor.gui.workflows
                 // update this process single
                 try
                 {
-                    Workflow process = (Workflow)TableUtils.ToDataObject(typeof(Workflow), row);
-                    PrivacyDS.SetPrivacyForWorkflow(process, PrivacyOp.FLAG_QUICK_ARCH, process.wfPrivate, process.wfSensData, process.wfQuickArch);
+                    Workflow workflow = (Workflow)TableUtils.ToDataObject(typeof(Workflow), row);
+                    PrivacyDS.SetPrivacyForWorkflow(workflow, PrivacyOp.FLAG_QUICK_ARCH, workflow.wfPrivate, workflow.wfSensData, workflow.wfQuickArch);
                 }
                 catch (Exception ex)
                 {
@@ -1977,7 +1975,7 @@ namespace belvitor.gui.workflows
             try
             {
                 // copy selected object
-                object obj = GetSelectedProcess();
+                object obj = GetSelectedWorkflow();
                 CopyPasteUtils.CopyObject(obj);
             }
             catch (Exception ex)
@@ -2001,10 +1999,10 @@ namespace belvitor.gui.workflows
             try
             {
                 // pass selected object
-                Workflow process = GetSelectedProcess();
-                if (process == null)
+                Workflow workflow = GetSelectedWorkflow();
+                if (workflow == null)
                     return;
-                belvitor.gui.main.ObjectFrames.OpenObjectFrame(ObjTypes.SEARCH, process);
+                belvitor.gui.main.ObjectFrames.OpenObjectFrame(ObjTypes.SEARCH, workflow);
             }
             catch (Exception ex)
             {

@@ -36,11 +36,11 @@ namespace belvitor.gui.custom.updater
 				throw new Exception("File not found: " + sUpdaterFile);
 			}
 			Assembly result = null;
-			foreach (String str in hmUpdaterAssemblies.Keys)
+			foreach (String sFile in hmUpdaterAssemblies.Keys)
 			{
-				if (str == sUpdaterFile)
+				if (sFile == sUpdaterFile)
 				{
-					result = (Assembly) hmUpdaterAssemblies[str];
+					result = (Assembly) hmUpdaterAssemblies[sFile];
 					break;
 				}
 			}
@@ -49,11 +49,11 @@ namespace belvitor.gui.custom.updater
 				result = Assembly.LoadFrom(sUpdaterFile);
 				hmUpdaterAssemblies[sUpdaterFile] = result;
 			}
-			foreach (Type type1 in result.GetTypes())
+			foreach (Type type in result.GetTypes())
 			{
-				if (type1.GetInterface(typeof(ICustomUpdater).FullName) != null)
+				if (type.GetInterface(typeof(ICustomUpdater).FullName) != null)
 				{
-					return (ICustomUpdater) type1.GetConstructor(Type.EmptyTypes).Invoke(null);
+					return (ICustomUpdater) type.GetConstructor(Type.EmptyTypes).Invoke(null);
 				}
 			}
 			return null;

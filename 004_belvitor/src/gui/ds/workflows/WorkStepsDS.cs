@@ -22,10 +22,10 @@ namespace belvitor.gui.ds.workflows
 
 			ArrayList alWorkGroups = WorkflowsDAO.GetValidWorkflowsGroups ( StringUtils.ListToString ( alData, "wfID" ) );
 			foreach ( WorkflowToGroup wtg in alWorkGroups )
-				foreach ( Workflow obj in alData )
-					if ( obj.wfID == wtg.wgWfID && ! obj.wfGrID.Contains ( wtg.wgGrID ) )
+				foreach ( Workflow wf in alData )
+					if ( wf.wfID == wtg.wgWfID && ! wf.wfGrID.Contains ( wtg.wgGrID ) )
 					{
-						obj.wfGrID.Add ( wtg.wgGrID );
+						wf.wfGrID.Add ( wtg.wgGrID );
 						break;
 					}
 

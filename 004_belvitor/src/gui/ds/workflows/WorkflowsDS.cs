@@ -32,11 +32,11 @@ namespace belvitor.gui.ds.workflows
 			for ( int i = 0; i < alValidWorkflowGroups.Count; i ++ )
 			{
 				WorkflowToGroup wtg = ( WorkflowToGroup ) alValidWorkflowGroups[i];
-				foreach ( Workflow obj in alData )
-					if ( obj.wfID == wtg.wgWfID
-						&& ! obj.wfGrID.Contains ( wtg.wgGrID ) )
+				foreach ( Workflow wf in alData )
+					if ( wf.wfID == wtg.wgWfID
+						&& ! wf.wfGrID.Contains ( wtg.wgGrID ) )
 					{
-						obj.wfGrID.Add ( wtg.wgGrID );
+						wf.wfGrID.Add ( wtg.wgGrID );
 						break;
 					}
 			}

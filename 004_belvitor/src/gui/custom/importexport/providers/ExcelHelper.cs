@@ -63,7 +63,7 @@ namespace belvitor.gui.custom.importexport.providers {
 		/// </summary>
 		internal void TermExcelApp()
 		{
-			object obj = Missing.Value;
+			object missing = Missing.Value;
 			if (mSheet!=null)
 			{
 				DisposeCOMObject(mSheet);
@@ -71,7 +71,7 @@ namespace belvitor.gui.custom.importexport.providers {
 			}
 			if (mBook!=null)
 			{
-				mBook.Close(false, obj, obj);
+				mBook.Close(false, missing, missing);
 				DisposeCOMObject(mBook);
 				mBook = null;
 			}

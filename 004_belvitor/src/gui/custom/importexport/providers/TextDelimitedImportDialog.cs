@@ -491,17 +491,17 @@ namespace belvitor.gui.custom.importexport.providers
 			{
 				if (data == null || data.idsImportName == null || data.idsImportName.Length == 0)
 				{
-					InputBoxResult text = InputBox.Show(LangUtils.GetResString("importSaveAsPrompt"), LangUtils.GetResString("importSaveAsTitle"), "", null);
-					if (!text.OK)
+					InputBoxResult res = InputBox.Show(LangUtils.GetResString("importSaveAsPrompt"), LangUtils.GetResString("importSaveAsTitle"), "", null);
+					if (!res.OK)
 					{
 						return;
 					}
-					if (text.Text.Trim().Length == 0)
+					if (res.Text.Trim().Length == 0)
 					{
 						throw new Exception(LangUtils.GetResString("importSaveAsNameMandatory"));
 					}
 					data = new ImportDataSettings();
-					data.idsImportName = text.Text.Length <= 100 ? text.Text : text.Text.Substring(0, 100);
+					data.idsImportName = res.Text.Length <= 100 ? res.Text : res.Text.Substring(0, 100);
 					data.idsImportType = provider.GetProviderShortName();
 					data.idsCatID = 1L;
 					data.idsValid = true;
