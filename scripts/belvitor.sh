@@ -2,4 +2,4 @@
 # Starts BelviTor under Mono; arguments are passed on (e.g. -setdb shows the database settings again).
 cd "$(dirname "$0")/.."
 export USERPROFILE=${USERPROFILE:-$HOME}
-exec mono 004_belvitor/bin/Debug/BelviTor.exe "$@"
+exec mono belvitor/bin/Debug/BelviTor.exe "$@"

@@ -130,11 +130,11 @@ namespace belvitor.tests
 			{
 				for (DirectoryInfo di = new DirectoryInfo(sStart); di != null; di = di.Parent)
 				{
-					if (Directory.Exists(Path.Combine(di.FullName, "004_belvitor", "src")))
-						return Path.Combine(di.FullName, "004_belvitor", "src");
+					if (Directory.Exists(Path.Combine(di.FullName, "belvitor", "src")))
+						return Path.Combine(di.FullName, "belvitor", "src");
 				}
 			}
-			throw new DirectoryNotFoundException("004_belvitor/src");
+			throw new DirectoryNotFoundException("belvitor/src");
 		}
 
 		[Fact]
