@@ -381,16 +381,7 @@ namespace belvitor.gui.custom.importexport.providers
 			int iSortOrder = 1;
 			bool bDataAdded = true;
 			int iFieldsNumber = ClientSettings.GetHashSettingInt(hmSettings, "iFieldsNumber", 0);
-			int iMaxSortOrder = 0;
-			foreach(belvitor.db.model.CustomData cdData in alCustomData)
-			{
-				int iSep = cdData.cdDescr.IndexOf('_');
-				int iNo;
-				if(iSep > 0 && Int32.TryParse(cdData.cdDescr.Substring(0, iSep), out iNo) && iNo > iMaxSortOrder)
-				{
-					iMaxSortOrder = iNo;
-				}
-			}
+			int iMaxSortOrder = ImpexDataUtils.GetMaxRowNum(alCustomData);
 			while(bDataAdded || iSortOrder <= iMaxSortOrder)
 			{
 				// create new data record

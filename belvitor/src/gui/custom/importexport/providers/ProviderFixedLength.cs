@@ -246,7 +246,7 @@ namespace belvitor.gui.custom.importexport.providers
 			int iRowNum = 1;
 			bool bRowExist = true;
 			int iFieldsNumber = ClientSettings.GetHashSettingInt(hmSettings, "iFieldsNumber", 0);
-			int iMaxRowNum = GetMaxRowNum(alData);
+			int iMaxRowNum = ImpexDataUtils.GetMaxRowNum(alData);
 			while (bRowExist || iRowNum <= iMaxRowNum)
 			{
 				Object oRow = classRecord.GetConstructor(Type.EmptyTypes).Invoke(null);
@@ -304,21 +304,6 @@ namespace belvitor.gui.custom.importexport.providers
 			}
 						
 			return arrExpData;
-		}
-		
-		private int GetMaxRowNum(System.Collections.IList alData)
-		{
-			int iMax = 0;
-			foreach (CustomData cd in alData)
-			{
-				int iPos = cd.cdDescr.IndexOf('_');
-				int iNum;
-				if (iPos > 0 && Int32.TryParse(cd.cdDescr.Substring(0, iPos), NumberStyles.None, CultureInfo.InvariantCulture, out iNum) && iNum > iMax)
-				{
-					iMax = iNum;
-				}
-			}
-			return iMax;
 		}
 		
 		private CustomData GetCustomData(System.Collections.ArrayList alCustomData, BaseDataType bdt, String sDataDescr)

@@ -266,18 +266,7 @@ namespace belvitor.gui.custom.importexport.providers
 
 			int fieldsNumber = ClientSettings.GetHashSettingInt(hmSettings, "iFieldsNumber", 0);
 
-			int iMaxRowNo = 0;
-
-			foreach(CustomData cd in lstData)
-			{
-				int iSep = cd.cdDescr.IndexOf('_');
-				int iNo;
-
-				if(iSep > 0 && Int32.TryParse(cd.cdDescr.Substring(0, iSep), out iNo) && iNo > iMaxRowNo)
-				{
-					iMaxRowNo = iNo;
-				}
-			}
+			int iMaxRowNo = ImpexDataUtils.GetMaxRowNum(lstData);
 
 			while(iRowNo <= iMaxRowNo)
 			{
